@@ -1,0 +1,4 @@
+namespace AgendaDatabase {
+  class Vista {
+  }
+}
