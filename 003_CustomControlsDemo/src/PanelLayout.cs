@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using CustomControlsDemo;
+using PanelLayout1._0;
 
 namespace CustomControlsDemo
 {
