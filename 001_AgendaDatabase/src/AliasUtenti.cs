@@ -4,7 +4,7 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
-using DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase
 {

@@ -1,4 +1,4 @@
-using DataTypes;
+using static AgendaDatabase.DataTypes;
 using System.Data.OleDb;
 using System.Data;
 using System;

@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase
 {

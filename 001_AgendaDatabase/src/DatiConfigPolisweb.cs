@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.OleDb;
-using AgendaDatabase.DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase {
     // Classe DatiConfigPolisweb

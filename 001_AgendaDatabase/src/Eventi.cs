@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using AgendaDatabase.DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase {
     // Classe Eventi

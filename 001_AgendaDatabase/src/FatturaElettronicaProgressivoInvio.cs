@@ -1,8 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using AgendaDatabase.DataTypes;
-using AgendaDatabase.Commons.Classi;
+using static AgendaDatabase.DataTypes;
 using AgendaDatabase;
 
 namespace AgendaDatabase

@@ -1,5 +1,5 @@
 using System;
-using AgendaDatabase.DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase
 {

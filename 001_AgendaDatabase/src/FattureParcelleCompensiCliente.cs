@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Data.OleDb;
-using DataTypes;
+using static AgendaDatabase.DataTypes;
 
 
 namespace AgendaDatabase

@@ -4,10 +4,10 @@ using System.Data;
 
 namespace AgendaDatabase
 {
-    public class Libreria
+    public static class Libreria
     {
         #region metodi
-        public static string GetSqlUpdate(DataTypes.FieldBit campo, ref string virgola)
+        public static string GetSqlUpdate(this DataTypes.FieldBit campo, ref string virgola)
         {
             string ret = "";
             if (campo.Changed)
@@ -20,7 +20,7 @@ namespace AgendaDatabase
                 return ret;
         }
 
-        public static string GetSqlUpdate(DataTypes.FieldDateTime campo, ref string virgola)
+        public static string GetSqlUpdate(this DataTypes.FieldDateTime campo, ref string virgola)
         {
             string ret = "";
             if (campo.Changed)
@@ -33,7 +33,7 @@ namespace AgendaDatabase
                 return ret;
         }
 
-        public static string GetSqlUpdate(DataTypes.FieldString campo, ref string virgola)
+        public static string GetSqlUpdate(this DataTypes.FieldString campo, ref string virgola)
         {
             string ret = "";
             if (campo.Changed)
@@ -46,7 +46,7 @@ namespace AgendaDatabase
                 return ret;
         }
 
-        public static string GetSqlUpdate(DataTypes.FieldLong campo, ref string virgola)
+        public static string GetSqlUpdate(this DataTypes.FieldLong campo, ref string virgola)
         {
             string ret = "";
             if (campo.Changed)
@@ -59,7 +59,7 @@ namespace AgendaDatabase
                 return ret;
         }
 
-        public static string GetSqlUpdate(DataTypes.FieldDouble campo, ref string virgola)
+        public static string GetSqlUpdate(this DataTypes.FieldDouble campo, ref string virgola)
         {
             string ret = "";
             if (campo.Changed)
@@ -187,7 +187,7 @@ namespace AgendaDatabase
             return testo.Replace(",", ".");
         }
 
-        public static string GetSqlString(string testo, bool isInserisciApici = true)
+        public static string GetSqlString(this string testo, bool isInserisciApici = true)
         {
             testo = testo.Trim();
             if (isInserisciApici)

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace AgendaDatabase
 {
