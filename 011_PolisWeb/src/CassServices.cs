@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using CassTypes;
-using VarPolisWeb;
-using PolisConnection;
+using static PolisWeb.VarPolisWeb;
 using PolisWeb.Interrogazioni;
-using PolisWeb.Interrogazioni.Finder;
 using WebServicesTypes;
 
 namespace PolisWeb

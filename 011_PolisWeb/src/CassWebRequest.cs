@@ -1,8 +1,6 @@
 using CassTypes;
 using PolisWeb.Interrogazioni;
-using PolisWeb.Interrogazioni.Finder;
-using VarPolisWeb;
-using ServicesAccessPoint;
+using static PolisWeb.VarPolisWeb;
 
 namespace PolisWeb
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Commons;
+using static Utilities.StoricoPw.Commons;
 
 namespace PolisWeb
 {

@@ -7,9 +7,7 @@ using System.Data.OleDb;
 using System.Data;
 using PolisWeb.Interrogazioni;
 using WebServicesTypes;
-using VarPolisWeb;
-using WebServicesTypes.SigpTypes;
-using PolisWeb.WebServicesPolisweb2017;
+using static PolisWeb.VarPolisWeb;
 
 namespace PolisWeb
 {

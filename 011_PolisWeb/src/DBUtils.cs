@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
@@ -12,7 +12,7 @@ using Utilities;
 using Utilities.Commons;
 using Utilities.Codifica;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Commons;
+using static Utilities.StoricoPw.Commons;
 
 namespace PolisWeb
 {

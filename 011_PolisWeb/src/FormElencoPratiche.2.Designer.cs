@@ -8,7 +8,6 @@ namespace PolisWeb
 		#region Codice generato da Progettazione Windows Form
 		
 		//Richiesto da Progettazione Windows Form
-		private System.ComponentModel.IContainer components;
 		
 		//NOTA: la procedura che segue è richiesta da Progettazione Windows Form
 		//Può essere modificata in Progettazione Windows Form.  

@@ -7,7 +7,7 @@ using System.Data.OleDb;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using WebServicesTypes;
 using Microsoft.Win32;
 using Utilities;

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilities.StoricoPw;
 using System.Web;
-using Utilities.ConfigPolisweb.ConfigPolisweb;
+using static Utilities.ConfigPolisweb.ConfigPolisweb;
 
 /*
  * Le note sull'avvocato non vengono sovrascritte da quelle passate da polisweb,

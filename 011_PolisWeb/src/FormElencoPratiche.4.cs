@@ -4,20 +4,17 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using ManageSCP;
 using PolisWeb.Properties;
 using Utilities;
-using Utilities.ExportUtilities;
 using BrightIdeasSoftware;
 using ListViewPrinter;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Commons;
-using Utilities.VarUtilities;
+using static Utilities.StoricoPw.Commons;
+using static Utilities.VarUtilities;
 using AgendaDatabase;
 using WebServicesTypes;
 using ModificheParte = Utilities.StoricoPw.PartePratica.ModificheParte;
-using NorviviaManagers.ManagersAS;
 
 
 namespace PolisWeb
@@ -365,10 +362,10 @@ namespace PolisWeb
 		private TipoUtente? GetTipoUtenteIfIsAvvocato(int CodUtente)
 		{
 			var TipiUtenteAvvocati = new List<int>();
-			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.Avvocato));
-			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.AvvSocietario));
-			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.Domiciliatario));
-			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.AvvCongiunto));
+			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.AvvStudio));
+			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.AvvControparte));
+			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.AvvDomiciliatario));
+			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.Codifensore));
 
 			DataTable DtResult = VariabiliGlobali.strPathDatabaseAgenda.RiempiDataTable("SELECT CodTipoUtente FROM AnagraficaUtente WHERE CodUtente = " +
 																							CodUtente.ToString());

@@ -1,4 +1,3 @@
-using AgendaDatabase.Classi;
 using System;
 using System.Data;
 using System.Globalization;

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ADB;
 using Utilities;
-using Utilities.StoricoPw.Commons;
-using WebServicesClients.Sicid_Parti;
-using WebServicesInterfaces.Siecic_Parti;
-using WebServicesInterfaces.Sigp_Parti;
+using static Utilities.StoricoPw.Commons;
 using ModificheParte = Utilities.StoricoPw.PartePratica.ModificheParte;
 
 namespace PolisWeb

@@ -44,18 +44,18 @@ namespace PolisWeb
         /// One set of result lists per back-end service; each holds the last response of that
         /// service and is replaced on the next query.
         /// </summary>
-        public List<SicidTypes.EventoFascicoloAgenda> infoAgendaSicid = new List<SicidTypes.EventoFascicoloAgenda>();
-        public List<SicidTypes.InfoScadenze> infoScadenzeSicid = new List<SicidTypes.InfoScadenze>();
-        public List<SicidTypes.Evento> infoStoricoFascicoloSicid = new List<SicidTypes.Evento>();
-        public SicidTypes.ProfiloFascicolo infoProfiloFascicoloSicid = new SicidTypes.ProfiloFascicolo();
-        public List<SicidTypes.DocumentoFascicolo> infoDocumentoFascicolo = new List<SicidTypes.DocumentoFascicolo>();
+        public List<WebServicesTypes.EventoFascicoloAgenda> infoAgendaSicid = new List<WebServicesTypes.EventoFascicoloAgenda>();
+        public List<WebServicesTypes.InfoScadenze> infoScadenzeSicid = new List<WebServicesTypes.InfoScadenze>();
+        public List<WebServicesTypes.Evento> infoStoricoFascicoloSicid = new List<WebServicesTypes.Evento>();
+        public WebServicesTypes.ProfiloFascicolo infoProfiloFascicoloSicid = new WebServicesTypes.ProfiloFascicolo();
+        public List<WebServicesTypes.DocumentoFascicolo> infoDocumentoFascicolo = new List<WebServicesTypes.DocumentoFascicolo>();
         public List<WebServicesTypes.MasterDetailAtto> masterDetailAtto = new List<WebServicesTypes.MasterDetailAtto>();
-        public List<SiecicTypes.EventoFascicoloRicercaAgenda> infoRicercaAgendaSiecic = new List<SiecicTypes.EventoFascicoloRicercaAgenda>();
-        public List<SiecicTypes.InfoScadenze> infoScadenzeSiecic = new List<SiecicTypes.InfoScadenze>();
-        public List<SiecicTypes.Evento> infoStoricoFascicoloSiecic = new List<SiecicTypes.Evento>();
-        public SiecicTypes.ProfiloFascicolo infoProfiloFascicoloSiecic = new SiecicTypes.ProfiloFascicolo();
+        public List<WebServicesTypes.EventoFascicoloRicercaAgenda> infoRicercaAgendaSiecic = new List<WebServicesTypes.EventoFascicoloRicercaAgenda>();
+        public List<WebServicesTypes.InfoScadenzeEsecuzioniCivili> infoScadenzeSiecic = new List<WebServicesTypes.InfoScadenzeEsecuzioniCivili>();
+        public List<WebServicesTypes.EventoEsecuzioniCivili> infoStoricoFascicoloSiecic = new List<WebServicesTypes.EventoEsecuzioniCivili>();
+        public WebServicesTypes.ProfiloFascicoloSiecic infoProfiloFascicoloSiecic = new WebServicesTypes.ProfiloFascicoloSiecic();
         public List<WebServicesTypes.ProfiloParte> listaProfiliPartiSiecic = new List<WebServicesTypes.ProfiloParte>();
-        public List<SiecicTypes.DocumentoUtente> infoDocumentoUtente = new List<SiecicTypes.DocumentoUtente>();
+        public List<WebServicesTypes.DocumentoUtente> infoDocumentoUtente = new List<WebServicesTypes.DocumentoUtente>();
         public List<SiecicTypes.Incarico> infoElencoIncarichi = new List<SiecicTypes.Incarico>();
         public List<SiecicTypes.ProfiloIncarico> infoProfiloIncarichi = new List<SiecicTypes.ProfiloIncarico>();
         public List<SiecicTypes.BeniImmobili> infoBeniImmobili = new List<SiecicTypes.BeniImmobili>();
@@ -69,7 +69,7 @@ namespace PolisWeb
         public List<SiecicTypes.ElencoInsinuazioni> infoElencoInsinuazioni = new List<SiecicTypes.ElencoInsinuazioni>();
         public List<SiecicTypes.ElencoLotti> infoElencoLotti = new List<SiecicTypes.ElencoLotti>();
         public List<SiecicTypes.ProfiloLotto> infoProfiloLotto = new List<SiecicTypes.ProfiloLotto>();
-        public List<SiecicTypes.InfoFascicolo> infoFascicolo = new List<SiecicTypes.InfoFascicolo>();
+        public List<WebServicesTypes.InfoFascicoloEsecuzioniCivili> infoFascicolo = new List<WebServicesTypes.InfoFascicoloEsecuzioniCivili>();
         public SigpTypes.ProfiloFascicolo infoProfiloFascicoloSigp = new SigpTypes.ProfiloFascicolo();
         public List<SigpTypes.ProfiloParte> listaProfiliPartiSigp = new List<SigpTypes.ProfiloParte>();
         /// <summary>
@@ -106,12 +106,12 @@ namespace PolisWeb
         /// form instance.
         /// </summary>
         private LinkParti _tableLinkParti = new LinkParti(null);
-        private Pratica _tablePratica = new Pratica(null);
+        private AgendaDatabase.Pratica _tablePratica = new AgendaDatabase.Pratica(null);
         private PraticaDati _tablePraticaDati = new PraticaDati(null);
         private ForoPratica _tableForoPratica = new ForoPratica(null);
         private AnagraficaUtente _tableAnagraficaUtente = new AnagraficaUtente(null);
         private AliasUtenti _tableAliasUtenti = new AliasUtenti(null);
-        private TipoUtente _tableTipoUtente = new TipoUtente(null);
+        private AgendaDatabase.TipoUtente _tableTipoUtente = new AgendaDatabase.TipoUtente(null);
         private PraticaDiritti _tablePraticaDiritti = new PraticaDiritti(null);
         private Eventi _tableEventi = new Eventi(null);
         private Scadenza _tableScadenza = new Scadenza(null);

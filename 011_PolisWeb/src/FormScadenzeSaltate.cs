@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Utilities;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilities.UI;
 
 namespace PolisWeb

@@ -14,8 +14,8 @@ using PolisWeb.Interrogazioni;
 using Utilities;
 using Utilities.ConfigPolisweb;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Commons;
-using Utilities.VarUtilities;
+using static Utilities.StoricoPw.Commons;
+using static Utilities.VarUtilities;
 using WebServicesTypes;
 using LayoutListView = Utilities.LayoutListView;
 
@@ -1249,7 +1249,7 @@ namespace PolisWeb
                 ParentFormPolisweb.SetNumeroRuoloControls(FascicoloCorrente.Numero);
                 ParentFormPolisweb.ExecuteRicercaFascicoloPerNumero();
 
-                foreach (SiecicTypes.InfoFascicolo InfoFascicoloItem in ParentFormPolisweb.infoFascicolo)
+                foreach (WebServicesTypes.InfoFascicoloEsecuzioniCivili InfoFascicoloItem in ParentFormPolisweb.infoFascicolo)
                 {
                     // Creditori and debitori come from the service entry for each sub-procedure,
                     // not from the original pratica.
@@ -1914,7 +1914,7 @@ namespace PolisWeb
                                     // the switch.
                                     continue;
                                 }
-                                SicidTypes.ProfiloFascicolo infoProfiloFascicoloSicid = ParentFormPolisweb.infoProfiloFascicoloSicid;
+                                WebServicesTypes.ProfiloFascicolo infoProfiloFascicoloSicid = ParentFormPolisweb.infoProfiloFascicoloSicid;
 
                                 CercaAttoreAndConvenuto(infoProfiloFascicoloSicid, FascicoloCorrente);
                                 break;
@@ -1924,7 +1924,7 @@ namespace PolisWeb
                         case "JPW_SIECIC":
                             {
                                 ParentFormPolisweb.ExecuteProfiloFascicolo(false);
-                                SiecicTypes.ProfiloFascicolo infoProfiloFascicoloSiecic = ParentFormPolisweb.infoProfiloFascicoloSiecic;
+                                WebServicesTypes.ProfiloFascicoloSiecic infoProfiloFascicoloSiecic = ParentFormPolisweb.infoProfiloFascicoloSiecic;
                                 if (infoProfiloFascicoloSiecic != null)
                                 {
                                     FascicoloCorrente.Fascicolo.AttorePrincipale = infoProfiloFascicoloSiecic.creditori;
@@ -1944,7 +1944,7 @@ namespace PolisWeb
             }
         }
 
-        private void CercaAttoreAndConvenuto(SicidTypes.ProfiloFascicolo ProfiloSicid, FormDecisioneNuovePratichePw.FascicoloPolisweb FascicoloPolisweb)
+        private void CercaAttoreAndConvenuto(WebServicesTypes.ProfiloFascicolo ProfiloSicid, FormDecisioneNuovePratichePw.FascicoloPolisweb FascicoloPolisweb)
         {
             var attoreTrovato = false;
             var convenutoTrovato = false;

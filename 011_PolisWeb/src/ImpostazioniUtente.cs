@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using formPolisWeb;
+using static PolisWeb.formPolisWeb;
 using System.Windows.Forms;
-using Utilities.VarUtilities;
+using static Utilities.VarUtilities;
 
 namespace PolisWeb
 {

@@ -1,9 +1,6 @@
-using DefaultSectionWS;
 using PolisWeb.Interrogazioni;
-using PolisWeb.WebService.Eventi;
 
-using VarPolisWeb;
-using Utilities.GestioneServizioGiorno;
+using static PolisWeb.VarPolisWeb;
 using WebServicesTypes;
 
 namespace PolisWeb

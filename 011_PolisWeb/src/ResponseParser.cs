@@ -5,15 +5,10 @@ using System.Xml;
 using System.Reflection;
 using System;
 using Utilities;
-using Utilities.Correlata;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Commons;
-using Utilities.StoricoPw.StoricoPwException;
+using static Utilities.StoricoPw.Commons;
 using WebServicesTypes;
 using PolisWeb.Interrogazioni;
-using Utilities.DataSet;
-using Utilities.DataSet.PWDataSetTableAdapters;
-using Utilities.GestioneServizioGiorno;
 namespace PolisWeb
 {
     static class ResponseParser
@@ -283,10 +278,10 @@ namespace PolisWeb
                         if (listOfResponseParam.Count > 0)
                         {
                             Parametri ultimo = listOfResponseParam.Last();
-                            if (ultimo is SicidTypes.Evento)
-                                (ultimo as SicidTypes.Evento).SubEventiComplementari = subEventiComplementari;
-                            else if (ultimo is SiecicTypes.Evento)
-                                (ultimo as SiecicTypes.Evento).SubEventiComplementari = subEventiComplementari;
+                            if (ultimo is WebServicesTypes.Evento)
+                                (ultimo as WebServicesTypes.Evento).SubEventiComplementari = subEventiComplementari;
+                            else if (ultimo is WebServicesTypes.EventoEsecuzioniCivili)
+                                (ultimo as WebServicesTypes.EventoEsecuzioniCivili).SubEventiComplementari = subEventiComplementari;
                         }
                     }
                     // The reader is moved to the next row in the sector namespace before its

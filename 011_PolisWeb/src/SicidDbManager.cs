@@ -1,5 +1,3 @@
-using GlobalUtil;
-using GlobalUtil.QueryInterface;
 using SicidTypes;
 using System.Windows.Forms;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
-using GlobalUtil;
 using PolisWeb.Interrogazioni;
 using SicidTypes;
 using WebServicesTypes;
@@ -23,7 +23,7 @@ namespace PolisWeb
             _swr.SetParametriSoap(paramSOAP);
         }
 
-        public List<EventoFascicoloAgenda> ServAgenda(SicidTypes.Agenda_params parametri)
+        public List<EventoFascicoloAgenda> ServAgenda(WebServicesTypes.Agenda_params parametri)
         {
             List<EventoFascicoloAgenda> eaf = new List<EventoFascicoloAgenda>();
             List<Parametri> data = ParseServiceData(_swr.GetServiceData(parametri), new EventoFascicoloAgenda(), polisquery);
@@ -56,7 +56,7 @@ namespace PolisWeb
                 eventi.Add(evento);
                 // Each parsed event also adds the complementary events it generates, directly
                 // after itself.
-                eventi.AddRange(evento.GeneraEventiComplementari());
+                eventi.AddRange(Evento.GeneraEventiComplementari(evento, evento.SubEventiComplementari).Cast<Evento>());
             }
             return eventi;
         }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using WebServicesTypes;
 using SiecicTypes;
 using PolisWeb.Interrogazioni;
-using Utilities.StoricoPw.Commons;
+using static Utilities.StoricoPw.Commons;
 namespace PolisWeb {
 
     class SiecicServices : WebServices {
@@ -32,11 +32,11 @@ namespace PolisWeb {
             return listaFinale;
         }
 
-        public List<InfoScadenze> ServRicercaScadenze(RicercaScadenze_params parametri) {
-            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(parametri) ,new InfoScadenze(),polisquery);
-            List<InfoScadenze> parsed = new List<InfoScadenze>();
+        public List<InfoScadenzeEsecuzioniCivili> ServRicercaScadenze(RicercaScadenze_params parametri) {
+            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(parametri) ,new InfoScadenzeEsecuzioniCivili(),polisquery);
+            List<InfoScadenzeEsecuzioniCivili> parsed = new List<InfoScadenzeEsecuzioniCivili>();
             foreach (Parametri p in apo) {
-                parsed.Add(p as InfoScadenze);
+                parsed.Add(p as InfoScadenzeEsecuzioniCivili);
             }
             return parsed;
         }
@@ -52,9 +52,9 @@ namespace PolisWeb {
             }
             return ris;
         }
-        public List<InfoFascicolo> ServRicercaInformazioniFascicoloPerNumero(RicercaInformazioniFascicoloPerNumero_params parametri) {
-            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(parametri) ,new InfoFascicolo(),polisquery);
-            List<InfoFascicolo> ordinata = new List<InfoFascicolo>();
+        public List<InfoFascicoloEsecuzioniCivili> ServRicercaInformazioniFascicoloPerNumero(RicercaInformazioniFascicoloPerNumero_params parametri) {
+            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(parametri) ,new InfoFascicoloEsecuzioniCivili(),polisquery);
+            List<InfoFascicoloEsecuzioniCivili> ordinata = new List<InfoFascicoloEsecuzioniCivili>();
             
             //poiche IdDfa non è vuoto quando cerco fascicolo per numero
             //     elimino i non numerici dall'IdDfa per ordinare i fascicoli e assegno il subprocedimento incrementale
@@ -68,7 +68,7 @@ namespace PolisWeb {
                 // Only the digits of idDfa are compared. An idDfa with no digits yields an empty
                 // string, and Convert.ToInt64 of an empty string throws a FormatException, which
                 // aborts the whole search.
-                string dfaIteratore = ((InfoFascicolo)apo[0]).idDfa;//creo una variabile con il contenuto del parametro idDfa
+                string dfaIteratore = ((InfoFascicoloEsecuzioniCivili)apo[0]).idDfa;//creo una variabile con il contenuto del parametro idDfa
                 string daEliminare = RimuoviNonCifre(dfaIteratore);//rimuove i caratteri non cifre
                 // Starts from the first remaining entry. Because the comparison below is <=, a tie
                 // is won by the entry that comes later in the list.
@@ -76,7 +76,7 @@ namespace PolisWeb {
                 foreach (Parametri p in apo) {
                     // Runs the same digit extraction and conversion on every remaining entry in
                     // every pass, so the sort is quadratic in the number of results.
-                    string daEliminare2 = RimuoviNonCifre(((InfoFascicolo)p).idDfa);
+                    string daEliminare2 = RimuoviNonCifre(((InfoFascicoloEsecuzioniCivili)p).idDfa);
                     long nf = (Convert.ToInt64(daEliminare2));
                     if (nf <= n) {//ordino per IDDFA e salvo il parametro che sta trattando
                         n = nf;
@@ -86,16 +86,16 @@ namespace PolisWeb {
                 // The service is expected to leave subProcedimento empty on this search. A value
                 // here only shows a message box and processing continues, and from the second
                 // entry on the value is overwritten below.
-                if(!string.IsNullOrEmpty((fascicoloTrovato as InfoFascicolo).subProcedimento)) {
+                if(!string.IsNullOrEmpty((fascicoloTrovato as InfoFascicoloEsecuzioniCivili).subProcedimento)) {
                     //Significa che WS mi ha restituito un subprocedimento
                     MessageBox.Show("ERRORE: Ricerca fascicolo per numero: E' stato trovato il subProcedimento - CONTATTARE IL SERVIZIO DI ASSISTENZA!");
                 }
                 // The first (lowest) entry keeps its own subProcedimento. Every later one gets its
                 // position in the sorted order, so the numbers start at 1.
                 if (sub != 0) {
-                    (fascicoloTrovato as InfoFascicolo).subProcedimento = sub.ToString();
+                    (fascicoloTrovato as InfoFascicoloEsecuzioniCivili).subProcedimento = sub.ToString();
                 }
-                ordinata.Add(fascicoloTrovato as InfoFascicolo);//inserisco l'ultimo parametro che andrò a cercare
+                ordinata.Add(fascicoloTrovato as InfoFascicoloEsecuzioniCivili);//inserisco l'ultimo parametro che andrò a cercare
                 // Remove takes out the reference found in this pass. A duplicate of the same
                 // number is picked in a later pass and gets the next sub.
                 apo.Remove(fascicoloTrovato);//rimuovo dalla lista il parametro e richiamo il ciclo finchè non ho una lista vuota
@@ -104,21 +104,21 @@ namespace PolisWeb {
             return ordinata;
         }
 
-        public List<Evento> ServStoricoFascicolo(StoricoFascicolo_params parametri) {
-            List<Evento> listEventi = new List<Evento>();
-            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(parametri), new Evento(),polisquery);
+        public List<EventoEsecuzioniCivili> ServStoricoFascicolo(StoricoFascicolo_params parametri) {
+            List<EventoEsecuzioniCivili> listEventi = new List<EventoEsecuzioniCivili>();
+            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(parametri), new EventoEsecuzioniCivili(),polisquery);
             foreach (Parametri p in apo) {
-                Evento apoEv = p as Evento;
+                EventoEsecuzioniCivili apoEv = p as EventoEsecuzioniCivili;
                 // Each event is followed directly by its complementary events, so the returned
                 // list keeps each group together and in the order the service sent it.
-                listEventi.Add(p as Evento);
+                listEventi.Add(p as EventoEsecuzioniCivili);
                 //inserisco la lista degli eventi complementari
-                listEventi.AddRange(apoEv.GeneraEventiComplementari());
+                listEventi.AddRange(Evento.GeneraEventiComplementari(apoEv, apoEv.SubEventiComplementari).Cast<EventoEsecuzioniCivili>());
             }
             return listEventi;
         }
 
-        public ProfiloFascicolo ServProfiloFascicolo(ProfiloFascicolo_params parametri) {
+        public ProfiloFascicoloSiecic ServProfiloFascicolo(ProfiloFascicolo_params parametri) {
             return ParseProfiloFascicoloSiecic(_swr.GetServiceData(parametri));
         }
 

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilities;
 using PolisWeb.Interrogazioni;
-using Utilities.StoricoPw.Commons;
+using static Utilities.StoricoPw.Commons;
 
 namespace PolisWeb
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PolisWeb.Interrogazioni;
 using WebServicesTypes;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using SigpTypes;
 using Utilities;
 

@@ -5,7 +5,7 @@ using Utilities;
 using Utilities.StoricoPw;
 using PolisWeb.Interrogazioni;
 using System.Windows.Forms;
-using Utilities.StoricoPw.PartePratica;
+using static Utilities.StoricoPw.PartePratica;
 using System.Data;
 using System.Data.OleDb;
 

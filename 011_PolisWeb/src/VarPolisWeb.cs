@@ -744,7 +744,7 @@ namespace PolisWeb
             public NumeroCivile PF_numeroCivile;
             public string PF_IdDfa;
             public List<SubProcedimentiALL> PF_listSubProcedimentiAll;
-            public List<SiecicTypes.SubProcedimentiALL> PF_SubprocedimentiSiecic;
+            public List<WebServicesTypes.SubProcedimentiALL> PF_SubprocedimentiSiecic;
 
             public string RifInterno;
             public double? ValoreCausa;

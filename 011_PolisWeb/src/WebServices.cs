@@ -170,12 +170,12 @@ namespace PolisWeb
         /// parties and the second as the civil number. Each pass needs a fresh reader because
         /// parsing consumes the stream.
         /// </summary>
-        protected SicidTypes.ProfiloFascicolo ParseProfiloFascicoloSicid(string data)
+        protected WebServicesTypes.ProfiloFascicolo ParseProfiloFascicoloSicid(string data)
         {
             XmlTextReader xtr = CreaXmlReader(data);
             List<Parametri> listParam = new List<Parametri>();
             List<Parametri> listParamSubRow = new List<Parametri>();
-            SicidTypes.ProfiloFascicolo profF = new SicidTypes.ProfiloFascicolo();
+            WebServicesTypes.ProfiloFascicolo profF = new WebServicesTypes.ProfiloFascicolo();
 
             List<InfoParte> lstInfoParte = new List<InfoParte>();
             InfoParte iP = new InfoParte();
@@ -186,7 +186,7 @@ namespace PolisWeb
             {
                 listParam = ResponseParser.parseXML(xtr, profF, polisquery);
                 if (listParam.Count == 0) { return profF; }
-                profF = listParam[0] as SicidTypes.ProfiloFascicolo;
+                profF = listParam[0] as WebServicesTypes.ProfiloFascicolo;
 
                 //Nel caso in cui il campo subprocedimento sia formato da stringa vuota con almeno un carattere,
                 //va bene rimuovere gli spazi (risolve anomalia PR_SC_6653)
@@ -242,12 +242,12 @@ namespace PolisWeb
         /// This service uses a different namespace from the previous one. The case number is
         /// normalised to 8 digits, and subprocedures are read only when a subRows element exists.
         /// </summary>
-        protected SiecicTypes.ProfiloFascicolo ParseProfiloFascicoloSiecic(string data)
+        protected WebServicesTypes.ProfiloFascicoloSiecic ParseProfiloFascicoloSiecic(string data)
         {
             XmlTextReader xtr = CreaXmlReader(data);
             List<Parametri> listParam = new List<Parametri>();
             List<Parametri> listParamSubRow = new List<Parametri>();
-            SiecicTypes.ProfiloFascicolo profF = new SiecicTypes.ProfiloFascicolo();
+            WebServicesTypes.ProfiloFascicoloSiecic profF = new WebServicesTypes.ProfiloFascicoloSiecic();
             List<SubProcedimentiALL> lstSubProcedimenti = new List<SubProcedimentiALL>();
             SubProcedimentiALL sP = new SubProcedimentiALL();
 
@@ -255,7 +255,7 @@ namespace PolisWeb
             {
                 listParam = ResponseParser.parseXML(xtr, profF, polisquery);
                 if (listParam.Count == 0) { return profF; }
-                profF = listParam[0] as SiecicTypes.ProfiloFascicolo;
+                profF = listParam[0] as WebServicesTypes.ProfiloFascicoloSiecic;
                 profF.numeroRuolo = Utilities.Utilita.GetNumeroRuolo8Cifre(profF.numeroRuolo);
 
                 xtr = CreaXmlReader(data);

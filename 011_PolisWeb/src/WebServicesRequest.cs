@@ -12,7 +12,6 @@ using SiecicTypes;
 using SigpTypes;
 using Utilities.StoricoPw;
 using System.Xml;
-using Utilities.CrossTableTools;
 
 namespace PolisWeb
 {

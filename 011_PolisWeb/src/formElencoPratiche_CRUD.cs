@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilities;
 using Utilities.StoricoPw;
 

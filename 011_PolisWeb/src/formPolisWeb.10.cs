@@ -17,12 +17,9 @@ using DocumentoAgenda = Utilities.DocumentoAgenda;
 using System.Collections.Concurrent;
 using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
-using GoogleCalendarSync;
 using Microsoft.Win32;
-using Utilities.SettingGlobali;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Filtri;
 using AgendaDatabase;
 using ColumnHeader = DevComponents.AdvTree.ColumnHeader;
 using PolisWeb.Properties;
@@ -30,44 +27,6 @@ using Calendar = GoogleCalendarSync.Calendar;
 
 namespace PolisWeb {
   public partial class formPolisWeb : Form {
-    private DateTime _DataImportPW = new DateTime();
-    public static ImpostazioniUtente SettingsUtente;
-    public Polisquery queryCorrente;
-    internal List<Utilities.VarUtilities.UtenteAgenda> Avvocati;
-    private DataGridView dgvRicercaScadenze;
-    private DataGridView dgvAgenda;
-    private System.Windows.Forms.ComboBox CmbSubprocedimento;
-    private DataGridView dgvParti;
-    private DataGridView dgvProfiloFascicolo;
-    private DataGridView dgvDocumentiFascicolo;
-    private DataGridView dgvStoricoFascicolo;
-    private string _idDfa = "";
-    public List<SicidTypes.InfoScadenze> infoScadenzeSicid;
-    public List<SiecicTypes.InfoScadenze> infoScadenzeSiecic;
-    public List<SiecicTypes.ProfiloIncarico> infoProfiloIncarichi;
-    public List<SiecicTypes.BeniImmobili> infoBeniImmobili;
-    public List<SiecicTypes.BeniMobili> infoBeniMobili;
-    public List<SiecicTypes.ElencoSpese> infoElencoSpese;
-    public List<SiecicTypes.ProfiloPendenza> infoProfiloPendenza;
-    public List<SiecicTypes.ProfiloLibretto> infoProfiloLibretto;
-    public List<SiecicTypes.ElencoStatoPassivo> infoElencoStatoPassivo;
-    public List<SiecicTypes.ElencoInsinuazioni> infoElencoInsinuazioni;
-    public List<SiecicTypes.ProfiloLotto> infoProfiloLotto;
-    public List<SigpTypes.EventoFascicoloAgenda> infoAgendaSigp;
-    public List<SigpTypes.InfoScadenze> infoScadenzeSigp;
-    internal System.Windows.Forms.ErrorProvider SubProcBlinker;
-
-
-    private DataTable dtAgenda = new DataTable();
-    private BindingSource bsAgenda = new BindingSource();
-    private DataTable dtScadenze = new DataTable();
-    private BindingSource bsScadenze = new BindingSource();
-    public static Polisquery InterrogazioneCorrente;
-    public static DBUtils DBManager;
-    public static ContenitoreErrori ErrorManager;
-    public static SendRequestErrorBox SendRequestError;
-    public static bool AggiornaTuttoRunning = false;
-
     private void RinominaColonneDgvProfiloFascicolo() {
       try {
         foreach (DataGridViewRow row in dgvProfiloFascicolo.Rows) {
@@ -401,7 +360,7 @@ namespace PolisWeb {
     /// Each entry shows "sub: rito - descrizione" (the sub prefix only when present) and holds
     /// idDfa as its value.
     /// </summary>
-    public void CaricaComboSubprocedimentiSIECIC(List<SiecicTypes.InfoFascicolo> ListaSubProcedimenti) {
+    public void CaricaComboSubprocedimentiSIECIC(List<WebServicesTypes.InfoFascicoloEsecuzioniCivili> ListaSubProcedimenti) {
       CmbSubprocedimento.Items.Clear();
       foreach (var subProc in ListaSubProcedimenti) {
         ListItem nuovoItem = new ListItem();
@@ -657,7 +616,7 @@ namespace PolisWeb {
       }
       else {
         if (queryCorrente.settore.Jpw == "JPW_SICID") {
-          foreach (SicidTypes.InfoScadenze udienza in infoScadenzeSicid) {
+          foreach (WebServicesTypes.InfoScadenze udienza in infoScadenzeSicid) {
             string codPratica = DBUtils.GetCodPratica(udienza, polisquery);
             if (codPratica != "") {
               listaScadenzeSceltePerElaborazione.Add(DBScadenzeUtils.CreaScadenza(udienza, Convert.ToInt32(codPratica), DateTime.Now, polisquery));
@@ -665,7 +624,7 @@ namespace PolisWeb {
           }
         }
         else if (queryCorrente.settore.Jpw == "JPW_SIECIC") {
-          foreach (SiecicTypes.InfoScadenze udienza in infoScadenzeSiecic) {
+          foreach (WebServicesTypes.InfoScadenzeEsecuzioniCivili udienza in infoScadenzeSiecic) {
             string codPratica = DBUtils.GetCodPratica(udienza, polisquery);
             if (codPratica != "") {
               listaScadenzeSceltePerElaborazione.Add(DBScadenzeUtils.CreaScadenza(udienza, Convert.ToInt32(codPratica), DateTime.Now, polisquery));

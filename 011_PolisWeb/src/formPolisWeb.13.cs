@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Utilities;
-using PolisWeb.PopupForm;
 using Utilities.StoricoPw;
-using Utilities.CrossTableTools;
 
 
 namespace PolisWeb {
@@ -23,8 +21,6 @@ namespace PolisWeb {
         public static bool AggiornaTuttoRunning = false;
         public static bool SincronizzazionePraticheRunning = false;
         public enum SettoreNecessario { Cassazione, NonCassazione }
-
-        enum TipiInterrogazione { Generico, Cassazione}
 
          
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cass;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;

@@ -7,10 +7,9 @@ using Ash = Utilities;
 using System.Data;
 using AgendaDatabase;
 using Utilities.StoricoPw;
-using Utilities.StoricoPw.Services;
-using Utilities.StoricoPw.Commons;
+using static Utilities.StoricoPw.Commons;
 using Agenda.GoogleSupport;
-using AgendaDatabase.DataTypes;
+using static AgendaDatabase.DataTypes;
 
 namespace PolisWeb
 {

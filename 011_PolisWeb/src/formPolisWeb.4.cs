@@ -5,23 +5,16 @@ using System.Linq;
 using System.Windows.Forms;
 using Utilities.StoricoPw;
 using AgendaDatabase;
-using AgendaDatabase.DataTypes;
+using static AgendaDatabase.DataTypes;
 using BrightIdeasSoftware;
-using PolisWeb.Utils;
 using System.Data.Common;
-using Utilities.VarUtilities;
+using static Utilities.VarUtilities;
 using Utilities;
 using DevComponents.DotNetBar;
 using System.Windows;
 using System.Xml.Xsl;
-using OfficeOpenXml;
-using ExcelExport;
-using Utilities.StoricoPw.BLL;
-using PolisWeb.Impostazioni;
-using PolisWeb.Gestori;
 using PolisWeb.Interrogazioni;
 using GoogleCalendar;
-using Utilities.ProxyUtility;
 using System.Security.Principal;
 
 

@@ -1,24 +1,16 @@
 using System.Windows.Forms;
-using PolisWeb.Winservice;
-using PolisWeb.CassServiceReference;
 using System.Collections.Generic;
 using System.Linq;
 using Utilities.StoricoPw;
 using WebServicesTypes;
-using ObjectListViewEx2;
 using System;
 using Utilities;
 using System.Data.SqlClient;
-using Utilities.Db;
-using Utilities.Ftp;
 using System.Data;
-using Utilities.Core;
 using System.Globalization;
 using System.Reflection;
 using Utilities.UI;
-using Utilities.StoricoPw.Commons;
-using InterrogazioneFascicolo;
-using Utilities.WebException;
+using static Utilities.StoricoPw.Commons;
 using System.Web;
 
 namespace PolisWeb {
@@ -618,7 +610,7 @@ namespace PolisWeb {
 				infoFascicolo = siecicServ.ServRicercaInformazioniFascicoloPerNumero(GetParamRequestRicercaInformazioniFascicoloPerNumero());
 				// The previous profile is discarded at each search, so the profile view cannot
 				// show a case from an earlier search.
-				infoProfiloFascicoloSiecic = new SiecicTypes.ProfiloFascicolo();
+				infoProfiloFascicoloSiecic = new WebServicesTypes.ProfiloFascicoloSiecic();
 				if (infoFascicolo.Count == 0) {
 					PulisciSubProcedimenti();
 					if (!ErrorManager.IsAttivo()) {

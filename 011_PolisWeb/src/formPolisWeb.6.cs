@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PolisWeb.CassTypes;
-using PolisWeb.RegIndeTypes;
-using PolisWeb.SicidTypes;
-using PolisWeb.SiecicTypes;
-using PolisWeb.SigpTypes;
-using PolisWeb.VarPolisWeb;
-using PolisWeb.WebServicesTypes;
-using Utilities.Logs;
-using Utilities.StoricoPw.Commons;
+using CassTypes;
+using RegIndeTypes;
+using SicidTypes;
+using SiecicTypes;
+using SigpTypes;
+using static PolisWeb.VarPolisWeb;
+using WebServicesTypes;
+using static Utilities.StoricoPw.Commons;
 
 namespace PolisWeb {
   public partial class formPolisWeb : Form {
@@ -410,8 +409,8 @@ namespace PolisWeb {
       request.al = dateParamAlAgenda;
       return request;
     }
-    SicidTypes.RicercaScadenze_params GetParamRequestScadenzeSicid() {
-      SicidTypes.RicercaScadenze_params request = new SicidTypes.RicercaScadenze_params();
+    WebServicesTypes.RicercaScadenze_params GetParamRequestScadenzeSicid() {
+      WebServicesTypes.RicercaScadenze_params request = new WebServicesTypes.RicercaScadenze_params();
       request.idUfficio = queryCorrente.ufficio.Certificato;
       request.registro = GetCodiceRegistro();
       request.dal = dateParamDalScadenze;
@@ -435,8 +434,8 @@ namespace PolisWeb {
       }
       return request;
     }
-    SicidTypes.StoricoFascicolo_params GetParamRequestStoricoFascicoloSicid() {
-      SicidTypes.StoricoFascicolo_params request = new SicidTypes.StoricoFascicolo_params();
+    WebServicesTypes.StoricoFascicolo_params GetParamRequestStoricoFascicoloSicid() {
+      WebServicesTypes.StoricoFascicolo_params request = new WebServicesTypes.StoricoFascicolo_params();
       request.idUfficio = queryCorrente.ufficio.Certificato;
       request.registro = GetCodiceRegistro();
       request.anno = GetAnnoRuoloSeValido();
@@ -463,8 +462,8 @@ namespace PolisWeb {
     /// <summary>
     /// Mirrors the SICID deadline request, but with the SIECIC parameter type.
     /// </summary>
-    SiecicTypes.RicercaScadenze_params GetParamRequestScadenzeSiecic() {
-      SiecicTypes.RicercaScadenze_params request = new SiecicTypes.RicercaScadenze_params();
+    WebServicesTypes.RicercaScadenze_params GetParamRequestScadenzeSiecic() {
+      WebServicesTypes.RicercaScadenze_params request = new WebServicesTypes.RicercaScadenze_params();
       request.idUfficio = queryCorrente.ufficio.Certificato;
       request.registro = GetCodiceRegistro();
       request.dal = dateParamDalScadenze;
@@ -587,8 +586,8 @@ namespace PolisWeb {
     /// Same fields as the SICID history request, but with the SIECIC type. subpro is added only
     /// when present, and the end date is now.
     /// </summary>
-    SiecicTypes.StoricoFascicolo_params GetParamRequestStoricoFascicoloSiecic() {
-      SiecicTypes.StoricoFascicolo_params request = new SiecicTypes.StoricoFascicolo_params {
+    WebServicesTypes.StoricoFascicolo_params GetParamRequestStoricoFascicoloSiecic() {
+      WebServicesTypes.StoricoFascicolo_params request = new WebServicesTypes.StoricoFascicolo_params {
         idUfficio = queryCorrente.ufficio.Certificato,
         registro = GetCodiceRegistro(),
         anno = GetAnnoRuoloSeValido(),

@@ -131,9 +131,9 @@ namespace PolisWeb
             return info;
         }
 
-        private SicidTypes.ArchivioFascicoli_params GetParamRequestArchivioFascicoliSicid()
+        private WebServicesTypes.ArchivioFascicoli_params GetParamRequestArchivioFascicoliSicid()
         {
-            SicidTypes.ArchivioFascicoli_params info = new SicidTypes.ArchivioFascicoli_params();
+            WebServicesTypes.ArchivioFascicoli_params info = new WebServicesTypes.ArchivioFascicoli_params();
             info.idUfficio = queryCorrente.ufficio.Certificato;
             info.registro = GetCodiceRegistro();
             info.attore = this.GetAttoreArchivio();
@@ -199,9 +199,9 @@ namespace PolisWeb
             return info;
         }
 
-        private SiecicTypes.ElencoPartiEC_params GetParamRequestElencoPartiEC()
+        private WebServicesTypes.ElencoPartiEC_params GetParamRequestElencoPartiEC()
         {
-            SiecicTypes.ElencoPartiEC_params info = new SiecicTypes.ElencoPartiEC_params();
+            WebServicesTypes.ElencoPartiEC_params info = new WebServicesTypes.ElencoPartiEC_params();
             //se è JPW_SIECIC significa che nella consultazione ci sono i dati di riconoscimento del fascicolo
             info.idDfa = this.GetIdDfa();
             info.idUfficio = queryCorrente.ufficio.Certificato;
@@ -223,9 +223,9 @@ namespace PolisWeb
             }
         }
 
-        private SiecicTypes.ElencoPartiPC_params GetParamRequestElencoPartiPC()
+        private WebServicesTypes.ElencoPartiPC_params GetParamRequestElencoPartiPC()
         {
-            SiecicTypes.ElencoPartiPC_params info = new SiecicTypes.ElencoPartiPC_params();
+            WebServicesTypes.ElencoPartiPC_params info = new WebServicesTypes.ElencoPartiPC_params();
             //se è JPW_SIECIC significa che nella consultazione ci sono i dati di riconoscimento del fascicolo
             info.idDfa = this.GetIdDfa();
             info.idUfficio = queryCorrente.ufficio.Certificato;

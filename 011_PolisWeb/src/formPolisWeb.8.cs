@@ -8,15 +8,13 @@ using System.IO;
 using System.Data.OleDb;
 using DevComponents.DotNetBar.Controls;
 using PolisWeb.Interrogazioni;
-using PolisWeb.UserControls;
 using DataGridView = System.Windows.Forms.DataGridView;
 using SiecicTypes;
 using SigpTypes;
 using SicidTypes;
 using Utilities;
 using Utilities.UI;
-using Utilities.XmlManagment;
-using VarPolisWeb;
+using static PolisWeb.VarPolisWeb;
 using Utilita = Utilities.Utilita;
 using WebServicesTypes;
 

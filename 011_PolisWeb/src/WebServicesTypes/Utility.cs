@@ -77,9 +77,9 @@ namespace WebServicesTypes
                 Anno = in_scadenza.annoRuolo.ToString();
                 SubPro = in_scadenza.subProcedimento;
             }
-            else if (this is SicidTypes.InfoScadenze)
+            else if (this is WebServicesTypes.InfoScadenze)
             {
-                SicidTypes.InfoScadenze in_scadenza = (SicidTypes.InfoScadenze)this;
+                WebServicesTypes.InfoScadenze in_scadenza = (WebServicesTypes.InfoScadenze)this;
                 Numero = in_scadenza.numeroRuolo;
                 Anno = in_scadenza.annoRuolo.ToString();
                 SubPro = in_scadenza.subProcedimento;
@@ -94,9 +94,9 @@ namespace WebServicesTypes
                 // the docket number is formatted without one.
                 formattazioneClassica = false;
             }
-            else if (this is SiecicTypes.InfoScadenze)
+            else if (this is WebServicesTypes.InfoScadenzeEsecuzioniCivili)
             {
-                SiecicTypes.InfoScadenze in_esec = (SiecicTypes.InfoScadenze)this;
+                WebServicesTypes.InfoScadenzeEsecuzioniCivili in_esec = (WebServicesTypes.InfoScadenzeEsecuzioniCivili)this;
                 Numero = in_esec.numeroRuolo;
                 Anno = in_esec.annoRuolo.ToString();
                 // Execution deadlines may carry an empty idDfa; the record is then tied to its
@@ -589,21 +589,21 @@ namespace WebServicesTypes
 
             // Clearing SubEventiComplementari on the clone drops the list reference it shares with
             // the parent, so a generated child is not expanded again.
-            if (EventoPadre is SicidTypes.Evento)
+            if (EventoPadre is WebServicesTypes.Evento)
             {
-                (Out as SicidTypes.Evento).SubEventiComplementari = null;
-                (Out as SicidTypes.Evento).desc = sDesc;
-                (Out as SicidTypes.Evento).data = dData;
-                (Out as SicidTypes.Evento).dataRegistrazione = dDataReg;
-                (Out as SicidTypes.Evento).idDocumento = sIdDoc;
+                (Out as WebServicesTypes.Evento).SubEventiComplementari = null;
+                (Out as WebServicesTypes.Evento).desc = sDesc;
+                (Out as WebServicesTypes.Evento).data = dData;
+                (Out as WebServicesTypes.Evento).dataRegistrazione = dDataReg;
+                (Out as WebServicesTypes.Evento).idDocumento = sIdDoc;
             }
-            else if (EventoPadre is SiecicTypes.Evento)
+            else if (EventoPadre is WebServicesTypes.EventoEsecuzioniCivili)
             {
-                (Out as SiecicTypes.Evento).SubEventiComplementari = null;
-                (Out as SiecicTypes.Evento).desc = sDesc;
-                (Out as SiecicTypes.Evento).data = dData;
-                (Out as SiecicTypes.Evento).dataReg = dDataReg;
-                (Out as SiecicTypes.Evento).idDocumento = sIdDoc;
+                (Out as WebServicesTypes.EventoEsecuzioniCivili).SubEventiComplementari = null;
+                (Out as WebServicesTypes.EventoEsecuzioniCivili).desc = sDesc;
+                (Out as WebServicesTypes.EventoEsecuzioniCivili).data = dData;
+                (Out as WebServicesTypes.EventoEsecuzioniCivili).dataReg = dDataReg;
+                (Out as WebServicesTypes.EventoEsecuzioniCivili).idDocumento = sIdDoc;
             }
 
             // A parent that is neither of the two handled event types comes back as an unchanged
@@ -633,9 +633,9 @@ namespace WebServicesTypes
         /// </summary>
         public static SubEventoComplementare CreaFromParametri(Parametri Input)
         {
-            if (Input is SicidTypes.Evento)
+            if (Input is WebServicesTypes.Evento)
             {
-                SicidTypes.Evento Evento = Input as SicidTypes.Evento;
+                WebServicesTypes.Evento Evento = Input as WebServicesTypes.Evento;
                 return new SubEventoComplementare(Evento.desc, Evento.data, Evento.dataRegistrazione, Evento.idDocumento);
             }
 
@@ -657,6 +657,7 @@ namespace WebServicesTypes
         public DateTime data;
         public DateTime dataReg;
         public string idDocumento;
+        public List<SubEventoComplementare> SubEventiComplementari=null;
     }
 
     public class DocumentoUtente : Parametri
