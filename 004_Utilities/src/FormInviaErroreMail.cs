@@ -87,7 +87,7 @@ namespace Utilities
 
 		private AccountEmail GetEmailAgendaLogs()
 		{
-			return new AccountEmail(TipologiaAccount.PEC, false, false, Funzionalità.NonImpostata, "errorlogs@mailer.example", "errorlogs@mailer.example", "SMTP_PASSWORD_PLACEHOLDER", "smtps.aruba.it", 465);
+			return new AccountEmail(TipologiaAccount.PEC, false, false, Funzionalità.NonImpostata, "errorlogs@mailer.example", "errorlogs@mailer.example", "SMTP_PASSWORD_PLACEHOLDER", ParametriConfig.Leggi("smtperrori", "smtps.aruba.it"), 465);
 		}
 
 		private string ComponiTestoEmail()

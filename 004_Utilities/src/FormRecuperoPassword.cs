@@ -176,7 +176,7 @@ namespace Utilities
 
             string BodyMail = StrBodyMail.ToString();
 
-            Messaggio.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpserver",       "smtps.pec.aruba.it");
+            Messaggio.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpserver",       ParametriConfig.Leggi("smtprecuperopassword", "smtps.pec.aruba.it"));
             Messaggio.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpserverport",   "465");
             Messaggio.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendusing",        "2");
             Messaggio.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpauthenticate", "1");
@@ -191,7 +191,7 @@ namespace Utilities
 
             Messaggio.Priority = System.Web.Mail.MailPriority.High;
 
-            System.Web.Mail.SmtpMail.SmtpServer = "smtps.pec.aruba.it:465";
+            System.Web.Mail.SmtpMail.SmtpServer = ParametriConfig.Leggi("smtprecuperopassword", "smtps.pec.aruba.it");
 
             try
             {

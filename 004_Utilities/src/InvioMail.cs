@@ -387,8 +387,8 @@ namespace Utilities
             // all the others.
             mail.To = string.Join(";", EmailDestinatari);
             // SmtpMail.SmtpServer is a static property, so this value is shared by every send in
-            // the process. With server "smtp.x.it" and port 465 it becomes "smtp.x.it:465".
-            SmtpMail.SmtpServer = AccountMittente.SmtpServer + ":" + (AccountMittente.SmtpPort.ToString());
+            // the process. It is the bare host: Mono connects to it as written, on the port field.
+            SmtpMail.SmtpServer = AccountMittente.SmtpServer;
 
             try
             {

@@ -229,9 +229,8 @@ namespace PCTAlbero
             //Priorità della mail
             Msg.Priority = MailPriority.High;
 
-            // The port is appended to the server name here and is also set in the configuration
-            // fields above.
-            SmtpMail.SmtpServer = DatiPec.SmtpServer + ":" + DatiPec.SmtpPort.ToString();
+            // The bare host: Mono connects to it as written; the port comes from the field above.
+            SmtpMail.SmtpServer = DatiPec.SmtpServer;
 
             try
             {
