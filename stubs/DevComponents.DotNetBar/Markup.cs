@@ -55,6 +55,13 @@ namespace DevComponents.DotNetBar
             return sb.ToString();
         }
 
+        /// <summary>Width of a segment, its trailing spaces included (measuring drops them).</summary>
+        static int Width(string s, Font f)
+        {
+            if (s.Length == 0 || !char.IsWhiteSpace(s[s.Length - 1])) return TextRenderer.MeasureText(s, f, Size.Empty, Flags).Width;
+            return TextRenderer.MeasureText(s + ".", f, Size.Empty, Flags).Width - TextRenderer.MeasureText(".", f, Size.Empty, Flags).Width;
+        }
+
         public static Size Measure(string text, Font font)
         {
             int w = 0, h = 0;
@@ -62,7 +69,7 @@ namespace DevComponents.DotNetBar
                 foreach (var line in Parse(text))
                 {
                     int lw = 0;
-                    foreach (var seg in line) lw += TextRenderer.MeasureText(seg.Key, seg.Value ? boldFont : font, Size.Empty, Flags).Width;
+                    foreach (var seg in line) lw += Width(seg.Key, seg.Value ? boldFont : font);
                     w = System.Math.Max(w, lw);
                     h += font.Height;
                 }
@@ -78,19 +85,31 @@ namespace DevComponents.DotNetBar
                 foreach (var line in lines)
                 {
                     int lw = 0;
-                    foreach (var seg in line) lw += TextRenderer.MeasureText(seg.Key, seg.Value ? boldFont : font, Size.Empty, Flags).Width;
+                    foreach (var seg in line) lw += Width(seg.Key, seg.Value ? boldFont : font);
                     int x = align == StringAlignment.Center ? bounds.Left + (bounds.Width - lw) / 2
                           : align == StringAlignment.Far ? bounds.Right - lw : bounds.Left;
                     foreach (var seg in line)
                     {
                         Font f = seg.Value ? boldFont : font;
-                        int sw = TextRenderer.MeasureText(seg.Key, f, Size.Empty, Flags).Width;
+                        int sw = Width(seg.Key, f);
                         TextRenderer.DrawText(g, seg.Key, f, new Rectangle(x, y, System.Math.Max(0, System.Math.Min(sw, bounds.Right - x)), font.Height), color, Flags | TextFormatFlags.EndEllipsis);
                         x += sw;
                         if (x >= bounds.Right) break;
                     }
                     y += font.Height;
                 }
+        }
+
+        /// <summary>A symbol drawn on a small image (for the controls' little buttons).</summary>
+        public static Image Glyph(string symbol, Color color)
+        {
+            var bmp = new Bitmap(12, 12);
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (var f = new Font(FontFamily.GenericSansSerif, 11f, FontStyle.Bold, GraphicsUnit.Pixel))
+            using (var b = new SolidBrush(color))
+            using (var sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                g.DrawString(symbol, f, b, new RectangleF(0, 0, 12, 12), sf);
+            return bmp;
         }
     }
 }

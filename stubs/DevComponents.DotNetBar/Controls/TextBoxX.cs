@@ -49,25 +49,32 @@ namespace DevComponents.DotNetBar.Controls
         {
             if (customButton == null && ButtonCustom.Visible)
             {
-                customButton = new Button { Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Default, TabStop = false };
+                customButton = new Button { FlatStyle = FlatStyle.Flat, Padding = Padding.Empty, Cursor = Cursors.Default, TabStop = false };
                 customButton.FlatAppearance.BorderSize = 0;
                 customButton.Click += (s, e) => OnButtonCustomClick(e);
                 Controls.Add(customButton);
             }
             if (customButton == null) return;
+            UpdateWatermark();
             customButton.Visible = ButtonCustom.Visible;
             customButton.Enabled = ButtonCustom.Enabled;
-            customButton.Image = ButtonCustom.Image;
-            // Symbols of an icon font (private use area) show as a plain cross.
+            // The symbol is drawn as the button's image; one of an icon font (private use area)
+            // shows as a plain cross.
             string symbol = ButtonCustom.Symbol ?? "";
-            customButton.Text = ButtonCustom.Image != null ? "" : symbol.Length > 0 && symbol[0] >= '\uE000' && symbol[0] <= '\uF8FF' ? "×" : symbol.Length > 0 ? symbol : ButtonCustom.Text ?? "…";
-            customButton.ForeColor = ButtonCustom.SymbolColor.IsEmpty ? ForeColor : ButtonCustom.SymbolColor;
+            if (symbol.Length > 0 && symbol[0] >= '\uE000' && symbol[0] <= '\uF8FF') symbol = "×";
+            if (symbol.Length == 0) symbol = ButtonCustom.Text ?? "…";
+            customButton.Image = ButtonCustom.Image ?? Markup.Glyph(symbol, ButtonCustom.SymbolColor.IsEmpty ? ForeColor : ButtonCustom.SymbolColor);
             if (toolTip == null) toolTip = new ToolTip();
             toolTip.SetToolTip(customButton, ButtonCustom.Tooltip);
         }
 
         void UpdateWatermark()
         {
+            if (customButton != null)
+            {
+                int side = Math.Max(0, ClientSize.Height);
+                customButton.Bounds = new Rectangle(ClientSize.Width - side, 0, side, side);
+            }
             watermark.Bounds = new Rectangle(1, 1, Math.Max(0, ClientSize.Width - (customButton != null && customButton.Visible ? customButton.Width : 0) - 2), Font.Height + 2);
             watermark.BackColor = BackColor;
             watermark.Font = Font;
