@@ -65,7 +65,7 @@ namespace MailManager
             "IIF(NOT ISNull(EmailInviate.IdNotificazione),(SELECT TOP 1 Stato FROM NotificazioniStati WHERE EmailInviate.IdNotificazione = NotificazioniPEC.ID ORDER BY Stato DESC, DataStato DESC, Id DESC),null) As StatoNotificazione, " +
             "IIF(NOT ISNull(EmailInviate.IdNotificazione),(SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari WHERE IdNotificazione = NotificazioniPEC.ID),0) as NumDestinatariNotif, " +
             "IIF(NOT ISNull(EmailInviate.IdNotificazione), (SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari " +
-            "WHERE IdNotificazione = NotificazioniPEC.ID AND StatoMailConsegna = " + Convert.ToInt16(DestinatarioNotificazione.StatoMailConsegna.Consegnata).ToString() + " ), 0 ) as NumConsegneNotif " +
+            "WHERE IdNotificazione = NotificazioniPEC.ID AND StatoMailConsegna = " + Convert.ToInt16(DestinatarioNotificazione.StatoMailConsegna.ConsegnaAvvenuta).ToString() + " ), 0 ) as NumConsegneNotif " +
             "FROM (((EmailInviate LEFT JOIN Pratica On (EmailInviate.CodPratica = Pratica.CodPratica)) " +
                                         "LEFT JOIN PCT ON (EmailInviate.IdPct = Pct.IdPCT))  " +
                                         "LEFT JOIN AnagraficaUtente ON (EmailInviate.CodUtente = AnagraficaUtente.CodUtente)) " +

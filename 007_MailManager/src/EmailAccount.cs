@@ -35,11 +35,11 @@ namespace MailManager
         }
 
         /// <summary>
-        /// An account counts as PEC only when its type is TipologiaAccount.PEC. Convert.ToInt16
+        /// An account counts as PEC only when its type is TipologiaAccount.Pec. Convert.ToInt16
         /// throws OverflowException when the port is outside the short range, for example 70000.
         /// </summary>
         public EmailAccount(AccountEmail Account)
-            : this(Account.Email, Account.Username, Account.Password, Account.Tipologia == TipologiaAccount.PEC, Account.IsPecPredefinita, Account.ScaricaMailDal, Account.ImapServer, Convert.ToInt16(Account.ImapPort)) { }
+            : this(Account.Email, Account.Username, Account.Password, Account.Tipologia == TipologiaAccount.Pec, Account.IsPecPredefinita, Account.ScaricaMailDal, Account.ImapServer, Convert.ToInt16(Account.ImapPort)) { }
 
         /// <summary>
         /// The result keeps the input order, one account per entry; an empty input gives an empty

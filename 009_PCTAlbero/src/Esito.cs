@@ -440,8 +440,8 @@ namespace PCTAlbero
                         new AllegatoBusta(
                             file: fileAttestazione,
                             tipo: TipologiaAllegato.AttestazioneConformità,
-                            tipoFile: TipoFileAllegato.Pdf,
-                            daFirmare: AllegatoAttestazione.DaFirmare));
+                            TipologiaFile: TipoFileAllegato.OriginaleInformatico,
+                            DaFirmare: AllegatoAttestazione.DaFirmare));
                     // Uses the unsigned file's length for the same reason, even when the signed
                     // copy was attached.
                     AggiornaProgresso((int)(AllegatoAttestazione.file.Length * 50 / totDaCopiare));
@@ -475,11 +475,11 @@ namespace PCTAlbero
                     allegati.Add(new AllegatoBusta(
                           file: afp
                         , tipo: allegato.Tipologia
-                        , tipoFile: allegato.TipoFile
-                        , conformità: allegato.Conformità
-                        , daFirmare: allegato.DaFirmare
-                        , soggettiNotificati: allegato.SoggettiNotificati
-                        , idRefXml: allegato.IdRefXml));
+                        , TipologiaFile: allegato.TipoFile
+                        , AddToConformità: allegato.Conformità
+                        , DaFirmare: allegato.DaFirmare
+                        , SoggettiNotificati: allegato.SoggettiNotificati
+                        , IdRefXml: allegato.IdRefXml));
                     // Progress uses the unsigned file's length, matching the length summed into
                     // totDaCopiare.
                     AggiornaProgresso((int)(allegato.file.Length * 50 / totDaCopiare));

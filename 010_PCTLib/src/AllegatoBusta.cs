@@ -35,7 +35,7 @@ namespace PCTLib
 		/// Both fingerprints are computed from the file at construction, so the file must exist and
 		/// be readable here.
 		/// </summary>
-		public AllegatoBusta(FileInfo file, TipologiaAllegato tipo, TipoFileAllegato TipologiaFile, bool AddToConformità, bool DaFirmare, List<SoggettoNotificato> SoggettiNotificati = null, string IdRefXml = "")
+		public AllegatoBusta(FileInfo file, TipologiaAllegato tipo, TipoFileAllegato TipologiaFile = TipoFileAllegato.NonSpecificato, bool AddToConformità = false, bool DaFirmare = false, List<SoggettoNotificato> SoggettiNotificati = null, string IdRefXml = "")
 		{
 			this.IdRigaDb = 0;
 			this.file = file;

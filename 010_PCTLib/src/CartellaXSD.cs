@@ -205,7 +205,7 @@ namespace PCTLib
                     }
                 }
 
-                GestioneErrori.WriteMessageToLog(VarUtilities.LogType.Generale, "Categoria o documento Pct non riconosciuto", false);
+                GestioneErrori.WriteMessageToLog(VarUtilities.LogType.PCT_Generici, "Categoria o documento Pct non riconosciuto", false);
 
                 if (Utilita.sonoInDebug())
                 {
@@ -216,7 +216,7 @@ namespace PCTLib
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Generale, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex, false);
                 return null;
             }
         }

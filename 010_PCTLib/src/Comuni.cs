@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Text;
 using System.Linq;
 
-using crypto;
 
 using Microsoft.Win32;
 using Utilities;

@@ -124,7 +124,7 @@ namespace PCTLib
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Local, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Database, ex);
                 return false;
             }
         }
@@ -393,7 +393,7 @@ namespace PCTLib
                     // On failure the error is shown and logged and an empty list is returned, so
                     // callers cannot tell an error from having no attachments.
                     MessageBox.Show("Errore durante la lettura da database degli allegati di un PCT. Dettaglio:\n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    GestioneErrori.WriteLogError(VarUtilities.LogType.Local, ex);
+                    GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Database, ex);
                     return new List<AllegatoBusta>();
                 }
         }

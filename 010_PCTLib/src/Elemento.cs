@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.XPath;
 
-using Mail;
 using Utilities;
 using Utilities.Codifica;
 

@@ -25,8 +25,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Utilities;
-using Utilities.Eccezioni;
-using Utilities.VarUtilities;
+using static Utilities.Eccezioni;
+using static Utilities.VarUtilities;
 
 namespace PCTLib
 {
@@ -89,22 +89,22 @@ namespace PCTLib
             // Logs show the canonical name rather than the working copy's name.
             string _fileInput = (fileInput.Name == "dati-atto_IMBUSTATO.xml") ? "dati-atto.xml" : fileInput.Name;
             Utilita.AppendToLogThreadSafe(_log, "Firma di   '" + _fileInput + "'");
-            var esito = FirmaDigitale.firmaFile(fileInput, CertificatoFirma, FirmaDigitale.SezioneAgenda.ALTRO, FirmaDigitale.TipoFirma.ATTACHED);
+            var esito = FirmaDigitale.firmaFile(fileInput, CertificatoFirma, FirmaDigitale.SezioneAgenda.Altro, FirmaDigitale.TipoFirma.CADES);
             switch (esito.FirmaApposta)
             {
-                case FirmaDigitale.TipoFirmaEffettuata.ANNULLATA:
+                case FirmaDigitale.TipoFirmaEffettuata.Nessuna_AnnullataDaUtente:
                     throw new AnnullatoByUserException();
-                case FirmaDigitale.TipoFirmaEffettuata.ERRORE:
+                case FirmaDigitale.TipoFirmaEffettuata.Nessuna_PerErrori:
                     throw esito.EccezioneAvvenuta;
                 // A file already signed by this certificate is passed through as is, and nothing
                 // is written to disk.
-                case FirmaDigitale.TipoFirmaEffettuata.NON_EFFETTUATA:
+                case FirmaDigitale.TipoFirmaEffettuata.Nessuna_GiàFirmato:
                     if (!string.IsNullOrEmpty(Nominativo)) { Nominativo = " (" + Nominativo + ")"; }
                     Utilita.AppendToLogThreadSafe(_log, "   non necessaria. Il file era già stato firmato dal firmatario corrente" + Nominativo + ".\n");
                     esito.FileFirmato = fileInput;
                     break;
-                case FirmaDigitale.TipoFirmaEffettuata.EFFETTUATA:
-                case FirmaDigitale.TipoFirmaEffettuata.EFFETTUATA_CON_NOTIFICA:
+                case FirmaDigitale.TipoFirmaEffettuata.FirmaCADESstandard:
+                case FirmaDigitale.TipoFirmaEffettuata.FirmaPADES:
                     Utilita.AppendToLogThreadSafe(_log, "   completata.\n");
                     esito.ScriviSuDisco(fileInput.DirectoryName);
                     break;
@@ -132,7 +132,7 @@ namespace PCTLib
             var b = new Org.BouncyCastle.Asn1.Cms.Attribute(PkcsObjectIdentifiers.IdAASigningCertificateV2, new DerSet(a));
             var c = new Asn1EncodableVector();
             c.Add(b);
-            var d = new AttributeTable(c);
+            var d = new Org.BouncyCastle.Asn1.Cms.AttributeTable(c);
             var gen = new It.Branevan.Agenda.CustomizedCrypto.CmsSignedDataGenWithRsaCsp();
             // The cast requires the certificate's private key to be exposed through an RSA CSP;
             // any other key type throws InvalidCastException.
@@ -168,11 +168,80 @@ namespace PCTLib
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(LogType.GENERALE, ex, false);
+                GestioneErrori.WriteLogError(LogType.Imbustamento, ex, false);
                 throw;
             }
         }
 
+
+        /// <summary>
+        /// Crea la busta PCT nella cartella passata come argomento del BackgroundWorker (e.Argument).
+        /// In e.Result restituisce i file da spedire via PEC: atto.enc e InfoInoltro.xml
+        /// </summary>
+        public void creaBusta(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            dirOutput = (DirectoryInfo)e.Argument;
+            Ruolo_DatiAtto = ruolo;
+
+            FirmaMultiplaAttoPrincipale();
+            foreach (AllegatoBusta a in allegati.Where(a => string.IsNullOrEmpty(a.contentID)))
+            {
+                a.contentID = Comuni.generaID();
+            }
+            RefId_AttoPrincipale_DC = allegati.First(a => a.Tipologia == TipologiaAllegato.AttoPrincipale).contentID;
+            worker.ReportProgress(2);
+
+            SostituisciIdTempAllegatoConGuid(datiAttoXml.FullName);
+            EliminaNodoOggettoIfValoreIsNULL(datiAttoXml.FullName);
+            bool indiceBustaNuovo = File.ReadAllText(datiAttoXml.FullName).Contains("IndiceBusta");
+            if (indiceBustaNuovo)
+            {
+                compilaIndiceBusta();
+            }
+            if (VariabiliGlobali.CreaDepositiComplementari)
+            {
+                VariabiliGlobali.destinationPath_DepComplementare = dirOutput.Parent.FullName;
+                InserisciDepositoComplementare();
+            }
+            datiAttoXmlFirmato = FirmaFile(datiAttoXml, certMittente, _log).FileFirmato;
+
+            FileInfo attoEnc = CrittaEML(creaEMLDaCrittare(worker, indiceBustaNuovo), dirOutput.FullName);
+            FileInfo infoInoltro = scriviInfoInoltro();
+            creaEMLFinale(attoEnc, infoInoltro);
+
+            if (VariabiliGlobali.CreaDepositiComplementari)
+            {
+                DatiAttoDepComplXmlFirmato = datiAttoXmlFirmato;
+                foreach (DataRow drBusta in DBUtils.GetBusteDepositoComplementare().Rows)
+                {
+                    long NumBusta = Convert.ToInt64(drBusta["NumeroBusta"]);
+                    if (NumBusta != IdPct)
+                    {
+                        string dirBusta = Path.Combine(dirOutput.Parent.FullName, NumBusta.ToString());
+                        CrittaEML(creaEMLDaCrittare(worker, indiceBustaNuovo, NumBusta), dirBusta);
+                        scriviInfoInoltro_DepositoComplementare(dirBusta);
+                    }
+                }
+            }
+            worker.ReportProgress(100);
+            e.Result = new FileInfo[] { attoEnc, infoInoltro };
+        }
+
+        /// <summary>
+        /// Salva l'EML in atto.eml e lo critta (CMS enveloped data) con il certificato dell'ufficio in atto.enc
+        /// </summary>
+        private FileInfo CrittaEML(MailBuilder builder, string cartella)
+        {
+            string attoEml = Path.Combine(cartella, "atto.eml");
+            builder.Create().Save(attoEml);
+            CmsEnvelopedDataGenerator gen = new CmsEnvelopedDataGenerator();
+            gen.AddKeyTransRecipient(DotNetUtilities.FromX509Certificate(certTribunale));
+            CmsEnvelopedData crittato = gen.Generate(new CmsProcessableFile(new FileInfo(attoEml)), CmsEnvelopedGenerator.DesEde3Cbc);
+            FileInfo attoEnc = new FileInfo(Path.Combine(cartella, "atto.enc"));
+            File.WriteAllBytes(attoEnc.FullName, crittato.GetEncoded());
+            return attoEnc;
+        }
 
         #region DEPOSITO COMPLEMENTARE
 
@@ -289,7 +358,7 @@ namespace PCTLib
         private FileInfo FirmaAttoPrincipale(FileInfo AttoPrincipale, Avvocato Avv)
         {
             X509Certificate2 certificatoAvvFirmatarioAttoPrincipale;
-            FirmaDigitale.RisultatoVerificaCertificato risVerificaCertificato = FirmaDigitale.RisultatoVerificaCertificato.ERRORE;
+            FirmaDigitale.RisultatoVerificaCertificato risVerificaCertificato = FirmaDigitale.RisultatoVerificaCertificato.AnnullaOperazione;
             // Card selection repeats while the certificate check asks to retry. A user
             // cancellation or a missing certificate ends the loop with an exception.
             do
@@ -297,7 +366,7 @@ namespace PCTLib
                 FirmaDigitale.ChiediSmartCardUtente(Avv.Nominativo);
 
                 bool isInterruttoDaUtente = false;
-                certificatoAvvFirmatarioAttoPrincipale = FirmaDigitale.GetCertificatoFirma(ref isInterruttoDaUtente);
+                certificatoAvvFirmatarioAttoPrincipale = FirmaDigitale.GetCertificatoFirma(out isInterruttoDaUtente);
                 if (isInterruttoDaUtente)
                 {
                     throw new AnnullatoByUserException();
@@ -319,15 +388,15 @@ namespace PCTLib
                 }
 
                 risVerificaCertificato = FirmaDigitale.VerificaCertificato(certificatoAvvFirmatarioAttoPrincipale, Avv.CodiceFiscale, _log);
-            } while (risVerificaCertificato == FirmaDigitale.RisultatoVerificaCertificato.RIPROVA);
+            } while (risVerificaCertificato == FirmaDigitale.RisultatoVerificaCertificato.NoRichiediNuovamenteSmartCard);
 
-            if (risVerificaCertificato == FirmaDigitale.RisultatoVerificaCertificato.ANNULLA_INVIO)
+            if (risVerificaCertificato == FirmaDigitale.RisultatoVerificaCertificato.AnnullaOperazione)
             {
                 throw new AnnullatoByUserException();
             }
 
-            var esito = FirmaDigitale.firmaFile(AttoPrincipale, certificatoAvvFirmatarioAttoPrincipale, FirmaDigitale.SezioneAgenda.ALTRO, FirmaDigitale.TipoFirma.ATTACHED);
-            if (esito.FirmaApposta == FirmaDigitale.TipoFirmaEffettuata.NON_EFFETTUATA)
+            var esito = FirmaDigitale.firmaFile(AttoPrincipale, certificatoAvvFirmatarioAttoPrincipale, FirmaDigitale.SezioneAgenda.Altro, FirmaDigitale.TipoFirma.CADES);
+            if (esito.FirmaApposta == FirmaDigitale.TipoFirmaEffettuata.Nessuna_GiàFirmato)
             {
                 Utilita.AppendToLogThreadSafe(_log, "\nIl certificato di " + Avv.Nominativo + " era già stato utilizzato per firmare l'atto principale.\n\n");
                 return AttoPrincipale;//In questo caso, il file AttoPrincioale non viene modificato
@@ -372,7 +441,7 @@ namespace PCTLib
                 writer.Write(sb.ToString());
             }
 
-            return new AllegatoBusta(file, TipologiaAllegato.IndiceBustaXml, TipoFileAllegato.Documento, false, false, "IndiceBusta.xml");
+            return new AllegatoBusta(file, TipologiaAllegato.IndiceBustaXml, TipoFileAllegato.CopiaInformatica, false, false, "IndiceBusta.xml");
         }
 
         /// <summary>
@@ -572,7 +641,7 @@ namespace PCTLib
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(LogType.GENERALE, ex, false);
+                GestioneErrori.WriteLogError(LogType.Imbustamento, ex, false);
                 throw;
             }
         }
@@ -673,7 +742,7 @@ namespace PCTLib
             // unchanged.
             if (indiceBustaNuovo == false)
             {
-                AllegatoBusta DatiAtto = new AllegatoBusta(dirOutpFile, TipologiaAllegato.DatiAtto, TipoFileAllegato.Documento, false, false, NomeFileDatiAtto);
+                AllegatoBusta DatiAtto = new AllegatoBusta(dirOutpFile, TipologiaAllegato.DatiAtto, TipoFileAllegato.CopiaInformatica, false, false, NomeFileDatiAtto);
                 allegati.Add(DatiAtto);
 
                 AllegatoBusta indice = creaVecchioIndice();

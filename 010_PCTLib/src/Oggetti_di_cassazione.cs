@@ -146,7 +146,7 @@ namespace PCTLib
             }
             catch (Exception ErrParsing)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.OpenFile, ErrParsing, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_XmlParsing, ErrParsing, false);
                 MessageBox.Show("Si è verificato un errore durante il parsing degli Oggetti (Cassazione).\nDettaglio errore: " + ErrParsing.Message,
                     "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

@@ -233,7 +233,7 @@ namespace PCTLib
             }
             catch (Exception err)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.DatabaseIO, err, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Database, err, false);
                 return false;
             }
         }

@@ -215,7 +215,7 @@ namespace MailManager.Mail
                     if(!m.EmailUtente.Equals(this.MAILBOX_NAME, StringComparison.OrdinalIgnoreCase))
                     {
                         this.RisultatoDownload = RisultatoDownloadEmail.ErroreMailBoxNonCorrispondente ;
-                        GestioneErrori.WriteMessageToLog(VarUtilities.LogType.MAIL , "Una o più mail che l'utente ha provato a riscaricare sono legate a una mailbox diversa da quella attuale", false);
+                        GestioneErrori.WriteMessageToLog(VarUtilities.LogType.Email , "Una o più mail che l'utente ha provato a riscaricare sono legate a una mailbox diversa da quella attuale", false);
                         return;
                     }
                 }
@@ -321,7 +321,7 @@ namespace MailManager.Mail
                 {
                     RisultatoDownload = RisultatoDownloadEmail.ErroreGenerico;
                 }
-                GestioneErrori.WriteLogError(VarUtilities.LogType.MAIL, exc,false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Email, exc,false);
             }
         }
 
@@ -480,7 +480,7 @@ namespace MailManager.Mail
                 {
                     RisultatoDownload = RisultatoDownloadEmail.ErroreGenerico;
                 }
-                GestioneErrori.WriteLogError(VarUtilities.LogType.MAIL, exc,false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Email, exc,false);
             }
         }
      

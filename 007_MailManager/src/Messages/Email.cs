@@ -231,12 +231,12 @@ namespace MailManager.Messages
                     }
                     catch (Exception ex)
                     {
-                        GestioneErrori.WriteLogError(VarUtilities.LogType.DBQuery, ex);
+                        GestioneErrori.WriteLogError(VarUtilities.LogType.Database_Generico, ex);
                     }
                 }
                 catch (Exception ex)
                 {
-                    GestioneErrori.WriteLogError(VarUtilities.LogType.DBQuery, ex);
+                    GestioneErrori.WriteLogError(VarUtilities.LogType.Database_Generico, ex);
                 }
             }
         }
