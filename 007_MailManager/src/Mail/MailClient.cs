@@ -417,7 +417,7 @@ namespace MailManager.Mail
 
                             FileInfo fileSalvato = new FileInfo(string.Concat(new object[]
                             {
-                                destinazione, @"\", uid, FILENAME_SEPARATOR, MAILBOX_NAME, ".eml"
+                                destinazione, "/", uid, FILENAME_SEPARATOR, MAILBOX_NAME, ".eml"
                             }));
                             //Estrazione mittente pulito
                             string mittente = "";
