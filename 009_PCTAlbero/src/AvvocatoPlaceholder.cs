@@ -52,7 +52,7 @@ namespace PCTAlbero
             el = _elemento.getElemento("nome", false);
             // The name is appended only when its element is full and has a value. This gives
             // "Cognome, Nome" or just the surname.
-            if (el != null && el.nStato == Elemento.Stato.full && el.sValore != null)
+            if (el != null && el.nStato == Elemento.Stato.USATO && el.sValore != null)
                 sTesto += ", " + el.sValore;
             if (sTesto == null)
                 sTesto = "! Cognome non ancora valorizzato !";

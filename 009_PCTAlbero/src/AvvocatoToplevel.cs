@@ -375,12 +375,12 @@ namespace PCTAlbero
                     // optional.
                     if (sVia != null || sCap != null || sLocalita != null || sProvincia != null)
                     {
-                        if (elm2.nStato != Elemento.Stato.full)
+                        if (elm2.nStato != Elemento.Stato.USATO)
                         {
                             getControllo("indirizzo", false).aggiungi();
                         }
                     }
-                    else if (elm2.nStato != Elemento.Stato.empty && elm2.eliminabile())
+                    else if (elm2.nStato != Elemento.Stato.SEGNAPOSTO && elm2.eliminabile())
                         getControllo("indirizzo", false).elimina(false, false, true);
                     SequenceLeaf seqIndirizzo = (SequenceLeaf)getControllo("indirizzo", false);
                     foreach (Controllo ctrl in seqIndirizzo._elementi.Controls)
@@ -414,17 +414,17 @@ namespace PCTAlbero
 
                 if (sNome != null)
                 {
-                    if (elmNome.nStato != Elemento.Stato.full)
+                    if (elmNome.nStato != Elemento.Stato.USATO)
                         getControllo("nome", false).aggiungi();
                 }
-                else if (elmNome.nStato != Elemento.Stato.empty && elmNome.eliminabile())
+                else if (elmNome.nStato != Elemento.Stato.SEGNAPOSTO && elmNome.eliminabile())
                     getControllo("nome", false).elimina(true, false, true);
                 elmNome.sValore = sNome;
 
                 // The tax code element is added here when needed but never removed.
                 if (sCodiceFiscale != null)
                 {
-                    if (elm1.nStato != Elemento.Stato.full)
+                    if (elm1.nStato != Elemento.Stato.USATO)
                         getControllo("codiceFiscale", false).aggiungi();
                 }
                 elm1.sValore = sCodiceFiscale;

@@ -19,7 +19,7 @@ namespace PCTAlbero
             InitializeComponent();
             // An element that is already valid or removable shows no box, and aggiornaContenuto
             // then stores "true" for it.
-            if (_elemento.nStato == Elemento.Stato.Valido || _elemento.eliminabile())
+            if (_elemento.nStato == Elemento.Stato.USATO || _elemento.eliminabile())
             {
                 _checkBox.Visible = false;
             }
@@ -112,7 +112,7 @@ namespace PCTAlbero
                 SequenceToplevel parent = (SequenceToplevel)this._parent;
                 if (parent._elementi != null && parent._elementi.Controls != null) {
                     foreach (Controllo ctr in parent._elementi.Controls) {
-                        if (ctr._elemento.sNome == "EstremiPagamento" && ctr._elemento.nStato == Elemento.Stato.NonValido)
+                        if (ctr._elemento.sNome == "EstremiPagamento" && ctr._elemento.nStato == Elemento.Stato.USATO)
                         {
                             ctr.elimina(true, false, true);
                         }

@@ -83,7 +83,7 @@ namespace PCTAlbero
             base.aggiornaValidita();
 
             //nasconde la descrizione nel gruppo SequenceParte atto di citazione
-            if (_elemento.nStato == Elemento.Stato.NonValido)
+            if (_elemento.nStato == Elemento.Stato.USATO)
             {
                 _lbDescrizione.Visible = false;
             }

@@ -146,7 +146,7 @@ namespace PCTAlbero
             bool bValido = false;
             // With no patterns, or a disabled element, the field is always valid. Otherwise one
             // matching pattern is enough. IsMatch is not anchored unless the pattern itself is.
-            if (this._pattern == null || this._pattern.Count == 0 || this._elemento.nStato == PCTLib.Elemento.Stato.DISABILITATO)
+            if (this._pattern == null || this._pattern.Count == 0 || this._elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
                 bValido = true;
             else
             {
@@ -172,7 +172,7 @@ namespace PCTAlbero
         /// <param name="bContenutoValido"></param>
         protected internal override void setValido(bool bContenutoValido)
         {
-            bool bAbilitato = bContenutoValido || this._elemento.nStato == PCTLib.Elemento.Stato.DISABILITATO;
+            bool bAbilitato = bContenutoValido || this._elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO;
             if (bAbilitato != this._bContenutoValido)
             {
                 this._bContenutoValido = bContenutoValido && bAbilitato;
@@ -192,7 +192,7 @@ namespace PCTAlbero
 
             // Only mandatory elements get the invalid background. Optional ones stay normal even
             // when invalid, overriding the colour set during validation.
-            if ((!this.valido) && this._elemento.nStato == PCTLib.Elemento.Stato.OBBLIGATORIO)
+            if ((!this.valido) && this._elemento.nStato == PCTLib.Elemento.Stato.USATO)
                 this._edit.BackColor = PCTLib.Comuni._sfondoInvalido;
             else
                 this._edit.BackColor = SystemColors.Window;

@@ -57,7 +57,7 @@ namespace PCTAlbero
             if (isParte || isAvvocato || ((isControParte || isAltro) && (_elemento != null && _elemento.padre != null && guida.documento.name == "IscrizioneRuoloPignoramento")))
             {
                 _elemento._nMinimo = 1;
-                _elemento.nStato = Elemento.Stato.NonValido;
+                _elemento.nStato = Elemento.Stato.USATO;
                 aggiornaAbilitazioni();
             }
         }

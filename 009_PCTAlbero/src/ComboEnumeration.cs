@@ -342,9 +342,9 @@ namespace PCTAlbero
                                 CodiceFiscalePIva objCF = (CodiceFiscalePIva)parte.getControllo("codiceFiscale", false);
                                 // This re-asserts the state the field already has and refreshes
                                 // its validity colouring after the party was cleared.
-                                if (objCF != null && objCF._elemento.nStato == PCTLib.Elemento.Stato.FacoltativoRichiesto)
+                                if (objCF != null && objCF._elemento.nStato == PCTLib.Elemento.Stato.USATO)
                                 {
-                                    objCF._elemento.nStato = PCTLib.Elemento.Stato.FacoltativoRichiesto;
+                                    objCF._elemento.nStato = PCTLib.Elemento.Stato.USATO;
                                     objCF.aggiornaValidita();
                                 }
                             }
@@ -415,19 +415,19 @@ namespace PCTAlbero
                         if(NaturaGiuridica.IsEnte(_elemento.sValore))
                         {
                             nome._elemento._nMinimo = 0;
-                            nome._elemento.nStato = PCTLib.Elemento.Stato.FacoltativoNonRichiesto;
+                            nome._elemento.nStato = PCTLib.Elemento.Stato.SEGNAPOSTO;
                             nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.ENTE);
                         }
                         else if(NaturaGiuridica.IsSocieta(_elemento.sValore))
                         {
                             nome._elemento._nMinimo = 0;
-                            nome._elemento.nStato = PCTLib.Elemento.Stato.FacoltativoNonRichiesto;
+                            nome._elemento.nStato = PCTLib.Elemento.Stato.SEGNAPOSTO;
                             nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.SOCIETA);
                         }
                         else
                         {
                             nome._elemento._nMinimo = 1;
-                            nome._elemento.nStato = PCTLib.Elemento.Stato.FacoltativoRichiesto;
+                            nome._elemento.nStato = PCTLib.Elemento.Stato.USATO;
                             nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.COSMOPARTE);
                         }
 

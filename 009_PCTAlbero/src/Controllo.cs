@@ -173,17 +173,17 @@ namespace PCTAlbero
 					// gets the buttons of a mandatory compiled element. It is then put back to 0
 					// so the model stays optional.
 					elemento._nMinimo = 1;
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 
 					aggiornaAbilitazioni();
 					elemento._nMinimo = 0;
 
 					((ContributoUnificatoPlaceholder)this)._devoEliminarlo = false;
 				}
-				else if (elemento.nStato == Elemento.Stato.daNonCompilare)
+				else if (elemento.nStato == Elemento.Stato.SEGNAPOSTO)
 				{
 					elemento._nMinimo = 1;
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 
 					aggiornaAbilitazioni();
 					elemento._nMinimo = 0;
@@ -211,7 +211,7 @@ namespace PCTAlbero
 				{
 					// Attributes may only be simple types; a choice or sequence attribute stops
 					// construction with an exception.
-					if (attributo.nTipo == Elemento.Tipo.choice || attributo.nTipo == Elemento.Tipo.sequence)
+					if (attributo.nTipo == Elemento.Tipo.CHOICE || attributo.nTipo == Elemento.Tipo.SEQUENCE)
 					{
 						throw new Exception("Attributo complesso non gestito.");
 					}
@@ -227,7 +227,7 @@ namespace PCTAlbero
 						if (String.IsNullOrEmpty(attributo.sValore))
 						{
 							attributo.sValore = PCTLib.Comuni.generaID();
-							attributo.nStato = Elemento.Stato.compilato;
+							attributo.nStato = Elemento.Stato.USATO;
 						}
 					}
 					else
@@ -244,7 +244,7 @@ namespace PCTAlbero
 						_pnDisabilitabile.Height += c.Height;
 						// The control itself grows only when its element is compiled, so a
 						// collapsed control keeps its one-row height.
-						if (elemento.nStato == Elemento.Stato.compilato)
+						if (elemento.nStato == Elemento.Stato.USATO)
 							this.Height += c.Height;
 					}
 
@@ -281,11 +281,11 @@ namespace PCTAlbero
 			{
 				if (elemento.sNome.ToLower() == "codicefiscale" && sCategoria == "Parte-siecic-esecuzioni" && sDocumento == "DepositoRelazioneNotarile")
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 				}
 				else if (elemento.sNome == "depositoMandato" && sDocumento == "AttoCostituzioneAvvocato")
 				{
-					elemento.nTipo = Elemento.Tipo.empty;
+					elemento.nTipo = Elemento.Tipo.EMPTY;
 				}
 			}
 
@@ -307,7 +307,7 @@ namespace PCTAlbero
 					}
 					if (String.IsNullOrEmpty(valore))
 					{
-						elemento.nStato = Elemento.Stato.daNonCompilare;
+						elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 						elemento._nMinimo = 0;
 						elemento.nillable = true;
 						elemento.omitNillable = true;
@@ -319,14 +319,14 @@ namespace PCTAlbero
 			{
 				if (elemento.sNome.ToLower() == "estensioneanagrafica" || elemento.sNome.ToLower() == "datanotificapignoramento")
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 					elemento.isEnabledDisabledByClick = false;
 				}
 			}
 
 			if (sCategoria == "Introduttivi" && elemento.sNome.EqualsIgnoreCase("nazioneProvenienza"))
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento._nMinimo = 1;
 			}
 
@@ -335,13 +335,13 @@ namespace PCTAlbero
 			if (sCategoria == "Introduttivi-siecic-esecuzioni" && elemento.padre != null &&
 				elemento.sNome.ToLower() == "datotavolare" && String.IsNullOrEmpty(((Elemento)elemento.lista[0]).sValore))
 			{
-				elemento.padre.nStato = Elemento.Stato.daNonCompilare;
+				elemento.padre.nStato = Elemento.Stato.SEGNAPOSTO;
 			}
 
 			if (albero.Dati.ValiditàRegole.Dalla364compresaInPoi && elemento.sNome.EqualsIgnoreCase("Sezione") &&
 				elemento.padre.sNome.EqualsIgnoreCase("DatiCatastali"))
 			{
-				elemento.nStato = Elemento.Stato.daNonCompilare;
+				elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 				elemento._nMinimo = 0;
 				elemento.nillable = true;
 				elemento.omitNillable = true;
@@ -355,7 +355,7 @@ namespace PCTAlbero
 					if (elemento.sNome.EqualsIgnoreCase("Indirizzo") && elemento.padre != null && elemento.padre.sNome.EqualsIgnoreCase("Avvocato") &&
 						elemento.padre.padre != null && elemento.padre.padre.sNome.EqualsIgnoreCase("Soggetti"))
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento._nMinimo = 1;
 					}
 				}
@@ -367,7 +367,7 @@ namespace PCTAlbero
 				{
 					if (elemento.padre != null && elemento.padre.sNome.EqualsIgnoreCase("AttoIntervento"))
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento._nMinimo = 1;
 					}
 				}
@@ -375,7 +375,7 @@ namespace PCTAlbero
 
 			if (elemento.sNome.EqualsIgnoreCase("tipologia") && elemento.padre.sNome.EqualsIgnoreCase("partitaTavolare"))
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento.isEnabledDisabledByClick = false;
 				elemento._nMinimo = 1;
 			}
@@ -384,14 +384,14 @@ namespace PCTAlbero
 				sDocumento.EqualsIgnoreCase("DomandeAmmissione") && elemento.sNome.EqualsIgnoreCase("DataAggiornamento") &&
 				elemento.padre != null && elemento.padre.sNome.EqualsIgnoreCase("PrecisazioneCredito"))
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento._nMinimo = 1;
 				elemento.isEnabledDisabledByClick = false;
 			}
 
 			if (sCategoria == "Introduttivi-siecic-concorsuali" && elemento.sNome.ToLower() == "estensioneanagrafica")
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento.isEnabledDisabledByClick = false;
 			}
 
@@ -402,7 +402,7 @@ namespace PCTAlbero
 
 			if (sCategoria == "Introduttivi" && sDocumento == "CitazioneSfratto" && elemento.sNome.ToLower() == "intimazione")
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento.isEnabledDisabledByClick = false;
 			}
 
@@ -410,7 +410,7 @@ namespace PCTAlbero
 			{
 				if (albero.Dati.TipoAttoSceltoInQuestaSessione == 0)
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 				}
 			}
 			else if (sDocumento.ToLower() == "ricorsodivorzio" || sDocumento.ToLower() == "ricorsoseparazione" ||
@@ -418,7 +418,7 @@ namespace PCTAlbero
 			{
 				if (elemento.sNome.ToLower() == "cittamatrimonio" || elemento.sNome.ToLower() == "datacelebrazionematrimonio")
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 					elemento.isEnabledDisabledByClick = false;
 				}
 			}
@@ -438,12 +438,12 @@ namespace PCTAlbero
 					Elemento ruolo = destinazione.getAttributo("Ruolo", true);
 					if (ruolo.sValore == "Volontaria Giurisdizione".Replace(" ", ""))
 					{
-						elemento.nStato = Elemento.Stato.daNonCompilare;
+						elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 						elemento._nMinimo = 0;
 					}
 					else
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento._nMinimo = 1;
 						elemento.isEnabledDisabledByClick = false;
 					}
@@ -454,7 +454,7 @@ namespace PCTAlbero
 				elemento.sNome == "ContributoUnificato" && sDocumento == "Ricorso" &&
 				albero.documento.radice.getElementoRec("Oggetto", false, false).sValore == "411670")
 			{
-				elemento.nStato = Elemento.Stato.daNonCompilare;
+				elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 				elemento._nMinimo = 0;
 				elemento.nillable = true;
 				elemento.omitNillable = true;
@@ -462,7 +462,7 @@ namespace PCTAlbero
 
 			if (elemento._sNome == "RefId")
 			{
-				elemento.nStato = Elemento.Stato.daNonCompilare;
+				elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 				elemento.isCheckBoxCheckkabile = false;
 			}
 
@@ -471,14 +471,14 @@ namespace PCTAlbero
 				if (sCategoria == "Introduttivi-siecic-concorsuali" || sCategoria == "Parte-siecic-concorsuali" ||
 					sCategoria == "Prof-siecic-concorsuali" || sCategoria == "Cur-siecic-concorsuali")
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 					elemento.isEnabledDisabledByClick = false;
 				}
 			}
 
 			if (elemento.sNome == "RelazioneQuotate" || elemento.sNome == "Questionario")
 			{
-				elemento.nTipo = Elemento.Tipo.sequence;
+				elemento.nTipo = Elemento.Tipo.SEQUENCE;
 			}
 
 			if (elemento.sNome.ToLower() == "natoa")
@@ -489,7 +489,7 @@ namespace PCTAlbero
 			if (sCategoria == "Cur-siecic-concorsuali" && sDocumento == "DepositoRapportoRiepilogativoAnte2013" &&
 				elemento.sNome.ToLower() == "comitatocreditori")
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento.isEnabledDisabledByClick = false;
 			}
 
@@ -500,7 +500,7 @@ namespace PCTAlbero
 					 ((elemento.padre.sNome == "beneImmobile" && elemento.sNome.ToLower() == "riferimento") ||
 					  (elemento.padre.sNome == "beneMobile" && elemento.sNome == "riferimentoInventario"))))
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 					elemento.isEnabledDisabledByClick = false;
 				}
 			}
@@ -509,7 +509,7 @@ namespace PCTAlbero
 			{
 				elemento.nillable = true;
 				elemento.omitNillable = true;
-				elemento.nStato = Elemento.Stato.daNonCompilare;
+				elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 			}
 
 			if (sCategoria == "Introduttivi-siecic-esecuzioni" && elemento.padre != null && elemento.padre.sNome == "EstensioneDatiRito" &&
@@ -517,17 +517,17 @@ namespace PCTAlbero
 			{
 				elemento.nillable = true;
 				elemento.omitNillable = true;
-				elemento.nStato = Elemento.Stato.daNonCompilare;
+				elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 			}
 
 			if (elemento.DocumentName == "IscrizioneRuoloPignoramento" && elemento.sNome == "Beni" && elemento.padre != null)
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 			}
 
 			if (elemento.padre != null && elemento.padre.sNome == "parte" && elemento.sNome == "codiceFiscale")
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento.isEnabledDisabledByClick = false;
 			}
 
@@ -537,7 +537,7 @@ namespace PCTAlbero
 				{
 					if (elemento.sNome.ToLower() == "causa" || elemento.sNome.ToLower() == "decreto" || elemento.sNome.ToLower() == "data")
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento.isEnabledDisabledByClick = false;
 					}
 				}
@@ -545,7 +545,7 @@ namespace PCTAlbero
 				{
 					if (elemento.sNome == "ufficio")
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento.isEnabledDisabledByClick = false;
 					}
 				}
@@ -557,7 +557,7 @@ namespace PCTAlbero
 				{
 					if (elemento.sNome == "ufficio")
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento.isEnabledDisabledByClick = false;
 					}
 				}
@@ -567,7 +567,7 @@ namespace PCTAlbero
 			{
 				if (elemento.sNome == "Beni" || elemento.sNome == "Escluso")
 				{
-					elemento.nTipo = Elemento.Tipo.sequence;
+					elemento.nTipo = Elemento.Tipo.SEQUENCE;
 				}
 			}
 
@@ -575,7 +575,7 @@ namespace PCTAlbero
 			{
 				if (elemento.sNome == "precisazioneCredito" || elemento.sNome == "ElencoBeni" || elemento.sNome == "Beni")
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 					elemento.isEnabledDisabledByClick = false;
 					elemento._nMinimo = 1;
 				}
@@ -593,7 +593,7 @@ namespace PCTAlbero
 			if (albero.Dati.ValiditàRegole.FinoAlla333esclusa && elemento.DocumentName != "IscrizioneRuoloPignoramento" &&
 				elemento.sNome == "numero" && elemento.padre != null && elemento.padre.sNome == "titoloEsecutivo")
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento._nMinimo = 1;
 			}
 
@@ -603,7 +603,7 @@ namespace PCTAlbero
 				{
 					if (elemento.padre != null && elemento.padre.sNome == "Prededuzione")
 					{
-						elemento.nStato = Elemento.Stato.compilato;
+						elemento.nStato = Elemento.Stato.USATO;
 						elemento._nMinimo = 1;
 					}
 				}
@@ -613,7 +613,7 @@ namespace PCTAlbero
 				(elemento.sNome == "deposito" && elemento.DocumentName == "IstanzaGenerica"))
 			{
 				elemento._nMinimo = 0;
-				elemento.nStato = Elemento.Stato.daNonCompilare;
+				elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 				elemento.nillable = true;
 				elemento.omitNillable = true;
 			}
@@ -621,7 +621,7 @@ namespace PCTAlbero
 			if (elemento.sNome == "Identificativo" && elemento.DocumentName == "DomandeAmmissione")
 			{
 				elemento._nMinimo = 1;
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 			}
 
 			if (elemento.sNome == "Custode")
@@ -635,12 +635,12 @@ namespace PCTAlbero
 						figlio._omitElementOnXML = false;
 						if (String.IsNullOrEmpty(figlio.sValore))
 						{
-							figlio.nStato = Elemento.Stato.daNonCompilare;
+							figlio.nStato = Elemento.Stato.SEGNAPOSTO;
 							figlio._nMinimo = 0;
 						}
 						else
 						{
-							figlio.nStato = Elemento.Stato.compilato;
+							figlio.nStato = Elemento.Stato.USATO;
 							figlio._nMinimo = 1;
 						}
 					}
@@ -663,7 +663,7 @@ namespace PCTAlbero
 			if (albero.Dati.ValiditàRegole.Dalla358compresaInPoi && sCategoria == "Introduttivi-siecic-esecuzioni" &&
 				elemento.sNome.EqualsIgnoreCase(albero.documento.categoria.ControParteConvenuto))
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento._nMinimo = 1;
 			}
 
@@ -709,7 +709,7 @@ namespace PCTAlbero
 			else if (sCategoria == "Introduttivi-cassazione" && elemento.sNome == "codiceFiscale" && elemento.padre != null &&
 				elemento.padre.sNome == "DomiciliazioneDifensore")
 			{
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 				elemento._nMinimo = 1;
 				c = new CodiceFiscaleLista(elemento, nodi, nPos, parent, albero, CodiceFiscaleLista.Filtro.AVVOCATI);
 			}
@@ -720,7 +720,7 @@ namespace PCTAlbero
 			}
 			else if (sCategoria == "Introduttivi-cassazione" && elemento.padre != null && elemento.padre.sNome == "TipoRicorso" && elemento.sTipoBase == null)
 			{
-				elemento.nTipo = Elemento.Tipo.empty;
+				elemento.nTipo = Elemento.Tipo.EMPTY;
 				c = new Empty(elemento, nodi, nPos, parent, albero);
 				// Height 0 keeps the hidden control from adding space when parents add up child
 				// heights.
@@ -766,9 +766,9 @@ namespace PCTAlbero
 				c = new Empty(elemento, nodi, nPos, parent, albero);
 				c.Height = 0;
 				c.Visible = false;
-				elemento.nStato = Elemento.Stato.compilato;
+				elemento.nStato = Elemento.Stato.USATO;
 			}
-			else if ((elemento.nTipo != Elemento.Tipo.empty && elemento.sNome.EqualsIgnoreCase("Altri dati") && elemento.padre != null && elemento.padre.sNome.EqualsIgnoreCase("delegatoDa")) ||
+			else if ((elemento.nTipo != Elemento.Tipo.EMPTY && elemento.sNome.EqualsIgnoreCase("Altri dati") && elemento.padre != null && elemento.padre.sNome.EqualsIgnoreCase("delegatoDa")) ||
 				(elemento.sNome.EqualsIgnoreCase("Beneficiario") && sDocumento.EqualsIgnoreCase("RicorsoAmministrazioneSostegno")) ||
 				(elemento.sNome.EqualsIgnoreCase("SottopostoTSO") && sDocumento.EqualsIgnoreCase("TrattamentoSanitarioObbligatorio")) ||
 				(elemento.sNome.EqualsIgnoreCase("DatiDefunto") && sDocumento.EqualsIgnoreCase("Successioni")) ||
@@ -824,7 +824,7 @@ namespace PCTAlbero
 			{
 				if (sDocumento == "AttoRichiestaVisibilita")
 				{
-					elemento.nStato = Elemento.Stato.compilato;
+					elemento.nStato = Elemento.Stato.USATO;
 					// The ref attribute is filled with the ID of the first Parte in the document,
 					// and the control itself is hidden.
 					elemento.getAttributo("ref", false).sValore = elemento.getRadice().getElementoRec("Parte", false, false).getAttributo("ID", false).sValore;
@@ -837,7 +837,7 @@ namespace PCTAlbero
 					c = new ParteRappresentata(elemento, nodi, nPos, parent, albero);
 				}
 			}
-			else if (elemento.nTipo == Elemento.Tipo.simple && elemento.sNome == "domanda")
+			else if (elemento.nTipo == Elemento.Tipo.EDIT && elemento.sNome == "domanda")
 			{
 				if (albero.Dati.ValiditàRegole.Dalla333compresaInPoi && sDocumento == "AttoCostituzioneNuovoAvvocato" && sCategoria == "Parte")
 				{
@@ -975,7 +975,7 @@ namespace PCTAlbero
 				String sDoc = elemento.DocumentName.ToLower();
 
 				if ((sCategoria == "CorsoCausa" && elemento.padre != null && elemento.padre.sNome.ToLower() == albero.documento.categoria.ParteAttore.ToLower() &&
-					 elemento.padre.nTipo == Elemento.Tipo.choice && elemento.padre.lista != null && elemento.padre.lista.Count == 2) ||
+					 elemento.padre.nTipo == Elemento.Tipo.CHOICE && elemento.padre.lista != null && elemento.padre.lista.Count == 2) ||
 					(sCategoria == "CorsoCausa" && elemento.padre != null && elemento.padre.sNome == "ctu") ||
 					((sCategoria == "Prof-siecic-esecuzioni" || sCategoria == "Del-siecic-esecuzioni" || sCategoria == "Cur-siecic-concorsuali") &&
 					 (elemento.padre._sNome.ToLower() == "creditore" || elemento.padre._sNome.ToLower() == "debitore" || elemento.padre._sNome.ToLower() == "comproprietario")) ||
@@ -1066,7 +1066,7 @@ namespace PCTAlbero
 							elemento.padre.sNome.ToLower() == "decreto" || elemento.padre.sNome.ToLower() == "provvedimento" ||
 							elemento.padre.sNome.ToLower() == "fascicolo")
 						{
-							elemento.nStato = Elemento.Stato.compilato;
+							elemento.nStato = Elemento.Stato.USATO;
 							elemento._nMinimo = 1;
 						}
 						c = new Destinazione(elemento, nodi, parent, albero);
@@ -1167,10 +1167,10 @@ namespace PCTAlbero
 				// significant.
 				switch (elemento.nTipo)
 				{
-					case Elemento.Tipo.empty:
+					case Elemento.Tipo.EMPTY:
 						c = new Empty(elemento, nodi, nPos, parent, albero);
 						break;
-					case Elemento.Tipo.simple:
+					case Elemento.Tipo.EDIT:
 						if (elemento.sTipoBase == "date" || elemento.sTipoBase == "dateTime")
 							c = new Date(elemento, nodi, nPos, parent, albero);
 						else if (elemento.sTipoBase == "boolean")
@@ -1182,11 +1182,11 @@ namespace PCTAlbero
 						else
 							c = new Edit(elemento, nodi, nPos, parent, albero);
 						break;
-					case Elemento.Tipo.lista:
+					case Elemento.Tipo.SEQUENCESPECIALE:
 						// A list element is shown through a leaf built on its first item.
 						c = new SequenceLeaf((Elemento)elemento.lista[0], nodi, nPos, parent, albero);
 						break;
-					case Elemento.Tipo.sequence:
+					case Elemento.Tipo.SEQUENCE:
 						// An element with no parent toplevel becomes a toplevel itself. Nested
 						// sequences become inline leaves when their children are fixed in number,
 						// and collapsible placeholders otherwise.
@@ -1199,7 +1199,7 @@ namespace PCTAlbero
 						else
 							c = new SequencePlaceholder(elemento, nodi, nPos, parent, albero);
 						break;
-					case Elemento.Tipo.enumeration:
+					case Elemento.Tipo.ENUMERATION:
 						// The enumeration size picks the control: up to 4 values gives radio
 						// buttons, 5 to 20 a combo box, 21 or more a list.
 						if (elemento.lista.Count <= 4)
@@ -1209,7 +1209,7 @@ namespace PCTAlbero
 						else
 							c = new ListEnumeration(elemento, nodi, parent, albero, false);
 						break;
-					case Elemento.Tipo.choice:
+					case Elemento.Tipo.CHOICE:
 						if (elemento.bAnonimo)
 							c = new UnnamedChoiceSpeciale(elemento, nodi, nPos, parent, albero);
 						else if (elemento.sNome == "parte")
@@ -1320,7 +1320,7 @@ namespace PCTAlbero
 			else _lbNome.ForeColor = Comuni._coloreInvalido;
 
 			//In caso di propertySingolo + lista di propertySingolo
-			Boolean bIsVisible = valido || _elemento.nStato == Elemento.Stato.daNonCompilare;
+			Boolean bIsVisible = valido || _elemento.nStato == Elemento.Stato.SEGNAPOSTO;
 			SetErrorProvider(bIsVisible, _lbNome);
 		}
 
@@ -1817,7 +1817,7 @@ namespace PCTAlbero
 			// filled does not make the control invalid.
 			foreach (Controllo ctrlAttributo in _attributi.Controls)
 			{
-				if (ctrlAttributo._elemento.nStato == Elemento.Stato.compilato &&
+				if (ctrlAttributo._elemento.nStato == Elemento.Stato.USATO &&
 					!ctrlAttributo.valido)
 				{
 					_bAttributiValidi = false;
@@ -1965,13 +1965,13 @@ namespace PCTAlbero
 			}
 			// When the element is not yet compiled, adding only activates it. No copy is made;
 			// copies are created only for elements that are already compiled.
-			if (_elemento.nStato == Elemento.Stato.daNonCompilare)
+			if (_elemento.nStato == Elemento.Stato.SEGNAPOSTO)
 			{
 				//Indipendentemente dal minimo della wildcard trovata, la cambio ad attivo
-				_elemento.nStato = Elemento.Stato.compilato;
+				_elemento.nStato = Elemento.Stato.USATO;
 
 				//Se è un elemento vuoto...
-				if (_elemento.nTipo == Elemento.Tipo.empty)
+				if (_elemento.nTipo == Elemento.Tipo.EMPTY)
 				{
 					//...non ha bisogno di valore.
 					_bContenutoValido = true;
@@ -2225,7 +2225,7 @@ namespace PCTAlbero
 			// new entry has an ID.
 			Elemento nuovo_id = _elemento.getAttributo("ID", false);
 
-			if (nuovo_id != null && String.IsNullOrEmpty(nuovo_id.sValore) && nuovo_id.nStato == Elemento.Stato.compilato)
+			if (nuovo_id != null && String.IsNullOrEmpty(nuovo_id.sValore) && nuovo_id.nStato == Elemento.Stato.USATO)
 			{
 				nuovo_id.sValore = PCTLib.Comuni.generaID();
 			}
@@ -2431,7 +2431,7 @@ namespace PCTAlbero
 			}
 
 			//Se esiste almeno uno stesso che precede o un successore dello stesso elemento elimino il presente.
-			if ((bSiblings || this._elemento.padre.nTipo == Elemento.Tipo.choice)
+			if ((bSiblings || this._elemento.padre.nTipo == Elemento.Tipo.CHOICE)
 				&& _elemento.padre.sNome.ToUpper() != "DATIDIVORZIO" || (_elemento._sNome.ToLower() == "giudiziale" || _elemento._sNome.ToLower() == "congiunto"))
 			{
 				// All three flags are set to valid before removal. Any validity recomputation that
@@ -2529,7 +2529,7 @@ namespace PCTAlbero
 			{
 				//Fallback, non è una lista o non posso cancellarlo
 				_elemento.svuota();
-				_elemento.nStato = Elemento.Stato.daNonCompilare;
+				_elemento.nStato = Elemento.Stato.SEGNAPOSTO;
 
 				if (this is RadioEnumeration)
 				{
@@ -2984,7 +2984,7 @@ namespace PCTAlbero
 
 			if (this._btSpunta.Visible)
 			{
-				if (_elemento.nStato == Elemento.Stato.compilato)
+				if (_elemento.nStato == Elemento.Stato.USATO)
 				{
 					// The click handler reads ImageIndex 3 as "not compiled", so these two indices
 					// also carry the toggle state.
@@ -3356,11 +3356,11 @@ namespace PCTAlbero
 				// The Altro participant is turned on only when it is off and still addable.
 				// Afterwards its control inside AnagraficaProcedimento > Partecipanti refreshes
 				// its buttons.
-				if (altro.nStato == Elemento.Stato.daNonCompilare)
+				if (altro.nStato == Elemento.Stato.SEGNAPOSTO)
 				{
 					if (altro.aggiungibile())
 					{
-						altro.nStato = Elemento.Stato.compilato;
+						altro.nStato = Elemento.Stato.USATO;
 
 						Controllo ctrlPadre = null;
 
@@ -3409,7 +3409,7 @@ namespace PCTAlbero
 					if (guida.Dati.TipologiaPignoramento == GuidaAdAlbero.TipoPignoramento.Immobiliare)
 					{
 						BenePignorato._nMinimo = 1;
-						BenePignorato.nStato = Elemento.Stato.compilato;
+						BenePignorato.nStato = Elemento.Stato.USATO;
 					}
 					else
 					{
@@ -3420,7 +3420,7 @@ namespace PCTAlbero
 				else if (guida.Dati.ValiditàRegole.Dalla343compresaInPoi && guida.documento.name.EqualsIgnoreCase("IscrizioneRuoloPignoramento"))
 				{
 					BenePignorato._nMinimo = 1;
-					BenePignorato.nStato = Elemento.Stato.compilato;
+					BenePignorato.nStato = Elemento.Stato.USATO;
 				}
 			}
 
@@ -3437,12 +3437,12 @@ namespace PCTAlbero
 			Elemento altro = guida.GetPartecipanteAltro();
 			if (altro != null)
 			{
-				if (altro.nStato == Elemento.Stato.compilato)
+				if (altro.nStato == Elemento.Stato.USATO)
 				{
 					// A participant with any data entered is kept compiled.
 					if (!IsPartecipanteCompilato(altro))
 					{
-						altro.nStato = Elemento.Stato.daNonCompilare;
+						altro.nStato = Elemento.Stato.SEGNAPOSTO;
 
 						Controllo ctrlPadre = null;
 
@@ -3495,7 +3495,7 @@ namespace PCTAlbero
 
 				Elemento _indirizzo = Partecipante.getElemento("Indirizzo", true);
 				// Address fields count only when the address itself is compiled.
-				if (_indirizzo != null && _indirizzo.nStato == Elemento.Stato.compilato)
+				if (_indirizzo != null && _indirizzo.nStato == Elemento.Stato.USATO)
 				{
 					Elemento _via = _indirizzo.getElemento("Via", true);
 					if (_via != null && !String.IsNullOrEmpty(_via.sValore))

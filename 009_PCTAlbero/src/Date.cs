@@ -22,14 +22,14 @@ namespace PCTAlbero {
 		  // exclude the limit day itself.
 		  DateTime data = part.LimiteData.Date;
 		  switch ( elemento.VincoloImmissione.TipoVincolo ) {
-			case Elemento.VincoloValoreImmesso.MINORE_O_UGUALE: _data.MinDate = data; break;
+			case Elemento.VincoloValoreImmesso.MinInclusivo: _data.MinDate = data; break;
 			// MAGGIORE excludes the limit day. A limit of 10/03 gives a first selectable day of
 			// 11/03.
-			case Elemento.VincoloValoreImmesso.MAGGIORE: _data.MinDate = data.AddDays(1); break;
-			case Elemento.VincoloValoreImmesso.MAGGIORE_O_UGUALE: _data.MaxDate = data; break;
+			case Elemento.VincoloValoreImmesso.MinEsclusivo: _data.MinDate = data.AddDays(1); break;
+			case Elemento.VincoloValoreImmesso.MaxInclusivo: _data.MaxDate = data; break;
 			// MINORE excludes the limit day. A limit of 10/03 gives a last selectable day of
 			// 09/03.
-			case Elemento.VincoloValoreImmesso.MINORE: _data.MaxDate = data.AddDays(-1); break;
+			case Elemento.VincoloValoreImmesso.MaxEsclusivo: _data.MaxDate = data.AddDays(-1); break;
 		  }
 		}
 	  setValido(true);

@@ -54,7 +54,7 @@ namespace PCTAlbero
             {
                 // The invalid background is shown only once the element is complete. An incomplete
                 // element keeps the normal window color.
-                if (!valido && _elemento.nStato == PCTLib.Elemento.Stato.completo)
+                if (!valido && _elemento.nStato == PCTLib.Elemento.Stato.USATO)
                 {
                     _listview.BackColor = Comuni._sfondoInvalido;
                 }
@@ -80,7 +80,7 @@ namespace PCTAlbero
         {
             string sDenominazione = parte.getElemento("denominazione", false).sValore;
             PCTLib.Elemento elemNome = parte.getElemento("nome", false);
-            if (elemNome.nStato == Elemento.Stato.completo)
+            if (elemNome.nStato == Elemento.Stato.USATO)
                 sDenominazione += ", " + elemNome.sValore;
 
             PCTLib.Elemento e = parte.getAttributo("naturaGiuridica", false);
@@ -128,7 +128,7 @@ namespace PCTAlbero
         private void CaricaContropartiIscrizioneRuoloPignoramento(PCTLib.Elemento partecipanti)
         {
             foreach (PCTLib.Elemento parte in partecipanti.lista)
-                if (parte.nStato != Elemento.Stato.vuoto)
+                if (parte.nStato != Elemento.Stato.SEGNAPOSTO)
                 {
                     // Only ControParte entries are listed, all with image 3 of _imglstParti.
                     int nIcon = 3;

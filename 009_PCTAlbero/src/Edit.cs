@@ -530,7 +530,7 @@ namespace PCTAlbero
                 this._edit.Text = strSubProcedimento;
                 _elemento.sValore = strSubProcedimento;
                 // Marked as edited so validity coloring applies to the loaded value.
-                _elemento.nStato = Elemento.Stato.EDITATO;
+                _elemento.nStato = Elemento.Stato.USATO;
             }
             else
             {
@@ -591,7 +591,7 @@ namespace PCTAlbero
             base.aggiornaValidita();
             // Red only for edited elements. A required field that was never edited, or was
             // emptied, keeps the normal background.
-            if (!valido && _elemento.nStato == Elemento.Stato.EDITATO)
+            if (!valido && _elemento.nStato == Elemento.Stato.USATO)
                 _edit.BackColor = Comuni._sfondoInvalido;
             else
                 // il controllo può risultare non valido perché non editato benché sia richiesto. Non si elimina
@@ -705,13 +705,13 @@ namespace PCTAlbero
                 if (int.TryParse(sValore, out valore))
                 {
                     int valorelimite = (Vincolo as Elemento.VincoloValoreIntero).LimiteIntero;
-                    if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.Maggiore_di)
+                    if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.MinEsclusivo)
                         return valore > valorelimite;
-                    else if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.Maggiore_e_uguale_di)
+                    else if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.MinInclusivo)
                         return valore >= valorelimite;
-                    else if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.Minore_di)
+                    else if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.MaxEsclusivo)
                         return valore < valorelimite;
-                    else if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.Minore_e_uguale_di)
+                    else if (Vincolo.TipoVincolo == Elemento.VincoloValoreImmesso.MaxInclusivo)
                         return valore <= valorelimite;
                 }
             }

@@ -385,10 +385,10 @@ namespace PCTAlbero
                     {
                         ParentForm.UseWaitCursor = true;
                         FileInfo afp = Imbustatore.FirmaFile(procuraLiti, cert, _log, firmatario.Nominativo).FileFirmato;
-                        allegati.Add(new AllegatoBusta(afp, TipologiaAllegato.ProcuraAllaLite));
+                        allegati.Add(new AllegatoBusta(afp, TipologiaAllegato.ProcuraLiti));
                     }
                     else
-                        allegati.Add(new AllegatoBusta(procuraLiti, TipologiaAllegato.ProcuraAllaLite));
+                        allegati.Add(new AllegatoBusta(procuraLiti, TipologiaAllegato.ProcuraLiti));
                     AggiornaProgresso((int)(procuraLiti.Length * 50 / totDaCopiare));
                 }
 
@@ -403,7 +403,7 @@ namespace PCTAlbero
                     ParentForm.UseWaitCursor = true;
                     // The NIR is always signed, with no user choice.
                     FileInfo inir = Imbustatore.FirmaFile(nir, cert, _log, firmatario.Nominativo).FileFirmato;
-                    allegati.Add(new AllegatoBusta(inir, TipologiaAllegato.NotificaIscrizioneRuoloALegaleControparte));
+                    allegati.Add(new AllegatoBusta(inir, TipologiaAllegato.NotaIscrizioneRuolo));
                     listaAllegati.Add("NIR _ " + nir.FullName + " _  Y");
                     AggiornaProgresso((int)(nir.Length * 50 / totDaCopiare));
                 }
@@ -416,7 +416,7 @@ namespace PCTAlbero
                     string nomeRicevuta = ricevutaTelematica.Name;
                     while (nomeRicevuta.EndsWith(".p7m"))
                         nomeRicevuta = nomeRicevuta.Substring(0, nomeRicevuta.Length - ".p7m".Length);
-                    TipologiaAllegato tipoRicevuta = (nomeRicevuta.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)) ? TipologiaAllegato.Elettronico : TipologiaAllegato.Cartaceo;
+                    TipologiaAllegato tipoRicevuta = (nomeRicevuta.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)) ? TipologiaAllegato.RicevutaPagamento : TipologiaAllegato.RicevutaPagamento;
 
                     ParentForm.UseWaitCursor = true;
                     // Inserisco direttamente la ricevuta telematica se non è stata firmata da questo programma
@@ -459,7 +459,7 @@ namespace PCTAlbero
                     outputFile.WriteLine("------------   -------------------------------------------------------------------");
                 }
                 FileInfo IndiceAllegatiComplementari = new FileInfo(dirOutput.FullName + "\\IndiceAllegatiComplementari.txt");
-                allegati.Add(new AllegatoBusta(IndiceAllegatiComplementari, TipologiaAllegato.Cartaceo));
+                allegati.Add(new AllegatoBusta(IndiceAllegatiComplementari, TipologiaAllegato.RicevutaPagamento));
 
                 foreach (AllegatoBusta allegato in _albero.GetAllegatiVisibiliInGriglia())
                 {
@@ -606,8 +606,8 @@ namespace PCTAlbero
                 {
                     // Modifica stato atto
                     DateTime oraInvioPredisposta = DateTime.Now;
-                    DBUtils.AggiornaStatoPCT(_albero.Dati.IdPct, StatoPCT.InviatoDepositoPredisposto, oraInvioPredisposta);
-                    DBUtils.AggiungiStatoPCT(_albero.Dati.IdPct, StatoPCT.InviatoDepositoPredisposto, oraInvioPredisposta, _albero.Dati.UtenteLoggato.CodUtente);
+                    DBUtils.AggiornaStatoPCT(_albero.Dati.IdPct, StatoPCT.Imbustato, oraInvioPredisposta);
+                    DBUtils.AggiungiStatoPCT(_albero.Dati.IdPct, StatoPCT.Imbustato, oraInvioPredisposta, _albero.Dati.UtenteLoggato.CodUtente);
 
                     _log.AppendText("\nBusta PCT creata con successo.\n");
                     daSpedire = new List<System.IO.FileInfo>(5);
@@ -693,8 +693,8 @@ namespace PCTAlbero
             if (frm.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 DateTime oraInvioEffettivoPredisposto = DateTime.Now;
-                DBUtils.AggiornaStatoPCT(_albero.Dati.IdPct, StatoPCT.InviatoEffettivoDepositoPredisposto, oraInvioEffettivoPredisposto);
-                DBUtils.AggiungiStatoPCT(_albero.Dati.IdPct, StatoPCT.InviatoEffettivoDepositoPredisposto, oraInvioEffettivoPredisposto, _albero.Dati.UtenteLoggato.CodUtente);
+                DBUtils.AggiornaStatoPCT(_albero.Dati.IdPct, StatoPCT.Spedito, oraInvioEffettivoPredisposto);
+                DBUtils.AggiungiStatoPCT(_albero.Dati.IdPct, StatoPCT.Spedito, oraInvioEffettivoPredisposto, _albero.Dati.UtenteLoggato.CodUtente);
                 
                 // Complementary filings are sent one by one after the main one succeeds. Each gets
                 // its own dialog and its own state update.
@@ -723,8 +723,8 @@ namespace PCTAlbero
                             if (frm.DialogResult == System.Windows.Forms.DialogResult.OK)
                             {
                                 oraInvioEffettivoPredisposto = DateTime.Now;
-                                DBUtils.AggiornaStatoPCT((int)drDepCompl["NumeroBusta"], StatoPCT.InviatoEffettivoDepositoPredisposto, oraInvioEffettivoPredisposto);
-                                DBUtils.AggiungiStatoPCT((int)drDepCompl["NumeroBusta"], StatoPCT.InviatoEffettivoDepositoPredisposto, oraInvioEffettivoPredisposto, _albero.Dati.UtenteLoggato.CodUtente);
+                                DBUtils.AggiornaStatoPCT((int)drDepCompl["NumeroBusta"], StatoPCT.Spedito, oraInvioEffettivoPredisposto);
+                                DBUtils.AggiungiStatoPCT((int)drDepCompl["NumeroBusta"], StatoPCT.Spedito, oraInvioEffettivoPredisposto, _albero.Dati.UtenteLoggato.CodUtente);
                                 MessageBox.Show("E-mail Deposito Complementare " + numEmailInviate + "/" + (dt.Rows.Count - 1) + " inviata correttamente!", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                             // Counts each attempt, so a declined dialog still advances the

@@ -170,10 +170,10 @@ namespace PCTAlbero
                 if (estensione.lista != null && estensione.lista.Count > stato && estensione.lista[stato] is Elemento)
                 {
                     Elemento statoelemento = estensione.lista[stato] as Elemento;
-                    if (statoelemento != null && statoelemento.nStato == Elemento.Stato.valorizzato)
+                    if (statoelemento != null && statoelemento.nStato == Elemento.Stato.USATO)
                     {
                         Elemento custodeelemento = statoelemento.getElemento("Custode", false);
-                        if (custodeelemento != null && custodeelemento.nStato == Elemento.Stato.valorizzato)
+                        if (custodeelemento != null && custodeelemento.nStato == Elemento.Stato.USATO)
                         {
                             if (statoelemento.sNome.EqualsIgnoreCase("pressoTerzo"))
                             {
@@ -855,7 +855,7 @@ namespace PCTAlbero
         private string GetElementiIndirizzoOrDomicilio(Elemento IndirizzoOrDomicilio)
         {
             string IndirizzoOrDomicilioAnagrafica = "";
-            if (IndirizzoOrDomicilio != null && IndirizzoOrDomicilio.nStato == Elemento.Stato.valorizzato)
+            if (IndirizzoOrDomicilio != null && IndirizzoOrDomicilio.nStato == Elemento.Stato.USATO)
             {
                 Elemento Via = IndirizzoOrDomicilio.getElemento("Via", true);
                 Elemento Cap = IndirizzoOrDomicilio.getElemento("Cap", true);
@@ -1345,7 +1345,7 @@ namespace PCTAlbero
                                         testo += Environment.NewLine + "Diritti reali: " + getDescrizioneFromElemento(dirReal);
                                         foreach (Elemento attr in dirReal.attributi)
                                         {
-                                            if (!string.IsNullOrEmpty(attr.sValore) && attr.nStato == Elemento.Stato.valorizzato)
+                                            if (!string.IsNullOrEmpty(attr.sValore) && attr.nStato == Elemento.Stato.USATO)
                                             {
                                                 switch (attr.sNome)
                                                 {
@@ -2211,7 +2211,7 @@ namespace PCTAlbero
                         this._rtcNIR.rtbDoc.Select(index, end - index + 2);
                         Elemento AnagraficaPartiAltro = this.guida.GetPartecipanteAltro();
                         // Altro participants are printed only when the participant is valued.
-                        if (AnagraficaPartiAltro != null && AnagraficaPartiAltro.nStato == Elemento.Stato.valorizzato)
+                        if (AnagraficaPartiAltro != null && AnagraficaPartiAltro.nStato == Elemento.Stato.USATO)
                         {
                             this._rtcNIR.rtbDoc.SelectedText = "";
                             index = index + this.importaAnagraficaNIR(TipoPersonaggio.Altro, basePath, categoria, oggetto);

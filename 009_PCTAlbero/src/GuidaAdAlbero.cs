@@ -23,7 +23,7 @@ namespace PCTAlbero
 		#endregion
 
 		private static List<TipologiaAllegato> TipologieAllegatiDaNonMostrareNellaGriglia = new List<TipologiaAllegato>()
-			{ TipologiaAllegato.ProcuraLiti, TipologiaAllegato.NotaIscrizioneRuoloVersioneDigitale, TipologiaAllegato.DepositoStragiudiziale };
+			{ TipologiaAllegato.ProcuraLiti, TipologiaAllegato.NotaIscrizioneRuolo, TipologiaAllegato.AttestazioneConformità };
 
 		private bool _sonoStatoRimandatoAlloStepPrecedente = false;
 		private TreeNode _nodoDaCuiProvengo = null;
@@ -265,8 +265,8 @@ namespace PCTAlbero
 		
 		public List<AllegatoBusta> GetAllegatiVisibiliInGriglia()
 		{
-			// Hidden in the grid are the power of attorney, the NIR digital version, out-of-court
-			// filing types and any attachment tied to an XML reference.
+			// Hidden in the grid are the power of attorney, the NIR, the conformity attestation
+			// (each added on its own) and any attachment tied to an XML reference.
 			return (from all in this.Dati.Allegati where !TipologieAllegatiDaNonMostrareNellaGriglia.Contains(all.Tipologia) select all).Where(All => String.IsNullOrWhiteSpace(All.IdRefXml)).ToList();
 		}
 		#endregion
@@ -688,7 +688,7 @@ namespace PCTAlbero
 					if (e.Node.Parent != null)
 					{
 						Nodo n = (Nodo)e.Node.Parent;
-						if (((SequenceToplevel)n._controllo)._elemento.nStato == PCTLib.Elemento.Stato.DISABILITATO)
+						if (((SequenceToplevel)n._controllo)._elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
 						{
 							e.Cancel = true;
 							return;
@@ -789,7 +789,7 @@ namespace PCTAlbero
 						SequenceToplevel ct = (SequenceToplevel)nodoPadre._controllo;
 						// The menu is shown only when the parent sequence is enabled, so children
 						// of a disabled sequence cannot be changed.
-						if (ct._elemento.nStato == PCTLib.Elemento.Stato.ABILITATO)
+						if (ct._elemento.nStato == PCTLib.Elemento.Stato.USATO)
 						{
 							ct = (SequenceToplevel)nodoClic._controllo;
 							ct._menu.Show(this, new Point(e.X, e.Y));
@@ -907,8 +907,8 @@ namespace PCTAlbero
 						// The same timestamp goes to both the status history row and the current
 						// status.
 						DateTime now = DateTime.Now;
-						DBUtils.AggiungiStatoPCT(this.Dati.IdPct, StatoPCT.InPreparazione, now, this.Dati.CodTitolarePratica, "", "");
-						DBUtils.AggiornaStatoPCT(this.Dati.IdPct, StatoPCT.InPreparazione, now, null, false);
+						DBUtils.AggiungiStatoPCT(this.Dati.IdPct, StatoPCT.Creato, now, this.Dati.CodTitolarePratica, "", "");
+						DBUtils.AggiornaStatoPCT(this.Dati.IdPct, StatoPCT.Creato, now, null, false);
 					}
 					else
 						return;

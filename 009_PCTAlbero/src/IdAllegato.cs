@@ -79,7 +79,7 @@ namespace PCTAlbero
             base.aggiornaValidita();
             // The invalid background is shown only in state scelta81. In any other state the box
             // keeps the window colour even when invalid.
-            if (!valido && _elemento.nStato == Elemento.Stato.scelta81)
+            if (!valido && _elemento.nStato == Elemento.Stato.USATO)
                 TxtFile.BackColor = Comuni._sfondoInvalido;
             else
                 TxtFile.BackColor = SystemColors.Window;
@@ -332,7 +332,7 @@ namespace PCTAlbero
             }
 
             //inizializzazione elemento per il form wizard
-            if (_elemento.nStato == PCTLib.Elemento.Stato.prompt)
+            if (_elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
                 this.Height = getAltezzaMinima();
         }
 

@@ -708,22 +708,22 @@ namespace PCTAlbero
                 FormTipoAllegatoBusta Report = null;
                 if (RicevutaNotificazione != null || VariabiliGlobali.CercaInDocumenti)
                 {
-                    TipologiaAllegato DefaultType = TipologiaAllegato.ImpostazioneUtente;
+                    TipologiaAllegato DefaultType = TipologiaAllegato.Semplice;
                     if (VariabiliGlobali.CercaInDocumenti)
                     {
-                        DefaultType = TipologiaAllegato.NotificaRDAC;
+                        DefaultType = TipologiaAllegato.NotificaConsegna;
                     }
                     else
                     {
                         // The match is case-insensitive. A notification receipt whose name
                         // contains "rdac" is preselected as NotificaRDAC, anything else as
                         // NotificaProsecuzione.
-                        DefaultType = RicevutaNotificazione.Name.ContainsIgnoreCase("rdac") ? TipologiaAllegato.NotificaRDAC : TipologiaAllegato.NotificaProsecuzione;
+                        DefaultType = RicevutaNotificazione.Name.ContainsIgnoreCase("rdac") ? TipologiaAllegato.NotificaConsegna : TipologiaAllegato.NotificaAccettazione;
                     }
 
-                    TipologieAccettabili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaProsecuzione, 0));
-                    TipologieAccettabili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaRDAC, 0));
-                    TipologieAccettabili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NonNotificaEmail, 0));
+                    TipologieAccettabili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaAccettazione, 0));
+                    TipologieAccettabili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaConsegna, 0));
+                    TipologieAccettabili.Add(new TipologieAllegatiDoc(TipologiaAllegato.Semplice, 0));
                     TipologieFileAccettabili = new List<TipoFileAllegato>(GetTipiFileAllegato());
                     Report = new FormTipoAllegatoBusta(TipologieAccettabili, TipologieFileAccettabili, new TipologieAllegatiDoc(DefaultType, 0));
                 }
@@ -732,7 +732,7 @@ namespace PCTAlbero
                     TipologieAccettabili = GetTipologieAllegatoAccettabili(false);
                     // Notification types are offered only through the notification path above, so
                     // they are removed from the generic list.
-                    TipologieAccettabili.RemoveAll(TipoAll => TipoAll.Tipo == TipologiaAllegato.NotificaProsecuzione || TipoAll.Tipo == TipologiaAllegato.NotificaRDAC);
+                    TipologieAccettabili.RemoveAll(TipoAll => TipoAll.Tipo == TipologiaAllegato.NotificaAccettazione || TipoAll.Tipo == TipologiaAllegato.NotificaConsegna);
                     // Attachments that get an IdRefXml may only be of file type Altro.
                     if (IsIdRefXmlAllegato)
                         TipologieFileAccettabili = new List<TipoFileAllegato>() { TipoFileAllegato.Altro };
@@ -741,7 +741,7 @@ namespace PCTAlbero
                     // Email is preselected only when every chosen file has the .eml extension,
                     // case-insensitive. A mixed batch gets no preselection.
                     if (AllegatiScelti.Count > 0 && SonoTuttiFileEml(AllegatiScelti))
-                        Report = new FormTipoAllegatoBusta(TipologieAccettabili, TipologieFileAccettabili, TipoFileAllegato.Email);
+                        Report = new FormTipoAllegatoBusta(TipologieAccettabili, TipologieFileAccettabili, TipoFileAllegato.OriginaleInformatico);
                     else
                         Report = new FormTipoAllegatoBusta(TipologieAccettabili, TipologieFileAccettabili);
                 }
@@ -847,7 +847,7 @@ namespace PCTAlbero
                         string NomeFileAllegato = FileNamePulitoSenzaEstensione + FileInfo.Extension;
                         // For NonNotificaEmail no subjects form is shown. The list stays empty and
                         // must still meet the minimum that type asks for.
-                        if (TipologiaScelta != TipologiaAllegato.NonNotificaEmail) ApriFormDialogSoggettiNotificati(SoggettiNotificati, TipologiaScelta, null, NomeFileAllegato);
+                        if (TipologiaScelta != TipologiaAllegato.Semplice) ApriFormDialogSoggettiNotificati(SoggettiNotificati, TipologiaScelta, null, NomeFileAllegato);
 
                         // The whole batch stops here. Files already saved earlier in the loop stay
                         // attached, later ones are not processed, and CercaInDocumenti is left
@@ -1187,7 +1187,7 @@ namespace PCTAlbero
                 }
 
                 // The NIR is always stored as to be signed.
-                SalvaAllegatoSuDb(new FileInfo(_txtNir.Text), TipologiaAllegato.NIR, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
+                SalvaAllegatoSuDb(new FileInfo(_txtNir.Text), TipologiaAllegato.NotaIscrizioneRuolo, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
                 CheckValido();
             }
         }
@@ -1332,7 +1332,7 @@ namespace PCTAlbero
             bool EscludiCheck = DatabaseConnector.getFlagEscludiNir(_albero.Dati.IdPct.ToString());
             if (_albero.Dati.ModalitàSolaLettura && !EscludiCheck)
             {
-                EscludiCheck = !_albero.Dati.Allegati.Any(All => All.Tipologia == TipologiaAllegato.NIR);
+                EscludiCheck = !_albero.Dati.Allegati.Any(All => All.Tipologia == TipologiaAllegato.NotaIscrizioneRuolo);
             }
             // If this changes the box, _chkEscludiNIR_CheckedChanged runs. Checking it deletes the
             // NIR outside read-only mode and stores the flag.
@@ -1412,11 +1412,11 @@ namespace PCTAlbero
                         switch (TipoFile)
                         {
                             case "NIR":
-                                SalvaAllegatoSuDb(new FileInfo(strFileFullPath), TipologiaAllegato.NIR, TipoFileAllegato.NonSpecificato, true, DataInserimentoQuPer, null, "", "", false);
+                                SalvaAllegatoSuDb(new FileInfo(strFileFullPath), TipologiaAllegato.NotaIscrizioneRuolo, TipoFileAllegato.NonSpecificato, true, DataInserimentoQuPer, null, "", "", false);
                                 break;
 
                             case "Procura Alle Liti":
-                                SalvaAllegatoSuDb(new FileInfo(strFileFullPath), TipologiaAllegato.ProcuraAlleLiti, TipoFileAllegato.NonSpecificato, true, DataInserimentoQuPer, null, "", "", false);
+                                SalvaAllegatoSuDb(new FileInfo(strFileFullPath), TipologiaAllegato.ProcuraLiti, TipoFileAllegato.NonSpecificato, true, DataInserimentoQuPer, null, "", "", false);
                                 break;
 
                             case "All":
@@ -1426,7 +1426,7 @@ namespace PCTAlbero
                                 // Only an exact "Y" after trimming marks a file to sign. A missing
                                 // third field means not to sign.
                                 bool ToSign = CampiAllegato.Length > 2 ? CampiAllegato[2].Trim() == "Y" : false;
-                                SalvaAllegatoSuDb(new FileInfo(strFileFullPath), TipologiaAllegato.NonNotificaEmail, TipoFileAllegato.NonSpecificato, ToSign, DataInserimentoQuPer, null, "", "", false);
+                                SalvaAllegatoSuDb(new FileInfo(strFileFullPath), TipologiaAllegato.Semplice, TipoFileAllegato.NonSpecificato, ToSign, DataInserimentoQuPer, null, "", "", false);
                                 break;
                         }
                     }
@@ -1450,12 +1450,12 @@ namespace PCTAlbero
 
         private AllegatoBusta GetProcuraFromElencoAllegati()
         {
-            return _albero.Dati.Allegati.Where(all => all.Tipologia == TipologiaAllegato.ProcuraAlleLiti).FirstOrDefault();
+            return _albero.Dati.Allegati.Where(all => all.Tipologia == TipologiaAllegato.ProcuraLiti).FirstOrDefault();
         }
 
         private AllegatoBusta GetNirFromElencoAllegati()
         {
-            return _albero.Dati.Allegati.Where(all => all.Tipologia == TipologiaAllegato.NIR).FirstOrDefault();
+            return _albero.Dati.Allegati.Where(all => all.Tipologia == TipologiaAllegato.NotaIscrizioneRuolo).FirstOrDefault();
         }
 
         /// <summary>
@@ -1474,7 +1474,7 @@ namespace PCTAlbero
             #endregion NIR
 
             #region Procura Liti
-            AllegatoBusta PLAllegato = _albero.Dati.Allegati.Where(all => all.Tipologia == TipologiaAllegato.ProcuraAlleLiti).FirstOrDefault();
+            AllegatoBusta PLAllegato = _albero.Dati.Allegati.Where(all => all.Tipologia == TipologiaAllegato.ProcuraLiti).FirstOrDefault();
 
             if (PLAllegato != null && System.IO.File.Exists(PLAllegato.file.FullName))
             {
@@ -2006,7 +2006,7 @@ namespace PCTAlbero
                 // Notification types are set only through the notification attach path, which also
                 // collects the notified subjects. Changing them here is refused so a row cannot
                 // gain or lose that type without its subjects.
-                if (CurrentVal == TipologiaAllegato.NotificaProsecuzione || CurrentVal == TipologiaAllegato.NotificaRDAC)
+                if (CurrentVal == TipologiaAllegato.NotificaAccettazione || CurrentVal == TipologiaAllegato.NotificaConsegna)
                 {
                     e.Cancel = true;
                     return;
@@ -2157,10 +2157,10 @@ namespace PCTAlbero
         {
             return new List<TipoFileAllegato>()
             {
-                TipoFileAllegato.Documento,
-                TipoFileAllegato.Email,
-                TipoFileAllegato.Nessuno,
-                TipoFileAllegato.Rdac,
+                TipoFileAllegato.CopiaInformatica,
+                TipoFileAllegato.OriginaleInformatico,
+                TipoFileAllegato.NonSpecificato,
+                TipoFileAllegato.DuplicatoInformatico,
                 TipoFileAllegato.Altro
             };
         }
@@ -2174,12 +2174,12 @@ namespace PCTAlbero
 
             if (_albero.documento.categoria.sNome == "Introduttivi-siecic-esecuzioni")
             {
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.PignoramentoDoc, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.PignoramenoRecapitoDoc, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.CitazioneOppSpecificaDoc, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.PrecettoDoc, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.TitoloEsecutivoDoc, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.TitoloEsecutivoRecapitoDoc, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.Pignoramento, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.ProcessoVerbale, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AttoCitazione, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.Precetto, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.TitoloEsecutivo, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.TrascrizionePignoramento, 0));
                 // Minimum quantities are set only for IscrizioneRuoloPignoramento whose Oggetto is
                 // filled in.
                 if (_albero.documento.name == "IscrizioneRuoloPignoramento")
@@ -2191,21 +2191,21 @@ namespace PCTAlbero
                         List<TipologiaAllegato> TipoObbligatori = new List<TipologiaAllegato>(3);
                         if (ElOggetto.sValore == "510001")  //Opposizione a precetto
                         {
-                            TipoObbligatori.Add(TipologiaAllegato.CitazioneOppSpecificaDoc);
-                            TipoObbligatori.Add(TipologiaAllegato.TitoloEsecutivoDoc);
-                            TipoObbligatori.Add(TipologiaAllegato.PrecettoDoc);
+                            TipoObbligatori.Add(TipologiaAllegato.AttoCitazione);
+                            TipoObbligatori.Add(TipologiaAllegato.TitoloEsecutivo);
+                            TipoObbligatori.Add(TipologiaAllegato.Precetto);
                         }
                         else if (ElOggetto.sValore == "510002") //Opposizione a esecuzione
                         {
-                            TipoObbligatori.Add(TipologiaAllegato.PignoramentoDoc);
-                            TipoObbligatori.Add(TipologiaAllegato.TitoloEsecutivoDoc);
-                            TipoObbligatori.Add(TipologiaAllegato.PrecettoDoc);
+                            TipoObbligatori.Add(TipologiaAllegato.Pignoramento);
+                            TipoObbligatori.Add(TipologiaAllegato.TitoloEsecutivo);
+                            TipoObbligatori.Add(TipologiaAllegato.Precetto);
                         }
                         else if (ElOggetto.sValore == "610001") //Opposizione a sfratto
                         {
-                            TipoObbligatori.Add(TipologiaAllegato.PignoramenoRecapitoDoc);
-                            TipoObbligatori.Add(TipologiaAllegato.TitoloEsecutivoDoc);
-                            TipoObbligatori.Add(TipologiaAllegato.PrecettoDoc);
+                            TipoObbligatori.Add(TipologiaAllegato.ProcessoVerbale);
+                            TipoObbligatori.Add(TipologiaAllegato.TitoloEsecutivo);
+                            TipoObbligatori.Add(TipologiaAllegato.Precetto);
                         }
                         foreach (TipologieAllegatiDoc Tipol in TipoDisponibili)
                         {
@@ -2222,24 +2222,24 @@ namespace PCTAlbero
 
             if (Ruolo.IsRuoloVolontariaGiurisdizione(_albero))
             {
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AttoDebitoreUnilaterale, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.DocIdentitaDebitore, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AttoIntimatoUnilaterale, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AttoRelazioneNotifica, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AffidamentoCustodiaCautelare, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AccettazioneCustodiaCautelare, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.ParereGAS, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AttoInventario, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.DettagliAttoEsecutivo, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.OrdinanzaInizioTSO, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.CertificatoMedicoRichiedente, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.CertificatoMedicoConvalidante, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AccettazionePaziente, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.RichiestaProrogaAUSL, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.RichiestaRevocaAUSL, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.ComunicazioneAUSL, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.AttoVeicolato, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.DelegaSportelloProssimita, 0));
             }
 
             // Notification types are added only for the check of required attachments, not for the
             // editing choices.
             if (StoControllandoGliAllegatiObbligatori)
             {
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaProsecuzione, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaRDAC, 0));
-                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NonNotificaEmail, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaAccettazione, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.NotificaConsegna, 0));
+                TipoDisponibili.Add(new TipologieAllegatiDoc(TipologiaAllegato.Semplice, 0));
             }
 
             return TipoDisponibili.OrderBy(Tipol => Tipol.Tipo.GetNomeTipo()).ToList();
@@ -2506,12 +2506,12 @@ namespace PCTAlbero
             // Either element being valorizzato is enough. Domicilio is tested first, so Indirizzo
             // is read only when the domicile is missing or not filled in.
             Elemento Domicilio = Avvocato.getElemento("Domicilio", true);
-            if (Domicilio != null && Domicilio.nStato == Elemento.Stato.valorizzato)
+            if (Domicilio != null && Domicilio.nStato == Elemento.Stato.USATO)
             {
                 return true;
             }
             Elemento IndirizzoPEC = Avvocato.getElemento("Indirizzo", true);
-            if (IndirizzoPEC != null && IndirizzoPEC.nStato == Elemento.Stato.valorizzato)
+            if (IndirizzoPEC != null && IndirizzoPEC.nStato == Elemento.Stato.USATO)
             {
                 return true;
             }
@@ -2672,7 +2672,7 @@ namespace PCTAlbero
                 _txtProcuraLiti.Text = salvaAllegato(PercorsoNuovoFile, percorsoDestinazione);
             }
 
-            SalvaAllegatoSuDb(new System.IO.FileInfo(PercorsoNuovoFile), TipologiaAllegato.ProcuraAlleLiti, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
+            SalvaAllegatoSuDb(new System.IO.FileInfo(PercorsoNuovoFile), TipologiaAllegato.ProcuraLiti, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
             // The text fields are refreshed from the in-memory list, which now holds the new
             // procura row.
             CaricaNirAndProcuraLiti();
@@ -3669,7 +3669,7 @@ namespace PCTAlbero
             {
                 // A new instance on every call, so setting MinQuantità on it affects no other
                 // list.
-                return new TipologieAllegatiDoc(TipologiaAllegato.NonNotificaEmail, 0);
+                return new TipologieAllegatiDoc(TipologiaAllegato.Semplice, 0);
             }
         }
     }

@@ -114,7 +114,7 @@ namespace PCTAlbero
 
                 //Se il controllo è un elemento attributo(come tipoProcuraConAutentica) aggiungo un margine al bottom con altezza uguale all'attributo
                 if ((_elemento.sNome == "naturaPrivilegio") &&
-                    (_elemento.nStato == Elemento.Stato.compilato) &&
+                    (_elemento.nStato == Elemento.Stato.USATO) &&
                     (_elemento.getAttributo("prededotto") != null))
                     IncrementaAltezzaAttributi(true, true);
 
@@ -437,7 +437,7 @@ namespace PCTAlbero
             // Content counts as valid only if the element is empty (vuoto) or has a value. For
             // example, a compiled element whose sValore is null stays invalid even when true is
             // passed in. The parent is notified only when the computed result changes.
-            Boolean bInternalContentValido = bContenutoValido && (_elemento.nStato == Elemento.Stato.vuoto || !string.IsNullOrEmpty(_elemento.sValore));
+            Boolean bInternalContentValido = bContenutoValido && (_elemento.nStato == Elemento.Stato.SEGNAPOSTO || !string.IsNullOrEmpty(_elemento.sValore));
             if (bInternalContentValido != this._bContenutoValido)
             {
                 _bContenutoValido = bContenutoValido && bInternalContentValido;
@@ -457,7 +457,7 @@ namespace PCTAlbero
 			if (_listview != null)
 			{
                 //Se il controllo non è valido si colora lo sfondo della lista
-                if (!valido && _elemento.nStato == Elemento.Stato.compilato)
+                if (!valido && _elemento.nStato == Elemento.Stato.USATO)
 					_listview.BackColor = PCTLib.Comuni._sfondoInvalido;
 				else
 					_listview.BackColor = System.Drawing.SystemColors.Window;
@@ -815,7 +815,7 @@ namespace PCTAlbero
                         default:
                             if (contributo != null && contributo._elemento != null)
                             {
-                                contributo._elemento.nStato = Elemento.Stato.compilato;
+                                contributo._elemento.nStato = Elemento.Stato.USATO;
                                 contributo.aggiornaAbilitazioni();
                             }
                             break;

@@ -123,7 +123,7 @@ namespace PCTAlbero
                else {
                   for( int i = 0; i < _comboChoice.Items.Count; i++ ) {
                      if( PCTLib.Comuni.beautify( _elemento.sValore ).Equals( _comboChoice.Items[i] ) ) {
-                        _elemento.nStato = Elemento.Stato.VALIDO ;
+                        _elemento.nStato = Elemento.Stato.USATO ;
                         _comboChoice.SelectedIndex = i ;
                         break ;
                      }
@@ -366,7 +366,7 @@ namespace PCTAlbero
          
          Controllo c = ( Controllo )_elementi.Controls[0] ;
          
-         _bElementiValidi = c._elemento.nStato != Elemento.Stato.VALIDO ||
+         _bElementiValidi = c._elemento.nStato != Elemento.Stato.USATO ||
                             c.valido ;
       }
 
@@ -570,7 +570,7 @@ namespace PCTAlbero
                _elemento.padre.TipoDivorzio = Elemento.eTipoDivorzio.GIUDIZIALE ;
             }
             else {
-               _elemento.padre.TipoDivorzio = Elemento.eTipoDivorzio.CONSENSUALE ;
+               _elemento.padre.TipoDivorzio = Elemento.eTipoDivorzio.CONGIUNTO ;
             }
          }
          
@@ -598,8 +598,8 @@ namespace PCTAlbero
                      if( e == _elemento ) {
                         break ;
                      }
-                     if( e.nTipo == Elemento.Tipo.SEQUENZA &&
-                         e.nStato == Elemento.Stato.VALIDO &&
+                     if( e.nTipo == Elemento.Tipo.SEQUENCE &&
+                         e.nStato == Elemento.Stato.USATO &&
                          !e.haSoloOnelinersInNumeroFisso() &&
                          !e.haSoloSottosequenzeInNumeroFisso() ) {
                         nPosizione++ ;
@@ -651,8 +651,8 @@ namespace PCTAlbero
                if( e == _elemento ) {
                   break ;
                }
-               if( e.nTipo == Elemento.Tipo.SEQUENZA &&
-                   e.nStato == Elemento.Stato.VALIDO &&
+               if( e.nTipo == Elemento.Tipo.SEQUENCE &&
+                   e.nStato == Elemento.Stato.USATO &&
                    !e.haSoloOnelinersInNumeroFisso() &&
                    !e.haSoloSottosequenzeInNumeroFisso() ) {
                   nPosizione++ ;

@@ -128,7 +128,7 @@ namespace PCTAlbero
             {
                 // Needs at least one child control, and only the first child is considered.
                 Controllo q = (Controllo)this._elementi.Controls[0];
-                this._bElementiValidi = (q._elemento.nStato != PCTLib.Elemento.Stato.OBBLIGATORIO) || q.valido; //CASO BASE : Sequence vuota
+                this._bElementiValidi = (q._elemento.nStato != PCTLib.Elemento.Stato.USATO) || q.valido; //CASO BASE : Sequence vuota
             }
         }
 
@@ -255,8 +255,8 @@ namespace PCTAlbero
             {
                 if (elementoCorrente == this._elemento)
                     break;
-                if (elementoCorrente.nTipo == Elemento.Tipo.CONTROLLO && 
-                    elementoCorrente.nStato == Elemento.Stato.OBBLIGATORIO && 
+                if (elementoCorrente.nTipo == Elemento.Tipo.EDIT && 
+                    elementoCorrente.nStato == Elemento.Stato.USATO && 
                     !elementoCorrente.haSoloOnelinersInNumeroFisso() && 
                     !elementoCorrente.haSoloSottosequenzeInNumeroFisso())
                     pos++;

@@ -51,8 +51,8 @@ namespace PCTAlbero
                   insertOnEnd = true ;
                   break ;
                }
-               if( e.nTipo == Elemento.Tipo.SEQUENZA &&
-                   e.nStato == Elemento.Stato.VALIDO &&
+               if( e.nTipo == Elemento.Tipo.SEQUENCE &&
+                   e.nStato == Elemento.Stato.USATO &&
                    !e.haSoloOnelinersInNumeroFisso() &&
                    !e.haSoloSottosequenzeInNumeroFisso() ) {
                   nPosizione ++ ;
@@ -162,11 +162,11 @@ namespace PCTAlbero
         // and -1 leaves icon and colour untouched.
         if( container._parent != null && container._elemento != null ) {
         switch( container._elemento.nTipo ) {
-            case PCTLib.Elemento.Tipo.VUOTO:
+            case PCTLib.Elemento.Tipo.EMPTY:
             nIcona = GuidaAdAlbero.ICO_DSCEL ;
             break ;
-            case PCTLib.Elemento.Tipo.SEQUENZA:
-            case PCTLib.Elemento.Tipo.LISTA:
+            case PCTLib.Elemento.Tipo.SEQUENCE:
+            case PCTLib.Elemento.Tipo.SEQUENCESPECIALE:
             nIcona = GuidaAdAlbero.ICO_DSEQU ;
             break ;
             default:
@@ -184,7 +184,7 @@ namespace PCTAlbero
     {
         Boolean aggiungibile = container._elemento.aggiungibile() ;
         Boolean eliminabile  = container._elemento.eliminabile() ;
-        Boolean valido       = container._elemento.nStato == PCTLib.Elemento.Stato.VALIDO ;
+        Boolean valido       = container._elemento.nStato == PCTLib.Elemento.Stato.USATO ;
         Boolean contenutoValidoContainer = container.valido ;
 
         // The offset encodes add/remove ability. Valid content moves one image down, so each state

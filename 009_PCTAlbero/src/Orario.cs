@@ -47,9 +47,9 @@ namespace PCTAlbero
         /// </summary>
         private void AggiornaSvalore()
         {
-            if (this._elemento.nStato == Elemento.Stato.Valorizzato)
+            if (this._elemento.nStato == Elemento.Stato.USATO)
                 this._elemento.sValore = this._ora.Value.ToString("HH:mm:00", CultureInfo.InvariantCulture);
-            else if (this._elemento.nStato == Elemento.Stato.Default)
+            else if (this._elemento.nStato == Elemento.Stato.SEGNAPOSTO)
                 this._elemento.sValore = null;
         }
 

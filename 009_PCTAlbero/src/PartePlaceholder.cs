@@ -51,11 +51,11 @@ namespace PCTAlbero
             if (denominazione != null && !string.IsNullOrWhiteSpace(denominazione.sValore))
                 sEtichetta = denominazione.sValore;
             PCTLib.Elemento nome = _elemento.getElemento("nome", true);
-            if (nome != null && nome.nStato == PCTLib.Elemento.Stato.impostato && !string.IsNullOrWhiteSpace(nome.sValore))
+            if (nome != null && nome.nStato == PCTLib.Elemento.Stato.USATO && !string.IsNullOrWhiteSpace(nome.sValore))
                 sEtichetta += ", " + nome.sValore;
             PCTLib.Elemento attrNatura = _elemento.getAttributo("naturaGiuridica", true);
             if (attrNatura != null)
-                if (attrNatura.nStato == PCTLib.Elemento.Stato.impostato)
+                if (attrNatura.nStato == PCTLib.Elemento.Stato.USATO)
                 {
                     int ni = attrNatura.indiceEnumeration();
                     if (ni >= 0)

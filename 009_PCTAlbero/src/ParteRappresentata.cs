@@ -94,7 +94,7 @@ namespace PCTAlbero
             {
                 // The invalid colour is shown only once the element has been set, so a form that
                 // was never touched is not painted as an error.
-                if (!valido && _elemento.nStato == PCTLib.Elemento.Stato.impostato)
+                if (!valido && _elemento.nStato == PCTLib.Elemento.Stato.USATO)
                     _listview.BackColor = PCTLib.Comuni._sfondoInvalido;
                 else
                     _listview.BackColor = SystemColors.Window;
@@ -119,7 +119,7 @@ namespace PCTAlbero
         {
             foreach (PCTLib.Elemento eParte in partecipanti.lista)
             {
-                if (eParte.nStato != PCTLib.Elemento.Stato.vuoto)
+                if (eParte.nStato != PCTLib.Elemento.Stato.SEGNAPOSTO)
                 {
                     int nIcon;
                     switch (eParte.sNome)
@@ -161,7 +161,7 @@ namespace PCTAlbero
         {
             string sDenominazione = parte.getElemento("denominazione", false).sValore;
             PCTLib.Elemento nome = parte.getElemento("nome", false);
-            if (nome.nStato == PCTLib.Elemento.Stato.impostato)
+            if (nome.nStato == PCTLib.Elemento.Stato.USATO)
                 sDenominazione += ", " + nome.sValore;
             PCTLib.Elemento nat = parte.getAttributo("naturaGiuridica", false);
             string sNatura = "";
@@ -261,7 +261,7 @@ namespace PCTAlbero
         {
             foreach (PCTLib.Elemento eParte in partecipanti.lista)
             {
-                if (eParte.nStato != PCTLib.Elemento.Stato.vuoto)
+                if (eParte.nStato != PCTLib.Elemento.Stato.SEGNAPOSTO)
                 {
                     int nIcon = 0;
                     switch (_elemento.padre.sNome)
@@ -296,7 +296,7 @@ namespace PCTAlbero
         {
             foreach (PCTLib.Elemento eParte in partecipanti.lista)
             {
-                if (eParte.nStato != PCTLib.Elemento.Stato.vuoto)
+                if (eParte.nStato != PCTLib.Elemento.Stato.SEGNAPOSTO)
                 {
                     int nIcon = 0;
                     // Compared in lower case, unlike the seizure variant above.
@@ -337,7 +337,7 @@ namespace PCTAlbero
                 {
                     string sDenominazione = parti.getElemento("denominazione", false).sValore;
                     PCTLib.Elemento nome = parti.getElemento("nome", false);
-                    if (nome.nStato == PCTLib.Elemento.Stato.impostato)
+                    if (nome.nStato == PCTLib.Elemento.Stato.USATO)
                         sDenominazione += ", " + nome.sValore;
                     PCTLib.Elemento nat = parti.getAttributo("naturaGiuridica", false);
                     string sNatura = "";

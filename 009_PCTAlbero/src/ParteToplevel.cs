@@ -861,11 +861,11 @@ namespace PCTAlbero
                 else
                 {
                     contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.fisica);
-                    if (sNome != null && elNome.nStato == Elemento.Stato.Eliminato)
+                    if (sNome != null && elNome.nStato == Elemento.Stato.SEGNAPOSTO)
                     {
                         contrNome.aggiungi();
                     }
-                    else if (elNome.nStato == Elemento.Stato.Aggiunto && contrNome.eliminabile())
+                    else if (elNome.nStato == Elemento.Stato.USATO && contrNome.eliminabile())
                     {
                         contrNome.elimina(true, false,true);
                         contrNome.aggiungi();
@@ -886,7 +886,7 @@ namespace PCTAlbero
             }
 
 
-            if (sCodiceFiscale != null && elCfPiva != null && elCfPiva.nStato == PCTLib.Elemento.Stato.Eliminato)
+            if (sCodiceFiscale != null && elCfPiva != null && elCfPiva.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
             {
                 Controllo contrCod = this.getControllo("codiceFiscale", true);
                 contrCod.aggiungi();
@@ -898,7 +898,7 @@ namespace PCTAlbero
                 // The address is re-added only if at least one part is non-null. sNazione is never
                 // turned from "" into null, so an empty nation alone is enough: with every other
                 // part empty and sNazione "", the address still comes back.
-                if (elIndirizzo.nStato == Elemento.Stato.Eliminato)
+                if (elIndirizzo.nStato == Elemento.Stato.SEGNAPOSTO)
                 {
                     //verifico se almeno uno degli elementi sotto è stato settato
                     if (sVia != null || sCap != null || sLocalita != null || sProvincia != null || sNazione != null)
@@ -908,7 +908,7 @@ namespace PCTAlbero
                         EstAna.aggiungi();
                     }
                 }
-                else if (elIndirizzo.nStato == Elemento.Stato.Aggiunto && elIndirizzo.eliminabile())
+                else if (elIndirizzo.nStato == Elemento.Stato.USATO && elIndirizzo.eliminabile())
                 {
                     contrIndirizzo.elimina(false, false,true);
                 }

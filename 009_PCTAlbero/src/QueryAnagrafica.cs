@@ -995,14 +995,14 @@ namespace PCTAlbero
                 // stays absent.
                 if (String.IsNullOrEmpty(dato))
                 {
-                    if (ctrlEdit._elemento.nStato == PCTLib.Elemento.Stato.Aggiunto)
+                    if (ctrlEdit._elemento.nStato == PCTLib.Elemento.Stato.USATO)
                         ctrlEdit.elimina(false, false, true);
                 }
                 else
                 {
                     // A non-empty value adds a missing field, and the caller then writes the
                     // value.
-                    if(ctrlEdit._elemento.nStato == PCTLib.Elemento.Stato.NonAggiunto)
+                    if(ctrlEdit._elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
                         ctrlEdit.aggiungi();
                     bIsAttivo = true;
                 }
@@ -1011,13 +1011,13 @@ namespace PCTAlbero
             {
                 if(String.IsNullOrEmpty(dato))
                 {
-                    if (ctrlProvincia._elemento.nStato == PCTLib.Elemento.Stato.Aggiunto)
+                    if (ctrlProvincia._elemento.nStato == PCTLib.Elemento.Stato.USATO)
                         ctrlProvincia.elimina(false, false, true);
                    
                 }
                 else
                 {
-                    if (ctrlProvincia._elemento.nStato == PCTLib.Elemento.Stato.NonAggiunto)
+                    if (ctrlProvincia._elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
                         ctrlProvincia.aggiungi();
                     
                     bIsAttivo = true;
@@ -1027,12 +1027,12 @@ namespace PCTAlbero
             {
                 if (String.IsNullOrEmpty(dato))
                 {
-                    if (ctrlNazione._elemento.nStato == PCTLib.Elemento.Stato.Aggiunto)
+                    if (ctrlNazione._elemento.nStato == PCTLib.Elemento.Stato.USATO)
                         ctrlNazione.elimina(false, false, true);
                 }
                 else
                 {
-                    if (ctrlNazione._elemento.nStato == PCTLib.Elemento.Stato.NonAggiunto)
+                    if (ctrlNazione._elemento.nStato == PCTLib.Elemento.Stato.SEGNAPOSTO)
                         ctrlNazione.aggiungi();
                     
                     bIsAttivo = true;

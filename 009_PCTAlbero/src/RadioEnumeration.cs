@@ -157,7 +157,7 @@ namespace PCTAlbero
             {
                 // The red background appears only once the element is marked compiled, so
                 // untouched fields are not flagged.
-                if (!valido && _elemento.nStato == Elemento.Stato.compilato)
+                if (!valido && _elemento.nStato == Elemento.Stato.USATO)
                     _pnRadio.BackColor = Comuni._sfondoInvalido;
                 else
                     _pnRadio.BackColor = Comuni._sfondoValido;

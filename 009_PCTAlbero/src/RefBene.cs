@@ -63,7 +63,7 @@ namespace PCTAlbero
             {
                 // Without a selection the control turns invalid only after the element is
                 // compiled.
-                if ((!_isItemSelected) && (_elemento.nStato == Elemento.Stato.compilato))
+                if ((!_isItemSelected) && (_elemento.nStato == Elemento.Stato.USATO))
                 {
                     _listview.BackColor = Comuni._sfondoInvalido;
                     setValido(false);

@@ -218,7 +218,7 @@ namespace PCTAlbero
                         // The field is looked up from the root sequence, including nested
                         // controls, not only among this control's siblings.
                         Controllo c = ((SequenceToplevel)guida._controlloRadice).getControllo("Documenti", true);
-                        if (c != null && c._elemento.nStato == PCTLib.Elemento.Stato.Attivo)
+                        if (c != null && c._elemento.nStato == PCTLib.Elemento.Stato.USATO)
                         {
                             MessageBox.Show("Non è possibile valorizzare il campo 'Documenti' fuori dall'ambito della Volontaria Giuridisdizione." + Environment.NewLine + "Se era stato valorizzato, sarà rimosso.", "AVVISO", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             c.elimina(true, false, true);
@@ -266,7 +266,7 @@ namespace PCTAlbero
             // Se il comando non esiste, esco
             if (c == null || !(c is NamedChoice))
                 return;
-            if (c._elemento != null && c._elemento.nStato == Elemento.Stato.NonAttivo) // esco se non è attivo
+            if (c._elemento != null && c._elemento.nStato == Elemento.Stato.SEGNAPOSTO) // esco se non è attivo
                 return;
 
             // This assumes another control always follows "Beni" in the parent list; if "Beni" is
@@ -374,7 +374,7 @@ namespace PCTAlbero
                     List<Elemento> ControParti = partecipanti.getElementi("ControParte");
                     foreach (Elemento item in ControParti)
                     {
-                        item.nStato = Elemento.Stato.Attivo;
+                        item.nStato = Elemento.Stato.USATO;
                         item._nMinimo = 1;
                     }
                 }
@@ -472,7 +472,7 @@ namespace PCTAlbero
                             List<Elemento> ControParti = partecipanti.getElementi("ControParte");
                             foreach (Elemento item in ControParti)
                             {
-                                item.nStato = Elemento.Stato.NonAttivo;
+                                item.nStato = Elemento.Stato.SEGNAPOSTO;
                                 item._nMinimo = 0;
                             }
                         }

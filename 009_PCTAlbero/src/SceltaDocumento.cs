@@ -660,8 +660,8 @@ namespace PCTAlbero
 
                         // The current state is set back to waiting, and a matching entry is
                         // appended for the logged user.
-                        DBUtils.AggiornaStatoPCT(this._albero.Dati.IdPct, StatoPCT.attesa, DateTime.Now, null, false);
-                        DBUtils.AggiungiStatoPCT(this._albero.Dati.IdPct, StatoPCT.attesa, DateTime.Now, this._albero.Dati.UtenteLoggato.CodUtente);
+                        DBUtils.AggiornaStatoPCT(this._albero.Dati.IdPct, StatoPCT.Creato, DateTime.Now, null, false);
+                        DBUtils.AggiungiStatoPCT(this._albero.Dati.IdPct, StatoPCT.Creato, DateTime.Now, this._albero.Dati.UtenteLoggato.CodUtente);
                         DatabaseConnector.SetMateriaCassazione("", this._albero.Dati.IdPct);
                         this._albero.Dati.FiltroOggettiCassazioneAttivo = false;
 

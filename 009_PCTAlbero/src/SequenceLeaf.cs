@@ -134,7 +134,7 @@ namespace PCTAlbero
 			// ricerca controlli non validi semplici
 			// e validi Choice nel caso nessun ramo sia stato scelto
 			foreach (Controllo e in _elementi.Controls)
-				if (e._elemento.nStato == Elemento.Stato.Abilitato &&
+				if (e._elemento.nStato == Elemento.Stato.USATO &&
 						!e.valido )
 				{
 					_bElementiValidi = false;
@@ -145,7 +145,7 @@ namespace PCTAlbero
 			int nBuoni = 0;
 			foreach (Controllo e in _elementi.Controls)
 			{
-				if (e._elemento.nStato == Elemento.Stato.Disabilitato	&&
+				if (e._elemento.nStato == Elemento.Stato.SEGNAPOSTO	&&
 					e._elemento._nMinimo > 0)
 				{
 					nBuoni++;

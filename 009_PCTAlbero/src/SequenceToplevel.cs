@@ -64,7 +64,7 @@ namespace PCTAlbero
 			_attributi.Width = _elementi.Width;
 			this._pnDisabilitabile.Height += _attributi.Height;
 			this._elementi.Top += _attributi.Height;
-			if (elemento.nStato == Elemento.Stato.Abilitato)
+			if (elemento.nStato == Elemento.Stato.USATO)
 				this.Height += _attributi.Height;
 
 			// imposta abilitazioni
@@ -107,7 +107,7 @@ namespace PCTAlbero
 					_elementi.Controls.Add(c);
 					_elementi.Height += c.Height;
 					this._pnDisabilitabile.Height += c.Height;
-					if (elemento.nStato == Elemento.Stato.Abilitato)
+					if (elemento.nStato == Elemento.Stato.USATO)
 						this.Height += c.Height;
 					
 					//ANCORA 299: inserito un'eccezione per lo schema cassazione in modo da mettere la materia nel posto giusto.
@@ -303,14 +303,14 @@ namespace PCTAlbero
 			// ricerca controlli non validi e abilitati
 			foreach (Controllo c in _elementi.Controls)
 				if (c._elemento != null)
-					if( c._elemento.nStato == Elemento.Stato.Abilitato &&
+					if( c._elemento.nStato == Elemento.Stato.USATO &&
 							!c.valido )
 				{
 					_bElementiValidi = false;
 					break;
 				}
 
-			if( _nodo.Text == "Soggetti" && _elementi.Controls.Count == 1 && ((Controllo)this._elementi.Controls[0])._elemento.nStato == Elemento.Stato.Disabilitato)
+			if( _nodo.Text == "Soggetti" && _elementi.Controls.Count == 1 && ((Controllo)this._elementi.Controls[0])._elemento.nStato == Elemento.Stato.SEGNAPOSTO)
 				_bElementiValidi = false;
 		}
 

@@ -159,7 +159,7 @@ namespace PCTAlbero
 			{
 				if (_parent._elemento.lista[i] == _elemento)
 					break;
-				if (((Elemento)_parent._elemento.lista[i]).nTipo == Elemento.Tipo.Choice)
+				if (((Elemento)_parent._elemento.lista[i]).nTipo == Elemento.Tipo.CHOICE)
 					nPos++;
 			}
 			Controllo ctrl = crea(eChoice, _parent._nodo.Nodes, nPos, _parent, _albero, false);

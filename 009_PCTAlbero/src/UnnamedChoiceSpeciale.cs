@@ -119,7 +119,7 @@ namespace PCTAlbero
 			else if (elemento._nMinimo == 0)
 			{
 				// An optional element with no earlier choice starts out EMPTY.
-				elemento.nStato = PCTLib.Elemento.Stato.EMPTY;
+				elemento.nStato = PCTLib.Elemento.Stato.SEGNAPOSTO;
 			}
 
 
@@ -183,7 +183,7 @@ namespace PCTAlbero
 			// Only the first child decides validity. A child that is not ENABLED always counts as
 			// valid.
 			Controllo figlio = (Controllo)_elementi.Controls[0];
-		  _bElementiValidi = figlio._elemento.nStato != PCTLib.Elemento.Stato.ENABLED || figlio.valido;
+		  _bElementiValidi = figlio._elemento.nStato != PCTLib.Elemento.Stato.USATO || figlio.valido;
 		}
 
 
@@ -317,7 +317,7 @@ namespace PCTAlbero
 				if (elemento == _elemento)
 					break;
 				else if (elemento.nTipo == PCTLib.Elemento.Tipo.SEQUENCE 
-					&& elemento.nStato == PCTLib.Elemento.Stato.ENABLED
+					&& elemento.nStato == PCTLib.Elemento.Stato.USATO
 					&& !elemento.haSoloOnelinersInNumeroFisso() && !elemento.haSoloSottosequenzeInNumeroFisso())
 					++nPos;
 			}

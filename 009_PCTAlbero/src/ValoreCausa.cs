@@ -65,7 +65,7 @@ namespace PCTAlbero
                 {
                     // The element is marked COMPILATO only when a value exists, so an empty field
                     // with no database data keeps its earlier state.
-                    _elemento.nStato = Elemento.Stato.COMPILATO;
+                    _elemento.nStato = Elemento.Stato.USATO;
                     setAbilitato(true);
                     _pnDisabilitabile.Visible = true;
                 }

@@ -85,7 +85,7 @@ namespace PCTAlbero
             // is passed to the error provider like a valid one, so an untouched field is not
             // flagged.
             bool bErrSet = valido
-                        || _elemento.nStato == Elemento.Stato.INIZIALE;
+                        || _elemento.nStato == Elemento.Stato.SEGNAPOSTO;
             SetErrorProvider(bErrSet, _lbNome);
         }
 
