@@ -6,7 +6,6 @@ namespace PCTAlbero
 	using System.Windows.Forms;
 
 	using PCTLib;
-	using PCTLib.Dati;
 
 	using Utilities;
 	

@@ -5,7 +5,6 @@ namespace PCTAlbero
 	using System.Windows.Forms;
 
 	using PCTLib;
-	using PCTLib.Calcolo;
 	using Utilities;
 
 	using Delta=Utilities.ColorPalette.Delta;
