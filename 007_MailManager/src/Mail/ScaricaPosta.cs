@@ -25,12 +25,20 @@ namespace MailManager.Mail
         }
 
         /// <summary>
-        /// Avvia lo scarico in Cartella; Completato riceve in e.Result le EmailRicevuta nuove.
-        /// Restituisce null se l'utente non ha account per la ricezione.
+        /// Avvia lo scarico degli account per la ricezione dell'utente in strBasePath\Email\Generiche
         /// </summary>
-        public static BackgroundWorker Avvia(long CodUtente, string Cartella, ICollection<Filter> Filtri, RunWorkerCompletedEventHandler Completato)
+        public static BackgroundWorker Avvia(long CodUtente, RunWorkerCompletedEventHandler Completato)
         {
-            List<EmailAccount> Account = EmailAccount.ParseListaAccount(DbUtils.GetAccountsEmail_PerRicezione(CodUtente));
+            return Avvia(EmailAccount.ParseListaAccount(DbUtils.GetAccountsEmail_PerRicezione(CodUtente)), CodUtente,
+                Path.Combine(VariabiliGlobali.strBasePath, VariabiliGlobali.SubFolderEmail, "Generiche"), FiltriPec(), Completato);
+        }
+
+        /// <summary>
+        /// Avvia lo scarico in Cartella; Completato riceve in e.Result le EmailRicevuta nuove.
+        /// Restituisce null se non ci sono account.
+        /// </summary>
+        public static BackgroundWorker Avvia(List<EmailAccount> Account, long CodUtente, string Cartella, ICollection<Filter> Filtri, RunWorkerCompletedEventHandler Completato)
+        {
             if (Account.Count == 0)
                 return null;
             Directory.CreateDirectory(Cartella);
