@@ -218,7 +218,7 @@ namespace Giurisprudenza
 			// Search results are keyed by this computer's IP address as IdRichiesta, so only rows
 			// from this machine's search are copied.
 			rec.SelectWhere("*",
-			                rec.IdRichiesta.Field+"="+Libreria.GetSqlString(_lib.GetIPComputer(),true)+
+			                rec.IdRichiesta.Field+"="+AgendaDatabase.Libreria.GetSqlString(_lib.GetIPComputer(),true)+
 			                " AND "+
 			                rec.Riga.Field+" IN ("+SelezioneSicura()+")","");
 			

@@ -181,8 +181,8 @@ namespace Giurisprudenza
                         ind.CodUtente.Value = _codiceUtente;
                         ind.File.Value = allegati;
                         ind.EstensioneFile.Value = Path.GetExtension(_frmGiustiziaSoap.NomeFile);
-                        ind.TipoLink = IndiceDocumenti.TipiLinks.DOCUMENTI_IN_PRATICA;
-                        ind.SezioneDocumenti.Value = (long)IndiceDocumenti.TreeViewSezioneDocumenti.SEZIONE_DOCUMENTI;
+                        ind.TipoLink = IndiceDocumenti.TipiLinks.Copia;
+                        ind.SezioneDocumenti.Value = (long)DocumentoAgenda.Sezione.Personali;
                         ind.Insert();
                     }
                 }
@@ -755,7 +755,7 @@ namespace Giurisprudenza
             frm.CodiceUtente = _codiceUtente;
             frm.Selezione = selezione;
             frm.ShowDialog();
-            if (frm.Risultato == FormSalvaInArchivio.RisultatoEnum.OK)
+            if (frm.Risultato == FormSalvaInArchivio.RisultatoEnum.Ok)
             {
                 AggiornaGridArchivio();
             }
@@ -808,7 +808,7 @@ namespace Giurisprudenza
                 _codicePraticaSelezionata = frmPratiche.CodicePratica;
             }
       
-                if (frm.Risultato == FormSalvaInArchivio.RisultatoEnum.OK)
+                if (frm.Risultato == FormSalvaInArchivio.RisultatoEnum.Ok)
                 {
                     ScaricaDocumentiPDF();
                     foreach (DataGridViewRow riga in dgvRisultati.SelectedRows)
@@ -1352,7 +1352,7 @@ namespace Giurisprudenza
             _database.Open(VariabiliGlobali.strPathDatabaseAgenda);
             AnagraficaUtente anagraficaUtente = new AnagraficaUtente(_database);
             cmbUtente.Clear();
-            anagraficaUtente.SelectWhere(anagraficaUtente.CodUtente.Field + "," + anagraficaUtente.Nome.Field + "," + anagraficaUtente.Cognome.Field + "," + anagraficaUtente.CodiceFiscale.Field, anagraficaUtente.CodTipoUtente.Field + " in (" + (int)AnagraficaUtente.TipiUtente.AvvocatoDipendenteFemminile + "," + (int)AnagraficaUtente.TipiUtente.Titolare + ")", anagraficaUtente.Cognome.Field + " ASC, " + anagraficaUtente.Nome.Field + " ASC");
+            anagraficaUtente.SelectWhere(anagraficaUtente.CodUtente.Field + "," + anagraficaUtente.Nome.Field + "," + anagraficaUtente.Cognome.Field + "," + anagraficaUtente.CodiceFiscale.Field, anagraficaUtente.CodTipoUtente.Field + " in (" + (int)VariabiliGlobali.TipoUtente.AvvocatoStudio + "," + (int)VariabiliGlobali.TipoUtente.Personali + ")", anagraficaUtente.Cognome.Field + " ASC, " + anagraficaUtente.Nome.Field + " ASC");
             while (!anagraficaUtente.EOF())
             {
                 if (anagraficaUtente.CodiceFiscale.Value.Trim().Length > 0)

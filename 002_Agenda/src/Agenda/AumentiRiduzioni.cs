@@ -4,7 +4,7 @@ using System.Data.OleDb;
 using System.Globalization;
 using System.Linq;
 using Utilities;
-using Utilities.VarUtilities;
+using static Utilities.VarUtilities;
 
 namespace Agenda
 {
@@ -521,7 +521,7 @@ namespace Agenda
                 // The stored flag tells whether the import has already run. An empty value means
                 // it has not run yet. Text that is not a boolean makes Convert.ToBoolean throw,
                 // and the exception is logged and rethrown below.
-                string ImportFatto = Utilities.SettingsDB.GetParamConfig(VarUtilities.ParametriDB.ImportoAumentiRiduzioni, 0);
+                string ImportFatto = Utilities.SettingsDB.GetParamConfig(VarUtilities.ParametriDB.QueryMonousoImportAumentiRiduzioni_FromPastTo342, 0);
                 if (!string.IsNullOrWhiteSpace(ImportFatto) && Convert.ToBoolean(ImportFatto))
                     return;
 
@@ -593,11 +593,11 @@ namespace Agenda
                 // The flag is set only after the updates report success. After a failure the
                 // import runs again on the next call, so each run must repeat the same values.
                 if(OperazioneRiuscita)
-                    Utilities.SettingsDB.SetParamConfig(Utilities.VarUtilities.ParametriDB.ImportoAumentiRiduzioni, "true");
+                    Utilities.SettingsDB.SetParamConfig(Utilities.VarUtilities.ParametriDB.QueryMonousoImportAumentiRiduzioni_FromPastTo342, "true");
             }
             catch (Exception ex)
             {
-                Utilities.GestioneErrori.WriteLogError(LogType.Agenda, ex, false);
+                Utilities.GestioneErrori.WriteLogError(LogType.FatturazioneTariffario, ex, false);
                 // The error is logged and then rethrown, so the caller sees the failure and the
                 // flag stays unset.
                 throw;

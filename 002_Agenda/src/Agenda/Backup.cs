@@ -233,7 +233,7 @@ namespace Agenda
                 }
 
                 // Elimino file richieste
-                Utilita.DeleteFile(fileDaEliminare, false, false, VarUtilities.LogType.No);
+                Utilita.DeleteFile(fileDaEliminare, false, false, VarUtilities.LogType.BackupRestore);
             }
         }
         /// <summary>
@@ -335,21 +335,21 @@ namespace Agenda
 
             public static OpzioniBackup GetFromDb()
             {
-                string strTmpLivelloComp = SettingsDB.GetParamConfig(VarUtilities.ParametriDB.BackupCompLev);
+                string strTmpLivelloComp = SettingsDB.GetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_LivelloCompressione);
                 // Convert.ToInt16 throws on a non-numeric or out-of-range stored value. A number
                 // other than 1 or 2 is still cast to the enum and later maps to the default
                 // compression level.
                 Int16 shrLivelloComp = string.IsNullOrWhiteSpace(strTmpLivelloComp) ? (Int16)DotNetZip.LivelloDiCompressione.MassimaVelocita : Convert.ToInt16(strTmpLivelloComp);
 
                 bool bolProponiBackupIntelligente = true;
-                SettingsDB.GetParamConfig_Boolean(ref bolProponiBackupIntelligente, VarUtilities.ParametriDB.BackupMostrareFormSceltaTipoBackupSiNo);
+                SettingsDB.GetParamConfig_Boolean(ref bolProponiBackupIntelligente, VarUtilities.ParametriDB.OpzioniBackup_ProponiIncrementale);
 
-                string strTmpOgniQuantoGiorniBackup = SettingsDB.GetParamConfig(VarUtilities.ParametriDB.BackupEseguirloOgniTotGiorni);
+                string strTmpOgniQuantoGiorniBackup = SettingsDB.GetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_OgniTotGiorniEseguiBak);
                 // Empty settings fall back to 15 days for the reminder and 31 for forcing a
                 // complete backup.
                 Int16 shrOgniQuantoGiorniBackup = !string.IsNullOrWhiteSpace(strTmpOgniQuantoGiorniBackup) ? Convert.ToInt16(strTmpOgniQuantoGiorniBackup) : (Int16)MaxGiorniBackupAllaChiusura;
 
-                string strTmpOgniQuantoFareBackupCompleto = SettingsDB.GetParamConfig(VarUtilities.ParametriDB.BackupForzarBackCompletoTotGiorni);
+                string strTmpOgniQuantoFareBackupCompleto = SettingsDB.GetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_OgniTotGiorniBakCompleto);
                 Int16 shrOgniQuantoFareBackupCompleto = !string.IsNullOrWhiteSpace(strTmpOgniQuantoFareBackupCompleto) ? Convert.ToInt16(strTmpOgniQuantoFareBackupCompleto) : (Int16)MaxGiorniBackupCompleto;
 
                 // Both day counts are Int16, so swapping them would still compile. The constructor
@@ -361,10 +361,10 @@ namespace Agenda
             {
                 // Compression is stored as its number, so renumbering LivelloDiCompressione
                 // changes the meaning of saved settings.
-                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.BackupCompLev, ((short)LivelloCompressione).ToString());
-                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.BackupMostrareFormSceltaTipoBackupSiNo, ProponiBackupIncrementaleSePossibile.ToString());
-                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.BackupForzarBackCompletoTotGiorni, ForzaBackupCompletoOgniTotGiorni.ToString());
-                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.BackupEseguirloOgniTotGiorni, EseguiBackupOgniTotGiorni.ToString());
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_LivelloCompressione, ((short)LivelloCompressione).ToString());
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_ProponiIncrementale, ProponiBackupIncrementaleSePossibile.ToString());
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_OgniTotGiorniBakCompleto, ForzaBackupCompletoOgniTotGiorni.ToString());
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.OpzioniBackup_OgniTotGiorniEseguiBak, EseguiBackupOgniTotGiorni.ToString());
             }
         }
 

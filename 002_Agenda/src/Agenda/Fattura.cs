@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Utilities;
 using System.Data.OleDb;
-using DevComponents.Editors.DateTimeAdv;
 using AgendaDatabase;
 
 namespace Agenda
@@ -396,7 +395,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante il salvataggio di una nuova " + TipologiaToString(Tipo) + ".\n\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return null;
@@ -495,7 +494,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante la modifica del flag 'archiviata'.\n\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return false;
@@ -525,7 +524,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante la modifica del campo 'Stato'.\n\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return false;
@@ -556,7 +555,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante l'aggiornamento di una " + TipologiaToString(NuovaTipologia) + ".\n\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
@@ -596,7 +595,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante l'aggiornamento di una " + TipologiaToString(Tipo) + ".\n\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return false;
@@ -625,7 +624,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante l'aggiornamento di una fattura.\n\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return false;
@@ -1037,7 +1036,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Log_FattureParcelle, ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.FatturazioneTariffario, ex);
                 MessageBox.Show("Errore durante il calcolo del nuovo numero di " + Utilita.GetDescription(Tipo) + ".\nSi consiglia di rivolgersi all'assistenza", "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 // If the calculation fails, the method still returns "1", so the caller gets a

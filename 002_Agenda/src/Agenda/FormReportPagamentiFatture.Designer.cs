@@ -222,7 +222,6 @@ namespace Agenda
             this.DtpAl.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DtpAl.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.DtpAl.Location = new System.Drawing.Point(350, 34);
-            this.DtpAl.MaxDate = new System.DateTime(2025, 12, 31, 0, 0, 0, 0);
             this.DtpAl.MinDate = new System.DateTime(1950, 1, 1, 0, 0, 0, 0);
             this.DtpAl.Name = "DtpAl";
             this.DtpAl.Size = new System.Drawing.Size(192, 22);
@@ -236,7 +235,6 @@ namespace Agenda
             this.DtpDal.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DtpDal.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.DtpDal.Location = new System.Drawing.Point(106, 35);
-            this.DtpDal.MaxDate = new System.DateTime(2025, 12, 31, 0, 0, 0, 0);
             this.DtpDal.MinDate = new System.DateTime(1950, 1, 1, 0, 0, 0, 0);
             this.DtpDal.Name = "DtpDal";
             this.DtpDal.Size = new System.Drawing.Size(192, 22);

@@ -24,7 +24,7 @@ namespace Agenda
             InitializeComponent();
 
             _rtc.AbilitaPDF(false);
-            Fatture = Fattura.GetFattureParcelle(true);
+            Fatture = Fattura.GetFattureParcelle(true, null);
             CaricaComboIntestatari();
         }
         #endregion
@@ -83,7 +83,7 @@ namespace Agenda
 
         private void GeneraReport()
         {
-            Pagamento.ReportPagamenti.TipologiaReport tipologiaReport = RbCassa.Checked ? Agenda.Pagamento.ReportPagamenti.TipologiaReport.Cassa : Pagamento.ReportPagamenti.TipologiaReport.Competenza;
+            Pagamento.ReportPagamenti.TipologiaReport tipologiaReport = RbCassa.Checked ? Agenda.Pagamento.ReportPagamenti.TipologiaReport.PerCassa : Pagamento.ReportPagamenti.TipologiaReport.PerCompetenza;
             // An empty combo gives a null SelectedValue, which converts to 0 and so falls back to
             // the firm.
             long? CodIntestatario = Convert.ToInt64(cmbIntestatario.SelectedValue);

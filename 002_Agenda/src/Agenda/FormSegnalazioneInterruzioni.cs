@@ -11,7 +11,6 @@ using DevComponents.DotNetBar;
 
 using Utilities;
 using Utilities.Codifica;
-using Utilities.Interfacce;
 
 namespace Agenda
 {

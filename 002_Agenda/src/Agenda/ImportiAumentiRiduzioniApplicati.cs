@@ -1,4 +1,3 @@
-using Agenda.Database;
 
 namespace Agenda
 {

@@ -138,7 +138,7 @@ namespace Agenda
 			}
 			catch (Exception ex)
 			{
-				GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.Fatture, ex, false);
+				GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.FatturazioneTariffario, ex, false);
 				throw;
 			}
 		}
@@ -164,7 +164,7 @@ namespace Agenda
 			}
 			catch (Exception ex)
 			{
-				GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.Fatture, ex, false);
+				GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.FatturazioneTariffario, ex, false);
 				throw;
 			}
 		}

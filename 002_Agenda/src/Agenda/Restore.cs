@@ -146,7 +146,7 @@ namespace Agenda
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtils.LogType.Restore, ex, false);
+                GestioneErrori.WriteLogError(VarUtils.LogType.BackupRestore, ex, false);
             }
 
             return TipoFileRestore.Sconosciuto;
@@ -160,7 +160,7 @@ namespace Agenda
             MessageBox.Show("Errore durante il ripristino del seguente file: '" + FullPathName + "'" + Environment.NewLine +
                             "Dettaglio errore: " + ex.Message + Environment.NewLine +
                             "Si consiglia di contattare l'assistenza", "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            GestioneErrori.WriteLogError(VarUtils.LogType.Errore, ex, false);
+            GestioneErrori.WriteLogError(VarUtils.LogType.Generico, ex, false);
         }
 
         /// <summary>

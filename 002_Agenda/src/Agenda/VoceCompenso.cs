@@ -287,7 +287,7 @@ namespace Agenda
                 return "";
             else
             {
-                foreach (VariabiliGlobali.SettorePratica setP in Enum.GetValues(typeof(VariabiliGlobali.SettorePratica)))
+                foreach (Tariffe.SettoreTariffario setP in Enum.GetValues(typeof(Tariffe.SettoreTariffario)))
                 {
                     if ((short)setP == Settore.Value)
                     {
@@ -303,7 +303,7 @@ namespace Agenda
         /// Date Tipologia e Settore della pratica (evidentemente in modo estemporaneo in quanto queste cambiano negli anni e la tariffa potrà cambiare con nuovo settore e tariffa)
         /// restituisce il SettoreTariffario corrispondente
         /// </summary>
-        public static VariabiliGlobali.SettorePratica DeduciSettoreTariffa(short Tipologia, short settore)
+        public static Tariffe.SettoreTariffario DeduciSettoreTariffa(short Tipologia, short settore)
         {
             // Tipologia 1 maps to Stragiudiziale when settore is 2, and otherwise to
             // ContrattoConsulenza. Any other Tipologia gives VolontariaGiurisdizione for 13,
@@ -311,19 +311,19 @@ namespace Agenda
             if (Tipologia == 1)
             {
                 if (settore == 2)
-                    return VariabiliGlobali.SettorePratica.Stragiudiziale;
+                    return Tariffe.SettoreTariffario.Stragiudiziale;
 
-                return VariabiliGlobali.SettorePratica.ContrattoConsulenza;
+                return Tariffe.SettoreTariffario.ContrattoConsulenza;
             }
             else
             {
                 if (settore == 13)
-                    return VariabiliGlobali.SettorePratica.VolontariaGiurisdizione;
+                    return Tariffe.SettoreTariffario.VolontariaGiurisdizione;
 
                 if (settore == 14)
-                    return VariabiliGlobali.SettorePratica.Arbitrale;
+                    return Tariffe.SettoreTariffario.Arbitrale;
 
-                return VariabiliGlobali.SettorePratica.Giudiziale;
+                return Tariffe.SettoreTariffario.Giudiziale;
             }
         }
 
@@ -564,7 +564,7 @@ namespace Agenda
 
                 if (DBPratica != null)
                 {
-                    VariabiliGlobali.SettorePratica SettoreTrovatato = DeduciSettoreTariffa(Convert.ToInt16(DBPratica["CodTipologia"]), Convert.ToInt16(DBPratica["CodSettore"]));
+                    Tariffe.SettoreTariffario SettoreTrovatato = DeduciSettoreTariffa(Convert.ToInt16(DBPratica["CodTipologia"]), Convert.ToInt16(DBPratica["CodSettore"]));
                     // The UPDATE filters on IDPratica only. It sets the deduced sector on every
                     // entry of the practice, including entries that already had one.
                     Sql.Add("UPDATE CompensoPratica SET SettoreTariffario = " + (short)SettoreTrovatato + " WHERE IDPratica = " + Compenso.CodPratica);

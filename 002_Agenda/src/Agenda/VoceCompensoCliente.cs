@@ -203,7 +203,7 @@ namespace Agenda
         {
             if (!Settore.HasValue)
                 return "";
-            foreach (VariabiliGlobali.SettorePratica settore in Enum.GetValues(typeof(VariabiliGlobali.SettorePratica))){
+            foreach (Tariffe.SettoreTariffario settore in Enum.GetValues(typeof(Tariffe.SettoreTariffario))){
                 if ((int)settore == Settore.Value) {
                     return Utilita.GetDescription(settore);
                 }
@@ -214,16 +214,16 @@ namespace Agenda
         /// Only judicial matters are split between administrative and civil/penal; every other
         /// matter type is treated as out-of-court regardless of the sector passed.
         /// </summary>
-        public static VariabiliGlobali.SettorePratica DeduciSettoreTariffa(short Tipologia, short settore)
+        public static Tariffe.SettoreTariffario DeduciSettoreTariffa(short Tipologia, short settore)
         {
-            if (Tipologia == (byte)VariabiliGlobali.TipoPratica.Giudiziale)
+            if (Tipologia == (byte)VariabiliGlobali.TipologiaPraticaDb.Giudiziale)
             {
                 if (settore == (byte)VariabiliGlobali.SettorePratica.Amministrativo)
-                    return VariabiliGlobali.SettorePratica.Amministrativo;
-                return VariabiliGlobali.SettorePratica.CiviliPenali;
+                    return Tariffe.SettoreTariffario.Amministrativo;
+                return Tariffe.SettoreTariffario.CiviliPenali;
             }
             else
-                return VariabiliGlobali.SettorePratica.Stragiudiziale;
+                return Tariffe.SettoreTariffario.Stragiudiziale;
         }
         public static List<VoceCompensoCliente> GetVociTariffarioFatturabiliByCodCliente(long CodCliente)
         {

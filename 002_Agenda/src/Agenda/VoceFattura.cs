@@ -3,9 +3,7 @@ using Agenda;
 using System.Data.Common;
 using Utilities;
 using System.Data.OleDb;
-using Agenda.Database;
 using System.Windows.Forms;
-using Utilities.Stringhe;
 
 namespace Agenda
 {
@@ -40,6 +38,13 @@ namespace Agenda
         public VoceFattura(VoceCompenso Compenso, Fattura FatturaParcella, int OrdineDiStampa)
             : this (-1, FatturaParcella == null? -1 : FatturaParcella.ID, Compenso.IDCompensoPratica, OrdineDiStampa, Compenso.CodPratica, Compenso.Descrizione, Compenso.Quantita, Compenso.ImportiAumentiRiduzioni.ImportoAumentatoOridotto, Compenso.Esente, Compenso.DataCompenso, Compenso.AttivitaOraria, Compenso.FlagSpesa, 
             Compenso.AnnoTariffa, Compenso.SettoreTariffario, Compenso.UsaFondoSpese)
+        {
+        }
+        public VoceFattura(System.Data.DataRow RecordDb)
+            : this(Convert.ToInt64(RecordDb["ID"]), Convert.ToInt64(RecordDb["IdFatturaParcella"]), RecordDb["IdCompensoPratica"] == DBNull.Value ? (long?)null : Convert.ToInt64(RecordDb["IdCompensoPratica"]),
+                   LetturaDb.Int(RecordDb["OrdineStampaInFattura"]), LetturaDb.Int(RecordDb["CodPratica"]), RecordDb["Descrizione"].ToString(), LetturaDb.Double(RecordDb["Quantita"]), LetturaDb.Double(RecordDb["Importo"]),
+                   LetturaDb.Double(RecordDb["Esente"]), Convert.ToDateTime(RecordDb["DataCompenso"]), LetturaDb.Bool(RecordDb["AttivitaOraria"]), LetturaDb.Bool(RecordDb["FlagSpesa"]),
+                   LetturaDb.Short(RecordDb["AnnoTariffa"]), LetturaDb.ShortOrNull(RecordDb["SettoreTariffario"]), LetturaDb.Bool(RecordDb["UsaFondoSpese"]))
         {
         }
         public VoceFattura(long ID, long IdFatturaParcella, long? IdCompensoPratica, int OrdineDiStampaInFattura, long CodPratica, string Descrizione, double Quantita, double Importo, 

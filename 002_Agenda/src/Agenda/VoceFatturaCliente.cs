@@ -38,6 +38,13 @@ namespace Agenda
 
         }
 
+        public VoceFatturaCliente(System.Data.DataRow RecordDb)
+            : this(Convert.ToInt64(RecordDb["ID"]), Convert.ToInt64(RecordDb["IdFatturaParcella"]), RecordDb["IdCompensoCliente"] == DBNull.Value ? (long?)null : Convert.ToInt64(RecordDb["IdCompensoCliente"]),
+                   LetturaDb.Int(RecordDb["OrdineStampaInFattura"]), LetturaDb.Int(RecordDb["CodCliente"]), RecordDb["Descrizione"].ToString(), LetturaDb.Double(RecordDb["Quantita"]), LetturaDb.Double(RecordDb["Importo"]),
+                   LetturaDb.Double(RecordDb["Esente"]), Convert.ToDateTime(RecordDb["DataCompenso"]), LetturaDb.Bool(RecordDb["AttivitaOraria"]), LetturaDb.Bool(RecordDb["FlagSpesa"]),
+                   LetturaDb.Short(RecordDb["AnnoTariffa"]), LetturaDb.ShortOrNull(RecordDb["SettoreTariffario"]), LetturaDb.Bool(RecordDb["UsaFondoSpese"]))
+        {
+        }
         public VoceFatturaCliente(long ID, long IdFatturaParcella, long? IdCompensoCliente, int OrdineDiStampaInFattura, long CodCliente, String Descrizione, double Quantita, double Importo, double Esente, DateTime DataCompenso, bool AttivitaOraria, bool FlagSpesa, short AnnoTariffa, short? SettoreTariffario, bool UsaFondoSpese)
         {
             this.ID = ID;

@@ -163,7 +163,7 @@ namespace AgendaSharp {
                     this.pbarBackup.PerformStep();
                 }
                 // This runs on both branches, after the zip has been saved or dropped.
-                Utilita.DeleteFile(pathRedundantCartelleAndFile, false, true, VarUtilities.LogType.log_backup);
+                Utilita.DeleteFile(pathRedundantCartelleAndFile, false, true, VarUtilities.LogType.BackupRestore);
             }
 
             this.AbilitaControlli();
@@ -284,7 +284,7 @@ namespace AgendaSharp {
             // is written and an empty path is returned.
             if (
                 !Utilita.DeleteFile(outputPath, true, true,
-                    VarUtilities.LogType.log_backup)) {
+                    VarUtilities.LogType.BackupRestore)) {
                 return "";
             }
             /// ESEMPIO DEL TXT FORMATTATO

@@ -58,7 +58,7 @@ namespace AgendaSharp {
                 "Dettaglio errore: " + ex.Message + System.Environment.NewLine +
                 "Si consiglia di contattare l'assistenza", "ERRORE",
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
-            GestioneErrori.WriteLogError(VarUtilities.LogType.log_errori, ex, false);
+            GestioneErrori.WriteLogError(VarUtilities.LogType.Generico, ex, false);
         }
 
         private void B_Chiudi_Click(object sender, System.EventArgs e) {
