@@ -370,7 +370,7 @@ namespace Giurisprudenza
 			
 			// Imposta le immagini
 			
-			this.rbPubblico.Image				=System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath+"\\_Images\\18\\user-account-16.png");
+			this.rbPubblico.Image				=System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath+"/_Images/18/user-account-16.png");
 			
 			// Azione
 			

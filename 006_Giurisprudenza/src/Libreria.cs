@@ -13,7 +13,7 @@ namespace Giurisprudenza
             {
                 // Looks only in the _Images\18 folder under the executable and adds ".png", so
                 // pass the bare name.
-                return System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath + @"\_Images\18\" + immagine + ".png");
+                return System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath + @"/_Images/18/" + immagine + ".png");
             }
             catch (Exception)
             { return null; }

@@ -103,7 +103,7 @@ namespace Agenda
                             // Zip names use "/". Keys are later compared case-sensitively with
                             // DirectoryInfo.FullName, so BasePath must be absolute and spelled the
                             // same way.
-                            string fullPathEntry = Path.Combine(BasePath, entry.FileName.Replace("/", @"\"));
+                            string fullPathEntry = Path.Combine(BasePath, entry.FileName.Replace("/", @"/"));
                             if (entry.IsDirectory)
                                 esiste = Directory.Exists(fullPathEntry);
                             else
@@ -116,7 +116,7 @@ namespace Agenda
                             if (esiste)
                             {
                                 // Non potendo verificare le date delle Directory le lascio cmq nel dizionario
-                                while (fullPathEntry.EndsWith(@"\"))
+                                while (fullPathEntry.EndsWith(@"/"))
                                     fullPathEntry = fullPathEntry.Substring(0, fullPathEntry.Length - 1);
 
                                 // Folders are always false: only their presence matters.
