@@ -10,6 +10,7 @@ namespace AgendaDatabase
         {
             [Description("Modificabile")] Modificabile = 1,
             [Description("Stampa cartacea")] Stampata = 2,
+            [Description("Proforma trasformata in fattura")] ProformaTrasformataInFattura = 3,
             [Description("Generato Xml per invio Sdi")] GeneratoXmlSdi = 30,
             [Description("Inviata pec allo Sdi")] InviataSdi = 40,
             [Description("Ricevuta da Sdi")] RicevutaSdi = 50,
