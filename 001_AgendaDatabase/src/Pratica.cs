@@ -577,7 +577,7 @@ namespace AgendaDatabase
             {
                 cmd.ExecuteNonQuery();
                 cmd.CommandText = "SELECT @@Identity";
-                CodPratica.Value = (long)cmd.ExecuteScalar();
+                CodPratica.Value = (int)cmd.ExecuteScalar();
             }
             
             

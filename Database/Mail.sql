@@ -1,0 +1,4 @@
+CREATE TABLE [MessaggiScaricati] (
+  [destinatario] TEXT COLLATE NOCASE,
+  [uid] INT
+);
