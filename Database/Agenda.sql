@@ -485,6 +485,24 @@ CREATE TABLE [FattureParcelle_CompensiCliente] (
   [SettoreTariffario] INT,
   [UsaFondoSpese] BIT DEFAULT 0
 );
+CREATE TABLE [Acconti] (
+  [ID] INTEGER PRIMARY KEY AUTOINCREMENT,
+  [CodPratica] INT,
+  [Data] DATETIME,
+  [Importo] DOUBLE,
+  [Descrizione] TEXT COLLATE NOCASE,
+  [ConteggioSeparato] BIT DEFAULT 0,
+  [SaldoFondoSpese] BIT DEFAULT 0
+);
+CREATE TABLE [AccontiCliente] (
+  [ID] INTEGER PRIMARY KEY AUTOINCREMENT,
+  [CodCliente] INT,
+  [Data] DATETIME,
+  [Importo] DOUBLE,
+  [Descrizione] TEXT COLLATE NOCASE,
+  [ConteggioSeparato] BIT DEFAULT 0,
+  [SaldoFondoSpese] BIT DEFAULT 0
+);
 CREATE TABLE [FattureParcelle_DetrazioneAcconti] (
   [ID] INTEGER PRIMARY KEY AUTOINCREMENT,
   [IdFatturaParcella] INT,
