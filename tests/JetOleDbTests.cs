@@ -100,9 +100,15 @@ namespace Agenda.Tests
             // Saved query: INSERTP_TBL_LinkParti codPratica, codUtente, 0, tipo, '', intestatario.
             cmd.CommandText = "EXECUTE INSERTP_TBL_LinkParti 9, 5, 0, 1, '', 1";
             cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             var parti = new LinkParti(_db);
             parti.SelectWhere("", "CodPratica = 9", "");
-            Assert.Equal(1, parti.RowCount);
+            Assert.Equal(2, parti.RowCount);
+            // DataTable.Load keeps rows whose key repeats, as with Jet's provider.
+            cmd.CommandText = "SELECT l1.* FROM LinkParti l1 INNER JOIN LinkParti l2 ON l1.CodPratica = l2.CodPratica";
+            var tabella = new System.Data.DataTable();
+            using (var r = cmd.ExecuteReader()) tabella.Load(r);
+            Assert.Equal(4, tabella.Rows.Count);
 
             cmd.CommandText = "SELECT Nessuna FROM Tabella";
             var ex = Assert.ThrowsAny<DbException>(() => cmd.ExecuteScalar());

@@ -262,9 +262,14 @@ namespace System.Data.OleDb
         public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
         public override DataTable GetSchemaTable()
         {
+            // No key columns, as Jet's provider without CommandBehavior.KeyInfo: DataTable.Load keeps every row.
             DataTable t = _r.GetSchemaTable();
             foreach (DataRow riga in t.Rows)
+            {
                 if (riga["DataType"] as Type == typeof(long)) riga["DataType"] = typeof(int);
+                riga["IsKey"] = false;
+                riga["IsUnique"] = false;
+            }
             return t;
         }
         public override void Close()
