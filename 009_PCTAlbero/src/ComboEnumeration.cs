@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Utilities;
 using System;
 using System.Collections;
-using ContrLibrary;
 using DevComponents.DotNetBar;
 using System.Xml.Schema;
 using System.Collections.Generic;
@@ -351,7 +350,7 @@ namespace PCTAlbero
                         }
                         catch (Exception ex)
                         {
-                            GestioneErrori.WriteLogError(VarUtilities.LogType.Error, ex, false);
+                            GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex, false);
                         }
                     }
                 }

@@ -8,7 +8,6 @@ using System.Xml.Schema;
 
 using PCTLib;
 
-using MailClient;
 using Utilities;
 
 namespace PCTAlbero
@@ -2810,7 +2809,7 @@ namespace PCTAlbero
 				}
 				catch (Exception ex)
 				{
-					GestioneErrori.WriteLogError(VarUtilities.LogType.DEBUG, ex);
+					GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex);
 				}
 
 				// These two names change only the label and the panel visibility, never any
@@ -3524,7 +3523,7 @@ namespace PCTAlbero
 			}
 			catch (Exception ex)
 			{
-				GestioneErrori.WriteLogError(VarUtilities.LogType.DEBUG, ex);
+				GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex);
 				// On any lookup error the participant is treated as filled, so it is not switched
 				// off.
 				return true;

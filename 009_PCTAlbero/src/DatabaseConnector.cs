@@ -137,7 +137,7 @@ namespace PCTAlbero
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ERROR_LOG, ex, true);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex, true);
             }
             finally
             {
@@ -618,7 +618,7 @@ namespace PCTAlbero
                 {
                     // A failure is logged without a message box, and the method returns before the
                     // success message is shown.
-                    GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ERROR_LOG, Err, false);
+                    GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, Err, false);
                     return;
                 }
                 finally
@@ -753,7 +753,7 @@ namespace PCTAlbero
                 if (Connessione != null)
                     Connessione.Close();
                 Connessione = null;
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ERROR_LOG, ex, true);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex, true);
             }
         }
 
@@ -776,7 +776,7 @@ namespace PCTAlbero
                 // A failed command leaves Row null. Read and the lookup helpers treat this the
                 // same as an empty result.
                 Row = null;
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ERROR_LOG, ex, true);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex, true);
             }
         }
 
@@ -893,7 +893,7 @@ namespace PCTAlbero
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ERROR_LOG, ex, false);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex, false);
                 MessageBox.Show("Si è verificato un errore durante la lettura del foro di una pratica.\n\nDettaglioErrore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             return ufficio;
@@ -1052,7 +1052,7 @@ namespace PCTAlbero
             {
                 // Lookup failures are logged as warnings and yield null, the same as finding no
                 // row.
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.WARNING_LOG, ex);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex);
             }
 
             return result;
@@ -1121,7 +1121,7 @@ namespace PCTAlbero
             {
                 // Any exception is logged and leaves the flag unset, so the conversion will be
                 // attempted again.
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ERROR_LOG, ex);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex);
             }
         }
         #endregion

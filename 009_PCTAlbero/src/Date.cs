@@ -48,7 +48,7 @@ namespace PCTAlbero {
 		  // In debug the parse error is logged and rethrown. Otherwise the unparsable stored value
 		  // is replaced by the picker's current value in yyyy-MM-dd form.
 		  if ( Utilita.sonoInDebug() ) {
-			GestioneErrori.WriteLogError(VarUtilities.LogType.Error, exception, false);
+			GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, exception, false);
 			throw;
 		  }
 		  _elemento.sValore = _data.Value.ToString("yyyy-MM-dd");

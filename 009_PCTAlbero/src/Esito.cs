@@ -7,11 +7,11 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
-using Imbustamento;
+using static PCTAlbero.Imbustamento;
 using PCTLib;
 using System.Drawing.Imaging;
 using Utilities;
-using Utilities.VarUtilities;
+using static Utilities.VarUtilities;
 using StringExtensions = Utilities.StringExtensions;
 using DevComponents.DotNetBar;
 
@@ -179,7 +179,7 @@ namespace PCTAlbero
             _log.ScrollToCaret();
             if (Utilita.IsDebugMode())
             {
-                GestioneErrori.WriteLogError(LogType.Logverificabustag1, exc.EccezioneOriginale);
+                GestioneErrori.WriteLogError(LogType.Imbustamento, exc.EccezioneOriginale);
             }
             RiabilitaInterfaccia();
             return EsitoImbustamento.Errore;
@@ -519,7 +519,7 @@ namespace PCTAlbero
                 {
                     _log.AppendText("\n\nERRORE durante le operazioni preliminari all'imbustamento."
                         + "\nDettaglio errore: " + e.Message);
-                    GestioneErrori.WriteLogError(LogType.Logverificabustag2, e);
+                    GestioneErrori.WriteLogError(LogType.Imbustamento, e);
                 }
                 RiabilitaInterfaccia();
                 return EsitoImbustamento.Errore;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using BrightIdeasSoftware;
 using PCTLib;
-using Imbustamento;
+using static PCTAlbero.Imbustamento;
 using System.Windows.Forms;
 
 namespace PCTAlbero

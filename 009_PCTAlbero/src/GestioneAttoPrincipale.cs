@@ -9,7 +9,6 @@ using PCTLib;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Net.Mail;
-using MailClient;
 using System.Diagnostics;
 using System.Linq;
 using System.Drawing;

@@ -911,7 +911,7 @@ namespace PCTAlbero
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ErroreEseguibile, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex, false);
                 MessageBox.Show("Errore durante la copia in locale di un file. Dettaglio errore: \n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return "";
             }
@@ -1177,7 +1177,7 @@ namespace PCTAlbero
                     string PathNuovo = Path.Combine(_albero._pathCartellaAllegatiPCT, "NIR.pdf");
                     // File.Move throws if the destination exists, so any leftover NIR.pdf is
                     // removed first.
-                    if (File.Exists(PathNuovo)) Utilita.DeleteFile(PathNuovo, true, false, VarUtilities.LogType.Nessuno);
+                    if (File.Exists(PathNuovo)) Utilita.DeleteFile(PathNuovo, true, false, VarUtilities.LogType.PCT_Generici);
                     File.Move(PercorsoNuovoFile, PathNuovo);
                     _txtNir.Text = PathNuovo;
                 }
@@ -1431,13 +1431,13 @@ namespace PCTAlbero
                         }
                     }
                 }
-                Utilita.DeleteFile(strPathFileElencoAllegati, false, false, VarUtilities.LogType.Nessuno);
+                Utilita.DeleteFile(strPathFileElencoAllegati, false, false, VarUtilities.LogType.PCT_Generici);
 
                 CaricaNirAndProcuraLiti();
             }
             catch (Exception ex)
             {
-                Utilities.GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.ErroreEseguibile, ex, false);
+                Utilities.GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.PCT_Generici, ex, false);
                 // Errors are logged. Outside debug mode the import stops silently, and in debug
                 // mode the exception is rethrown.
                 if (Utilita.IsDebugMode())
@@ -1572,7 +1572,7 @@ namespace PCTAlbero
                 }
                 catch (Exception ex)
                 {
-                    GestioneErrori.WriteLogError(VarUtilities.LogType.ErroreEseguibile, ex, false);
+                    GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex, false);
                     MessageBox.Show("Errore durante la copia in locale di un file. Dettaglio errore: \n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
             }
@@ -1649,13 +1649,13 @@ namespace PCTAlbero
                 EliminaAllegato(PLAllegato);
 
             if (System.IO.File.Exists(_txtProcuraLiti.Text))
-                Utilities.Utilita.DeleteFile(_txtProcuraLiti.Text, false, false, VarUtilities.LogType.Nessuno);
+                Utilities.Utilita.DeleteFile(_txtProcuraLiti.Text, false, false, VarUtilities.LogType.PCT_Generici);
 
             // The signed copy sits next to the source with .p7m appended, e.g. "procura.pdf"
             // becomes "procura.pdf.p7m".
             string PathProcuraFirmata = _txtProcuraLiti.Text + ".p7m";
             if (System.IO.File.Exists(PathProcuraFirmata))
-                Utilities.Utilita.DeleteFile(PathProcuraFirmata, false, false, VarUtilities.LogType.Nessuno);
+                Utilities.Utilita.DeleteFile(PathProcuraFirmata, false, false, VarUtilities.LogType.PCT_Generici);
 
             _txtProcuraLiti.Text = "";
 
@@ -1681,11 +1681,11 @@ namespace PCTAlbero
             string strPathNirPdfFirmata = PercorsoPdfNir == "" ? System.IO.Path.Combine(_albero._pathCartellaPCT, "allegati\\NIR.pdf.p7m") : PercorsoPdfNir + ".p7m";
 
             if (System.IO.File.Exists(strPathNirRtf))
-                Utilities.Utilita.DeleteFile(strPathNirRtf, true, false, VarUtilities.LogType.Nessuno);
+                Utilities.Utilita.DeleteFile(strPathNirRtf, true, false, VarUtilities.LogType.PCT_Generici);
             if (System.IO.File.Exists(strPathNirPdfFirmata))
-                Utilities.Utilita.DeleteFile(strPathNirPdfFirmata, false, false, VarUtilities.LogType.Nessuno);
+                Utilities.Utilita.DeleteFile(strPathNirPdfFirmata, false, false, VarUtilities.LogType.PCT_Generici);
             if (System.IO.File.Exists(strPathNirPdf))
-                Utilities.Utilita.DeleteFile(strPathNirPdf, true, false, VarUtilities.LogType.Nessuno);
+                Utilities.Utilita.DeleteFile(strPathNirPdf, true, false, VarUtilities.LogType.PCT_Generici);
             _txtNir.Text = "";
 
             CheckValido();
@@ -1708,7 +1708,7 @@ namespace PCTAlbero
             }
             catch (Exception e)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ErroreDatabase, e, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Database, e, false);
             }
         }
 
@@ -1724,7 +1724,7 @@ namespace PCTAlbero
             }
             catch (Exception e)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ErroreDatabase, e, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Database, e, false);
             }
         }
 
@@ -1843,7 +1843,7 @@ namespace PCTAlbero
                 MessageBox.Show("Errore durante l'inserimento nel database del seguente allegato:\n" + Allegato.Name + "\nDettaglio errore: " + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 // A failed insert deletes the file at Allegato's path from disk. Whatever file the
                 // caller passed in is removed.
-                Utilita.DeleteFile(Allegato, false, false, VarUtilities.LogType.Nessuno);
+                Utilita.DeleteFile(Allegato, false, false, VarUtilities.LogType.PCT_Generici);
             }
             return null;
         }
@@ -1884,7 +1884,7 @@ namespace PCTAlbero
             {
                 // A file that exists but cannot be deleted stops everything: the rows stay and
                 // false is returned. An already missing file is not a failure.
-                if (Allegato.file != null && File.Exists(Allegato.file.FullName) && !Utilita.DeleteFile(Allegato.file, true, false, VarUtilities.LogType.Nessuno))
+                if (Allegato.file != null && File.Exists(Allegato.file.FullName) && !Utilita.DeleteFile(Allegato.file, true, false, VarUtilities.LogType.PCT_Generici))
                 {
                     return false;
                 }
@@ -1892,7 +1892,7 @@ namespace PCTAlbero
                 if (Allegato.fileFirmato != null && File.Exists(Allegato.fileFirmato.FullName))
                 {
                     // Failing to delete the .p7m copy does not stop the removal.
-                    Utilita.DeleteFile(Allegato.fileFirmato, true, false, VarUtilities.LogType.Nessuno);
+                    Utilita.DeleteFile(Allegato.fileFirmato, true, false, VarUtilities.LogType.PCT_Generici);
                 }
                 // Subject rows go first, since they reference the attachment row.
                 List<string> ListaQuery = new List<string>

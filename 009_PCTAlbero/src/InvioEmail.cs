@@ -253,7 +253,7 @@ namespace PCTAlbero
                 {
                     // A failure here is logged and shown, but DialogResult stays OK because the
                     // e-mail has already been sent.
-                    Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.PCTAlbero, ex, false);
+                    Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, ex, false);
                     MessageBox.Show("Errore durante l'aggiunta dei parametri addizionali alla busta in chiaro. Si precisa che la busta è stata inviata correttamente. Dettaglio errore:\n"+ex.Message, "Contattare l'assistenza", MessageBoxButtons.OK,MessageBoxIcon.Exclamation );
                 }
             }

@@ -178,7 +178,7 @@ namespace PCTAlbero
                // Outside debug the error is swallowed and construction completes. In debug it is
                // logged and rethrown.
                if( Utilita.sonoInDebug() ) {
-                  GestioneErrori.WriteLogError( VarUtilities.LogType.Debug, err ) ;
+                  GestioneErrori.WriteLogError( VarUtilities.LogType.PCT_Generici, err ) ;
                   throw err ;
                }
             }

@@ -191,7 +191,7 @@ namespace PCTAlbero
                 // the list stays as it was.
                 if (Utilita.sonoInDebug())
                 {
-                    Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.Error, e, false);
+                    Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, e, false);
                     throw;
                 }
             }

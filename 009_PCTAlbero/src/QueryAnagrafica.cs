@@ -748,7 +748,7 @@ namespace PCTAlbero
                     if (Utilities.Utilita.sonoInDebug())
                     {
                         MessageBox.Show("ATTENZIONE PROGRAMMATORE! Eccezione non gestita! Metodo:  QueryAnagrafica.CaricaDati \n\n" + e.Message, "ATTENZIONE!", MessageBoxButtons.OK);
-                        Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.Debug, e);
+                        Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Generici, e);
                     }
                 }
             }

@@ -7,7 +7,6 @@ namespace PCTAlbero
 	using PCTLib;
 	using Utilities;
 
-	using Delta=Utilities.ColorPalette.Delta;
 
 	using Message=AlberoDiCompilazione.Message;
 

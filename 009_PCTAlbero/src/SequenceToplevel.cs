@@ -8,7 +8,6 @@ namespace PCTAlbero
 	using PCTLib;
 	using Utilities;
 
-	using AlberoDiCompilazione;
 
 	using Message=AlberoDiCompilazione.Message;
 

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-using diversi;
 
 using PCTLib;
-using Utilities.Strings;
 
 namespace PCTAlbero
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using PCTLib;
-using Utilities.Strings;
 using System.Windows.Forms;
 
 

@@ -288,7 +288,7 @@ namespace Utilities
                 // built.
                 if (email.EmlFile != null && System.IO.File.Exists(email.EmlFile.FullName))
                 {
-                    Utilita.ApriFile(email.EmlFile,true,false,VarUtilities.LogType.log,false);
+                    Utilita.ApriFile(email.EmlFile,true,false,VarUtilities.LogType.PCT_Generici,false);
                 }
             }
         }
