@@ -3402,7 +3402,7 @@ namespace PCTAlbero
 			{
 				// The method returns true only when a pignoramento type is set and is not
 				// immobiliare; then the good becomes optional.
-				if (guida.Dati.TipologiaPignoramento != GuidaAdAlbero.TipoPignoramento.Nessuno)		// Pignoramento normale
+				if (guida.Dati.TipologiaPignoramento != GuidaAdAlbero.TipoPignoramento.NonPignoramento)		// Pignoramento normale
 				{
 					// Caso SIC normale beni pignorati è gestito così... 
 					if (guida.Dati.TipologiaPignoramento == GuidaAdAlbero.TipoPignoramento.Immobiliare)

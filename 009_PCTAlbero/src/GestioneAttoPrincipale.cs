@@ -511,7 +511,7 @@ namespace PCTAlbero
 
             // A selection counts only if it is non-null, not cancelled and holds at least one
             // file. Only the first file is used.
-            bool senoPosizioneEchiusura = result != null && result.FileSelezionati.Count > 0 && result.TipologiaDiSelezione != FormSelezioneNotificazioni.TipologiaSelezione.Annullata;
+            bool senoPosizioneEchiusura = result != null && result.FileSelezionati.Count > 0 && result.TipologiaDiSelezione != FormSelezioneNotificazioni.TipologiaSelezione.Nessuna;
             if (senoPosizioneEchiusura)
             {                    
                 FileInfo[] bf = result.FileSelezionati.ToArray();
@@ -707,7 +707,7 @@ namespace PCTAlbero
             TipoNIR TipologiaDiNirDaGenerare = _guida._imbustamento.GetTipologiaNir();
 
             // Nessuna means there is nothing to generate, so the button does nothing.
-            if (TipologiaDiNirDaGenerare == TipoNIR.Nessuna)
+            if (TipologiaDiNirDaGenerare == TipoNIR.NESSUNA)
                 return; //Non è una procedura esecutiva nè un ricorso per decreto ingiuntivo
 
             //determinare se si tratta di procedura esecutiva o di ricorso decreto ingiuntivo

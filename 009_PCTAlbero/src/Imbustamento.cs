@@ -523,7 +523,7 @@ namespace PCTAlbero
             {
                 List<OpenFileDialogFast.TipoFile> TipiConsentiti = new List<OpenFileDialogFast.TipoFile>() { OpenFileDialogFast.TipoFile.AllByDispositivo };
                 FormSelezioneNotificazioni.SelezioneEffettuata Selezione = FormSelezioneNotificazioni.ConsentiSceltaFile(_albero.Dati.CodPratica, TipiConsentiti, false, true, "Selezionare il file", Utilita.SezioneAgenda.Nessuna);
-                if (Selezione != null && Selezione.FileSelezionati.Count > 0 && Selezione.TipologiaDiSelezione != FormSelezioneNotificazioni.TipologiaSelezione.Nessuno)
+                if (Selezione != null && Selezione.FileSelezionati.Count > 0 && Selezione.TipologiaDiSelezione != FormSelezioneNotificazioni.TipologiaSelezione.Nessuna)
                     AggiungiAllegato(false, "", null, Selezione.FileSelezionati.First());
                 if (Utilities.VariabiliGlobali.CercaInDocumenti)
                 {
@@ -1270,7 +1270,7 @@ namespace PCTAlbero
                 TipoNIR TipoNIR = GetTipologiaNir();
 
                 // NESSUNO means the user gave no type, so nothing is generated.
-                if (TipoNIR == TipoNIR.NESSUNO) return;
+                if (TipoNIR == TipoNIR.NESSUNA) return;
 
                 GeneratoreNIR popup = new GeneratoreNIR(_albero, TipoNIR);
                 popup.ShowDialog();
@@ -2632,7 +2632,7 @@ namespace PCTAlbero
             {
                 List<OpenFileDialogFast.TipoFile> TipiConsentiti = GetTipiFileConsentiti_Procura();
                 FormSelezioneNotificazioni.SelezioneEffettuata Selezione = FormSelezioneNotificazioni.ConsentiSceltaFile(_albero.Dati.CodPratica, TipiConsentiti, false, false, "Selezionare la procura alle liti", Utilita.SezioneAgenda.Nessuna);
-                if (Selezione != null && Selezione.FileSelezionati.Count > 0 && Selezione.TipologiaDiSelezione != FormSelezioneNotificazioni.TipologiaSelezione.Nessuno)
+                if (Selezione != null && Selezione.FileSelezionati.Count > 0 && Selezione.TipologiaDiSelezione != FormSelezioneNotificazioni.TipologiaSelezione.Nessuna)
                     SalvaProcuraLiti(Selezione.FileSelezionati.First());
             }
         }

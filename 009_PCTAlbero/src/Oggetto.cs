@@ -35,7 +35,7 @@ namespace PCTAlbero
             // Preselection only runs when no filing type has been chosen in this session, so it
             // does not override a later choice. The first matching document returns, so at most
             // one subject is preselected.
-            if (guida.Dati.TipoAttoSceltoInQuestaSessione == TipoAttoScelto.Nessuno)
+            if (guida.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TriStateBool.No)
             {
                 if (guida.documento.categoria.sNome.EqualsIgnoreCase("Introduttivi") && elemento.DocumentName.EqualsIgnoreCase("RicorsoAmministrazioneSostegno"))
                 { SelezionaOggetto("413061"); return; }

@@ -67,7 +67,7 @@ namespace PCTAlbero
                 BloccaRuolo(false);
             }
             //7780 - Imposta il ruolo e la materia corretti per l'atto di Ricorso / Amministrazione Sostegno
-            else if (albero.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TipoAttoScelto.Nuovo && String.Equals(albero.documento.categoria.sNome, "Introduttivi", StringComparison.OrdinalIgnoreCase) && String.Equals(elemento.DocumentName, "RicorsoAmministrazioneSostegno", StringComparison.OrdinalIgnoreCase))
+            else if (albero.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TriStateBool.Sì && String.Equals(albero.documento.categoria.sNome, "Introduttivi", StringComparison.OrdinalIgnoreCase) && String.Equals(elemento.DocumentName, "RicorsoAmministrazioneSostegno", StringComparison.OrdinalIgnoreCase))
             {
                 SelezionaRuolo("Volontaria Giurisdizione");
                 // SelezionaMateria takes a case-object code and maps it by prefix; "41…" gives
@@ -75,13 +75,13 @@ namespace PCTAlbero
                 SelezionaMateria("413061");
             }
             //7780 - Imposta il ruolo e la materia corretti per l'atto di Ricorso / TSO
-            else if (albero.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TipoAttoScelto.Nuovo && String.Equals(albero.documento.categoria.sNome, "Introduttivi", StringComparison.OrdinalIgnoreCase) && String.Equals(elemento.DocumentName, "TrattamentoSanitarioObbligatorio", StringComparison.OrdinalIgnoreCase))
+            else if (albero.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TriStateBool.Sì && String.Equals(albero.documento.categoria.sNome, "Introduttivi", StringComparison.OrdinalIgnoreCase) && String.Equals(elemento.DocumentName, "TrattamentoSanitarioObbligatorio", StringComparison.OrdinalIgnoreCase))
             {
                 SelezionaRuolo("Volontaria Giurisdizione");
                 SelezionaMateria("413050");
             }
             //7781 - Imposta il ruolo e la materia corretti per l'atto di Ricorso / Successioni
-            else if (albero.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TipoAttoScelto.Nuovo && String.Equals(albero.documento.categoria.sNome, "Introduttivi", StringComparison.OrdinalIgnoreCase) && String.Equals(elemento.DocumentName, "Successioni", StringComparison.OrdinalIgnoreCase))
+            else if (albero.Dati.TipoAttoSceltoInQuestaSessione == GuidaAdAlbero.TriStateBool.Sì && String.Equals(albero.documento.categoria.sNome, "Introduttivi", StringComparison.OrdinalIgnoreCase) && String.Equals(elemento.DocumentName, "Successioni", StringComparison.OrdinalIgnoreCase))
             {
                 SelezionaRuolo("Volontaria Giurisdizione");
                 SelezionaMateria("420300");
