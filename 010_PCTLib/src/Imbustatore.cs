@@ -25,7 +25,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Utilities;
-using static Utilities.Eccezioni;
 using static Utilities.VarUtilities;
 
 namespace PCTLib
@@ -93,7 +92,7 @@ namespace PCTLib
             switch (esito.FirmaApposta)
             {
                 case FirmaDigitale.TipoFirmaEffettuata.Nessuna_AnnullataDaUtente:
-                    throw new AnnullatoByUserException();
+                    throw new OperationCanceledException();
                 case FirmaDigitale.TipoFirmaEffettuata.Nessuna_PerErrori:
                     throw esito.EccezioneAvvenuta;
                 // A file already signed by this certificate is passed through as is, and nothing
@@ -369,7 +368,7 @@ namespace PCTLib
                 certificatoAvvFirmatarioAttoPrincipale = FirmaDigitale.GetCertificatoFirma(out isInterruttoDaUtente);
                 if (isInterruttoDaUtente)
                 {
-                    throw new AnnullatoByUserException();
+                    throw new OperationCanceledException();
                 }
 
                 if (certificatoAvvFirmatarioAttoPrincipale != null)
@@ -384,7 +383,7 @@ namespace PCTLib
                 else
                 {
                     Utilita.AppendToLogThreadSafe(_log, "\nERRORE durante le operazioni preliminari all'imbustamento: Impossibile trovare un certificato valido\n");
-                    throw new NessunCertificatoTrovatoException();
+                    throw new Exception(FirmaDigitale.EccezioneCertificatoNonTrovato);
                 }
 
                 risVerificaCertificato = FirmaDigitale.VerificaCertificato(certificatoAvvFirmatarioAttoPrincipale, Avv.CodiceFiscale, _log);
@@ -392,7 +391,7 @@ namespace PCTLib
 
             if (risVerificaCertificato == FirmaDigitale.RisultatoVerificaCertificato.AnnullaOperazione)
             {
-                throw new AnnullatoByUserException();
+                throw new OperationCanceledException();
             }
 
             var esito = FirmaDigitale.firmaFile(AttoPrincipale, certificatoAvvFirmatarioAttoPrincipale, FirmaDigitale.SezioneAgenda.Altro, FirmaDigitale.TipoFirma.CADES);
