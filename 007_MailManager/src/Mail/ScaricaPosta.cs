@@ -42,7 +42,7 @@ namespace MailManager.Mail
             if (Account.Count == 0)
                 return null;
             Directory.CreateDirectory(Cartella);
-            MailClient client = new MailClient(VariabiliGlobali.strPathDatabaseAgenda, "", RegistraMail, EsisteGià, AggiornaMail, CodUtente, Account, Filtri, 30);
+            MailClient client = new MailClient(VariabiliGlobali.strPathDatabaseMail, "", RegistraMail, EsisteGià, AggiornaMail, CodUtente, Account, Filtri, 30);
             BackgroundWorker worker = new BackgroundWorker() { WorkerSupportsCancellation = true };
             worker.DoWork += client.saveMessages;
             worker.RunWorkerCompleted += Completato;
