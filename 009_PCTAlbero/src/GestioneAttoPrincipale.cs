@@ -430,7 +430,7 @@ namespace PCTAlbero
         {
             return new List<OpenFileDialogFast.TipoFile>() 
             {   
-                OpenFileDialogFast.TipoFile.P7M, OpenFileDialogFast.TipoFile.PDF
+                OpenFileDialogFast.TipoFile.P7m, OpenFileDialogFast.TipoFile.Pdf
             };
         }
         void SalvaInLocaleAttoPrincipale(FileInfo FileSelezionato)

@@ -126,7 +126,7 @@ namespace Utilities
         {
             // When Tutti is in the list, every extension is accepted, whatever other types it
             // holds.
-            return this.TipiDiFileConsentiti.Contains(OpenFileDialogFast.TipoFile.Tutti);
+            return this.TipiDiFileConsentiti.Contains(OpenFileDialogFast.TipoFile.TuttiIfile);
         }
 
         /// <summary>
