@@ -267,10 +267,14 @@ namespace BrightIdeasSoftware
             get
             {
                 ArrayList spuntati = new ArrayList();
+                HashSet<object> mostrati = new HashSet<object>();
                 foreach (OLVListItem item in Items)
+                {
+                    mostrati.Add(item.RowObject);
                     if (IsChecked(item.RowObject)) spuntati.Add(item.RowObject);
+                }
                 foreach (object o in modelli)
-                    if (!spuntati.Contains(o) && IsChecked(o)) spuntati.Add(o);
+                    if (!mostrati.Contains(o) && IsChecked(o)) spuntati.Add(o);
                 return spuntati;
             }
             set
@@ -679,7 +683,7 @@ namespace BrightIdeasSoftware
             if (item == rigaSuggerimento && colonna == colonnaSuggerimento) return;
             rigaSuggerimento = item;
             colonnaSuggerimento = colonna;
-            suggerimento.SetToolTip(this, null);
+            suggerimento.Hide(this);
             if (item == null || colonna == null || CellToolTipShowing == null) return;
             ToolTipShowingEventArgs args = new ToolTipShowingEventArgs
             {
@@ -689,7 +693,7 @@ namespace BrightIdeasSoftware
             if (string.IsNullOrEmpty(args.Text)) return;
             suggerimento.IsBalloon = args.IsBalloon ?? false;
             suggerimento.ToolTipTitle = args.Title ?? "";
-            suggerimento.SetToolTip(this, args.Text);
+            suggerimento.Show(args.Text, this, e.X + 12, e.Y + 20, 5000);
         }
         #endregion
     }
