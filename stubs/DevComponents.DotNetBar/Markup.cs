@@ -76,9 +76,18 @@ namespace DevComponents.DotNetBar
             return new Size(w, h);
         }
 
-        /// <summary>Draws the text in the bounds, vertically centred, aligned as asked.</summary>
+        static readonly Regex DivAlign = new Regex(@"<div[^>]*align\s*=\s*""(\w+)""", RegexOptions.IgnoreCase);
+
+        /// <summary>Draws the text in the bounds, vertically centred, aligned as asked or as its
+        /// &lt;div align="…"&gt; says.</summary>
         public static void Draw(Graphics g, string text, Font font, Color color, Rectangle bounds, StringAlignment align)
         {
+            Match div = DivAlign.Match(text ?? "");
+            if (div.Success)
+            {
+                string a = div.Groups[1].Value.ToLowerInvariant();
+                align = a == "center" ? StringAlignment.Center : a == "right" ? StringAlignment.Far : StringAlignment.Near;
+            }
             var lines = Parse(text);
             int y = bounds.Top + (bounds.Height - lines.Count * font.Height) / 2;
             using (var boldFont = new Font(font, FontStyle.Bold))
