@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using PolisWeb.Properties;
 using Utilities;
 using BrightIdeasSoftware;
-using ListViewPrinter;
 using static PolisWeb.VarPolisWeb;
 using Utilities.StoricoPw;
 using static Utilities.StoricoPw.Commons;
