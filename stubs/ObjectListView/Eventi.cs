@@ -11,6 +11,7 @@ namespace BrightIdeasSoftware
     {
         public OLVListItem(object rowObject) { RowObject = rowObject; }
         public object RowObject { get; set; }
+        internal object[] ImmaginiCelle { get; set; }
     }
 
     /// <summary>An entry of a combo box used as cell editor: a key and the text shown.</summary>

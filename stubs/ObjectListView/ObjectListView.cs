@@ -349,7 +349,8 @@ namespace BrightIdeasSoftware
         {
             PrimarySortColumn = columnToSort;
             PrimarySortOrder = order;
-            colonnaGruppi = null;
+            // A groupable column regroups the rows; any other keeps the groups there are.
+            if (columnToSort != null && columnToSort.Groupable) colonnaGruppi = null;
             BuildList(true);
         }
 
@@ -436,6 +437,8 @@ namespace BrightIdeasSoftware
                 else item.SubItems.Add(testo);
             }
             if (colonne.Count > 0) ImpostaImmagine(item, colonne[0].GetImage(riga));
+            item.ImmaginiCelle = ShowImagesOnSubItems ? colonne.Select(c => c.GetImage(riga)).ToArray() : null;
+            base.OwnerDraw = ShowImagesOnSubItems && colonne.Skip(1).Any(c => c.ImageGetter != null);
             if (CheckBoxes) item.Checked = IsChecked(riga);
 
             FormatRowEventArgs args = new FormatRowEventArgs { ListView = this, Item = item, RowIndex = indice, DisplayIndex = indice, UseCellFormatEvents = UseCellFormatEvents };
@@ -465,6 +468,44 @@ namespace BrightIdeasSoftware
                 item.ImageKey = chiave;
             }
         }
+
+        #region Images of the other cells (ShowImagesOnSubItems), drawn by the list
+        protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawColumnHeader(e);
+        }
+
+        protected override void OnDrawItem(DrawListViewItemEventArgs e)
+        {
+            e.DrawDefault = false;
+            base.OnDrawItem(e);
+        }
+
+        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+        {
+            base.OnDrawSubItem(e);
+            OLVListItem item = e.Item as OLVListItem;
+            object immagine = item == null || item.ImmaginiCelle == null || e.ColumnIndex >= item.ImmaginiCelle.Length ? null : item.ImmaginiCelle[e.ColumnIndex];
+            if (immagine is int && SmallImageList != null && (int)immagine >= 0 && (int)immagine < SmallImageList.Images.Count) immagine = SmallImageList.Images[(int)immagine];
+            else if (immagine is string && SmallImageList != null) immagine = SmallImageList.Images[(string)immagine];
+            Image figura = immagine as Image;
+            if (e.ColumnIndex == 0 || figura == null)
+            {
+                e.DrawDefault = true;
+                return;
+            }
+            bool selezionata = item.Selected && (FullRowSelect || e.ColumnIndex == 0);
+            using (Brush sfondo = new SolidBrush(selezionata ? SystemColors.Highlight : e.SubItem.BackColor))
+                e.Graphics.FillRectangle(sfondo, e.Bounds);
+            Size lato = SmallImageList != null ? SmallImageList.ImageSize : new Size(16, 16);
+            int x = string.IsNullOrEmpty(e.SubItem.Text) ? e.Bounds.X + (e.Bounds.Width - lato.Width) / 2 : e.Bounds.X + 2;
+            e.Graphics.DrawImage(figura, new Rectangle(x, e.Bounds.Y + (e.Bounds.Height - lato.Height) / 2, lato.Width, lato.Height));
+            Rectangle testo = new Rectangle(e.Bounds.X + lato.Width + 4, e.Bounds.Y, Math.Max(0, e.Bounds.Width - lato.Width - 4), e.Bounds.Height);
+            TextRenderer.DrawText(e.Graphics, e.SubItem.Text, e.SubItem.Font, testo, selezionata ? SystemColors.HighlightText : e.SubItem.ForeColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
+        }
+        #endregion
 
         /// <summary>Puts back in Columns the columns of AllColumns that are IsVisible, keeping their display order.</summary>
         public void RebuildColumns()
