@@ -79,8 +79,10 @@ namespace BrightIdeasSoftware
                 if (!formato.CanWrap) sf.FormatFlags = StringFormatFlags.NoWrap;
                 SizeF misura = g.MeasureString(testi[i], formato.Font, (int)larghezza, sf);
                 RectangleF cella = new RectangleF(x, y, larghezza, formato.CanWrap ? misura.Height : altezza);
+                g.SetClip(cella);
                 using (Brush pennello = new SolidBrush(formato.TextColor))
                     g.DrawString(testi[i], formato.Font, pennello, cella, sf);
+                g.ResetClip();
                 altezza = Math.Max(altezza, cella.Height);
                 x += larghezza;
             }
