@@ -34,7 +34,7 @@ namespace UpdatesWithXml
         [STAThread()]
         public static void Main()
         {
-            Application.Run(My.MyProject.Forms.FormUpdate);
+            Application.Run(new FormUpdate());
         }
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent()

@@ -19,7 +19,7 @@ namespace UpdatesWithXml
             {
                 // DAO is created through its COM class id, so only the registered DAO library is
                 // needed at run time.
-                Wkp = (DAO.DBEngine)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000100-0000-0010-8000-00AA006D2EA4")));
+                Wkp = new DAO.DBEngine();
             }
             catch (Exception)
             {

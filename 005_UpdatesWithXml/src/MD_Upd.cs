@@ -17,7 +17,7 @@ namespace UpdatesWithXml
             {
                 // DBEngine is created from its COM class id rather than a referenced type, so a
                 // missing or unregistered DAO registration fails here, before any file is changed.
-                dbEngine = (DAO.DBEngine)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000100-0000-0010-8000-00AA006D2EA4"))); //Microsoft.Office.Interop.Access.Dao.DBEngine
+                dbEngine = new DAO.DBEngine(); //Microsoft.Office.Interop.Access.Dao.DBEngine (stubs/DAO)
             }
             catch (Exception ex)
             {

@@ -127,7 +127,8 @@ namespace System.Data.OleDb
             if (toks.Count > 1 && toks[0].E("DELETE") && toks[1].S("*")) toks.RemoveAt(1);
             int k = 0;
             var albero = Raggruppa(toks, ref k);
-            Riscrivi(albero);
+            if (toks.Count > 3 && (toks[0].E("CREATE") || toks[0].E("ALTER")) && toks[1].E("TABLE")) TipiDDL(albero);
+            else Riscrivi(albero);
             var sb = new StringBuilder();
             Scrivi(albero, sb);
             istruzioni.Add(sb.ToString());
@@ -145,6 +146,47 @@ namespace System.Data.OleDb
                 else r.Add(t);
             }
             return r;
+        }
+
+        // Jet's column types in CREATE TABLE / ALTER TABLE … ADD, as the declared types that give Jet's values.
+        static readonly Dictionary<string, string> TipiJet = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
+            { "COUNTER", "INTEGER PRIMARY KEY AUTOINCREMENT" }, { "AUTOINCREMENT", "INTEGER PRIMARY KEY AUTOINCREMENT" },
+            { "LONG", "INT" }, { "INTEGER", "INT" }, { "INT", "INT" }, { "SHORT", "SMALLINT" }, { "SMALLINT", "SMALLINT" },
+            { "BYTE", "TINYINT" }, { "TINYINT", "TINYINT" }, { "BIT", "BIT" }, { "YESNO", "BIT" }, { "LOGICAL", "BIT" },
+            { "DATETIME", "DATETIME" }, { "DATE", "DATETIME" }, { "TIME", "DATETIME" }, { "DOUBLE", "DOUBLE" }, { "FLOAT", "DOUBLE" },
+            { "SINGLE", "REAL" }, { "REAL", "REAL" }, { "CURRENCY", "CURRENCY" }, { "MONEY", "CURRENCY" },
+            { "TEXT", "TEXT" }, { "VARCHAR", "TEXT" }, { "CHAR", "TEXT" }, { "MEMO", "MEMO" }, { "LONGTEXT", "MEMO" } };
+
+        static void TipiDDL(List<Tok> l)
+        {
+            var colonne = new List<List<Tok>>();
+            int add = l.FindIndex(t => t.E("ADD"));
+            var gruppo = l.Find(t => t.Tipo == T.Gruppo);
+            if (l[0].E("ALTER") && add > 0)
+                colonne.Add(l.GetRange(add + 1 + (add + 1 < l.Count && l[add + 1].E("COLUMN") ? 1 : 0), l.Count - add - 1 - (add + 1 < l.Count && l[add + 1].E("COLUMN") ? 1 : 0)));
+            else if (l[0].E("CREATE") && gruppo != null)
+            {
+                colonne.Add(new List<Tok>());
+                foreach (var t in gruppo.Figli) if (t.S(",")) colonne.Add(new List<Tok>()); else colonne[colonne.Count - 1].Add(t);
+            }
+            bool contatore = false;
+            foreach (var c in colonne)
+            {
+                string tipo;
+                if (c.Count < 2 || c[0].E("CONSTRAINT") || c[0].E("PRIMARY") || !TipiJet.TryGetValue(c[1].Testo, out tipo)) continue;
+                if (tipo.StartsWith("INTEGER PRIMARY") && l[0].E("ALTER")) tipo = "INT";
+                contatore |= tipo.StartsWith("INTEGER PRIMARY");
+                if (tipo.StartsWith("INTEGER PRIMARY")) c.RemoveAll(t => t.E("PRIMARY") || t.E("KEY"));
+                c[1] = new Tok(T.Parola, tipo);
+                if (tipo == "TEXT" || tipo == "MEMO") c.Insert(c.Count > 2 && c[2].Tipo == T.Gruppo ? 3 : 2, new Tok(T.Parola, "COLLATE NOCASE"));
+            }
+            if (gruppo != null && l[0].E("CREATE"))
+            {
+                gruppo.Figli.Clear();
+                foreach (var c in colonne)
+                    if (!(contatore && c.Exists(t => t.E("PRIMARY")))) { if (gruppo.Figli.Count > 0) gruppo.Figli.Add(new Tok(T.Simbolo, ",")); gruppo.Figli.AddRange(c); }
+            }
+            else if (add > 0) { l.RemoveRange(add + 1, l.Count - add - 1); l.AddRange(colonne[0]); }
         }
 
         static readonly HashSet<string> Delimitatori = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
