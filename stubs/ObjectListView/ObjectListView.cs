@@ -26,6 +26,7 @@ namespace BrightIdeasSoftware
         private SortOrder ordineGruppi;
         private bool costruendo, adattando, selezioneInSospeso;
         private Control editor;
+        private Label listaVuota;
         private CellEditEventArgs modifica;
         private readonly ToolTip suggerimento = new ToolTip();
         private OLVListItem rigaSuggerimento;
@@ -400,6 +401,23 @@ namespace BrightIdeasSoftware
                 costruendo = false;
             }
             AdattaColonne();
+            MostraListaVuota();
+        }
+
+        /// <summary>EmptyListMsg, written over the list while it has no rows.</summary>
+        private void MostraListaVuota()
+        {
+            bool mostra = Items.Count == 0 && !string.IsNullOrEmpty(EmptyListMsg);
+            if (listaVuota == null)
+            {
+                if (!mostra) return;
+                listaVuota = new Label { AutoSize = true, ForeColor = Color.Gray, Location = new Point(10, 30) };
+                Controls.Add(listaVuota);
+            }
+            listaVuota.Text = EmptyListMsg;
+            listaVuota.BackColor = BackColor;
+            listaVuota.Visible = mostra;
+            if (mostra) listaVuota.BringToFront();
         }
 
         private void CreaGruppi(OLVListItem[] righe)
