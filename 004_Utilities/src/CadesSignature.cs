@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using FirmaDigitale;
+using static Utilities.FirmaDigitale;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.Ess;
 using Org.BouncyCastle.Asn1.Cms;
@@ -16,7 +16,7 @@ using Org.BouncyCastle.X509;
 using Org.BouncyCastle.X509.Store;
 using It.Branevan.Agenda.CustomizedCrypto;
 using Signature;
-using VariabiliGlobali;
+using static Utilities.VariabiliGlobali;
 
 namespace Utilities
 {

@@ -9,13 +9,7 @@ namespace Utilities {
 
     using DevComponents.AdvTree;
 
-    using Utility;
-    using Utility.SOLMERENAdvTree;
-    using Utility.SOLMERENExtensions;
-    using Utility.SOLMERENNet.Utils;
-    using Utility.SOLMERENOleDb;
 
-    using Utilities.DAL;
 
     /// <summary>
     /// A case document read from the IndiceDocumenti table, joined with the user's name and the

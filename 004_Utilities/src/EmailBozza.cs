@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.IO;
-using VarUtilities;
+using static Utilities.VarUtilities;
 using System.Windows.Forms;
 using System.Data.OleDb;
 

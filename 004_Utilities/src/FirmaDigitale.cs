@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CrittografiaNamespace;
 using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
 using System.Data;
@@ -10,8 +9,6 @@ using System.ComponentModel;
 using System.Data.OleDb;
 using System.Globalization;
 
-using MagicLibrary;
-using MagicLibrary.CryptographyClasses;
 
 
 #region Using dll esterne
@@ -21,7 +18,6 @@ using Signature.Commons;
 using Signature.Cades;
 using Signature.Pades;
 
-using OggettiCondivisi;
 
 using Utilities;
 

@@ -16,7 +16,6 @@ using Utilities;
 using Utilities.UI;
 using BrightIdeasSoftware;
 using System.Linq.Expressions;
-using Utilities.Firme;
 
 namespace Utilities
 {

@@ -1,7 +1,6 @@
 namespace Utilities
 {
 	using BrightIdeasSoftware;
-	using MagicLibrary;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;

@@ -8,7 +8,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Utilities.StoricoPw;
-using VarUtilities;
+using static Utilities.VarUtilities;
+using PartePratica = Utilities.StoricoPw.PartePratica;
 
 namespace Utilities
 {

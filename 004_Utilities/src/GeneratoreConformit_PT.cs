@@ -1,6 +1,5 @@
 using BrightIdeasSoftware;
 using DevComponents.DotNetBar;
-using MarkupConverter;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
 using RichTextEditor;
@@ -13,7 +12,6 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Web.UI;
 using System.Windows.Forms;
-using Utilities.RegistriSistema;
 using VB = Microsoft.VisualBasic;
 
 namespace Utilities

@@ -4,7 +4,6 @@ using Microsoft.VisualBasic;
 using System.Security.Cryptography.X509Certificates;
 using Limilabs.Mail;
 using Limilabs.Mail.Headers;
-using MarkupConverter;
 using Limilabs.Client.SMTP;
 
 using Utilities;

@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities;
-using VarUtilities;
+using static Utilities.VarUtilities;
 
 /// <summary>
 /// Classe per gestire le notificazioni PEC alla ai sensi della Legge 53 del 1994. Un una "notificazione" rappresenta una raccomandata "multicast"

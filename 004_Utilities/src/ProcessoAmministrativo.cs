@@ -1,6 +1,4 @@
-using crypto;
 using System.Security.Cryptography;
-using Declarations;
 using System.Data;
 using System.Data.OleDb;
 

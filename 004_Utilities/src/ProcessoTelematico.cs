@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Data.OleDb;
-using VarUtilities;
+using static Utilities.VarUtilities;
 
 namespace Utilities
 {

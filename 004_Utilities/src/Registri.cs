@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using DbUtils=MagicLibrary.DbUtils;
+using DbUtils=Utilities.DbUtils;
 using System.Windows.Forms;
 
 namespace Utilities

@@ -3,7 +3,6 @@ namespace Utilities {
     using System.Collections.Generic;
     using System.Linq;
 
-    using Utility.SOLMERENStrings;
 
     /// <summary>
     /// A court-portal sector, with its JPW identifier, its import code and its display name.

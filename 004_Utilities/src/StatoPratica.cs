@@ -4,9 +4,7 @@ using System.Linq;
 
 
 using Utilities;
-using Utility.SOLMERENOleDb;
 
-using Utilities.DAL;
 
 namespace Utilities {
 public class StatoPratica {

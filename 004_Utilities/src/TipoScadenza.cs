@@ -2,11 +2,8 @@ namespace Utilities {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Utility.SOLMERENStrings;
 
-using Utility.SOLMERENOleDb;
 
-using Utilities.DAL;
 
     /// <summary>
     /// A deadline type. The fixed instances are declared below and are put into the global lists by

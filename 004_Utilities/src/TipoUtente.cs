@@ -3,9 +3,7 @@ namespace Utilities {
     using System.Data;
     using System.Linq;
 
-    using Utility.SOLMERENOleDb;
 
-    using Utilities.DAL;
 
     /// <summary>
     /// A user role loaded from the TipoUtente table. FieldComboValue and FieldComboDisplay name the

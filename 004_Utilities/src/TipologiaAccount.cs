@@ -1,12 +1,10 @@
 using System.Data.SqlClient;
 using System.Net.Mail;
-using PdfMetamorphosis;
 using Limilabs.Mail;
 using Limilabs.Mail.Headers;
 using Limilabs.Mail.MIME;
 using Limilabs.Mail.Authentication.OAuth2;
 using System.Xml.Serialization;
-using Cryptography;
 
 namespace Utilities
 {

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using crypto;
-using crypto.sign;
-using crypto.cms;
 
-using Bit4Id;
+using static Utilities.Bit4Id;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Elvitra.Mail;
 
 namespace Utilities
 {

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using MagicLibrary;
 using System.Data;
 using System.Data.OleDb;
 using System.Linq;
-using IconHelper;
 using DevComponents.DotNetBar;
-using ExtendedRichTextBox;
 using Utilities.Codifica;
 
 namespace Utilities

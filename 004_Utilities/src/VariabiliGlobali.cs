@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data.OleDb;
 using System.Security.Cryptography.X509Certificates;
-using AbilitazioneAgenda;
-using Databases;
-using VarUtilities;
+using static Utilities.VarUtilities;
 
 namespace Utilities
 {

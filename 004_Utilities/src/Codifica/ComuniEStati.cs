@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using VarUtilities;
+using static Utilities.VarUtilities;
 
 namespace Utilities.Codifica
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using VarUtilities;
+using static Utilities.VarUtilities;
 
 namespace Utilities.Codifica
 {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.ComponentModel;
-using VarUtilities;
+using static Utilities.VarUtilities;
 using System.IO.Compression;
 
 

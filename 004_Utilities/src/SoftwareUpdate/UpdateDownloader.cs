@@ -1,7 +1,7 @@
 using System;
 using System.Net;
 using System.ComponentModel;
-using VarUtilities;
+using static Utilities.VarUtilities;
 
 
 namespace Utilities.SoftwareUpdate {

@@ -1,9 +1,9 @@
-using VarUtilities;
+using static Utilities.VarUtilities;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
-using Commons;
+using static Utilities.StoricoPw.Commons;
 
 namespace Utilities.StoricoPw {
 	public class ScadenzaPratica {

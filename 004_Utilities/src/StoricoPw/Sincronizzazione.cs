@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MagicLibrary;
 using System.Data;
 using System.Windows.Forms;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using VarUtilities;
+using static Utilities.VarUtilities;
 using System.Net;
 using System.Xml;
 

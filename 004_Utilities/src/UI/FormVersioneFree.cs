@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Utilities;
-using Utilities.Data;
 
 namespace Utilities.UI
 {
