@@ -37,6 +37,20 @@ namespace Utilities
         public DateTime? ScaricaMailDal;
         public string NominativoAndMail;
 
+        /// <summary>Da una riga di AccountEmailUtenti (con Cognome e Nome dell'utente, se c'è).</summary>
+        public AccountEmail(DataRow dr)
+            : this((TipologiaAccount)Convert.ToInt16(dr["TipologiaAccount"]), dr["IsPecPredefinita"] != DBNull.Value && Convert.ToBoolean(dr["IsPecPredefinita"]),
+                   dr["IsPecFatturazione"] != DBNull.Value && Convert.ToBoolean(dr["IsPecFatturazione"]), (Funzionalità)Convert.ToInt16(dr["Modalita"]),
+                   dr["IndirizzoEmail"].ToString(), dr["Username"].ToString(), dr["Password"].ToString(), dr["SmtpServer"].ToString(),
+                   dr["SmtpPort"] == DBNull.Value ? 0 : Convert.ToInt32(dr["SmtpPort"]), dr["ImapServer"].ToString(),
+                   dr["ImapPort"] == DBNull.Value ? 0 : Convert.ToInt32(dr["ImapPort"]),
+                   dr["IdRegistroPec"] == DBNull.Value ? (long?)null : Convert.ToInt64(dr["IdRegistroPec"]), DbUtils.GetDateOrNull(dr["DataVerificaPEC"]),
+                   dr["CodUtente"] == DBNull.Value ? (long?)null : Convert.ToInt64(dr["CodUtente"]), Convert.ToInt64(dr["ID"]),
+                   dr.Table.Columns.Contains("Nome") ? dr["Nome"].ToString() : "", dr.Table.Columns.Contains("Cognome") ? dr["Cognome"].ToString() : "",
+                   DbUtils.GetDateOrNull(dr["ScaricaMailDal"]))
+        {
+        }
+
         public AccountEmail(TipologiaAccount Tipologia, bool IsPecPredefinita, bool IsPecFatturazione, Funzionalità Modalità,
             string Email, string Username, string Password, string SmtpServer, int SmtpPort, string ImapServer, int ImapPort, long? IdRegistroPEC = null,
             DateTime? DataVerificaPEC = null, long? CodUtente = null, long? IdDatabase = null, string Nome = "", string Cognome = "", DateTime? ScaricaMailDal = null)

@@ -93,7 +93,7 @@ namespace Utilities
         {
             // Uses the first client marked as owner of the case. If there is none the query
             // returns no rows and the method returns "...".
-            var sql = "SELECT (Cognome + ' ' + Nome) AS Nominativo, CodiceFiscale FROM AnagraficaUtente WHERE CodUtente = (SELECT TOP 1 CodUtente FROM LinkParti WHERE CodPratica = " + CodPratica + " AND CodTipoUtente = " + (short)eTipoUtente.Cliente + " AND IntestatarioPratica = 1) ORDER BY Cognome, Nome ASC";
+            var sql = "SELECT (Cognome + ' ' + Nome) AS Nominativo, CodiceFiscale FROM AnagraficaUtente WHERE CodUtente = (SELECT TOP 1 CodUtente FROM LinkParti WHERE CodPratica = " + CodPratica + " AND CodTipoUtente = " + (short)VariabiliGlobali.TipoUtente.Cliente + " AND IntestatarioPratica = 1) ORDER BY Cognome, Nome ASC";
             var dt = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sql, null, false);
             if (dt.Rows.Count == 0) { return puntini; }
 

@@ -53,7 +53,7 @@ namespace Utilities
                     DataAl = DataAl.ReplaceIgnoreCase("24:00:00", "00:00:00");
                     string Note = AvvisoNodo.Attributes["note"].Value;
 
-                    ElencoAvvisiNuovo.Add(new AvvisoDisservizio(Sistema, DataDal, DataAl, Note));
+                    ElencoAvvisiNuovo.Add(new AvvisoDisservizio(Sistema, Convert.ToDateTime(DataDal), DataAl == null ? (DateTime?)null : Convert.ToDateTime(DataAl), Note));
                 }
 
                 Segnalazione.Avvisi = ElencoAvvisiNuovo;

@@ -746,7 +746,7 @@ namespace Utilities
 
         private static string GetTipiUtenti_Avvocato()
         {
-            return ((int)TipoUtente.AvvocatoStudio).ToString() + "," + ((int)TipoUtente.Collaboratore).ToString() + "," + ((int)TipoUtente.AvvocatoEsterno).ToString();
+            return ((int)VariabiliGlobali.TipoUtente.AvvocatoStudio).ToString() + "," + ((int)VariabiliGlobali.TipoUtente.Collaboratore).ToString() + "," + ((int)VariabiliGlobali.TipoUtente.Codifensore).ToString();
         }
 
         /// <summary>
@@ -843,15 +843,15 @@ namespace Utilities
         public static List<UtenteAgenda> GetAvvocatiStudio(bool RestituisciSoloUtentiConCodiceFiscale, bool IncludiCollaboratori, bool IncludiAusiliari, bool daPolisweb)
         {
             List<string> tipiUtenteLogico = new List<string>(4);
-            tipiUtenteLogico.Add(((int)TipoUtente.AvvocatoStudio).ToString());
+            tipiUtenteLogico.Add(((int)VariabiliGlobali.TipoUtente.AvvocatoStudio).ToString());
             if (IncludiCollaboratori)
             {
-                tipiUtenteLogico.Add(((int)TipoUtente.Collaboratore).ToString());
+                tipiUtenteLogico.Add(((int)VariabiliGlobali.TipoUtente.Collaboratore).ToString());
             }
 
             if (IncludiAusiliari)
             {
-                tipiUtenteLogico.Add(((int)TipoUtente.Ausiliario).ToString());
+                tipiUtenteLogico.Add(((int)VariabiliGlobali.TipoUtente.Ausiliario).ToString());
             }
 
             List<UtenteAgenda> ret = new List<UtenteAgenda>();

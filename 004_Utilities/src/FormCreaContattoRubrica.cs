@@ -105,10 +105,10 @@ namespace Utilities
             // The textboxes are read after InputValido has trimmed them, so trimmed values are
             // saved.
             var UtenteCreato = DbUtils.CreaNewAnagraficaUtente(Nome: TxtNome.Text, Cognome: TxtCognome.Text,
-                CodiceFiscale: CodFisc, PartitaIVA: PartIVA,
+                CodFiscale: CodFisc, PIva: PartIVA,
                 TipoUtente: (TipoUtente)CmbTipoUtente.SelectedItem,
-                NatGiuridica: NatGiuridicaSelected,
-                IndirizzoPEC: TxtEmailPEC.Text);
+                NaturaGiuridica: NatGiuridicaSelected,
+                EmailPEC: TxtEmailPEC.Text);
 
             // A result of zero or less keeps the dialog open with CodUtenteCreato still null.
             if (UtenteCreato > 0)

@@ -15,7 +15,7 @@ namespace Utilities
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GeneratoreConformitàPT));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GeneratoreConformitàLibera));
             this.panel1 = new System.Windows.Forms.Panel();
             this._btnImporta = new System.Windows.Forms.Button();
             this._btnAbort = new System.Windows.Forms.Button();

@@ -3,7 +3,6 @@ using System.Net.Mail;
 using Limilabs.Mail;
 using Limilabs.Mail.Headers;
 using Limilabs.Mail.MIME;
-using Limilabs.Mail.Authentication.OAuth2;
 using System.Xml.Serialization;
 
 namespace Utilities

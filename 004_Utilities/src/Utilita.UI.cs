@@ -42,6 +42,33 @@ namespace Utilities
             Combo.DropDownWidth = Larghezza;
         }
 
+        /// <summary>Le colonne della tendina: Key è la proprietà degli elementi, Value la sua intestazione.</summary>
+        public static void CaricaComboColumns(DevComponents.DotNetBar.Controls.ComboBoxEx Combo, List<KeyValuePair<string, string>> Colonne)
+        {
+            Combo.DropDownColumns = string.Join(",", Colonne.Select(c => c.Key));
+            Combo.DropDownColumnsHeaders = string.Join(Environment.NewLine, Colonne.Select(c => c.Value));
+        }
+
+        /// <summary>Carica gli oggetti nella lista; con MantieniStato restano selezione e spunte degli oggetti ancora presenti.</summary>
+        public static void CaricaOlv(BrightIdeasSoftware.ObjectListView Olv, IEnumerable Oggetti, bool MantieniStato = false)
+        {
+            Olv.SetObjects(Oggetti, MantieniStato);
+        }
+
+        /// <summary>
+        /// I controlli DotNetBar senza colore di sfondo proprio prendono quello della finestra (altrimenti restano
+        /// del colore dello stile predefinito).
+        /// </summary>
+        public static void DevComponentsStyle_BugFIX(Control Finestra)
+        {
+            foreach (Control c in Finestra.Controls)
+            {
+                if (c.GetType().Namespace != null && c.GetType().Namespace.StartsWith("DevComponents") && (c.BackColor.IsEmpty || c.BackColor == Color.Transparent))
+                    c.BackColor = Finestra.BackColor;
+                DevComponentsStyle_BugFIX(c);
+            }
+        }
+
         /// <summary>I tipi che può avere un nuovo contatto in rubrica: tutti tranne quelli interni allo studio.</summary>
         public static void CaricaComboTipiUtentePerCreazioneNuovoContatto(ComboBox Combo)
         {

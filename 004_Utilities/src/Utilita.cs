@@ -165,14 +165,14 @@ namespace Utilities
             return Directory.GetFiles(Cartella).Select(f => Path.GetFileName(f)).ToList();
         }
 
-        public static FileInfo[] GetFileInfos(FileDialog Dialog)
+        public static List<FileInfo> GetFileInfos(FileDialog Dialog)
         {
             return GetFileInfos(Dialog.FileNames);
         }
 
-        public static FileInfo[] GetFileInfos(string[] Percorsi)
+        public static List<FileInfo> GetFileInfos(string[] Percorsi)
         {
-            return (Percorsi ?? new string[0]).Where(p => !string.IsNullOrEmpty(p)).Select(p => new FileInfo(p)).ToArray();
+            return (Percorsi ?? new string[0]).Where(p => !string.IsNullOrEmpty(p)).Select(p => new FileInfo(p)).ToList();
         }
 
         public static bool IsFilePdf(FileInfo File)

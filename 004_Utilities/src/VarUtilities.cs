@@ -69,7 +69,7 @@ namespace Utilities
                 this.CodiceFiscale = codiceFiscale;
                 // Surname comes first: cognome "rossi" and nome "mario" give "Rossi Mario", with
                 // each word capitalized.
-                this.CognomeNome = (cognome + " " + nome).CapitalizeEveryWord(addSpace: true);
+                this.CognomeNome = (cognome + " " + nome).CapitalizeEveryWord(LowerCaseTheRest: true);
                 // Two spaces come before the bracket, for example "Rossi Mario  [RSSMRA...]". An
                 // empty tax code still produces "[]".
                 this.NominativoAndCodFisc = this.CognomeNome + "  [" + codiceFiscale + "]";

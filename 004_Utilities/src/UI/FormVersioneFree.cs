@@ -53,7 +53,7 @@ namespace Utilities.UI
             Licenza.Prodotto prod = Licenza.GetTipoProdotto();
             if (prod == Licenza.Prodotto.AgendaFREE || prod == Licenza.Prodotto.AgendaLite)
                 LblGratuita.Text = "Questa versione consente la preparazione ed invio degli atti al sistema Processo Civile Telematico.";
-            else if (prod == Licenza.Prodotto.AgendaOrdineAvvRoma)
+            else if (prod == Licenza.Prodotto.AgendaLantaTo)
                 LblGratuita.Text = "Questa versione, riservata all’Associazione Forense Esempio, contiene: Redattore Atti, Modulo Gestione p.e.c., Modulo Notificazioni a mezzo p.e.c.";
             else if (prod == Licenza.Prodotto.AgendaBase)
                 LblGratuita.Text = "Questa versione contiene: Redattore Atti, Modulo Gestione p.e.c., Modulo Notificazioni a mezzo p.e.c.";
