@@ -62,6 +62,16 @@ namespace Agenda.Tests
                 Assert.True(verdi.IsFirmatarioAttoPrinc);
                 Assert.Equal(new object[] { rossi, verdi }, flv.CheckedObjects.Cast<object>());
 
+                // As 009's attachments list: an ItemCheck handler may refuse the check (Mono's ListView alone ignores that).
+                int avvisi = 0;
+                bool rifiuta = true;
+                flv.ItemCheck += (s, e) => { if (rifiuta && flv.GetModelObject(e.Index) == bianchi) e.NewValue = e.CurrentValue; };
+                flv.ItemChecked += (s, e) => avvisi++;
+                flv.Items[0].Checked = true;
+                Assert.False(flv.Items[0].Checked || bianchi.IsFirmatarioAttoPrinc);
+                Assert.Equal(0, avvisi);
+                rifiuta = false;
+
                 flv.CheckedObject = bianchi;
                 Assert.Equal(new[] { false, true, false }, lista.Select(f => f.IsFirmatarioAttoPrinc));
 

@@ -27,6 +27,7 @@ namespace BrightIdeasSoftware
         private bool costruendo, adattando, selezioneInSospeso;
         private Control editor;
         private Label listaVuota;
+        private KeyValuePair<int, bool>? checkBloccato;
         private CellEditEventArgs modifica;
         private readonly ToolTip suggerimento = new ToolTip();
         private OLVListItem rigaSuggerimento;
@@ -329,12 +330,25 @@ namespace BrightIdeasSoftware
 
         protected override void OnItemCheck(ItemCheckEventArgs ice)
         {
-            if (!costruendo) base.OnItemCheck(ice);
+            if (costruendo) return;
+            CheckState richiesto = ice.NewValue;
+            base.OnItemCheck(ice);
+            // A handler that changes NewValue decides the state, as in .NET (Mono's ListView ignores it).
+            if (ice.NewValue != richiesto) checkBloccato = new KeyValuePair<int, bool>(ice.Index, ice.NewValue == CheckState.Checked);
         }
 
         protected override void OnItemChecked(ItemCheckedEventArgs e)
         {
             if (costruendo) return;
+            if (checkBloccato.HasValue && checkBloccato.Value.Key == e.Item.Index)
+            {
+                bool valore = checkBloccato.Value.Value;
+                checkBloccato = null;
+                costruendo = true;
+                e.Item.Checked = valore;
+                costruendo = false;
+                if (valore == IsChecked(((OLVListItem)e.Item).RowObject)) return;
+            }
             OLVListItem item = e.Item as OLVListItem;
             if (item != null) ScriviSpunta(item.RowObject, item.Checked);
             base.OnItemChecked(e);
