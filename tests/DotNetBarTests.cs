@@ -55,6 +55,39 @@ namespace Agenda.Tests
             }
         }
 
+        class ByDate : System.Collections.IComparer
+        {
+            readonly int sign;
+            public ByDate(int sign) { this.sign = sign; }
+            public int Compare(object a, object b) => sign * System.DateTime.Compare((System.DateTime)((Node)a).DataKey, (System.DateTime)((Node)b).DataKey);
+        }
+
+        [Fact]
+        public void AdvTree_HeaderClickSortsWithTheColumnsComparers_DeepSortAlsoTheChildren()
+        {
+            // As FormRiepilogoPW: DeepSort on, the date column's SortComparer/SortComparerReverse
+            // (TreeAdv.AgganciaOrdinatoreData) order the nodes by the date in their DataKey.
+            using (var form = new Form { Width = 300, Height = 200 })
+            {
+                var tree = new AdvTree { Dock = DockStyle.Fill, DeepSort = true };
+                var data = new DevComponents.AdvTree.ColumnHeader("Data") { SortComparer = new ByDate(1), SortComparerReverse = new ByDate(-1) };
+                tree.Columns.Add(data);
+                System.Func<int, Node> nodo = d => new Node("n" + d) { DataKey = new System.DateTime(2024, 1, d) };
+                Node padre = nodo(20);
+                padre.Nodes.AddRange(new[] { nodo(9), nodo(3) });
+                tree.Nodes.AddRange(new[] { padre, nodo(5) });
+                form.Controls.Add(tree);
+                form.Show();
+
+                Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 2, 0));
+                Assert.Equal(new[] { "n5", "n20" }, tree.Nodes.Select(n => n.Text));
+                Assert.Equal(new[] { "n3", "n9" }, padre.Nodes.Select(n => n.Text));
+                Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 2, 0));
+                Assert.Equal(new[] { "n20", "n5" }, tree.Nodes.Select(n => n.Text));
+                Assert.Equal(new[] { "n9", "n3" }, padre.Nodes.Select(n => n.Text));
+            }
+        }
+
         [Fact]
         public void TextBoxX_CustomButtonRaisesButtonCustomClick()
         {
