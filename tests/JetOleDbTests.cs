@@ -1,3 +1,4 @@
+extern alias updater;
 using System;
 using System.Data.Common;
 using System.IO;
@@ -113,6 +114,34 @@ namespace Agenda.Tests
             cmd.CommandText = "SELECT Nessuna FROM Tabella";
             var ex = Assert.ThrowsAny<DbException>(() => cmd.ExecuteScalar());
             Assert.Equal("OleDbException", ex.GetType().Name);
+        }
+
+        [Fact]
+        public void Aggiornamento_QueryESavedQueryDaUpdateConfig()
+        {
+            string xml = Path.Combine(_cartella, "UpdateConfig.xml");
+            File.WriteAllText(xml, "<update version=\"9.9\"><databases><database>"
+                + "<query manageerror=\"no\">ALTER TABLE Pratica ADD COLUMN NotaAggiornamento TEXT(50)</query>"
+                + "<query manageerror=\"no\">ALTER TABLE Pratica ADD COLUMN NotaAggiornamento TEXT(50)</query>"
+                + "<query manageerror=\"yes\">CREATE TABLE Nuova (ID COUNTER PRIMARY KEY, Nome TEXT(20), Attiva YESNO)</query>"
+                + "<storedprocedure name=\"SELECTP_CONTA_PraticheStato\">PARAMETERS CodStato Long; SELECT COUNT(*) FROM Pratica WHERE CodStatoPratica = CodStato</storedprocedure>"
+                + "</database></databases></update>");
+            _db.Close();
+            updater::UpdatesWithXml.GestoreDatabase.AggiornaDatabaseAgenda(xml, _cartella + "/Agenda.mdb", _cartella + "/");
+            _db.Open(_cartella + "/Agenda.mdb");
+
+            var p = new Pratica(_db);
+            p.CodStatoPratica.Value = 2;
+            p.Insert();
+            var cmd = _db.Connection.CreateCommand();
+            cmd.CommandText = "UPDATE Pratica SET NotaAggiornamento = 'x'";
+            Assert.Equal(1, cmd.ExecuteNonQuery());
+            cmd.CommandText = "INSERT INTO Nuova (Nome) VALUES ('a')";
+            cmd.ExecuteNonQuery();
+            cmd.CommandText = "SELECT ID, Attiva FROM Nuova";
+            using (var r = cmd.ExecuteReader()) { r.Read(); Assert.Equal(1, r["ID"]); Assert.Equal(false, r["Attiva"]); }
+            cmd.CommandText = "EXECUTE SELECTP_CONTA_PraticheStato 2";
+            Assert.Equal(1, cmd.ExecuteScalar());
         }
     }
 }

@@ -341,7 +341,7 @@ namespace UpdatesWithXml
         public static void EseguiBackupFiles(XmlDocument ObjXml)
         {
             EseguiBackupDBAgenda();
-            CopiaInCartellaRestore(@"_Database\Agenda.mdb");
+            CopiaInCartellaRestore(@"_Database/Agenda.mdb");
             CopiaInCartellaRestore(@"Agenda.exe.config");
             EseguiBackupFilesInLista(ObjXml);
         }
@@ -500,7 +500,7 @@ namespace UpdatesWithXml
                     file = Files[i];
                     try
                     {
-                        FileCopy(sourcePath + @"\" + file.Name, destinationPath + @"\" + file.Name);
+                        FileCopy(sourcePath + @"/" + file.Name, destinationPath + @"/" + file.Name);
                     }
                     catch (Exception ex)
                     {
@@ -515,7 +515,7 @@ namespace UpdatesWithXml
                 for (i = 0; i < subDirectories.Length; i++)
                 {
                     DirectoryInfo subDir = subDirectories[i];
-                    if (!DirectoryCopy(subDir.FullName, destinationPath + @"\" + subDir.Name))
+                    if (!DirectoryCopy(subDir.FullName, destinationPath + @"/" + subDir.Name))
                     {
                         return false;
                     }

@@ -22,9 +22,9 @@ namespace UpdatesWithXml
         public const string strFileDbAgenda = "Agenda.mdb";
         public const string strFileExeConfig = "Agenda.exe.config";
 
-        public const string strFolderDB = @"_Database\";
-        public const string strFolderDbOld = @"_DBOld\";
-        public const string strFolderRestoreUpdate = @"_RestoreUpdate\";
+        public const string strFolderDB = @"_Database/";
+        public const string strFolderDbOld = @"_DBOld/";
+        public const string strFolderRestoreUpdate = @"_RestoreUpdate/";
         public static string strPathCartellaRestore;
 
         public enum FaseAggiornamento
@@ -99,7 +99,7 @@ namespace UpdatesWithXml
             LeggiOldVersioneSoftware();
 
             strPathDB = strBasePath + strFolderDB;
-            strPathDBAgenda = strBasePath + @"_Database\" + strFileDbAgenda;
+            strPathDBAgenda = strBasePath + @"_Database/" + strFileDbAgenda;
             strPathCartellaRestore = strBasePath + strFolderRestoreUpdate;
             strPathDbOLD = strBasePath + strFolderDbOld;
             // The restore folder is emptied and recreated on every run, so a restore set left by
@@ -266,11 +266,11 @@ namespace UpdatesWithXml
                 // strBasePath + "_Database\" form valid paths.
                 if (!string.IsNullOrWhiteSpace(Convert.ToString(rk.GetValue("Path"))))
                 {
-                    strBasePath = Convert.ToString(rk.GetValue("Path") + @"\");
+                    strBasePath = Convert.ToString(rk.GetValue("Path") + @"/");
                 }
                 else if (rkPCT != null && !string.IsNullOrWhiteSpace(Convert.ToString(rkPCT.GetValue("Path"))))
                 {
-                    strBasePath = Convert.ToString(rkPCT.GetValue("Path") + @"\");
+                    strBasePath = Convert.ToString(rkPCT.GetValue("Path") + @"/");
                 }
 
 

@@ -178,6 +178,7 @@ namespace System.Data.OleDb
                 contatore |= tipo.StartsWith("INTEGER PRIMARY");
                 if (tipo.StartsWith("INTEGER PRIMARY")) c.RemoveAll(t => t.E("PRIMARY") || t.E("KEY"));
                 c[1] = new Tok(T.Parola, tipo);
+                if (tipo == "BIT" && !c.Exists(t => t.E("DEFAULT"))) c.Insert(2, new Tok(T.Parola, "DEFAULT 0")); // Yes/No is never Null
                 if (tipo == "TEXT" || tipo == "MEMO") c.Insert(c.Count > 2 && c[2].Tipo == T.Gruppo ? 3 : 2, new Tok(T.Parola, "COLLATE NOCASE"));
             }
             if (gruppo != null && l[0].E("CREATE"))
