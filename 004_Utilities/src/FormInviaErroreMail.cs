@@ -13,7 +13,7 @@ namespace Utilities
 
 		private string DettagliEccezione;
 		/// <summary>
-		/// Set to true only when the send reports Inviato. It stays false on cancel or on any other
+		/// Set to true only when the send reports Successo. It stays false on cancel or on any other
 		/// send result.
 		/// </summary>
 		public bool EmailInviata;
@@ -74,10 +74,10 @@ namespace Utilities
 			AccountEmail Account = GetEmailAgendaLogs();
 			InvioMail InvioErrore = new InvioMail(TestoEmail, "Unhandled Exception", Account.Email, Account);
 
-			// On any result other than Inviato the dialog stays open, so the user can retry or
+			// On any result other than Successo the dialog stays open, so the user can retry or
 			// cancel.
 			InvioMail.RisultatoInvio ris =  InvioErrore.InviaEmail_RegistraInvioSulDB(this, false, true);
-			if(ris == InvioMail.RisultatoInvio.Inviato)
+			if(ris == InvioMail.RisultatoInvio.Successo)
 			{
 				MessageBox.Show("L'errore è stato inviato all'assistenza.\n\nGrazie per il suo contributo.", "Invio completato", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 EmailInviata = true;
@@ -87,7 +87,7 @@ namespace Utilities
 
 		private AccountEmail GetEmailAgendaLogs()
 		{
-			return new AccountEmail(TipologiaAccount.PEC, false, false, Funzionalità.NonImpostata, "errorlogs@mailer.example", "errorlogs@mailer.example", "SMTP_PASSWORD_PLACEHOLDER", ParametriConfig.Leggi("smtperrori", "smtps.aruba.it"), 465);
+			return new AccountEmail(TipologiaAccount.Pec, false, false, Funzionalità.SoloInvio, "errorlogs@mailer.example", "errorlogs@mailer.example", "SMTP_PASSWORD_PLACEHOLDER", ParametriConfig.Leggi("smtperrori", "smtps.aruba.it"), 465, "", 0);
 		}
 
 		private string ComponiTestoEmail()

@@ -195,7 +195,7 @@ namespace Utilities
                 // below does not write the sender to the database; it is attached again at the end
                 // of the try block.
                 CmbMittente.SelectedIndexChanged -= CmbMittente_SelectedIndexChanged;
-                List<AccountEmail> Elenco = DbUtils.GetAccountsEmail_PerInvio();
+                List<AccountEmail> Elenco = DbUtils.GetAccountsEmail_PerInvio(false);
                 // Cognome => Nome => IsPecPredefinita => Tipologia (non pec per ultime) => Email
                 Elenco = Elenco.OrderBy(o => o.Cognome).ThenBy(o => o.Nome).ThenBy(o => !o.IsPecPredefinita).ThenBy(o => o.Tipologia == TipologiaAccount.Normale).ThenBy(o => o.Email).ToList();
 

@@ -60,7 +60,7 @@ namespace Utilities
 			this.PathDbAgenda = VariabiliGlobali.strPathDatabaseAgenda;
 			// Any state other than Bozza opens the form read-only, with nothing editable or
 			// sendable.
-			ModalitaVisualizzazione = Notificazione.Stato != NotificazionePEC.StatoNotifica.Bozza;
+			ModalitaVisualizzazione = Notificazione.Stato != NotificazionePEC.StatoNotifica.Creata;
 
 			CaricaComboMittente();
 			CaricaComboFirmatario();
@@ -100,7 +100,7 @@ namespace Utilities
 			// Relies on StatoNotifica values being ordered so that Inviata and Consegnata compare
 			// above the earlier states.
 			ColStatoConsegna.IsVisible = Notificazione.Stato >= NotificazionePEC.StatoNotifica.Inviata;
-			ColDataMailDiConsegna.IsVisible = Notificazione.Stato >= NotificazionePEC.StatoNotifica.Consegnata;
+			ColDataMailDiConsegna.IsVisible = Notificazione.Stato >= NotificazionePEC.StatoNotifica.ConsegnaRicevuta;
 			// ObjectListView applies IsVisible changes only when RebuildColumns runs.
 			OlvDestinatari.RebuildColumns();
 
@@ -1365,13 +1365,13 @@ namespace Utilities
 				InvioMail SessionMail = new InvioMail(Notificazione, "", CmbFirmatario.SelectedItem as Avvocato);
 				// Retries until success. A user cancel ends the loop without asking; any other
 				// result offers Retry or Cancel. The same InvioMail is reused across attempts.
-				while (RisultatoSendMail != InvioMail.RisultatoInvio.Success)
+				while (RisultatoSendMail != InvioMail.RisultatoInvio.Successo)
 				{
 					this.Cursor = Cursors.WaitCursor;
 					RisultatoSendMail = SessionMail.InviaEmail_RegistraInvioSulDB(this, true, true);
 					this.Cursor = Cursors.Default;
 
-					if (RisultatoSendMail == InvioMail.RisultatoInvio.Success)
+					if (RisultatoSendMail == InvioMail.RisultatoInvio.Successo)
 					{
 						// The Inviata state is recorded only after a successful send, and the form
 						// then closes.
@@ -1387,7 +1387,7 @@ namespace Utilities
 				}
 			}
 
-			if (RisultatoSendMail == InvioMail.RisultatoInvio.Success)
+			if (RisultatoSendMail == InvioMail.RisultatoInvio.Successo)
 			{
 				this.Close();
 			}
@@ -1747,7 +1747,7 @@ namespace Utilities
 						// Signing happens before the relazione is built, so its impronta refers to
 						// the signed files.
 						InvioMail.RisultatoFirmaAllegati RisFirma = InvioMail.firmaAllegati(Notificazione.Allegati, (Avvocato)this.CmbFirmatario.SelectedItem);
-						if (RisFirma == InvioMail.RisultatoFirmaAllegati.Success)
+						if (RisFirma == InvioMail.RisultatoFirmaAllegati.TuttoOk)
 						{
 							AggiornaSulDbNomiFileAllegatiFIRMATI();
 						}

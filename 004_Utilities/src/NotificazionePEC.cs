@@ -450,7 +450,7 @@ namespace Utilities
         {
             string strQuery = "INSERT INTO NotificazioniDestinatari (IdNotificazione, Email, Nome, Cognome, IdRegistroPec, DataVerificaPEC, CodUtente, DataMailDiConsegna, StatoMailConsegna, " +
                 "CodUtenteAvvDomiciliatario, CodiceFiscale, PIva, CognomeAvvDomiciliatario, NomeAvvDomiciliatario) " +
-                "SELECT @NewIdNotificazione, Email, Nome, Cognome, IdRegistroPec, DataVerificaPEC, CodUtente, null, " + (short) DestinatarioNotificazione.StatoMailConsegna.ConsegnaNonRicevuta +
+                "SELECT @NewIdNotificazione, Email, Nome, Cognome, IdRegistroPec, DataVerificaPEC, CodUtente, null, " + (short) DestinatarioNotificazione.StatoMailConsegna.NonAncoraArrivata +
                 ", CodUtenteAvvDomiciliatario, CodiceFiscale, PIva, CognomeAvvDomiciliatario, NomeAvvDomiciliatario  " +
                 "FROM NotificazioniDestinatari WHERE IdNotificazione = @OldIdNtificazione";
             var Parameters = new List<OleDbParameter>();
@@ -574,7 +574,7 @@ namespace Utilities
                 " (SELECT TOP 1 Stato FROM NotificazioniStati WHERE IdNotificazione = NotificazioniPEC.ID ORDER BY Stato DESC, DataStato DESC, Id DESC) As Stato, " +
                 " (SELECT TOP 1 DataStato FROM NotificazioniStati WHERE IdNotificazione = NotificazioniPEC.ID ORDER BY Stato DESC, DataStato DESC, Id DESC) As DataStato, " +
                 " 0 as Dimensione, (SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari WHERE IdNotificazione = NotificazioniPEC.ID) as NumDestinatari, " + 
-                "(SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari WHERE IdNotificazione = NotificazioniPEC.ID AND StatoMailConsegna = " + (short)DestinatarioNotificazione.StatoMailConsegna.ConsegnaOk + ") as NumConsegne " +
+                "(SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari WHERE IdNotificazione = NotificazioniPEC.ID AND StatoMailConsegna = " + (short)DestinatarioNotificazione.StatoMailConsegna.ConsegnaAvvenuta + ") as NumConsegne " +
                 " FROM ((NotificazioniPEC LEFT JOIN NotificazioniAllegati ON (NotificazioniPEC.ID = NotificazioniAllegati.IdNotificazione)) " +
                 " LEFT JOIN NotificazioniDestinatari ON (NotificazioniPEC.ID = NotificazioniDestinatari.IdNotificazione)) " + 
                 " LEFT JOIN NotificazioniStati ON (NotificazioniPEC.ID = NotificazioniStati.IdNotificazione) " +

@@ -86,7 +86,7 @@ namespace Utilities
             if (StatoEmail.HasValue && Convert.ToInt16(StatoEmail.Value) > 0)
             {
                 StatoEmailInviata Stato = (StatoEmailInviata)StatoEmail.Value;
-                if (Stato != StatoEmailInviata.Nessuno)
+                if (Stato != StatoEmailInviata.NonGestito)
                     return Utilita.GetDescription(Stato);
             }
             return "";
