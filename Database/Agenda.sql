@@ -703,6 +703,12 @@ CREATE TABLE [InsinuazioniPratica] (
 );
 CREATE TABLE [InterrogazioniPolisweb] (
   [ID] INTEGER PRIMARY KEY AUTOINCREMENT,
+  [CodUtente] INT,
+  [Settore] TEXT COLLATE NOCASE,
+  [Registro] TEXT COLLATE NOCASE,
+  [Ente] TEXT COLLATE NOCASE,
+  [Ruolo] TEXT COLLATE NOCASE,
+  [SelezionatoInAggiornaTutto] BIT DEFAULT 0,
   [UltimaEsecuzione] DATETIME
 );
 CREATE TABLE [LayoutListView] (
@@ -1177,7 +1183,18 @@ CREATE TABLE [StoricoAccessi] (
 );
 CREATE TABLE [StoricoPwDocumenti] (
   [IdInterrogazione] INT,
-  [CodPratica] INT
+  [OperazioneEffettuata] SMALLINT,
+  [CodPratica] INT,
+  [IdDocumentoAgenda] INT,
+  [Descrizione] TEXT COLLATE NOCASE,
+  [Data] DATETIME,
+  [NomeFile] TEXT COLLATE NOCASE,
+  [FlagPolisweb] SMALLINT,
+  [IdDocumentoPolisweb] TEXT COLLATE NOCASE,
+  [IdAllegatoPolisweb] TEXT COLLATE NOCASE,
+  [Autore] TEXT COLLATE NOCASE,
+  [OriginalePW] BIT DEFAULT 0,
+  [Scaricato] BIT DEFAULT 0
 );
 CREATE TABLE [StoricoPwErrori] (
   [IdInterrogazione] INT,
@@ -1191,11 +1208,25 @@ CREATE TABLE [StoricoPwErrori] (
 );
 CREATE TABLE [StoricoPwEventi] (
   [IdInterrogazione] INT,
-  [CodPratica] INT
+  [OperazioneEffettuata] SMALLINT,
+  [CodPratica] INT,
+  [IdEvento] INT,
+  [Tipo] TEXT COLLATE NOCASE,
+  [Descrizione] MEMO COLLATE NOCASE,
+  [Data] DATETIME,
+  [DataRegistrazione] DATETIME,
+  [IdDocumento] TEXT COLLATE NOCASE,
+  [AttorePrincipale] TEXT COLLATE NOCASE,
+  [ConvenutoPrincipale] TEXT COLLATE NOCASE
 );
 CREATE TABLE [StoricoPwFascicoliInteressati] (
   [IdInterrogazione] INT,
-  [CodPratica] INT
+  [CodPratica] INT,
+  [NumeroRuolo] TEXT COLLATE NOCASE,
+  [AnnoRuolo] INT,
+  [SubProcedimento] TEXT COLLATE NOCASE,
+  [OperazioneEffettuata] SMALLINT,
+  [RifInterno] TEXT COLLATE NOCASE
 );
 CREATE TABLE [StoricoPwForo] (
   [IdInterrogazione] INT,
