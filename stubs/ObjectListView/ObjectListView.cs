@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace BrightIdeasSoftware
@@ -28,6 +29,7 @@ namespace BrightIdeasSoftware
         private Control editor;
         private Label listaVuota;
         private KeyValuePair<int, bool>? checkBloccato;
+        private MouseButtons tastoIntestazione;
         private CellEditEventArgs modifica;
         private readonly ToolTip suggerimento = new ToolTip();
         private OLVListItem rigaSuggerimento;
@@ -36,6 +38,30 @@ namespace BrightIdeasSoftware
         public ObjectListView()
         {
             View = View.Details;
+            // Mono's ListView raises ColumnClick for any button on its header control; its right
+            // button opens the column menu instead, as in the real control.
+            Control intestazione = typeof(ListView).GetField("header_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this) as Control;
+            if (intestazione != null)
+                intestazione.MouseDown += (s, e) =>
+                {
+                    tastoIntestazione = e.Button;
+                    if (e.Button == MouseButtons.Right && SelectColumnsOnRightClick && SelectColumnsOnRightClickBehaviour != ColumnSelectBehaviour.None)
+                        MenuColonne().Show(intestazione, e.Location);
+                };
+        }
+
+        /// <summary>A menu to show or hide each column (IsVisible), as the real control's header menu.</summary>
+        private ContextMenuStrip MenuColonne()
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            foreach (OLVColumn colonna in AllColumns)
+            {
+                OLVColumn c = colonna;
+                ToolStripMenuItem voce = new ToolStripMenuItem(c.Text) { Checked = c.IsVisible, Enabled = c.Hideable && !(c.IsVisible && Columns.Count == 1) };
+                voce.Click += (s, e) => { c.IsVisible = !c.IsVisible; RebuildColumns(); };
+                menu.Items.Add(voce);
+            }
+            return menu;
         }
 
         #region Events
@@ -61,6 +87,8 @@ namespace BrightIdeasSoftware
         public bool ShowItemCountOnGroups { get; set; }
         public bool SortGroupItemsByPrimaryColumn { get; set; } = true;
         public string EmptyListMsg { get; set; }
+        public bool SelectColumnsOnRightClick { get; set; } = true;
+        public ColumnSelectBehaviour SelectColumnsOnRightClickBehaviour { get; set; } = ColumnSelectBehaviour.InlineMenu;
         // Pure styling of the real control: kept, not drawn.
         public new bool VirtualMode { get; set; }
         public new bool OwnerDraw { get; set; }
@@ -70,8 +98,6 @@ namespace BrightIdeasSoftware
         public bool ShowCommandMenuOnRightClick { get; set; }
         public bool ShowFilterMenuOnRightClick { get; set; }
         public bool ShowHeaderInAllViews { get; set; } = true;
-        public bool SelectColumnsOnRightClick { get; set; }
-        public ColumnSelectBehaviour SelectColumnsOnRightClickBehaviour { get; set; }
         public bool UseFilterIndicator { get; set; }
         public bool UseHotItem { get; set; }
         public bool HeaderUsesThemes { get; set; }
@@ -263,6 +289,18 @@ namespace BrightIdeasSoftware
         #endregion
 
         #region Check boxes
+        /// <summary>Turned on with rows already shown, the rows show their objects' checks.</summary>
+        public new bool CheckBoxes
+        {
+            get { return base.CheckBoxes; }
+            set
+            {
+                if (base.CheckBoxes == value) return;
+                base.CheckBoxes = value;
+                if (Items.Count > 0) BuildList(true);
+            }
+        }
+
         /// <summary>The checked rows: those shown, in their order, then the filtered-out ones.</summary>
         public IList CheckedObjects
         {
@@ -446,7 +484,7 @@ namespace BrightIdeasSoftware
             foreach (var g in gruppi)
             {
                 string titolo = colonna.ConvertGroupKeyToTitle(g.Key);
-                if (ShowItemCountOnGroups) titolo = string.Format("{0} [{1} items]", titolo, g.Count());
+                if (ShowItemCountOnGroups) titolo = string.Format(g.Count() == 1 ? "{0} [{1} item]" : "{0} [{1} items]", titolo, g.Count());
                 ListViewGroup gruppo = new ListViewGroup(titolo);
                 Groups.Add(gruppo);
                 foreach (OLVListItem r in g) r.Group = gruppo;
@@ -559,6 +597,7 @@ namespace BrightIdeasSoftware
             {
                 if (x == null || x == DBNull.Value) return y == null || y == DBNull.Value ? 0 : -1;
                 if (y == null || y == DBNull.Value) return 1;
+                if (x is string && y is string) return string.Compare((string)x, (string)y, StringComparison.CurrentCultureIgnoreCase);
                 if (x.GetType() == y.GetType() && x is IComparable) return ((IComparable)x).CompareTo(y);
                 return string.Compare(x.ToString(), y.ToString(), StringComparison.CurrentCultureIgnoreCase);
             }
@@ -568,6 +607,7 @@ namespace BrightIdeasSoftware
         #region Columns: click to sort, free space, width limits
         protected override void OnColumnClick(ColumnClickEventArgs e)
         {
+            if (tastoIntestazione == MouseButtons.Right) return;
             base.OnColumnClick(e);
             OLVColumn colonna = Columns[e.Column] as OLVColumn;
             if (colonna == null) return;
