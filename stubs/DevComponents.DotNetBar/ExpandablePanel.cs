@@ -32,7 +32,10 @@ namespace DevComponents.DotNetBar
             set { titleText = value ?? ""; Invalidate(); }
         }
 
-        bool Horizontal => CollapseDirection == eCollapseDirection.LeftToRight || CollapseDirection == eCollapseDirection.RightToLeft;
+        // Docked to a side, the panel can only give up its width; docked top or bottom, its height.
+        bool Horizontal => Dock == DockStyle.Left || Dock == DockStyle.Right
+            || (Dock != DockStyle.Top && Dock != DockStyle.Bottom
+                && (CollapseDirection == eCollapseDirection.LeftToRight || CollapseDirection == eCollapseDirection.RightToLeft));
 
         /// <summary>Collapsed, the panel shrinks to its title bar; expanded, it gets its size back.</summary>
         public bool Expanded
