@@ -498,7 +498,7 @@ namespace BrightIdeasSoftware
             List<OLVColumn> colonne = Columns.OfType<OLVColumn>().ToList();
             item.SubItems.Clear();
             item.UseItemStyleForSubItems = true;
-            item.BackColor = UseAlternatingBackColors && indice % 2 == 1 && !AlternateRowBackColor.IsEmpty ? AlternateRowBackColor : BackColor;
+            item.BackColor = !UseAlternatingBackColors || indice % 2 == 0 ? BackColor : AlternateRowBackColor.IsEmpty ? Color.LemonChiffon : AlternateRowBackColor;
             item.ForeColor = ForeColor;
             for (int c = 0; c < colonne.Count; c++)
             {
