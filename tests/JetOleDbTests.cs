@@ -110,6 +110,16 @@ namespace Agenda.Tests
             var tabella = new System.Data.DataTable();
             using (var r = cmd.ExecuteReader()) tabella.Load(r);
             Assert.Equal(4, tabella.Rows.Count);
+            // A reader left open does not stop another connection's write (Jet locks by page).
+            var aperto = cmd.ExecuteReader();
+            aperto.Read();
+            var altro = new Database();
+            altro.Open(_cartella + "/Agenda.mdb");
+            var scrittura = altro.Connection.CreateCommand();
+            scrittura.CommandText = "DELETE FROM LinkParti";
+            Assert.Equal(2, scrittura.ExecuteNonQuery());
+            altro.Close();
+            aperto.Close();
 
             cmd.CommandText = "SELECT Nessuna FROM Tabella";
             var ex = Assert.ThrowsAny<DbException>(() => cmd.ExecuteScalar());

@@ -131,7 +131,7 @@ namespace System.Data.OleDb
             return Esegui(comandi =>
             {
                 for (int i = 0; i < comandi.Count - 1; i++) comandi[i].ExecuteNonQuery();
-                using (var r = new OleDbDataReader(comandi[comandi.Count - 1].ExecuteReader(), null, null))
+                using (var r = new OleDbDataReader(comandi[comandi.Count - 1].ExecuteReader(), null))
                     return r.Read() && r.FieldCount > 0 ? r.GetValue(0) : null;
             });
         }
@@ -140,18 +140,11 @@ namespace System.Data.OleDb
         public new OleDbDataReader ExecuteReader(CommandBehavior behavior) { return (OleDbDataReader)ExecuteDbDataReader(behavior); }
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            var comandi = Prepara();
-            try
+            return Esegui(comandi =>
             {
                 for (int i = 0; i < comandi.Count - 1; i++) comandi[i].ExecuteNonQuery();
-                var ultimo = comandi[comandi.Count - 1];
-                return new OleDbDataReader(ultimo.ExecuteReader(), ultimo, (behavior & CommandBehavior.CloseConnection) != 0 ? Connection : null);
-            }
-            catch (Sqlite.SqliteException ex)
-            {
-                foreach (var c in comandi) c.Dispose();
-                throw new OleDbException(ex.Message, ex);
-            }
+                return new OleDbDataReader(comandi[comandi.Count - 1].ExecuteReader(), (behavior & CommandBehavior.CloseConnection) != 0 ? Connection : null);
+            });
         }
     }
 
@@ -206,45 +199,76 @@ namespace System.Data.OleDb
         protected override void SetParameter(string parameterName, DbParameter value) { _lista[IndexOf(parameterName)] = (OleDbParameter)value; }
     }
 
-    // Values as Jet returns them: Long and counters as Int32, dates as DateTime.
+    // Values as Jet returns them: Long and counters as Int32, dates as DateTime. The rows are read at once
+    // and SQLite's statement ends, so an unfinished reader holds no lock that stops other connections'
+    // writes (Jet locks by page).
     public sealed class OleDbDataReader : DbDataReader
     {
-        private readonly Sqlite.SqliteDataReader _r;
-        private readonly Sqlite.SqliteCommand _comando;
+        private readonly string[] _nomi;
+        private readonly string[] _tipiDb;
+        private readonly Type[] _tipi;
+        private readonly List<object[]> _righe = new List<object[]>();
+        private readonly int _recordsAffected;
         private readonly OleDbConnection _daChiudere;
+        private int _riga = -1;
+        private bool _chiuso;
 
-        internal OleDbDataReader(Sqlite.SqliteDataReader r, Sqlite.SqliteCommand comando, OleDbConnection daChiudere) { _r = r; _comando = comando; _daChiudere = daChiudere; }
-
-        private bool SenzaTipo(int i) { return string.IsNullOrEmpty(_r.GetDataTypeName(i)); }
-
-        public override object GetValue(int i) { return JetSql.Valore(_r.GetValue(i), SenzaTipo(i)); }
-        public override Type GetFieldType(int i)
+        internal OleDbDataReader(Sqlite.SqliteDataReader r, OleDbConnection daChiudere)
         {
-            Type t = _r.GetFieldType(i);
-            if (t == typeof(long)) return typeof(int);
-            if (t == typeof(string) && SenzaTipo(i))
-                try { if (_r.GetValue(i) is string && GetValue(i) is DateTime) return typeof(DateTime); } catch (Exception) { }
-            return t;
+            _daChiudere = daChiudere;
+            using (r)
+            {
+                int n = r.FieldCount;
+                _nomi = new string[n]; _tipiDb = new string[n]; _tipi = new Type[n];
+                for (int i = 0; i < n; i++)
+                {
+                    _nomi[i] = r.GetName(i);
+                    _tipiDb[i] = r.GetDataTypeName(i) ?? "";
+                    _tipi[i] = r.GetFieldType(i) == typeof(long) ? typeof(int) : r.GetFieldType(i);
+                }
+                while (r.Read())
+                {
+                    var valori = new object[n];
+                    for (int i = 0; i < n; i++) valori[i] = JetSql.Valore(r.GetValue(i), _tipiDb[i].Length == 0);
+                    _righe.Add(valori);
+                }
+                _recordsAffected = r.RecordsAffected;
+            }
+            // A column without a declared type (an expression) takes the type of its first value.
+            for (int i = 0; i < _tipi.Length; i++)
+                if (_tipiDb[i].Length == 0)
+                {
+                    var v = _righe.Find(x => !(x[i] is DBNull));
+                    if (v != null) _tipi[i] = v[i].GetType();
+                }
         }
+
+        public override object GetValue(int i) { return _righe[_riga][i]; }
+        public override Type GetFieldType(int i) { return _tipi[i]; }
         public override int GetValues(object[] values)
         {
             int n = Math.Min(values.Length, FieldCount);
-            for (int i = 0; i < n; i++) values[i] = GetValue(i);
+            Array.Copy(_righe[_riga], values, n);
             return n;
         }
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
         public override int Depth { get { return 0; } }
-        public override int FieldCount { get { return _r.FieldCount; } }
-        public override bool HasRows { get { return _r.HasRows; } }
-        public override bool IsClosed { get { return _r.IsClosed; } }
-        public override int RecordsAffected { get { return _r.RecordsAffected; } }
-        public override bool Read() { return _r.Read(); }
-        public override bool NextResult() { return _r.NextResult(); }
-        public override bool IsDBNull(int i) { return _r.IsDBNull(i); }
-        public override string GetName(int i) { return _r.GetName(i); }
-        public override int GetOrdinal(string name) { return _r.GetOrdinal(name); }
-        public override string GetDataTypeName(int i) { return _r.GetDataTypeName(i); }
+        public override int FieldCount { get { return _nomi.Length; } }
+        public override bool HasRows { get { return _righe.Count > 0; } }
+        public override bool IsClosed { get { return _chiuso; } }
+        public override int RecordsAffected { get { return _recordsAffected; } }
+        public override bool Read() { if (_chiuso || _riga >= _righe.Count) return false; return ++_riga < _righe.Count; }
+        public override bool NextResult() { return false; }
+        public override bool IsDBNull(int i) { return GetValue(i) is DBNull; }
+        public override string GetName(int i) { return _nomi[i]; }
+        public override int GetOrdinal(string name)
+        {
+            int i = Array.FindIndex(_nomi, x => string.Equals(x, name, StringComparison.OrdinalIgnoreCase));
+            if (i < 0) throw new IndexOutOfRangeException(name);
+            return i;
+        }
+        public override string GetDataTypeName(int i) { return _tipiDb[i]; }
         public override bool GetBoolean(int i) { return Convert.ToBoolean(GetValue(i)); }
         public override byte GetByte(int i) { return Convert.ToByte(GetValue(i)); }
         public override char GetChar(int i) { return Convert.ToChar(GetValue(i)); }
@@ -252,31 +276,56 @@ namespace System.Data.OleDb
         public override decimal GetDecimal(int i) { return Convert.ToDecimal(GetValue(i)); }
         public override double GetDouble(int i) { return Convert.ToDouble(GetValue(i)); }
         public override float GetFloat(int i) { return Convert.ToSingle(GetValue(i)); }
-        public override Guid GetGuid(int i) { return _r.GetGuid(i); }
+        public override Guid GetGuid(int i) { return (Guid)GetValue(i); }
         public override short GetInt16(int i) { return Convert.ToInt16(GetValue(i)); }
         public override int GetInt32(int i) { return Convert.ToInt32(GetValue(i)); }
         public override long GetInt64(int i) { return Convert.ToInt64(GetValue(i)); }
         public override string GetString(int i) { return (string)GetValue(i); }
-        public override long GetBytes(int i, long dataOffset, byte[] buffer, int bufferOffset, int length) { return _r.GetBytes(i, dataOffset, buffer, bufferOffset, length); }
-        public override long GetChars(int i, long dataOffset, char[] buffer, int bufferOffset, int length) { return _r.GetChars(i, dataOffset, buffer, bufferOffset, length); }
+        public override long GetBytes(int i, long dataOffset, byte[] buffer, int bufferOffset, int length)
+        {
+            var b = (byte[])GetValue(i);
+            if (buffer == null) return b.Length;
+            int n = (int)Math.Max(0, Math.Min(length, b.Length - dataOffset));
+            Array.Copy(b, dataOffset, buffer, bufferOffset, n);
+            return n;
+        }
+        public override long GetChars(int i, long dataOffset, char[] buffer, int bufferOffset, int length)
+        {
+            string t = Convert.ToString(GetValue(i));
+            if (buffer == null) return t.Length;
+            int n = (int)Math.Max(0, Math.Min(length, t.Length - dataOffset));
+            t.CopyTo((int)dataOffset, buffer, bufferOffset, n);
+            return n;
+        }
         public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
+
+        // No key columns, as Jet's provider without CommandBehavior.KeyInfo: DataTable.Load keeps every row.
         public override DataTable GetSchemaTable()
         {
-            // No key columns, as Jet's provider without CommandBehavior.KeyInfo: DataTable.Load keeps every row.
-            DataTable t = _r.GetSchemaTable();
-            foreach (DataRow riga in t.Rows)
-            {
-                if (riga["DataType"] as Type == typeof(long)) riga["DataType"] = typeof(int);
-                riga["IsKey"] = false;
-                riga["IsUnique"] = false;
-            }
+            var t = new DataTable("SchemaTable");
+            t.Columns.Add(SchemaTableColumn.ColumnName, typeof(string));
+            t.Columns.Add(SchemaTableColumn.ColumnOrdinal, typeof(int));
+            t.Columns.Add(SchemaTableColumn.ColumnSize, typeof(int));
+            t.Columns.Add(SchemaTableColumn.NumericPrecision, typeof(short));
+            t.Columns.Add(SchemaTableColumn.NumericScale, typeof(short));
+            t.Columns.Add(SchemaTableColumn.DataType, typeof(Type));
+            t.Columns.Add(SchemaTableColumn.ProviderType, typeof(int));
+            t.Columns.Add(SchemaTableColumn.IsLong, typeof(bool));
+            t.Columns.Add(SchemaTableColumn.AllowDBNull, typeof(bool));
+            t.Columns.Add(SchemaTableOptionalColumn.IsReadOnly, typeof(bool));
+            t.Columns.Add(SchemaTableOptionalColumn.IsRowVersion, typeof(bool));
+            t.Columns.Add(SchemaTableColumn.IsUnique, typeof(bool));
+            t.Columns.Add(SchemaTableColumn.IsKey, typeof(bool));
+            t.Columns.Add(SchemaTableOptionalColumn.IsAutoIncrement, typeof(bool));
+            t.Columns.Add(SchemaTableColumn.BaseColumnName, typeof(string));
+            for (int i = 0; i < FieldCount; i++)
+                t.Rows.Add(_nomi[i], i, -1, DBNull.Value, DBNull.Value, _tipi[i], DBNull.Value, false, true, false, false, false, false, false, _nomi[i]);
             return t;
         }
         public override void Close()
         {
-            if (_r.IsClosed) return;
-            _r.Close();
-            if (_comando != null) _comando.Dispose();
+            if (_chiuso) return;
+            _chiuso = true;
             if (_daChiudere != null) _daChiudere.Close();
         }
         protected override void Dispose(bool disposing) { if (disposing) Close(); base.Dispose(disposing); }
