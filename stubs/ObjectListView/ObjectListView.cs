@@ -48,6 +48,22 @@ namespace BrightIdeasSoftware
                     if (e.Button == MouseButtons.Right && SelectColumnsOnRightClick && SelectColumnsOnRightClickBehaviour != ColumnSelectBehaviour.None)
                         MenuColonne().Show(intestazione, e.Location);
                 };
+            // The column's ToolTipText is the tool tip of its header.
+            PropertyInfo entrata = typeof(ListView).GetProperty("EnteredColumnHeader", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (intestazione == null || entrata == null) return;
+            intestazione.MouseMove += (s, e) =>
+            {
+                OLVColumn colonna = entrata.GetValue(this, null) as OLVColumn;
+                if (colonna == colonnaSuggerimento && rigaSuggerimento == null) return;
+                rigaSuggerimento = null;
+                colonnaSuggerimento = colonna;
+                suggerimento.Hide(intestazione);
+                if (colonna == null || string.IsNullOrEmpty(colonna.ToolTipText)) return;
+                suggerimento.IsBalloon = false;
+                suggerimento.ToolTipTitle = "";
+                suggerimento.Show(colonna.ToolTipText, intestazione, e.X + 12, e.Y + 20, 5000);
+            };
+            intestazione.MouseLeave += (s, e) => { colonnaSuggerimento = null; suggerimento.Hide(intestazione); };
         }
 
         /// <summary>A menu to show or hide each column (IsVisible), as the real control's header menu.</summary>
