@@ -60,7 +60,7 @@ namespace Utilities
             vec.Add(attr_CertigicateV2);
             // Signing time is written in UTC. DerUtcTime uses a two-digit year.
             vec.Add(new Org.BouncyCastle.Asn1.Cms.Attribute(CmsAttributes.SigningTime, new DerSet(new DerUtcTime(DateTime.Now.ToUniversalTime()))));
-            AttributeTable at = new AttributeTable(vec);
+            Org.BouncyCastle.Asn1.Cms.AttributeTable at = new Org.BouncyCastle.Asn1.Cms.AttributeTable(vec);
 
             Org.BouncyCastle.X509.X509Certificate cert = DotNetUtilities.FromX509Certificate(certFirmatario);
             // The OID is rsaEncryption. Together with DigestSha256 it gives SHA256withRSA.

@@ -1,4 +1,5 @@
 using Signature;
+using Signature.Commons;
 using System;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;

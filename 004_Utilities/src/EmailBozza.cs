@@ -203,7 +203,7 @@ namespace Utilities
 
         public static string GetPathFolderAllegati(long IdEmailBozza)
         {
-            return Path.Combine(VariabiliGlobali.strBasePath, "Email\\In preparazione", IdEmailBozza.ToString());
+            return Path.Combine(VariabiliGlobali.strBasePath, "Email/In preparazione", IdEmailBozza.ToString());
         }
 
         public string GetPathRelativoFolderEmlDaCreare()
@@ -211,11 +211,11 @@ namespace Utilities
             string emailRelativePath;
             if (!CodPratica.HasValue)
             {
-                emailRelativePath = @"Email\Inviate";
+                emailRelativePath = @"Email/Inviate";
             }
             else
             {
-                emailRelativePath = Path.Combine(@"Email\Pratiche", 
+                emailRelativePath = Path.Combine(@"Email/Pratiche", 
                     CodPratica.ToString(), "Email inviate");
             }
 

@@ -15,7 +15,6 @@ using System.Globalization;
 
 using Signature;
 using Signature.Commons;
-using Signature.Cades;
 using Signature.Pades;
 
 

@@ -231,7 +231,7 @@ namespace Utilities
 
                 FirmaDigitale.RisultatoProceduraFirma risultato =
                     FirmaDigitale.firmaFile(curr.file, _certificato, FirmaDigitale.SezioneAgenda.Altro, FirmaDigitale.TipoFirma.Nessuna);
-                if (risultato.FirmaApposta == FirmaDigitale.TipoFirmaEffettuata.Errore)
+                if (risultato.FirmaApposta == FirmaDigitale.TipoFirmaEffettuata.Nessuna_PerErrori)
                     return RisultatoFirmaAllegati.Errore;
 
                 if (risultato.FirmaApposta == FirmaDigitale.TipoFirmaEffettuata.Nessuna_AnnullataDaUtente)
