@@ -32,7 +32,18 @@ namespace BrightIdeasSoftware
         public bool Hideable { get; set; } = true;
         public bool Hyperlink { get; set; }
         public bool CheckBoxes { get; set; }
-        public bool HeaderCheckBox { get; set; }
+        private bool headerCheckBox;
+
+        /// <summary>A check box in the header that checks or unchecks every row.</summary>
+        public bool HeaderCheckBox
+        {
+            get { return headerCheckBox; }
+            set
+            {
+                headerCheckBox = value;
+                if (ListView is ObjectListView) ((ObjectListView)ListView).AggiornaDisegno();
+            }
+        }
         public bool FillsFreeSpace { get; set; }
         public int MinimumWidth { get; set; } = -1;
         public int MaximumWidth { get; set; } = -1;

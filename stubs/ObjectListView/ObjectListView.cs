@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 
 namespace BrightIdeasSoftware
 {
@@ -30,6 +31,7 @@ namespace BrightIdeasSoftware
         private Label listaVuota;
         private KeyValuePair<int, bool>? checkBloccato;
         private MouseButtons tastoIntestazione;
+        private readonly Control intestazione;
         private CellEditEventArgs modifica;
         private readonly ToolTip suggerimento = new ToolTip();
         private OLVListItem rigaSuggerimento;
@@ -40,7 +42,7 @@ namespace BrightIdeasSoftware
             View = View.Details;
             // Mono's ListView raises ColumnClick for any button on its header control; its right
             // button opens the column menu instead, as in the real control.
-            Control intestazione = typeof(ListView).GetField("header_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this) as Control;
+            intestazione = typeof(ListView).GetField("header_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this) as Control;
             if (intestazione != null)
                 intestazione.MouseDown += (s, e) =>
                 {
@@ -405,6 +407,7 @@ namespace BrightIdeasSoftware
             }
             OLVListItem item = e.Item as OLVListItem;
             if (item != null) ScriviSpunta(item.RowObject, item.Checked);
+            if (intestazione != null && base.OwnerDraw) intestazione.Invalidate();
             base.OnItemChecked(e);
         }
         #endregion
@@ -470,6 +473,15 @@ namespace BrightIdeasSoftware
             }
             AdattaColonne();
             MostraListaVuota();
+            AggiornaDisegno();
+        }
+
+        /// <summary>The list draws itself where plain ListView can't: images of other cells, header check boxes.</summary>
+        internal void AggiornaDisegno()
+        {
+            List<OLVColumn> colonne = Columns.OfType<OLVColumn>().ToList();
+            base.OwnerDraw = (ShowImagesOnSubItems && colonne.Skip(1).Any(c => c.ImageGetter != null)) || (CheckBoxes && colonne.Any(c => c.HeaderCheckBox));
+            if (intestazione != null) intestazione.Invalidate();
         }
 
         /// <summary>EmptyListMsg, written over the list while it has no rows.</summary>
@@ -524,7 +536,6 @@ namespace BrightIdeasSoftware
             }
             if (colonne.Count > 0) ImpostaImmagine(item, colonne[0].GetImage(riga));
             item.ImmaginiCelle = ShowImagesOnSubItems ? colonne.Select(c => c.GetImage(riga)).ToArray() : null;
-            base.OwnerDraw = ShowImagesOnSubItems && colonne.Skip(1).Any(c => c.ImageGetter != null);
             if (CheckBoxes) item.Checked = IsChecked(riga);
 
             FormatRowEventArgs args = new FormatRowEventArgs { ListView = this, Item = item, RowIndex = indice, DisplayIndex = indice, UseCellFormatEvents = UseCellFormatEvents };
@@ -558,8 +569,20 @@ namespace BrightIdeasSoftware
         #region Images of the other cells (ShowImagesOnSubItems), drawn by the list
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
-            e.DrawDefault = true;
             base.OnDrawColumnHeader(e);
+            OLVColumn colonna = e.Header as OLVColumn;
+            if (colonna == null || !colonna.HeaderCheckBox || !CheckBoxes)
+            {
+                e.DrawDefault = true;
+                return;
+            }
+            // The header check box: checked when every row shown is checked, mixed when some are.
+            int spuntati = filtrati.Cast<object>().Count(IsChecked);
+            CheckBoxState stato = spuntati == 0 ? CheckBoxState.UncheckedNormal : spuntati == filtrati.Count ? CheckBoxState.CheckedNormal : CheckBoxState.MixedNormal;
+            e.DrawBackground();
+            CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(e.Bounds.X + 4, e.Bounds.Y + (e.Bounds.Height - 13) / 2), stato);
+            Rectangle testo = new Rectangle(e.Bounds.X + 20, e.Bounds.Y, Math.Max(0, e.Bounds.Width - 22), e.Bounds.Height);
+            TextRenderer.DrawText(e.Graphics, colonna.Text, e.Font ?? Font, testo, e.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
         }
 
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
