@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Text.RegularExpressions;
 using Sqlite = Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -34,8 +33,6 @@ namespace System.Data.OleDb
         public override void Prepare() { }
         protected override DbParameter CreateDbParameter() { return new OleDbParameter(); }
 
-        static readonly Regex Segnaposto = new Regex(@"@p(\d+)\b");
-
         // The statement's SQLite commands, parameters bound; the caller disposes them.
         private List<Sqlite.SqliteCommand> Prepara()
         {
@@ -52,12 +49,7 @@ namespace System.Data.OleDb
             {
                 var c = new Sqlite.SqliteCommand(sql, Connection.Interna);
                 if (Transaction != null) c.Transaction = Transaction.Interna;
-                var fatti = new HashSet<int>();
-                foreach (Match m in Segnaposto.Matches(sql))
-                {
-                    int i = int.Parse(m.Groups[1].Value);
-                    if (fatti.Add(i)) c.Parameters.AddWithValue("@p" + i, JetSql.ValoreParametro(_parameters[i].Value));
-                }
+                for (int i = 0; i < mappa.Count; i++) c.Parameters.AddWithValue("@p" + i, JetSql.ValoreParametro(_parameters[i].Value));
                 comandi.Add(c);
             }
             return comandi;
