@@ -415,19 +415,19 @@ namespace PCTAlbero
                         {
                             nome._elemento._nMinimo = 0;
                             nome._elemento.nStato = PCTLib.Elemento.Stato.SEGNAPOSTO;
-                            nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.ENTE);
+                            nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.PG_Ente);
                         }
                         else if(NaturaGiuridica.IsSocieta(_elemento.sValore))
                         {
                             nome._elemento._nMinimo = 0;
                             nome._elemento.nStato = PCTLib.Elemento.Stato.SEGNAPOSTO;
-                            nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.SOCIETA);
+                            nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.PG_Societa);
                         }
                         else
                         {
                             nome._elemento._nMinimo = 1;
                             nome._elemento.nStato = PCTLib.Elemento.Stato.USATO;
-                            nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.COSMOPARTE);
+                            nome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.PersonaFisica);
                         }
 
                         nome.aggiornaAbilitazioni();

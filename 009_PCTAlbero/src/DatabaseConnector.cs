@@ -426,7 +426,7 @@ namespace PCTAlbero
                     // Only CLIENTE parties can become the case holder. They do so only when no
                     // LinkParti row yet has CodTipoUtente=2 with IntestatarioPratica=1 for the
                     // case.
-                    if (TipologiaUtente == VariabiliGlobali.TipoUtente.CLIENTE)
+                    if (TipologiaUtente == VariabiliGlobali.TipoUtente.Cliente)
                     {
                         string QueryIntest = "SELECT COUNT(*) FROM LinkParti WHERE CodTipoUtente=2 AND IntestatarioPratica=1 AND CodPratica=" + nCodPratica;
                         OleDbCommand dbComandoIntest = new OleDbCommand(QueryIntest, Connessione);
@@ -1087,7 +1087,7 @@ namespace PCTAlbero
                 bool done = false;
                 // The settings flag makes the conversion run once. It is set only after the loop
                 // finishes.
-                SettingsDB.GetParamConfig_Boolean(ref done, Utilities.VarUtilities.ParametriDB.ConvertitoIdAlleToRefXml);
+                SettingsDB.GetParamConfig_Boolean(ref done, Utilities.VarUtilities.ParametriDB.ConversioneOneTime_IdAllegatoPct);
                 if (!done)
                 {
                     string query = "SELECT PctAllegati.IdPct, PctAllegati.ID, PCT.CodPratica, PCT.Path FROM PctAllegati LEFT JOIN PCT ON (PctAllegati.IdPct = PCT.IdPct) " +
@@ -1114,7 +1114,7 @@ namespace PCTAlbero
                             }
                         }
                     }
-                    SettingsDB.SetParamConfig(Utilities.VarUtilities.ParametriDB.ConvertitoIdAlleToRefXml, true.ToString());
+                    SettingsDB.SetParamConfig(Utilities.VarUtilities.ParametriDB.ConversioneOneTime_IdAllegatoPct, true.ToString());
                 }
             }
             catch (Exception ex)

@@ -258,13 +258,13 @@ namespace PCTAlbero
                         FirmaDigitale.ChiediSmartCardUtente(firmatario.Nominativo);
                     }
 
-                    cert = FirmaDigitale.GetCertificatoFirma(ref eccezioneAnnullamento);
+                    cert = FirmaDigitale.GetCertificatoFirma(out eccezioneAnnullamento);
                     if (eccezioneAnnullamento)
                         return GestioneAnnullatoDallutente();
 
                     if (cert == null)
                     {
-                        if (VariabiliGlobali.OpzioniFirma.TipoFirma == VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.SoftwareEsterno)
+                        if (VariabiliGlobali.OpzioniFirma.TipoFirma == VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Nuovo_Pkcs11)
                             return GestioneAnnullatoDallutente();
                         else
                             return GestioneCertificatoNonTrovato();

@@ -1458,7 +1458,7 @@ namespace PCTAlbero
                             Elemento UfficioSentenza = Provvedimento.getAttributo("ufficio", false);
                             if (UfficioSentenza != null && !string.IsNullOrWhiteSpace(UfficioSentenza.sValore))
                             {
-                                Codifica.UfficioGiudiziario ufficioGiudiziario = Codifica.UfficioGiudiziario.getFromCertificato(UfficioSentenza.sValore);
+                                Utilities.Codifica.UfficioGiudiziario ufficioGiudiziario = Utilities.Codifica.UfficioGiudiziario.getFromCertificato(UfficioSentenza.sValore);
                                 if (ufficioGiudiziario != null)
                                 {
                                     dati_vari += AppendPrefixUfficio(ufficioGiudiziario.Nome);
@@ -1517,7 +1517,7 @@ namespace PCTAlbero
                             Elemento UfficioDecre = NumOAnnoCausa.getAttributo("ufficio", false);
                             if (UfficioDecre != null && !string.IsNullOrWhiteSpace(UfficioDecre.sValore))
                             {
-                                Codifica.UfficioGiudiziario ufficioGiudiziario = Codifica.UfficioGiudiziario.getFromCertificato(UfficioDecre.sValore);
+                                Utilities.Codifica.UfficioGiudiziario ufficioGiudiziario = Utilities.Codifica.UfficioGiudiziario.getFromCertificato(UfficioDecre.sValore);
                                 if (ufficioGiudiziario != null)
                                 {
                                     dati_vari += AppendPrefixUfficio(ufficioGiudiziario.Nome);
@@ -1546,7 +1546,7 @@ namespace PCTAlbero
                         Elemento UfficioGiudiziario = DataSentenza.getAttributo("ufficio", false);
                         if (UfficioGiudiziario != null && !string.IsNullOrWhiteSpace(UfficioGiudiziario.sValore))
                         {
-                            Codifica.UfficioGiudiziario ufficioGiudiziario = Codifica.UfficioGiudiziario.getFromCertificato(UfficioGiudiziario.sValore);
+                            Utilities.Codifica.UfficioGiudiziario ufficioGiudiziario = Utilities.Codifica.UfficioGiudiziario.getFromCertificato(UfficioGiudiziario.sValore);
                             if (ufficioGiudiziario != null)
                             {
                                 dati_vari += AppendPrefixUfficio(ufficioGiudiziario.Nome);

@@ -535,7 +535,7 @@ namespace PCTAlbero
             // Only the first chosen file becomes the atto.
             if (arFilesSelezionati.Length > 0)
             {
-                FileInfo[] bf = Utilita.GetFileInfos(arFilesSelezionati);
+                FileInfo[] bf = Utilita.GetFileInfos(arFilesSelezionati).ToArray();
                 SalvaInLocaleAttoPrincipale(bf.First());
             }
         }

@@ -91,7 +91,7 @@ namespace PCTAlbero
         private Panel PnlAllegati;
         private Panel PnlNir;
         public System.Windows.Forms.CheckBox _chkEscludiProcuraLiti;
-        public CheckBox _chkEscludiNIR;
+        public System.Windows.Forms.CheckBox _chkEscludiNIR;
         private ToolBarButton _btAllegatoEmailRicevuta;
         private ToolBarButton _btnAllegatoRicevutaNotificazione;
         private ToolBarButton _btnSoggettiNotificati;

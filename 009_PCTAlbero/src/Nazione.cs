@@ -186,7 +186,7 @@ namespace PCTAlbero
                 if ((comboProvince != null) && (comboProvince is Provincia))
                 {   
                     // Only ITALIA loads the Italian list; every other name loads the foreign list.
-                    Provincia.TipoProvince TipoProvinceDaCaricare = NomeNazione == ComuniEStati.ITALIA ? Provincia.TipoProvince.ItalianeE : Provincia.TipoProvince.Estere;
+                    Provincia.TipoProvince TipoProvinceDaCaricare = NomeNazione == ComuniEStati.ITALIA ? Provincia.TipoProvince.SoloItaliane : Provincia.TipoProvince.SoloEstere;
 
                     Provincia comboProvincia = (Provincia)comboProvince;
                     // Reloads only when the list kind changes, so moving between two foreign

@@ -844,7 +844,7 @@ namespace PCTAlbero
                  //fatto dalla natura giuridica
                 if (NaturaGiuridica.IsSocieta(sNaturaGiur))
                 {
-                    contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.sociale);
+                    contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.PG_Societa);
                     if (contrNome.eliminabile())
                     {
                         contrNome.elimina(true, false,true);
@@ -852,7 +852,7 @@ namespace PCTAlbero
                 }
                 else if (NaturaGiuridica.IsEnte(sNaturaGiur))
                 {
-                    contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.nonsociale);
+                    contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.PG_Ente);
                     if (contrNome.eliminabile())
                     {
                         contrNome.elimina(true, false,true);
@@ -860,7 +860,7 @@ namespace PCTAlbero
                 }
                 else
                 {
-                    contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.fisica);
+                    contrNome._elemento.SetStatoCheckBox(NaturaGiuridica.Tipo.PersonaFisica);
                     if (sNome != null && elNome.nStato == Elemento.Stato.SEGNAPOSTO)
                     {
                         contrNome.aggiungi();
@@ -1119,46 +1119,46 @@ namespace PCTAlbero
             // An explicit legal status wins. Without one, a 16-character tax code means a natural
             // person and anything else is treated as a company. So a party with only a VAT number
             // is saved as sociale.
-            NaturaGiuridica.Tipo natGiur = NaturaGiuridica.Tipo.fisica;
+            NaturaGiuridica.Tipo natGiur = NaturaGiuridica.Tipo.PersonaFisica;
             if (!String.IsNullOrWhiteSpace(_natGiur))
             {
                 if (NaturaGiuridica.IsEnte(_natGiur))
                 {
-                    natGiur = NaturaGiuridica.Tipo.nonsociale;
+                    natGiur = NaturaGiuridica.Tipo.PG_Ente;
                 }
                 else if (NaturaGiuridica.IsSocieta(_natGiur))
                 {
-                    natGiur = NaturaGiuridica.Tipo.sociale;
+                    natGiur = NaturaGiuridica.Tipo.PG_Societa;
                 }
             }
             else if (_codiceFiscale.Length == 16) // Persona Fisica
             {
-                natGiur = NaturaGiuridica.Tipo.fisica;
+                natGiur = NaturaGiuridica.Tipo.PersonaFisica;
             }
             else // Impresa: può essere solo sociale o enti
             {
-                natGiur = NaturaGiuridica.Tipo.sociale;
+                natGiur = NaturaGiuridica.Tipo.PG_Societa;
             }
 
             // Nel caso in cui non ci fosse naturagiuridica deduco il valore dai dati a disposizione.
             if (String.IsNullOrWhiteSpace(_natGiur))
             {
-                if (natGiur == NaturaGiuridica.Tipo.fisica)
+                if (natGiur == NaturaGiuridica.Tipo.PersonaFisica)
                 {
                     _natGiur = NaturaGiuridica.NatGiur_PFI.Codice;
                 }
-                else if (natGiur == NaturaGiuridica.Tipo.sociale)
+                else if (natGiur == NaturaGiuridica.Tipo.PG_Societa)
                 {
                     _natGiur = NaturaGiuridica.NatGiur_SOC.Codice;
                 }
-                else if (natGiur == NaturaGiuridica.Tipo.nonsociale)
+                else if (natGiur == NaturaGiuridica.Tipo.PG_Ente)
                 {
                     _natGiur = NaturaGiuridica.NatGiur_ENP.Codice;
                 }
             }
 
             PCTLib.Elemento elNome = this._elemento.getElemento("nome", true);
-            if (natGiur == NaturaGiuridica.Tipo.fisica && (elNome == null || String.IsNullOrWhiteSpace(elNome.sValore)))
+            if (natGiur == NaturaGiuridica.Tipo.PersonaFisica && (elNome == null || String.IsNullOrWhiteSpace(elNome.sValore)))
             {
                 MessageBox.Show("Per salvare una Persona Fisica nella rubrica è necessario inserire il nome");
                 return;
@@ -1177,7 +1177,7 @@ namespace PCTAlbero
 
             // Every role other than the plaintiff party is saved as Convenuto.
             Utilities.VariabiliGlobali.TipoUtente tipoPer = (this._elemento.sNome == this.guida.documento.categoria.ParteAttore) ?
-                Utilities.VariabiliGlobali.TipoUtente.Attore : Utilities.VariabiliGlobali.TipoUtente.Convenuto;
+                Utilities.VariabiliGlobali.TipoUtente.Cliente : Utilities.VariabiliGlobali.TipoUtente.Controparte;
 
             DatabaseConnector dbConnect = new DatabaseConnector(true);
             // _codiceUtente is passed by ref so the code of the record written comes back. Later
@@ -1207,11 +1207,11 @@ namespace PCTAlbero
             Utilities.VariabiliGlobali.TipoUtente persona = 0;
             if (this._elemento.sNome == this.guida.documento.categoria.ParteAttore)
             {
-                persona = Utilities.VariabiliGlobali.TipoUtente.Attore;
+                persona = Utilities.VariabiliGlobali.TipoUtente.Cliente;
             }
             else if (this._elemento.sNome == this.guida.documento.categoria.ControParteConvenuto)
             {
-                persona = Utilities.VariabiliGlobali.TipoUtente.Convenuto;
+                persona = Utilities.VariabiliGlobali.TipoUtente.Controparte;
             }
             DatabaseConnector dbConn = new DatabaseConnector(true);
             dbConn.execLinkParte(persona, this.guida.Dati.CodPratica, _codiceUtente);

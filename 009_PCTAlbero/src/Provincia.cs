@@ -10,8 +10,8 @@ namespace PCTAlbero
 {
 	public partial class Provincia : Controllo
 	{
-		protected static readonly IList<Codifica.Provincia> PROVINCE_ITALIANE = ComuniEStati.getProvince(true, false);
-		protected static readonly IList<Codifica.Provincia> PROVINCE_ESTERE   = ComuniEStati.getProvince(false,true);
+		protected static readonly IList<Utilities.Codifica.Provincia> PROVINCE_ITALIANE = ComuniEStati.getProvince(true, false);
+		protected static readonly IList<Utilities.Codifica.Provincia> PROVINCE_ESTERE   = ComuniEStati.getProvince(false,true);
 
 		internal enum TipoProvince
 		{
@@ -40,7 +40,7 @@ namespace PCTAlbero
 			
 			if(TipologiaFiltro == TipoProvince.SoloItaliane)
 			{
-				foreach(Codifica.Provincia pr in PROVINCE_ITALIANE)
+				foreach(Utilities.Codifica.Provincia pr in PROVINCE_ITALIANE)
 				{
 					// Each item reads "CODE – name", and the change handler stores its first two
 					// characters as the value.
@@ -49,7 +49,7 @@ namespace PCTAlbero
 			}
 			else if(TipologiaFiltro == TipoProvince.SoloEstere)
 			{
-				foreach(Codifica.Provincia pr in PROVINCE_ESTERE)
+				foreach(Utilities.Codifica.Provincia pr in PROVINCE_ESTERE)
 				{
 					_comboProvincia.Items.Add(pr.sigla.ToUpper() + " – " + pr.nome);
 				}

@@ -9,7 +9,6 @@ namespace PCTAlbero
 
 	using Utilities;
 	
-	using Message=AlberoDiCompilazione.Message;
 
 
 	/// <summary>

@@ -8,7 +8,6 @@ namespace PCTAlbero
 	using Utilities;
 
 
-	using Message=AlberoDiCompilazione.Message;
 
 
 	/// <summary>

@@ -8,7 +8,6 @@ namespace PCTAlbero
 	using PCTLib;
 	using Utilities;
 
-	using Message=AlberoDiCompilazione.Message;
 
 
 	/// <summary>

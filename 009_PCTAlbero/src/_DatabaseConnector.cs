@@ -60,6 +60,21 @@ namespace PCTAlbero
         PIGNORAMENTO = 3
     }
 
+    public static class TipoNIRExtensions
+    {
+        /// <summary>Il modo in cui il procedimento è introdotto, come lo scrive la NIR</summary>
+        public static string ToText(this TipoNIR Tipo)
+        {
+            switch (Tipo)
+            {
+                case TipoNIR.RICORSO: return "Ricorso";
+                case TipoNIR.CITAZIONE: return "Citazione";
+                case TipoNIR.PIGNORAMENTO: return "Pignoramento";
+                default: return "";
+            }
+        }
+    }
+
     internal enum TipoPersonaggio
     {
         Parte = 0,

@@ -57,7 +57,7 @@ namespace PCTLib
         /// Trasforma il tipo RegistroPEC (applicazione interna presente nelle impostazioni di Agenda) in
         /// RegistroPecMinisteriale
         /// </summary>
-        public static SoggettoNotificato.RegistroPecMinisteriale GetRegistroPecMinisteriale(RegistroPEC registroPecInternoDiAgenda)
+        public static SoggettoNotificato.RegistroPecMinisteriale GetRegistroPecMinisteriale(this RegistroPEC registroPecInternoDiAgenda)
         {
             // The internal ids do not match the ministerial enum values, for example internal 1
             // maps to RegInde (3); 4 and 5 both map to Altro, so the conversion cannot be
