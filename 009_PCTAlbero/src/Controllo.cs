@@ -267,7 +267,7 @@ namespace PCTAlbero
 		/// <param name="albero">Guida dell'albero.</param>
 		/// <param name="isXSChoiceComplesso">Indica se il controllo appartiene ad un choice complesso.</param>
 		/// <returns>Il controllo creato.</returns>
-		public static Controllo crea(Elemento elemento, TreeNodeCollection nodi, int nPos, SequenceToplevel parent, GuidaAdAlbero albero, bool isXSChoiceComplesso)
+		public static Controllo crea(Elemento elemento, TreeNodeCollection nodi, int nPos, SequenceToplevel parent, GuidaAdAlbero albero, bool isXSChoiceComplesso = false)
 		{
 			// Step one rewrites the model (state, minimum, nillable flags, type) from category,
 			// document and rule flags. Step two picks the control class. The tweaks must run first

@@ -15,6 +15,11 @@ namespace PCTAlbero
     /// </summary>
     public class DatabaseConnector
     {
+        /// <summary>
+        /// Colonne delle righe di FiltroAtti, separate da "|": categoria, sezione, campo della scelta, scelte ammesse
+        /// </summary>
+        public enum Filtro { Categoria_col, Sezione_col, CampoScelta_col, Scelte_col }
+
         private OleDbConnection Connessione;   //Oggetto di tipo Connessione
         private OleDbCommand ComandoSql;       //Comando sql
         private OleDbDataReader Row;           //Riga Datareader

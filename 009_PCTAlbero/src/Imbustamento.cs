@@ -128,7 +128,7 @@ namespace PCTAlbero
 
             // IdColListFirmatari must exist before SetLayout reads it.
             InizializzaListViewLayout();
-            LayoutListView.SetLayout(LayoutListView.Liste.FlvImbustamento_Firmatari, _FlvFirmatari, IdColListFirmatari);
+            LayoutListView.SetLayout(LayoutListView.Liste.Pct_ImbustamentoFirmatari, _FlvFirmatari, IdColListFirmatari);
             this.Dock = DockStyle.Fill; //serve per il tentativo di non far sovrapporre il combo atti-firma
 
             this._cmbRuolo.SelectedIndex = 0;
@@ -461,7 +461,7 @@ namespace PCTAlbero
             _FlvFirmatari.ClearObjects();
             _FlvFirmatari.SetObjects(ListaAvvocati);
 
-            if (!LayoutListView.HasSortingLayout(LayoutListView.Liste.FlvImbustamento_Firmatari))
+            if (!LayoutListView.HasSortingLayout(LayoutListView.Liste.Pct_ImbustamentoFirmatari))
             {
                 if (RicaricatoListaDaZero)
                     _FlvFirmatari.Sort(ColFirmatariNominativo, SortOrder.Ascending);
@@ -1213,7 +1213,7 @@ namespace PCTAlbero
                 this._txtAttoPrincipale.Text = _albero.attoPDF;
             }
             AggiornaLayoutAttoPrincipale();
-            LayoutListView.SaveLayout(LayoutListView.Liste.FlvImbustamento_Firmatari, _FlvFirmatari, IdColListFirmatari);
+            LayoutListView.SaveLayout(LayoutListView.Liste.Pct_ImbustamentoFirmatari, _FlvFirmatari, IdColListFirmatari);
         }
 
         private void AggiornaLayoutAttoPrincipale()

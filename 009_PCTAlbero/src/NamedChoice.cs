@@ -451,7 +451,7 @@ namespace PCTAlbero
       }
 
       // eventi
-      public void comboChoiceSelectedIndexChanged( Object sender, EventArgs e ) {
+      public void comboChoiceSelectedIndexChanged( Object sender, EventArgs args ) {
 
          // The growth is measured against this height. E.g. if hOld is 22 and _pnDisabilitabile
          // reaches 142, Parent and _parent each grow by 120.

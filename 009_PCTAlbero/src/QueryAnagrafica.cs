@@ -129,7 +129,7 @@ namespace PCTAlbero
                     _btFiltroPratica.Pushed = _guida.Dati.FunzionalitàPraticheDisponibile;
                 }
                 InizializzaListViewLayout();
-                LayoutListView.SetLayout(LayoutListView.Liste.Anagrafica, _listview, IdColListView);
+                LayoutListView.SetLayout(LayoutListView.Liste.Pct_QueryAnagrafica, _listview, IdColListView);
                 layoutInizializzato = true;
             }
         }
@@ -1312,7 +1312,7 @@ namespace PCTAlbero
         {
             // Saves column widths and order on every visibility change, including when the panel
             // is hidden.
-            LayoutListView.SaveLayout(LayoutListView.Liste.Anagrafica, _listview, IdColListView);
+            LayoutListView.SaveLayout(LayoutListView.Liste.Pct_QueryAnagrafica, _listview, IdColListView);
         }
 
         private void _listview_MouseDoubleClick(object sender, MouseEventArgs e)
