@@ -101,7 +101,7 @@ namespace PCTAlbero
             string error = "";
             if (DatiOk(strNome, strCognome, LuogoDiNascita, sesso, ref error))
 			{
-				string strCodiceFisc = CodiceFiscale.CalcolaCodiceFiscale(strNome, strCognome,
+				string strCodiceFisc = Utilities.CodiceFiscale.CalcolaCodiceFiscale(strNome, strCognome,
 					dataNascita.Value, sesso, LuogoDiNascita,
 					siglaProv);
 
@@ -136,7 +136,7 @@ namespace PCTAlbero
 
         private void caricaComuni(string Prov)
         {
-            var lstComuni = from c in ComuniEStati.getComuni(Prov) orderby c.nome select c;
+            var lstComuni = from c in ComuniEStati.getComuni(Prov, null) orderby c.nome select c;
 
             BindingSource csource = new BindingSource(lstComuni, null);
 
@@ -177,7 +177,7 @@ namespace PCTAlbero
 
         private void cmbProvince_SelectedIndexChanged(object sender, EventArgs e)
         {
-            caricaComuni(((Provincia)this.cmbProvince.SelectedItem).sigla);
+            caricaComuni(((Utilities.Codifica.Provincia)this.cmbProvince.SelectedItem).sigla);
         }
 
         private void cmbComuni_SelectedIndexChanged(object sender, EventArgs e)

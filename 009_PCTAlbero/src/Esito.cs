@@ -54,6 +54,16 @@ namespace PCTAlbero
         }
 
         /// <summary>
+        /// Il messaggio che elenca le tipologie degli allegati inseriti che l'atto scelto non consente; vuoto se sono tutte consentite
+        /// </summary>
+        private string ControllaTipologieAllegati(List<Imbustamento.TipologieAllegatiDoc> TipologieConsentite)
+        {
+            List<string> NonConsentite = _albero.GetAllegatiVisibiliInGriglia().Select(All => All.Tipologia).Distinct()
+                .Where(Tipo => !TipologieConsentite.Any(Consentita => Consentita.Tipo == Tipo)).Select(Tipo => Tipo.GetNomeTipo()).ToList();
+            return NonConsentite.Count == 0 ? "" : "L'atto scelto non consente allegati di tipo:\n" + string.Join("\n", NonConsentite);
+        }
+
+        /// <summary>
         /// Verifica se ci sono tipologie di Allegati non permessi tra quelli inseriti nella busta
         /// </summary>
         /// <param name="TipologieDiAllegatiConsentitePerQuestoTipoDiAtto"> il tipo di atto che l'utente sta inviando</param>
@@ -615,7 +625,7 @@ namespace PCTAlbero
                     // attached to the certified e-mail.
                     foreach (System.IO.FileInfo FI in ((System.IO.FileInfo[])(e.Result)))
                         daSpedire.Add(FI);
-                    _albero._albero.Nodes[GuidaAdAlbero.POS_Esito].ImageIndex = (int)GuidaAdAlbero.IconaBustaPCT.Atto_Imbustamento_Terminato_Successo;
+                    _albero._albero.Nodes[GuidaAdAlbero.POS_Esito].ImageIndex = 2 * GuidaAdAlbero.POS_Esito;
                     _imgFinale.Image = Risultato_Successo;
                     _imgFinale.Visible = true;
                     _btnInviaEmail.Enabled = true;

@@ -511,8 +511,8 @@ namespace PCTAlbero
             TxtCodiceFiscale.Text = TxtCodiceFiscale.Text.Trim();
             TxtIndirizzoPec.Text = TxtIndirizzoPec.Text.Trim();
             //verifico codice fiscale valido
-            if (!CodiceFiscale.VerificaCFPIva(TxtCodiceFiscale.Text, true) &&
-                !CodiceFiscale.VerificaCFPIva(TxtCodiceFiscale.Text, false))
+            if (!Utilities.CodiceFiscale.VerificaCFPIva(TxtCodiceFiscale.Text, true) &&
+                !Utilities.CodiceFiscale.VerificaCFPIva(TxtCodiceFiscale.Text, false))
             {
                 ErrorProv.SetError(TxtCodiceFiscale, "Codice fiscale non valido");
                 TxtCodiceFiscale.Focus();

@@ -91,7 +91,7 @@ namespace PCTAlbero
             // Immobile, under each property's current certification, or the children of Beni.
             if (guida.documento.name == "PeriziaImmobiliare")
             {
-                List<Elemento> arr = guida.documento.radice.getElementi("Immobile", true);
+                System.Collections.Generic.List<Elemento> arr = guida.documento.radice.getElementi("Immobile", true);
                 Elemento elemTemp;
                 foreach (Elemento immobile in arr)
                 {
@@ -106,7 +106,7 @@ namespace PCTAlbero
                 Elemento relazioneNotarile = guida.documento.radice.getElemento("relazioneNotarile", false);
                 if (relazioneNotarile != null)
                 {
-                    List<Elemento> arr = relazioneNotarile.getElementi("Immobile", true);
+                    System.Collections.Generic.List<Elemento> arr = relazioneNotarile.getElementi("Immobile", true);
                     Elemento elemTemp;
                     foreach (Elemento immobile in arr)
                     {
