@@ -241,7 +241,7 @@ namespace PolisWeb
             info.urnRegistroConsultazioni = queryCorrente.registro.Urn;
             info.paramRegistro = ""; //Non specificato
             info.role = queryCorrente.ruolo;
-            info.host = "https://ext.processotelematico.giustizia.it/pda/pycons/";
+            info.host = Utilities.ParametriConfig.Leggi("polisweburl", "https://ext.processotelematico.giustizia.it/pda/pycons/");
             // Throws when the office has no district, because the request path is built from the
             // district.
             if (String.IsNullOrWhiteSpace(queryCorrente.ufficio.Distretto))
