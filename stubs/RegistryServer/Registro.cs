@@ -40,8 +40,9 @@ namespace RegistryServer
 {
     public class Registro
     {
-        private readonly XmlDocument _dati = new XmlDocument();
-        private readonly string _cartella;
+        private XmlDocument _dati;
+        private readonly string _file, _cartella;
+        private DateTime _letto;
 
         /// <summary>sicc:name → the case's children giving the rows ("" the case itself) and the date `dal`/`al` bound.</summary>
         private static readonly Dictionary<string, string[]> Servizi = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
@@ -84,14 +85,27 @@ namespace RegistryServer
 
         public Registro(string fileDati)
         {
-            _dati.XmlResolver = null;
-            _dati.Load(fileDati);
-            _cartella = Path.GetDirectoryName(Path.GetFullPath(fileDati));
+            _file = Path.GetFullPath(fileDati);
+            _cartella = Path.GetDirectoryName(_file);
+            Leggi();
+        }
+
+        /// <summary>Reads the data file, again whenever it has changed since: an edited registry is answered at once.</summary>
+        private void Leggi()
+        {
+            if (_dati != null && File.GetLastWriteTimeUtc(_file) == _letto)
+                return;
+            var dati = new XmlDocument();
+            dati.XmlResolver = null;
+            _letto = File.GetLastWriteTimeUtc(_file);
+            dati.Load(_file);
+            _dati = dati;
         }
 
         public byte[] Rispondi(string percorso, string corpo, out int stato)
         {
             stato = 200;
+            lock (this) Leggi();
             string[] segmenti = percorso.Split('?')[0].Trim('/').Split('/');
             XmlDocument richiesta = new XmlDocument();
             richiesta.XmlResolver = null;
