@@ -25,7 +25,7 @@
 // name). A row is the office's code (idUfficio), the case's attributes (anno/numero also as
 // annoRuolo/numeroRuolo) and the child's. Each non-empty sicc:value filters the rows that carry a
 // property of its name (same value, numbers compared as numbers); `dal`/`al` bound the service's date,
-// `xxxDal`/`xxxAl` the property xxx; a value no row property names filters nothing.
+// `xxxDal`/`xxxAl` the property xxx; a value no row property names, or a date before 1900, filters nothing.
 // An office missing from the file gets a SOAP fault (HTTP 500), as a server refusing the group.
 using System;
 using System.Collections.Generic;
@@ -224,6 +224,9 @@ namespace RegistryServer
         private static bool Soddisfa(Dictionary<string, string> riga, string[] valore, string campoData)
         {
             string nome = valore[0];
+            // A date field the program leaves unset goes out as 01/01/0001: it asks nothing.
+            if (valore[1] == "date" && Data(valore[2]).Year < 1900)
+                return true;
             if (valore[1] == "date" && (nome == "dal" || nome == "al" || nome.EndsWith("Dal") || nome.EndsWith("Al")))
             {
                 bool dal = nome == "dal" || nome.EndsWith("Dal");
