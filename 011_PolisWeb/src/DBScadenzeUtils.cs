@@ -357,7 +357,7 @@ namespace PolisWeb
                 formPolisWeb.DBManager.Command.Parameters.Clear();
                 formPolisWeb.DBManager.Command.Parameters.AddWithValue("@codPratica", codPratica);
                 formPolisWeb.DBManager.Command.Parameters.AddWithValue("@CodTipoScadenza", Utilities.TipoScadenza.UDIENZA.CodTipoScadenza);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("@Stato", (short)AgendaDatabase.Scadenza.StatoScadenza.Annullata);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("@Stato", (short)Utilities.VarUtilities.StatoScadenza.Annullata);
                 DataTable precCommandtable = formPolisWeb.DBManager.RiempiDataTable(true);
                 foreach (DataRow riga in precCommandtable.Rows)
                 {

@@ -3378,4 +3378,19 @@ namespace CassTypes
     }
 
     #endregion
+
+    /// <summary>
+    /// Parametri per l'elenco dei ricorsi penali; come QC_Ricorsi_params ma con il filtro sulla
+    /// data di iscrizione al posto di quella di deposito.
+    /// </summary>
+    public class QP_Ricorsi_params : WebServicesTypes.Parametri
+    {
+        public string NRG;
+        public string NRGREALE;
+        public System.Nullable<System.DateTime> DATAUD_DA;
+        public System.Nullable<System.DateTime> DATAUD_AL;
+        public System.Nullable<System.DateTime> DATAISCR_DA;
+        public System.Nullable<System.DateTime> DATAISCR_AL;
+        public string DETDIFEN;
+    }
 }

@@ -431,6 +431,24 @@ namespace WebServicesTypes
         public NumeroCivile numeroCivile;
     }
 
+    /// <summary>
+    /// Una parte del fascicolo (riga delle subRows del profilo o dell'elenco parti).
+    /// </summary>
+    public class InfoParte : Parametri
+    {
+        public string idParte;
+        public string tipo;
+        public string descrizione;
+        public string nome;
+        public string cognome;
+        public string codice;
+        public string codiceFiscale;
+        public string codiceFiscaleParte;
+        public string avvocato;
+        public DateTime dataNascita;
+        public bool HasOmonimo;
+    }
+
     public class ElencoParti : Parametri
     {
         public string idParte;
