@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CassTypes;
+using DownloadDocumento_params = CassTypes.DownloadDocumento_params;
 using static PolisWeb.VarPolisWeb;
 using PolisWeb.Interrogazioni;
 using WebServicesTypes;

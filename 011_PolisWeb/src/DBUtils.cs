@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using WebServicesTypes;
 using SigpTypes;
 using Utilities;
-using Utilities.Commons;
 using Utilities.Codifica;
 using Utilities.StoricoPw;
 using static Utilities.StoricoPw.Commons;
@@ -255,7 +254,7 @@ namespace PolisWeb
         //-----------------------------------------------
         public static string GetCodPratica(Parametri infoObj, PolisWeb.Interrogazioni.Polisquery polisquery)
         {
-            Pratica DatiFascicolo = infoObj.GetDatiFascicolo();
+            VarPolisWeb.Pratica DatiFascicolo = infoObj.GetDatiFascicolo();
 
             if (infoObj is EventoFascicoloRicercaAgenda || infoObj is InfoScadenzeEsecuzioniCivili)
             {
@@ -306,7 +305,7 @@ namespace PolisWeb
                     if (ID > 0)
                     {
                         ModificheFascicolo StoricoFascicolo = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
-                        StoricoFascicolo.EventiInseriti.Add(new EventoPratica(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID, Operazione.Inserimento, Convert.ToInt64(Evento.CodPratica), ID, Tipo, Descrizione, Evento.Data, Evento.DataRegistrazione, IDDocumento, AttorePrincipale, ConvenutoPrincipale));
+                        StoricoFascicolo.EventiInseriti.Add(new EventoPratica(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID, Operazione.Insert, Convert.ToInt64(Evento.CodPratica), ID, Tipo, Descrizione, Evento.Data, Evento.DataRegistrazione, IDDocumento, AttorePrincipale, ConvenutoPrincipale));
                     }
                 }
                 else
@@ -441,7 +440,7 @@ namespace PolisWeb
                 }
                 catch (Exception ex)
                 {
-                    GestioneErrori.WriteLogError(VarUtilities.LogType.Errore_Aggiornamento_Campo_Note_Scadenza, ex);
+                    GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Database, ex);
                 }
             }
         }
@@ -457,7 +456,7 @@ namespace PolisWeb
             Scadenza.Descrizione = Scadenza.Descrizione.Trim();
 
             VarUtilities.PrioritàScadenza PrioritaScadenza = VarUtilities.PrioritàScadenza.Media;
-            VarUtilities.StatoScadenza StatoScadenza = VarUtilities.StatoScadenza.Da_Eseguire;
+            VarUtilities.StatoScadenza StatoScadenza = VarUtilities.StatoScadenza.DaEvadere;
             bool AnnullataDalPW = false;
             short GiorniAllarme = formPolisWeb.SettingsUtente.GiorniPreavvisoScadenze;
             int CodUtente = GetTitolare(Scadenza.CodPratica);
@@ -634,7 +633,7 @@ namespace PolisWeb
             }
             catch(Exception e)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Errore_verifica_utente_ha_modificato_scadenzaPolisweb, e);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Database, e);
             }
 
             return UtenteHaModificatoOSpostatoScadenza;
@@ -644,14 +643,14 @@ namespace PolisWeb
         {
             // Practices that were just inserted or not updated are left as they are; only updates
             // with real changes set the flag.
-            if (StoricoFascicolo.OperazioneEffettuata == OperazioneFascicolo.NessunAggiornamento || StoricoFascicolo.OperazioneEffettuata == OperazioneFascicolo.Inserimento)
+            if (StoricoFascicolo.OperazioneEffettuata == OperazioneFascicolo.SaltataPerchèNuova || StoricoFascicolo.OperazioneEffettuata == OperazioneFascicolo.Insert)
                 return;
             StoricoFascicolo.AggiornaFlagContieneModifiche();
             if (!StoricoFascicolo.ContieneModifiche)
                 return;
             // Any other operation type is a state this method does not handle, so it stops with an
             // exception instead of writing a wrong value.
-            if (StoricoFascicolo.OperazioneEffettuata != OperazioneFascicolo.Aggiornamento && StoricoFascicolo.OperazioneEffettuata != OperazioneFascicolo.AggiornamentoQuiMiaFirma)
+            if (StoricoFascicolo.OperazioneEffettuata != OperazioneFascicolo.Update && StoricoFascicolo.OperazioneEffettuata != OperazioneFascicolo.UpdateParzialePerchèDefinita)
                 throw new Exception("SegnaOperazioneEffettuata ha rilevato una casistica inaspettata: " + StoricoFascicolo.OperazioneEffettuata.ToString() + ". CONTATTARE L'ASSISTENZA");
             
             try
@@ -660,7 +659,7 @@ namespace PolisWeb
                 formPolisWeb.DBManager.Command.Parameters.Clear();
                 // Positional OleDb parameters: they must be added in the order they appear in the
                 // SQL. AggiornamentoQuiMiaFirma is also saved as Aggiornamento.
-                formPolisWeb.DBManager.Command.Parameters.Add(new OleDbParameter("OperazioneEffettuata", (short)OperazioneFascicolo.Aggiornamento));
+                formPolisWeb.DBManager.Command.Parameters.Add(new OleDbParameter("OperazioneEffettuata", (short)OperazioneFascicolo.Update));
                 formPolisWeb.DBManager.Command.Parameters.Add(new OleDbParameter("CodPratica", StoricoFascicolo.CodPratica));
                 formPolisWeb.DBManager.Command.ExecuteNonQuery(); 
             }
@@ -851,7 +850,7 @@ namespace PolisWeb
         private static List<VarUtilities.UtenteAgenda> GetAvvocatiDomiciliatari()
         {
             List<VarUtilities.UtenteAgenda> UtentiAgenda = new List<VarUtilities.UtenteAgenda>();
-            formPolisWeb.DBManager.Command.CommandText = "SELECT Nome, Cognome, CodUtente, CodiceFiscale, PIva FROM AnagraficaUtente WHERE CodTipoUtente = " + (int)TipiUtente.AvvocatoDomiciliatario;
+            formPolisWeb.DBManager.Command.CommandText = "SELECT Nome, Cognome, CodUtente, CodiceFiscale, PIva FROM AnagraficaUtente WHERE CodTipoUtente = " + (int)VariabiliGlobali.TipoUtente.AvvocatoDomiciliatario;
             try
             {
                 DataTable DatiAnagraficaAvvocati = formPolisWeb.DBManager.RiempiDataTable();
@@ -976,7 +975,7 @@ namespace PolisWeb
 
                 foreach (DataRow Contatto in ContattiTrovati.Rows)
                 {
-                    ContattiUguali.Add(StoricoPolisweb.CreaStoricoParte(Contatto, CodPratica));
+                    ContattiUguali.Add(StoricoPolisweb.CreaStoricoParte(Contatto, CodPratica, false, Utilities.StoricoPw.Commons.OperazioneParti.Nessuna));
                 }
             }
             catch (Exception e)

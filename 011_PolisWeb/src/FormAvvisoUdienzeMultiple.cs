@@ -71,7 +71,7 @@ namespace PolisWeb
       catch (Exception ex)
       {
         // Any failure, including the query, is only logged, and the window is not opened.
-        GestioneErrori.WriteLogError(VarUtilities.LogType.SYSTEM, ex, false);
+        GestioneErrori.WriteLogError(VarUtilities.LogType.Generico, ex, false);
       }
     }
 
@@ -222,7 +222,7 @@ namespace PolisWeb
             this.Cursor = Cursors.WaitCursor;
 
             // Prendo 'la pratica e apro la fornm di dettaglio
-            VariabiliGlobali.AzionePostAperturaPratica = VariabiliGlobali.AzioneDaFarePostAperturaPratica.UpdatePW;
+            VariabiliGlobali.AzionePostAperturaPratica = VariabiliGlobali.AzioneDaFarePostAperturaPratica.ApriTabUdienze;
             // The post-open action is set just before this call, so it is already in place when
             // the case opens.
             formPolisWeb.ApriPraticaDelegate(codPraticaSelez);

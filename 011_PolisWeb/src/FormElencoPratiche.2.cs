@@ -57,7 +57,7 @@ namespace PolisWeb
             formPolisWeb.DBManager.Command.Parameters.AddWithValue("@settoreImportPW", _parentFormPolisweb.queryCorrente.settore.CodiceImport);
             formPolisWeb.DBManager.Command.Parameters.AddWithValue("@IdFascicoloPW", _parentFormPolisweb.GetIdFascicolo());
             formPolisWeb.DBManager.Command.Parameters.AddWithValue("@VisionePresa", false);
-            formPolisWeb.DBManager.Command.Parameters.AddWithValue("@UltimaOperazionePW", (short)VarPolisWeb.EnumOpPolisweb.INSERT);
+            formPolisWeb.DBManager.Command.Parameters.AddWithValue("@UltimaOperazionePW", (short)Commons.OperazioneFascicolo.Insert);
             formPolisWeb.DBManager.Command.Parameters.AddWithValue("@RegistroImportPW", _parentFormPolisweb.queryCorrente.registro.CodiceImport);
             // Registro and RegistroImportPW start with the same import code. Only the first is
             // meant to record the imported value.
@@ -99,8 +99,8 @@ namespace PolisWeb
                 // above 0.
                 if(formPolisWeb.AggiornaTuttoRunning && codPratica > 0)
                     StoricoPratica =
-                    new Utilities.StoricoPw.Pratica(_parentFormPolisweb.queryCorrente.StoricoInterrogazione.ID, true, Commons.Operazione.INSERIMENTO, codPratica,
-                    riferimentoInterno, DataInizioPratica, DataUltimaUdienza, StatoPolisweb, formPolisWeb.SettingsUtente.CodUtenteImpersonato, CodStatoPratica,
+                    new Utilities.StoricoPw.Pratica(_parentFormPolisweb.queryCorrente.StoricoInterrogazione.ID, true, Commons.Operazione.Insert, codPratica,
+                    riferimentoInterno, DataInizioPratica.GetValueOrDefault(), DataUltimaUdienza, StatoPolisweb, formPolisWeb.SettingsUtente.CodUtenteImpersonato, CodStatoPratica,
                     oggetto, _recordDati.NumeroSentenza, _recordDati.DepositoSentenza, _recordDati.TipoSentenza, _recordDati.ProvvedimentoSentenza,
                     _recordDati.EsitoSentenza, _recordDati.ImportoSentenza, _parentFormPolisweb.queryCorrente.registro.CodiceImport );
             }
@@ -108,7 +108,7 @@ namespace PolisWeb
             {
                 MessageBox.Show("Si è verificato un errore durante l'inserimento di un record nella tabella PRATICA. \n\nEccezione:  "
                     + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ERRORI_DETTAGLIATI, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Generic, ex, false);
             }
             // A failure is shown and logged but not rethrown, so callers must check for -1.
             return codPratica;
@@ -134,7 +134,7 @@ namespace PolisWeb
             catch (Exception ex)
             {
                 MessageBox.Show("Si è verificato un errore durante la creazione dei diritti della pratica. Eccezione: \n\n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ERRORI_DETTAGLIATI, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Generic, ex, false);
             }
             finally
             {
@@ -182,7 +182,7 @@ namespace PolisWeb
             catch (Exception ex)
             {
                 MessageBox.Show("Si è verificato un errore durante la creazione di una pratica. Eccezione: \n\n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ERRORI_DETTAGLIATI, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Generic, ex, false);
             }
             return false;
         }
@@ -201,7 +201,7 @@ namespace PolisWeb
             catch (Exception ex)
             {
                 MessageBox.Show("Si è verificato un errore durante l'inserimento di un record nella tabella FattureParcelle_AumentiRiduzioni. Eccezione: \n\n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ERRORI_DETTAGLIATI, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Generic, ex, false);
                 return false;
             }
         }
@@ -279,7 +279,7 @@ namespace PolisWeb
                     // The generated ID is stored on DatiForo before the history record is built
                     // from it.
                     DatiForo.ID = formPolisWeb.DBManager.EseguiQueryReturnId(true);
-                    return StoricoPolisweb.CreaStoricoForo(DatiForo, true, Commons.Operazione.INSERIMENTO);
+                    return StoricoPolisweb.CreaStoricoForo(DatiForo, true, Commons.Operazione.Insert);
                 }
                 else
                     formPolisWeb.DBManager.Command.ExecuteNonQuery();
@@ -287,7 +287,7 @@ namespace PolisWeb
             catch (Exception ex)
             {
                 MessageBox.Show("Si è verificato un errore durante l'inserimento di un record nella tabella FORO PRATICA. Eccezione: \n\n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                GestioneErrori.WriteLogError(VarUtilities.LogType.ERRORI_DETTAGLIATI, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Generic, ex, false);
             }
             return null;
         }
@@ -308,7 +308,7 @@ namespace PolisWeb
             List<Utilities.StoricoPw.PartePratica.ModificheParte> PartiSganciate = new List<Utilities.StoricoPw.PartePratica.ModificheParte>(); 
             foreach(DataRow r in dt.Rows)
             {
-                var p = StoricoPolisweb.CreaStoricoParte(r, (long)CodPratica, false, Commons.OperazioneParti.ELIMINAZIONE);
+                var p = StoricoPolisweb.CreaStoricoParte(r, (long)CodPratica, false, Commons.OperazioneParti.Delete);
                 PartiSganciate.Add(p);
                 PartiDaSganciare.Add(p.CodUtente);
             }
@@ -327,7 +327,7 @@ namespace PolisWeb
                         // the one being processed.
                         var fasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
                         foreach(Utilities.StoricoPw.PartePratica.ModificheParte parte in PartiSganciate)
-                            fasc.ModificheParti.Add(new PartePratica(parte));
+                            fasc.ModificheParti.Add(new Utilities.StoricoPw.PartePratica(parte));
                     }
                 }
                 catch (Exception ex)
@@ -382,7 +382,7 @@ namespace PolisWeb
                 if(!partiPolisweb.Contains(CodUtente))
                 {
                     CodUtenteDaCanc.Add(CodUtente.ToString());
-                    CodUtenteSganciate.Add(StoricoPolisweb.CreaStoricoParte(r, CodPratica, false, Commons.OperazioneParti.ELIMINAZIONE));
+                    CodUtenteSganciate.Add(StoricoPolisweb.CreaStoricoParte(r, CodPratica, false, Commons.OperazioneParti.Delete));
                 }
             }
             if(CodUtenteDaCanc.Count > 0)
@@ -407,7 +407,7 @@ namespace PolisWeb
                         PraticaModificata = true;
                         var fasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
                         foreach(var parte in CodUtenteSganciate)
-                            fasc.ModificheParti.Add(new PartePratica(parte));
+                            fasc.ModificheParti.Add(new Utilities.StoricoPw.PartePratica(parte));
                     }
                 }
                 catch (Exception ex)
@@ -435,7 +435,7 @@ namespace PolisWeb
                     // needs an InfoParte. Every other text field is empty rather than null.
                     InfoParte AvvTemp = CreaAvvocatoTemp(formPolisWeb.SettingsUtente.Nome, formPolisWeb.SettingsUtente.Cognome);
                     Utilities.StoricoPw.PartePratica.ModificheParte NewParte = StoricoPolisweb.CreaStoricoParte(formPolisWeb.SettingsUtente.CodUtenteImpersonato, CodPratica, false);
-                    AbbinaParte(NewParte, CodPratica, AvvTemp, (TipoUtente)TipologiaAvvocato, true, 0, "");
+                    AbbinaParte(NewParte, CodPratica, AvvTemp, (VarPolisWeb.TipoUtente)TipologiaAvvocato, true, 0, "");
                 }
                 PartiPolisweb.Add(formPolisWeb.SettingsUtente.CodUtenteImpersonato);
             }

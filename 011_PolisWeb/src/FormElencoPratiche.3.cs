@@ -23,7 +23,7 @@ namespace PolisWeb
         //
         //Parametri:
         //IsAvvocato = true se Avvocato, false se Parte
-        private bool AbbinaParte(StoricoPw.PartePratica.ModificheParte UtenteDaAbbinare, long codPratica, WebServicesTypes.InfoParte parte, VarPolisWeb.TipoUtente TipologiaUtente, bool IsAvvocato, int codPosizioneProcessuale = 0, string NoteParte = "")
+        private bool AbbinaParte(Utilities.StoricoPw.PartePratica.ModificheParte UtenteDaAbbinare, long codPratica, WebServicesTypes.InfoParte parte, VarPolisWeb.TipoUtente TipologiaUtente, bool IsAvvocato, int codPosizioneProcessuale = 0, string NoteParte = "")
         {
             string error = "";
             string sql = "";
@@ -94,15 +94,15 @@ namespace PolisWeb
                     if (formPolisWeb.AggiornaTuttoRunning)
                     {
                         /*INSERIRE LA PARTE SE NON ESISTE FRA LE MODIFICHE PARTI*/
-                        StoricoPw.ModificheFascicolo ModificheFasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
+                        Utilities.StoricoPw.ModificheFascicolo ModificheFasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
                         // A party already recorded as newly created in this file's history is not
                         // added again as merely linked; only an entry with operation Nuova for the
                         // same CodUtente suppresses the addition.
-                        bool GiaPresenteMp = ModificheFasc.ModificheParti.Any(delegate(PartePratica Mp)
+                        bool GiaPresenteMp = ModificheFasc.ModificheParti.Any(delegate(Utilities.StoricoPw.PartePratica Mp)
                         {
                             return (
                                         Mp.CodUtente == UtenteDaAbbinare.CodUtente &&
-                                        Mp.OperazioneEffettuata == Commons.OperazioneParti.Nuova
+                                        Mp.OperazioneEffettuata == Commons.OperazioneParti.InsertAndAbbinamento
                                    );
                         });
                         if (!GiaPresenteMp)
@@ -110,8 +110,8 @@ namespace PolisWeb
                             // The copy added to the history is flagged as post-synchronisation and
                             // as Abbinata (linked to an existing user), not as a new user.
                             UtenteDaAbbinare.PostSincronizzazione = true;
-                            UtenteDaAbbinare.OperazioneEffettuata = Commons.OperazioneParti.Abbinata;
-                            ModificheFasc.ModificheParti.Add(new StoricoPw.PartePratica(UtenteDaAbbinare));
+                            UtenteDaAbbinare.OperazioneEffettuata = Commons.OperazioneParti.AbbinamentoPratica;
+                            ModificheFasc.ModificheParti.Add(new Utilities.StoricoPw.PartePratica(UtenteDaAbbinare));
                         }
                     }
                 }
@@ -324,7 +324,7 @@ namespace PolisWeb
         }
 
         //ritorna true se ha aggiornato qualcosa
-        private bool AggiornaAnagraficaSiecic(long Codpratica, StoricoPw.PartePratica.ModificheParte DaAggiornare, WebServicesTypes.InfoParte parte, bool isAvvocatoSiecic, WebServicesTypes.ProfiloParte profilo)
+        private bool AggiornaAnagraficaSiecic(long Codpratica, Utilities.StoricoPw.PartePratica.ModificheParte DaAggiornare, WebServicesTypes.InfoParte parte, bool isAvvocatoSiecic, WebServicesTypes.ProfiloParte profilo)
         {
             // With no profile the tax code is empty. A lawyer uses the lawyer's tax code, a party
             // the profile code; an invalid code becomes empty.
@@ -359,14 +359,14 @@ namespace PolisWeb
         //ritorna true se ha aggiornato, false se non ha aggiornato perchè non ha trovato nessun campo da aggiornare
         //in caso di errore ritorna false (non c'è nessun modo di separare i due casi... 
         //l'anagrafica di un avvocato dello studio non viene MAI aggiornata
-        private bool UpdateAnagraficaDb(long CodPratica, StoricoPw.PartePratica.ModificheParte AnagraficaAttuale, DateTime DataImportPW, DateTime? DataNascita, string CodiceFiscale = "", string PartitaIva = "", string Indirizzo = "", string Citta = "", string Provincia = "", string Cap = "", string IndirizzoUfficio = "", string CittaUfficio = "", string ProvinciaUfficio = "", string CapUfficio = "")
+        private bool UpdateAnagraficaDb(long CodPratica, Utilities.StoricoPw.PartePratica.ModificheParte AnagraficaAttuale, DateTime DataImportPW, DateTime? DataNascita, string CodiceFiscale = "", string PartitaIva = "", string Indirizzo = "", string Citta = "", string Provincia = "", string Cap = "", string IndirizzoUfficio = "", string CittaUfficio = "", string ProvinciaUfficio = "", string CapUfficio = "")
         {
             try
             {
                 //formatta la stringa con il cap, se è un numero con zeri in testa gli mette... se è alfanumerico c'è l'eccezione... così almeno formatta bene anche per i cap esteri, che possono avere caratteri
                 Cap = GetCapOnlyIfValid(Cap);
                 CapUfficio = GetCapOnlyIfValid(CapUfficio);
-                StoricoPw.PartePratica.ModificheParte Dopo = new StoricoPw.PartePratica.ModificheParte(AnagraficaAttuale, CodiceFiscale, PartitaIva, Indirizzo, Citta, Provincia, Cap, IndirizzoUfficio, CittaUfficio, ProvinciaUfficio, CapUfficio);
+                Utilities.StoricoPw.PartePratica.ModificheParte Dopo = new Utilities.StoricoPw.PartePratica.ModificheParte(AnagraficaAttuale, CodiceFiscale, PartitaIva, Indirizzo, Citta, Provincia, Cap, IndirizzoUfficio, CittaUfficio, ProvinciaUfficio, CapUfficio);
 
                 //controllo se qualcosa è cambiato,
                 if (!AnagraficaAttuale.NecessarioAggiornamento(Dopo))
@@ -408,39 +408,39 @@ namespace PolisWeb
                 // result equals &&.
                 if (formPolisWeb.AggiornaTuttoRunning & RowsAffected)
                 {
-                    StoricoPw.ModificheFascicolo ModificheFasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
+                    Utilities.StoricoPw.ModificheFascicolo ModificheFasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
                     //Cerco se la parte era già presente nelle modifiche (se è una nuova inserita l'avrò appena messa
                     //Chiaramente non importa se era considerata nuova, va solo aggiornata nella lista, è più facile che aggiungere nuova ricerca...)
-                    StoricoPw.PartePratica ModPartePraticaEsistente = ModificheFasc.ModificheParti.FirstOrDefault(delegate(StoricoPw.PartePratica Mp)
+                    Utilities.StoricoPw.PartePratica ModPartePraticaEsistente = ModificheFasc.ModificheParti.FirstOrDefault(delegate(Utilities.StoricoPw.PartePratica Mp)
                         {
                             // An entry for the same user that has a Dopo state and is not deleted
                             // is reused rather than adding a second entry.
-                            return (Mp.CodUtente == AnagraficaAttuale.CodUtente && Mp.Dopo != null && Mp.OperazioneEffettuata != Commons.OperazioneParti.Eliminata);
+                            return (Mp.CodUtente == AnagraficaAttuale.CodUtente && Mp.Dopo != null && Mp.OperazioneEffettuata != Commons.OperazioneParti.Delete);
                         });
                     if (ModPartePraticaEsistente != null)
                     {
                         //Era già stata modificata nel ciclo attuale, aggiorno la lista modifiche semplicemente aggiornando "Dopo"
-                        StoricoPw.PartePratica.ModificheParte Temp = StoricoPw.PartePratica.ModificheParte.Copia(AnagraficaAttuale);
+                        Utilities.StoricoPw.PartePratica.ModificheParte Temp = Utilities.StoricoPw.PartePratica.ModificheParte.Copia(AnagraficaAttuale);
                         Temp.PostSincronizzazione = false;
                         if (Temp.OperazioneEffettuata == Commons.OperazioneParti.Nessuna)
                         {
                             //Se era già stata escluda poi reinclusa a mano, ed era ancora esclusa, la parte non era stata salvata,
                             //e salvo come parte modificata
-                            Temp.OperazioneEffettuata = Commons.OperazioneParti.Modificata;
+                            Temp.OperazioneEffettuata = Commons.OperazioneParti.Update;
                         }
                         ModPartePraticaEsistente.InsertModifica(Temp);
                         ModPartePraticaEsistente.Dopo.AggiornaDati(Dopo.CodiceFiscale, Dopo.PartitaIva, Dopo.Indirizzo, Dopo.Citta, Dopo.Provincia, Dopo.Cap, Dopo.IndirizzoUfficio, Dopo.CittaUfficio, Dopo.ProvinciaUfficio, Dopo.CapUfficio);
-                        if (ModPartePraticaEsistente.Dopo.OperazioneEffettuata == StoricoPw.Commons.OperazioneParti.Nessuna)
-                            ModPartePraticaEsistente.Dopo.OperazioneEffettuata = Commons.OperazioneParti.Modificata;
+                        if (ModPartePraticaEsistente.Dopo.OperazioneEffettuata == Utilities.StoricoPw.Commons.OperazioneParti.Nessuna)
+                            ModPartePraticaEsistente.Dopo.OperazioneEffettuata = Commons.OperazioneParti.Update;
                     }
                     else
                     {
                         //Non era ancora stata modificata, la aggiungo alla lista delle modifiche
                         AnagraficaAttuale.PostSincronizzazione = false;
-                        AnagraficaAttuale.OperazioneEffettuata = Commons.OperazioneParti.Modificata;
-                        StoricoPw.PartePratica MpNuova = new StoricoPw.PartePratica(AnagraficaAttuale);
+                        AnagraficaAttuale.OperazioneEffettuata = Commons.OperazioneParti.Update;
+                        Utilities.StoricoPw.PartePratica MpNuova = new Utilities.StoricoPw.PartePratica(AnagraficaAttuale);
                         Dopo.PostSincronizzazione = true;
-                        Dopo.OperazioneEffettuata = Commons.OperazioneParti.Modificata;
+                        Dopo.OperazioneEffettuata = Commons.OperazioneParti.Update;
                         MpNuova.InsertModifica(Dopo);
                         ModificheFasc.ModificheParti.Add(MpNuova);
                     }
@@ -465,7 +465,7 @@ namespace PolisWeb
         }
 
         //ritorna true se ha aggiornato qualcosa
-        private bool AggiornaAnagraficaSigp(long Codpratica, StoricoPw.PartePratica.ModificheParte DaAggiornare, WebServicesTypes.InfoParte parte, SigpTypes.ProfiloParte profilo)
+        private bool AggiornaAnagraficaSigp(long Codpratica, Utilities.StoricoPw.PartePratica.ModificheParte DaAggiornare, WebServicesTypes.InfoParte parte, SigpTypes.ProfiloParte profilo)
         {
             // Without a SIGP profile this returns true, reporting an update although nothing was
             // written.
@@ -481,7 +481,7 @@ namespace PolisWeb
             string cfProfiloParte = (cfSigp != "") ? cfSigp : GetCodFiscOnlyIfValid(parte.codiceFiscale);
             // As for SIECIC, the code doubles as VAT number only at 11 characters and only for a
             // person that is not natural.
-            string pivaProfiloParte = (cfProfiloParte.Length == 11 && DaAggiornare.FlagEnteSocieta != StoricoPw.PartePratica.ModificheParte.TipoPersona.Fisica) ? cfProfiloParte : ""; //usare come partita iva il cf solo se è di 11 cifre (altrimenti err. 'Partita IVA non corretta!'...)
+            string pivaProfiloParte = (cfProfiloParte.Length == 11 && DaAggiornare.FlagEnteSocieta != Utilities.StoricoPw.PartePratica.ModificheParte.TipoPersona.PersonaFisica) ? cfProfiloParte : ""; //usare come partita iva il cf solo se è di 11 cifre (altrimenti err. 'Partita IVA non corretta!'...)
             // Birth date comes from the party first and from the profile only when the party's is
             // missing.
             DateTime? datanascitaProfiloParte = DbUtils.GetDateOrNull(parte.dataNascita) != null ? DbUtils.GetDateOrNull(parte.dataNascita) : DbUtils.GetDateOrNull(profilo.dataNascita);
@@ -540,7 +540,7 @@ namespace PolisWeb
                 // written; an existing one follows the overwrite settings.
                 if (!ForoPraticaOldTemp.HasValue)
                 {
-                    StoricoPw.ForoPratica ForoPraticaNewPmMex = InsertRecordInTblForoPratica(GetDatiForoPraticaDb(codPratica, null, true, true));
+                    Utilities.StoricoPw.ForoPratica ForoPraticaNewPmMex = InsertRecordInTblForoPratica(GetDatiForoPraticaDb(codPratica, null, true, true));
                 }
                 else
                 {
@@ -556,21 +556,21 @@ namespace PolisWeb
             // The history is written only in a full update run and never for the JPW_CASS sector.
             if (formPolisWeb.AggiornaTuttoRunning && _parentFormPolisweb.queryCorrente.settore.Jpw != "JPW_CASS") //cassaz nn deve salvare x ovvi motivi ;-
             {
-                StoricoPw.ModificheFascicolo ModificheFasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
+                Utilities.StoricoPw.ModificheFascicolo ModificheFasc = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
                 // Both before and after versions are stored so the history shows what changed; the
                 // same applies to the court record below.
                 if (AggiornatoTblPratica | AggiornatoTblPraticaDati) //NB in TblPraticaDati ci sono dati come ultima udienza a soft/cassaz, quindi non è stato aggiunto allo storico
                 {
                     //Per lo storico salviamo sia la versione precedente che quella nuova
-                    ModificheFasc.InsertPratica(StoricoPolisweb.CreaStoricoPratica(PraticaVecchia, false, StoricoPw.Commons.Operazione.Modificata));
-                    ModificheFasc.InsertPratica(StoricoPolisweb.CreaStoricoPratica(PraticaNuova, true, StoricoPw.Commons.Operazione.Modificata));
+                    ModificheFasc.InsertPratica(StoricoPolisweb.CreaStoricoPratica(PraticaVecchia, false, Utilities.StoricoPw.Commons.Operazione.Modificata));
+                    ModificheFasc.InsertPratica(StoricoPolisweb.CreaStoricoPratica(PraticaNuova, true, Utilities.StoricoPw.Commons.Operazione.Modificata));
                 }
 
                 if (AggiuntoForoPratica)
                 {
                     //Per lo storico salviamo sia la versione precedente che quella nuova
-                    ModificheFasc.InsertForo(StoricoPolisweb.CreaStoricoForo(ForoPraticaOldTemp.Value, false, StoricoPw.Commons.Operazione.Modificata));
-                    ModificheFasc.InsertForo(StoricoPolisweb.CreaStoricoForo(ForoPraticaNew, true, StoricoPw.Commons.Operazione.Modificata));
+                    ModificheFasc.InsertForo(StoricoPolisweb.CreaStoricoForo(ForoPraticaOldTemp.Value, false, Utilities.StoricoPw.Commons.Operazione.Modificata));
+                    ModificheFasc.InsertForo(StoricoPolisweb.CreaStoricoForo(ForoPraticaNew, true, Utilities.StoricoPw.Commons.Operazione.Modificata));
                 }
             }
             return RetVal;
@@ -586,23 +586,23 @@ namespace PolisWeb
             // argument, unlike the others.
             if (DatiPraticaOld.DecorrenzaStato != DatiPraticaNew.DecorrenzaStato) { return true;}
             if (DatiPraticaOld.CodTitolare != DatiPraticaNew.CodTitolare) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.StatoPolisweb, DatiPraticaNew.StatoPolisweb)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.StatoPolisweb, DatiPraticaNew.StatoPolisweb)) { return true;}
             if (DatiPraticaOld.CodStatoPratica != DatiPraticaNew.CodStatoPratica) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.Oggetto, DatiPraticaNew.Oggetto)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.NumeroRuoloImport, DatiPraticaNew.NumeroRuoloImport)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.AnnoRuoloImport, DatiPraticaNew.AnnoRuoloImport)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.SubProcImport, DatiPraticaNew.SubProcImport)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.IdDfaImport, DatiPraticaNew.IdDfaImport, false)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.SettoreImport, DatiPraticaNew.SettoreImport)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.Registro, DatiPraticaNew.Registro)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.IdFascicoloImport, DatiPraticaNew.IdFascicoloImport)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.EnteImport, DatiPraticaNew.EnteImport)) { return true; }
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.Oggetto, DatiPraticaNew.Oggetto)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.NumeroRuoloImport, DatiPraticaNew.NumeroRuoloImport)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.AnnoRuoloImport, DatiPraticaNew.AnnoRuoloImport)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.SubProcImport, DatiPraticaNew.SubProcImport)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.IdDfaImport, DatiPraticaNew.IdDfaImport, false)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.SettoreImport, DatiPraticaNew.SettoreImport)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.Registro, DatiPraticaNew.Registro)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.IdFascicoloImport, DatiPraticaNew.IdFascicoloImport)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.EnteImport, DatiPraticaNew.EnteImport)) { return true; }
             if (DatiPraticaOld.DataUltimaUdienzaPW != DatiPraticaNew.DataUltimaUdienzaPW) { return true;}
             if (DatiPraticaOld.ImportoSentenza != DatiPraticaNew.ImportoSentenza) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.TipoSentenza, DatiPraticaNew.TipoSentenza)) { return true;}
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.ProvvedimentoSentenza, DatiPraticaNew.ProvvedimentoSentenza)) { return true; }
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.EsitoSentenza, DatiPraticaNew.EsitoSentenza)) { return true; }
-            if (!StoricoPw.Commons.StringheUguali(DatiPraticaOld.NumeroSentenza, DatiPraticaNew.NumeroSentenza)) { return true; }
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.TipoSentenza, DatiPraticaNew.TipoSentenza)) { return true;}
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.ProvvedimentoSentenza, DatiPraticaNew.ProvvedimentoSentenza)) { return true; }
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.EsitoSentenza, DatiPraticaNew.EsitoSentenza)) { return true; }
+            if (!Utilities.StoricoPw.Commons.StringheUguali(DatiPraticaOld.NumeroSentenza, DatiPraticaNew.NumeroSentenza)) { return true; }
             if (DatiPraticaOld.DepositoSentenza != DatiPraticaNew.DepositoSentenza) { return true;}
 
             //Se sono arrivato qui senza trovare cose da modificare torno false ;-

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using PolisWeb.Properties;
 using Utilities;
 using BrightIdeasSoftware;
 using static PolisWeb.VarPolisWeb;
@@ -12,6 +11,7 @@ using Utilities.StoricoPw;
 using static Utilities.StoricoPw.Commons;
 using static Utilities.VarUtilities;
 using AgendaDatabase;
+using TipoUtente = PolisWeb.VarPolisWeb.TipoUtente;
 using WebServicesTypes;
 using ModificheParte = Utilities.StoricoPw.PartePratica.ModificheParte;
 
@@ -101,7 +101,7 @@ namespace PolisWeb
 					long IdInterrogazione = formPolisWeb.AggiornaTuttoRunning ? formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID : 0;
 					// The history record is built only after the row exists, so it can carry the
 					// generated CodParte. When no full update is running, the query id is 0.
-					modPP = new ModificheParte(IdInterrogazione, true, OperazioneParti.Parte_Prat, CodPratica, CodParte, Nome, Cognome, NewCodFisc, NewPiva, FlagEnte,
+					modPP = new ModificheParte(IdInterrogazione, true, OperazioneParti.InsertAndAbbinamento, CodPratica, CodParte, Nome, Cognome, NewCodFisc, NewPiva, FlagEnte,
 												FlagSocieta, Convert.ToInt16(TipologiaUtente), NaturaGiur, DataNascita, RuoloSocietario, Insinuato, Indirizzo, Citta, Provincia, Cap,
 												LuogoNascita, IndirizzoUfficio, CittaUfficio, ProvinciaUfficio, CapUfficio);
 
@@ -366,7 +366,7 @@ namespace PolisWeb
 			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.AvvDomiciliatario));
 			TipiUtenteAvvocati.Add(Convert.ToInt32(TipoUtente.Codifensore));
 
-			DataTable DtResult = VariabiliGlobali.strPathDatabaseAgenda.RiempiDataTable("SELECT CodTipoUtente FROM AnagraficaUtente WHERE CodUtente = " +
+			DataTable DtResult = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT CodTipoUtente FROM AnagraficaUtente WHERE CodUtente = " +
 																							CodUtente.ToString());
 
 			if(DtResult.Rows.Count > 0)

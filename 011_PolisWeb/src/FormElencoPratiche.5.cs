@@ -280,7 +280,7 @@ namespace PolisWeb
                 if (aggiornamentoCompletatoSenzaErrori && !isPraticaDefinita)
                     AbbinaPartiPratica(CodicePraticaSelezionata, DBUtils.GetAvvocatiDomiciliatariAndCongiunti(), configPraticaCurrent); 
 
-                _parentFormPolisweb.ExecuteStoricoFascicolo(showPopup: false);
+                _parentFormPolisweb.ExecuteStoricoFascicolo(false);
                 _parentFormPolisweb.ExecuteServiziSiecicAggiuntivi(CodicePraticaSelezionata, _parentFormPolisweb.GetIdDfa());
 
             }
@@ -529,7 +529,7 @@ namespace PolisWeb
         private void FormElencoPratiche_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The column layout is saved on every close, including the one from ChiudiForm.
-            Utilities.LayoutListView.SaveLayout(Utilities.LayoutListView.Liste.PwElencoPratiche, FlvPratiche, IdColonneLv);
+            Utilities.LayoutListView.SaveLayout(Utilities.LayoutListView.Liste.Pol_FormElencoPratiche, FlvPratiche, IdColonneLv);
         }
 
         private void txtValoreCausa_KeyDown(object sender, KeyEventArgs e)

@@ -36,7 +36,7 @@ namespace PolisWeb
             InitializeComponent();
             InizializzaListViewLayout();
             // The column map must be built before the saved layout is applied.
-            LayoutListView.SetLayout(LayoutListView.Liste.PolisWeb_ListaPratiche, FlvPratiche, IdColonneLv);
+            LayoutListView.SetLayout(LayoutListView.Liste.Pol_FormElencoPratiche, FlvPratiche, IdColonneLv);
 
 
             _parentFormPolisweb = parentForm;
@@ -442,7 +442,7 @@ namespace PolisWeb
 
                 fp = InsertRecordInTblForoPratica(GetDatiForoPraticaDb(codPratica, null, true, true));
          
-                AbbinaPartiPratica(codPratica, AvvocatiDomiciliatariAndCongiunti);
+                AbbinaPartiPratica(codPratica, AvvocatiDomiciliatariAndCongiunti, null);
 
                 _parentFormPolisweb.ExecuteStoricoFascicolo(false);
                 _parentFormPolisweb.ExecuteServiziSiecicAggiuntivi(codPratica, _parentFormPolisweb.GetIdDfa());

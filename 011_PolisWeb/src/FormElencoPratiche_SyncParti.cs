@@ -68,7 +68,7 @@ namespace PolisWeb
                         ParteNonPresente = false;
                         // A positive code means the user chose an existing contact by code; it is
                         // loaded for this case and treated as found.
-                        RiscontroParte = StoricoPolisweb.CreaStoricoParte(idParte.CodUtente, CodPratica);
+                        RiscontroParte = StoricoPolisweb.CreaStoricoParte(idParte.CodUtente, CodPratica, false);
                     }
                     else if (idParte.CodUtente == 0)
                         RiscontroParte = AggiungiParteSIECIC(CodPratica, Parte, TipologiaUtente, ProfiloSIECIC, idParte.naturaGiuridica);
@@ -333,7 +333,7 @@ namespace PolisWeb
         /// <param name="AvvocatiDomiciliatariAndCongiunti">Lista degli avvocati della Rubrica utenze. 
         /// Serve per sapere se gli avvocati rilevati da WS Siecic sono già presenti e a quale Anagrafica sono associate.</param>
         /// <returns></returns>
-        public bool AbbinaPartiPratica(int CodPratica, List<VarUtilities.UtenteAgenda> AvvocatiDomiciliatariAndCongiunti, ConfigPolisweb.ConfigPolisweb.ConfigPratica? ImpostazioniUpdate)
+        public bool AbbinaPartiPratica(int CodPratica, List<VarUtilities.UtenteAgenda> AvvocatiDomiciliatariAndCongiunti, Utilities.ConfigPolisweb.ConfigPolisweb.ConfigPratica? ImpostazioniUpdate)
         {
             // The flag is reset on each call; the handlers set it when they change data, and it is
             // the return value.
@@ -411,7 +411,7 @@ namespace PolisWeb
                 if (formPolisWeb.ErrorManager.IsAttivo())
                 {
                     AggiungiErrorePersonalizzato("Errore durante l'abbinamento delle parti della pratica",
-                        Servizio.FormElencoPratiche);
+                        Servizio.AbbinamentoPartiPratica);
                 }
                 else
                 {
@@ -420,7 +420,7 @@ namespace PolisWeb
                         "ATTENZIONE", MessageBoxButtons.OK, MessageBoxIcon.Warning
                         );
                 }
-                GestioneErrori.WriteLogError(VarUtilities.LogType.E_Polisweb, ex, false);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Generic, ex, false);
             }
 
             // After an error this still returns whatever changes were flagged before the failure.
@@ -535,7 +535,7 @@ namespace PolisWeb
                     // A temporary party is built from name and surname only, as the lawyer has no
                     // court record of its own.
                     WebServicesTypes.InfoParte InfoLegale = CreaAvvocatoTemp(avvocato.Nome, avvocato.Cognome);
-                    var RiscontroAvv = StoricoPolisweb.CreaStoricoParte(avvocato.CodUtente, CodPratica);
+                    var RiscontroAvv = StoricoPolisweb.CreaStoricoParte(avvocato.CodUtente, CodPratica, false);
                     AbbinaParte(RiscontroAvv, CodPratica, InfoLegale,
                         VarPolisWeb.TipoUtente.Codifensore, true, 0, "");
                     PartiPolisweb.Add(RiscontroAvv.CodUtente);
@@ -559,7 +559,7 @@ namespace PolisWeb
                     {
                         // With the error manager active, the warning is collected instead of
                         // shown.
-                        AggiungiErrorePersonalizzato("La pratica con riferimento interno \"" + RifINT + "\" non ha nessun cliente ad essa collegato.", Servizio.FormElencoPratiche);
+                        AggiungiErrorePersonalizzato("La pratica con riferimento interno \"" + RifINT + "\" non ha nessun cliente ad essa collegato.", Servizio.AbbinamentoPartiPratica);
                     }
                     else
                     {

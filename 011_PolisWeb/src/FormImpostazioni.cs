@@ -92,7 +92,7 @@ namespace PolisWeb
             // The column map must exist before SetLayout. The same map is used by SaveLayout on
             // closing.
             InizializzaListViewLayout();
-            LayoutListView.SetLayout(LayoutListView.Liste.FormImpostazioni, this.LV_Cert, IdColonneLv);
+            LayoutListView.SetLayout(LayoutListView.Liste.Pol_FormImpostazioni, this.LV_Cert, IdColonneLv);
         }
 
 		#endregion
@@ -301,7 +301,7 @@ namespace PolisWeb
 
             // The parent list is refreshed without fetching new case files. This runs whether or
             // not saving succeeded.
-            parentForm.AggiornaOlvInterrogazioni(ottieniNuoviFascicoli: false);
+            parentForm.AggiornaOlvInterrogazioni(false);
 
             return risultato;
         }
@@ -397,7 +397,7 @@ namespace PolisWeb
 
         private void FormImpostazioni_FormClosing(object sender, FormClosingEventArgs e)
         {
-            LayoutListView.SaveLayout(LayoutListView.Liste.FormImpostazioni, this.LV_Cert, IdColonneLv);
+            LayoutListView.SaveLayout(LayoutListView.Liste.Pol_FormImpostazioni, this.LV_Cert, IdColonneLv);
         }
 
         private void BtnAggiornaCertificati_Click(object sender, EventArgs e)

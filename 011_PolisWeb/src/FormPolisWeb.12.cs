@@ -73,7 +73,7 @@ namespace PolisWeb
             this.Cursor = Cursors.Default;
             frm.ShowDialog();
             // The closing action is read before the form is disposed.
-            if (frm.DaFareAllaChisura.AzioneDaFare == VarUtilities.ActionToDo.Apri)
+            if (frm.DaFareAllaChisura.AzioneDaFare == VarUtilities.ActionToDo.ApriPratica)
             {
                 ApriPraticaDelegate(frm.DaFareAllaChisura.Parametro);
             }

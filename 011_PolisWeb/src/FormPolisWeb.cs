@@ -407,7 +407,7 @@ namespace PolisWeb
             InizializzaListViewLayout();
             // The layout is applied after the column ids are built, since SetLayout receives the
             // IdColonneLv map filled by the previous call.
-            LayoutListView.SetLayout(LayoutListView.Liste.Marchette, olvInterrogazioni, IdColonneLv);
+            LayoutListView.SetLayout(LayoutListView.Liste.Pol_FormPolisweb, olvInterrogazioni, IdColonneLv);
 
             Utilities.Utilita.CentraOrizzontalmenteListBoxItems(listPraticheA);
             Utilities.Utilita.CentraOrizzontalmenteListBoxItems(listPraticheS);
@@ -432,7 +432,7 @@ namespace PolisWeb
             // The timeout comes from the general configuration parameter at index 0; a missing or
             // non-numeric value throws here, before the try block, and aborts construction of the
             // form.
-            VarPolisWeb.TIMEOUT = Int32.Parse(SettingsDB.GetParamConfig(VarUtilities.ParametriDB.General, 0));
+            VarPolisWeb.TIMEOUT = Int32.Parse(SettingsDB.GetParamConfig(VarUtilities.ParametriDB.TimeoutRequestPolisweb, 0));
             //Abilito sicid (recupero certificato root per comunicazioni con WebService)
             WebServicesUtils.installRootAuthorityCertificate();
 

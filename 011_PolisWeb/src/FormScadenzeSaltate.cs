@@ -23,10 +23,10 @@ namespace PolisWeb
             // Must run before SetLayout, which is passed IdColonneLv; called later, SetLayout
             // would receive null.
             InizializzaListViewLayout();
-            LayoutListView.SetLayout(LayoutListView.Liste.Scadenze_Saltate, this.FlvScadenze, IdColonneLv);
+            LayoutListView.SetLayout(LayoutListView.Liste.Pol_FormScadenzeSaltate, this.FlvScadenze, IdColonneLv);
             // The newest-first default applies only when no sort was saved, so it never overrides
             // the user's stored choice.
-            if (!LayoutListView.HasSortingLayout(LayoutListView.Liste.Scadenze_Saltate))
+            if (!LayoutListView.HasSortingLayout(LayoutListView.Liste.Pol_FormScadenzeSaltate))
                 this.FlvScadenze.Sort(this.ColData, SortOrder.Descending);
         }
 
@@ -45,7 +45,7 @@ namespace PolisWeb
 
         private void ScadenzeSaltate_FormClosing(object sender, FormClosingEventArgs e)
         {
-            LayoutListView.SaveLayout(LayoutListView.Liste.Scadenze_Saltate, this.FlvScadenze,  this.IdColonneLv);
+            LayoutListView.SaveLayout(LayoutListView.Liste.Pol_FormScadenzeSaltate, this.FlvScadenze,  this.IdColonneLv);
         }
 
         private void btnChiudi_Click(object sender, EventArgs e)

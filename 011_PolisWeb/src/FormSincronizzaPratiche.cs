@@ -162,9 +162,9 @@ namespace PolisWeb
             // While this is true, the handlers that check it skip writing settings back, so
             // loading saved values does not re-save them.
             CaricamentoFormInCorso = true;
-            DaFareAllaChisura = new FormNextAction() {AzioneDaFare = ActionToDo.NessunaAzione, Parametro = 0};
+            DaFareAllaChisura = new FormNextAction() {AzioneDaFare = ActionToDo.Nessuna, Parametro = 0};
             InizializzaListViewLayout();
-            Utilities.LayoutListView.SetLayout(Utilities.LayoutListView.Liste.PWQuery, olvInterrogazioni, IdColonneLv);
+            Utilities.LayoutListView.SetLayout(Utilities.LayoutListView.Liste.Pol_FormSincronizzaPratiche, olvInterrogazioni, IdColonneLv);
 
             ParentFormPolisweb = parentForm;
             lblStatoSincronizzazione.Text = "";
@@ -243,15 +243,15 @@ namespace PolisWeb
             // The current checkbox state is passed by ref, and whatever GetParamConfig_Boolean
             // leaves in it becomes the new state.
             bool importaPraticheNuoveChecked = chkImportaPraticheNuove.Checked;
-            SettingsDB.GetParamConfig_Boolean(ref importaPraticheNuoveChecked, ParametriDB.FdsPwImportaPraticheNuove, CodUtente);
+            SettingsDB.GetParamConfig_Boolean(ref importaPraticheNuoveChecked, ParametriDB.FormSincronizzaPratiche_ImportaPraticheNuove, CodUtente);
             chkImportaPraticheNuove.Checked = importaPraticheNuoveChecked;
 
             bool scaricaDocumentiChecked = chkScaricaDocumenti.Checked;
-            SettingsDB.GetParamConfig_Boolean(ref scaricaDocumentiChecked, ParametriDB.FdsPwScaricaDocumentiSincPratiche, CodUtente);
+            SettingsDB.GetParamConfig_Boolean(ref scaricaDocumentiChecked, ParametriDB.FormSincronizzaPratiche_ScaricaDocumenti, CodUtente);
             chkScaricaDocumenti.Checked = scaricaDocumentiChecked;
 
             bool aggiornaScadenzeChecked = chkAggiornaScadenze.Checked;
-            SettingsDB.GetParamConfig_Boolean(ref aggiornaScadenzeChecked, ParametriDB.FdsPwAggiornaScadenze, CodUtente);
+            SettingsDB.GetParamConfig_Boolean(ref aggiornaScadenzeChecked, ParametriDB.FormSincronizzaPratiche_AggiornaScadenze, CodUtente);
             chkAggiornaScadenze.Checked = aggiornaScadenzeChecked;
 
             // The radio buttons are set last. Their handlers see CaricamentoFormInCorso and do not
@@ -291,7 +291,7 @@ namespace PolisWeb
 
         private void ImpostaRadioButtonScadenze()
         {
-            string Config = SettingsDB.GetParamConfig(ParametriDB.FdsPwPeriodoRicercaScadenze, VariabiliGlobali.CodUtenteLoggato);
+            string Config = SettingsDB.GetParamConfig(ParametriDB.FormSincronizzaPratiche_NumeroMesiScadenze, VariabiliGlobali.CodUtenteLoggato);
             if (!String.IsNullOrWhiteSpace(Config))
             {
                 // Convert.ToInt16 throws on non-numeric text. A number not in the list leaves the
@@ -393,7 +393,7 @@ namespace PolisWeb
 
         private void ImpostaRadioButtonAgenda()
         {
-            string Config = SettingsDB.GetParamConfig(ParametriDB.FdsPwPeriodoRicercaAgenda, VariabiliGlobali.CodUtenteLoggato);
+            string Config = SettingsDB.GetParamConfig(ParametriDB.FormSincronizzaPratiche_PeriodoAgenda, VariabiliGlobali.CodUtenteLoggato);
             if (!String.IsNullOrWhiteSpace(Config))
             {
                 switch (Config)
@@ -714,7 +714,7 @@ namespace PolisWeb
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(LogType.Generic, ex);
+                GestioneErrori.WriteLogError(LogType.Polisweb_Generic, ex);
                 MessageBox.Show("Errore durante la sincronizzazione." +
                                 "\n\nDettaglio errore: " + ex.Message,
                                 "ERRORE",
@@ -1352,7 +1352,7 @@ namespace PolisWeb
                 // entry is still marked NonImportataSuDB and saved at the end of the loop.
                 if (Corrispondente == null && !chkImportaPraticheNuove.Checked)
                 {
-                    NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.NonImportataSuDB;
+                    NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.SaltataPerchèNuova;
                     ConteggioPratiche.NonImportatePerchèNuove++;
                     AggiornaLabelConteggi(ConteggioPratiche);
                 }
@@ -1394,7 +1394,7 @@ namespace PolisWeb
                         if (datiImportatiPresenti)
                         {
                             ConteggioPratiche.AggiornateParzialmentePerchèDefinite++;
-                            NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.AggiornataSuDBLimitatamente;
+                            NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.UpdateParzialePerchèDefinita;
                         }
                         else
                         {
@@ -1403,7 +1403,7 @@ namespace PolisWeb
                                                                           AvvocatiDomiciliatariAndCongiunti, DatiConfigPratica);
 
                             ConteggioPratiche.Aggiornate++;
-                            NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.AggiornataSuDB;
+                            NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.Update;
                         }
 
                         // Storico and the extra SIECIC services run only for pratiche that already
@@ -1418,7 +1418,7 @@ namespace PolisWeb
                         Corrispondente = FormElencoPraticheCorrente.SalvaNuovaPratica(AvvocatiDomiciliatariAndCongiunti);
 
                         ConteggioPratiche.Importate++;
-                        NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.ImportataSuDB;
+                        NuovaEntry.OperazioneEffettuata = OperazioneFascicolo.Insert;
                     }
 
                     // Refresh della GUI di ParentFormPolisweb
@@ -1516,7 +1516,7 @@ namespace PolisWeb
 
             if (!CaricamentoFormInCorso)
             {
-                SettingsDB.SetParamConfig(ParametriDB.FdsPwAggiornaScadenze, chkAggiornaScadenze.Checked.ToString(), VariabiliGlobali.CodUtenteLoggato);
+                SettingsDB.SetParamConfig(ParametriDB.FormSincronizzaPratiche_AggiornaScadenze, chkAggiornaScadenze.Checked.ToString(), VariabiliGlobali.CodUtenteLoggato);
             }
         }
 
@@ -1550,7 +1550,7 @@ namespace PolisWeb
             
             // UseDefaultSorting viene utilizzato solo all'avvio della finestra
             // In seguito all'aggiunta di nuove interrogazioni in elenco il loro comportamento va configurato
-            if (UseDefaultSorting && !LayoutListView.HasSortingLayout(Utilities.LayoutListView.Liste.PWQuery))
+            if (UseDefaultSorting && !LayoutListView.HasSortingLayout(Utilities.LayoutListView.Liste.Pol_FormSincronizzaPratiche))
             {
                 // The default sort by Ente applies only on first load, and only when no sort was
                 // saved for this list.
@@ -1641,7 +1641,7 @@ namespace PolisWeb
 
         private void FormSincronizzaPratiche_FormClosing(object sender, FormClosingEventArgs e)
         {
-            LayoutListView.SaveLayout(Utilities.LayoutListView.Liste.PWQuery, olvInterrogazioni, IdColonneLv);
+            LayoutListView.SaveLayout(Utilities.LayoutListView.Liste.Pol_FormSincronizzaPratiche, olvInterrogazioni, IdColonneLv);
         }
 
         #endregion        
@@ -1659,7 +1659,7 @@ namespace PolisWeb
             // Salvo in configurazione se il download dei documenti è attivo o meno
             if (!CaricamentoFormInCorso)
             {
-                SettingsDB.SetParamConfig(ParametriDB.FdsPwScaricaDocumentiSincPratiche, chkScaricaDocumenti.Checked.ToString(), VariabiliGlobali.CodUtenteLoggato);
+                SettingsDB.SetParamConfig(ParametriDB.FormSincronizzaPratiche_ScaricaDocumenti, chkScaricaDocumenti.Checked.ToString(), VariabiliGlobali.CodUtenteLoggato);
             }
         }
 
@@ -1706,7 +1706,7 @@ namespace PolisWeb
             if (!CaricamentoFormInCorso)
             {
                 // Aggiorno in configurazione il valore che c'è nel radiobtn
-                SettingsDB.SetParamConfig(ParametriDB.FdsPwPeriodoRicercaAgenda, GetValueRadioButtonAgenda(), VariabiliGlobali.CodUtenteLoggato);
+                SettingsDB.SetParamConfig(ParametriDB.FormSincronizzaPratiche_PeriodoAgenda, GetValueRadioButtonAgenda(), VariabiliGlobali.CodUtenteLoggato);
             }
         }
 
@@ -1789,7 +1789,7 @@ namespace PolisWeb
                 // request. This form closes only when that request is Chiudi.
                 DaFareAllaChisura = formRiepilogoPW.DaFareAllaChisura;
             }
-            if (DaFareAllaChisura.AzioneDaFare == ActionToDo.Chiudi)
+            if (DaFareAllaChisura.AzioneDaFare == ActionToDo.ApriPratica)
             {
                 Close();
             }
@@ -1809,7 +1809,7 @@ namespace PolisWeb
             if (!CaricamentoFormInCorso)
             {
                 // Aggiorno in configurazione il valore che c'è nel radiobtn
-                SettingsDB.SetParamConfig(ParametriDB.FdsPwPeriodoRicercaScadenze, GetNrMesiScadenze().ToString(), VariabiliGlobali.CodUtenteLoggato);
+                SettingsDB.SetParamConfig(ParametriDB.FormSincronizzaPratiche_NumeroMesiScadenze, GetNrMesiScadenze().ToString(), VariabiliGlobali.CodUtenteLoggato);
             }
         }
 
@@ -1817,7 +1817,7 @@ namespace PolisWeb
         {
             if (!CaricamentoFormInCorso)
             {
-                SettingsDB.SetParamConfig(ParametriDB.FdsPwImportaPraticheNuove, chkImportaPraticheNuove.Checked.ToString(), VariabiliGlobali.CodUtenteLoggato);
+                SettingsDB.SetParamConfig(ParametriDB.FormSincronizzaPratiche_ImportaPraticheNuove, chkImportaPraticheNuove.Checked.ToString(), VariabiliGlobali.CodUtenteLoggato);
             }
         }
 
@@ -1874,7 +1874,7 @@ namespace PolisWeb
                     {
                         // Any exception while preparing the dialog is logged and shown, then the
                         // method returns false, so the run continues as if not cancelled.
-                        GestioneErrori.WriteLogError(LogType.CreazionePianoOperazioni, ex);
+                        GestioneErrori.WriteLogError(LogType.Polisweb_PianificazioneOperazioni, ex);
                         MessageBox.Show("Errore durante la pianificazione delle operazioni." +
                                         "\n\nDettaglio errore: " + ex.Message,
                                         "ERRORE",
@@ -1938,7 +1938,7 @@ namespace PolisWeb
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(LogType.Generic, ex);
+                GestioneErrori.WriteLogError(LogType.Polisweb_Generic, ex);
                 // Leggo comunque i dati, se ho eccezioni qui posso tranquillamente proseguire
                 // in quanto sto recuperando queste info solo per informare l'utente.
             }

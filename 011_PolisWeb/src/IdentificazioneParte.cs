@@ -19,7 +19,7 @@ namespace PolisWeb
 			parteIdentificata = null;
 		}
 
-		public IdentificazioneParte(StoricoPw.PartePratica.ModificheParte parteIdentificata)
+		public IdentificazioneParte(Utilities.StoricoPw.PartePratica.ModificheParte parteIdentificata)
 		{ 
 			// The value -1 and a null natura giuridica mark an identification made through the
 			// change history; callers should test parteIdentificata for null to tell the two

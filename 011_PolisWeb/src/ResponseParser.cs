@@ -251,12 +251,12 @@ namespace PolisWeb
             bool serv_id28 = false;
             if (polisquery.settore.Jpw == "JPW_SICID")
             {
-                serv_id1_sicid = formPolisWeb.ErrorManager.GetServizioCorrente() == Servizio.TS_COZIONE;
-                serv_id28 = formPolisWeb.ErrorManager.GetServizioCorrente() == Servizio.TS_GENERICO;
+                serv_id1_sicid = formPolisWeb.ErrorManager.GetServizioCorrente() == Servizio.UdienzaCivileAle02;
+                serv_id28 = formPolisWeb.ErrorManager.GetServizioCorrente() == Servizio.StoricoFascicolo;
             }
             else if (polisquery.settore.Jpw == "JPW_SIECIC")
             {
-                serv_id28 = formPolisWeb.ErrorManager.GetServizioCorrente() == Servizio.TS_GENERICO;
+                serv_id28 = formPolisWeb.ErrorManager.GetServizioCorrente() == Servizio.StoricoFascicolo;
             }
             try
             {

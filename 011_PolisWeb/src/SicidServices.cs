@@ -3,6 +3,8 @@ using System.Linq;
 using System.Windows.Forms;
 using PolisWeb.Interrogazioni;
 using SicidTypes;
+using DownloadDocumento_params = SicidTypes.DownloadDocumento_params;
+using DocumentoUtente = WebServicesTypes.DocumentoUtente;
 using WebServicesTypes;
 using Utilities;
 using Utilities.StoricoPw;

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WebServicesTypes;
 using SiecicTypes;
+using RicercaAgenda_params = SiecicTypes.RicercaAgenda_params;
+using DownloadDocumento_params = SiecicTypes.DownloadDocumento_params;
 using PolisWeb.Interrogazioni;
 using static Utilities.StoricoPw.Commons;
 namespace PolisWeb {

@@ -5,6 +5,16 @@ using PolisWeb.Interrogazioni;
 using WebServicesTypes;
 using static PolisWeb.VarPolisWeb;
 using SigpTypes;
+using InfoScadenze = SigpTypes.InfoScadenze;
+using RicercaScadenze_params = SigpTypes.RicercaScadenze_params;
+using InfoFascicolo = SigpTypes.InfoFascicolo;
+using ArchivioFascicoli_params = SigpTypes.ArchivioFascicoli_params;
+using ProfiloParte = SigpTypes.ProfiloParte;
+using EventoFascicoloAgenda = SigpTypes.EventoFascicoloAgenda;
+using Agenda_params = SigpTypes.Agenda_params;
+using Evento = SigpTypes.Evento;
+using StoricoFascicolo_params = SigpTypes.StoricoFascicolo_params;
+using ProfiloFascicolo = SigpTypes.ProfiloFascicolo;
 using Utilities;
 
 

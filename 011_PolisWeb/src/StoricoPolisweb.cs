@@ -66,7 +66,7 @@ namespace PolisWeb
                     // that the query belongs to this run.
                     formPolisWeb.DBManager.Command.Parameters.AddWithValue("DataInizio", System.DBNull.Value);
                     formPolisWeb.DBManager.Command.Parameters.AddWithValue("DurataMillisecondi", Convert.ToInt64(0));
-                    formPolisWeb.DBManager.Command.Parameters.AddWithValue("Stato", Interrogazione.StatoPolisquery.Sincronizzazione);
+                    formPolisWeb.DBManager.Command.Parameters.AddWithValue("Stato", Interrogazione.StatoPolisquery.NonIniziata);
                     formPolisWeb.DBManager.Command.Parameters.AddWithValue("Settore", p.settore.Jpw);
                     formPolisWeb.DBManager.Command.Parameters.AddWithValue("Ente", p.ufficio.Certificato);
                     formPolisWeb.DBManager.Command.Parameters.AddWithValue("Registro", p.registro.CodiceImport);
@@ -98,7 +98,7 @@ namespace PolisWeb
             catch (Exception Ex)
             {
                 MessageBox.Show("Errore durante l'inserimento di una sincronizzazione nel database", "Errore imprevisto", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.sync, Ex);
+                GestioneErrori.WriteLogError(Utilities.VarUtilities.LogType.Polisweb_Database, Ex);
             }
 
             return null;
@@ -108,14 +108,14 @@ namespace PolisWeb
         /// Snapshots a case record into a history entry tied to the current interrogation.
         /// InterrogazioneCorrente and its StoricoInterrogazione must already be set.
         /// </summary>
-        public static Pratica CreaStoricoPratica(VarPolisWeb.PraticaDb Fascicolo, bool PostSincronizzazione, Commons.Operazione OperazioneEffettuata)
+        public static Utilities.StoricoPw.Pratica CreaStoricoPratica(VarPolisWeb.PraticaDb Fascicolo, bool PostSincronizzazione, Commons.Operazione OperazioneEffettuata)
         {
-            return new Pratica(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID,
+            return new Utilities.StoricoPw.Pratica(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID,
                 PostSincronizzazione, OperazioneEffettuata,
                 Fascicolo.CodPratica, Fascicolo.RiferimentoInterno, Fascicolo.DataInizio, Fascicolo.DataUltimaUdienzaPW,
                 Fascicolo.StatoPolisweb, Fascicolo.CodTitolare, Fascicolo.CodStatoPratica, Fascicolo.Oggetto,
                 Fascicolo.NumeroSentenza, Fascicolo.DepositoSentenza, Fascicolo.TipoSentenza, Fascicolo.ProvvedimentoSentenza, Fascicolo.EsitoSentenza, Fascicolo.ImportoSentenza,
-                Fascicolo.Registro, Fascicolo.TipologiaFascicoloPw, Fascicolo.CodSettore, Fascicolo.CodAutorita, Fascicolo.CodProcedimento, Fascicolo.Valore, Fascicolo.ContributoUnificato);
+                Fascicolo.Registro, (short)Fascicolo.Tipologia, Fascicolo.CodSettore, Fascicolo.CodAutorita, Fascicolo.CodProcedimento, Fascicolo.Valore, Fascicolo.ContributoUnificato);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace PolisWeb
             string Indirizzo = "", string Citta = "", string Provincia = "", string Cap = "",
             string IndirizzoUfficio = "", string CittaUfficio = "", string ProvinciaUfficio = "", string CapUfficio = "")
         {
-            return new ModificheParte(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID, PostSincronizzazione, Commons.OperazioneParti.Insert, CodPratica, CodUtente, Nome, Cognome, CodiceFiscale, PartitaIva,
+            return new ModificheParte(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID, PostSincronizzazione, Commons.OperazioneParti.InsertAndAbbinamento, CodPratica, CodUtente, Nome, Cognome, CodiceFiscale, PartitaIva,
                 FlagEnte, FlagSocietà, TipologiaUtente.CodTipoUtente, NaturaGiur, DataNascita,
                 RuoloSocietario, Insinuato,
                 Indirizzo, Citta, Provincia, Cap,
@@ -166,7 +166,7 @@ namespace PolisWeb
 
                 if (Dati.Rows.Count > 0)
                 {
-                    Storico = CreaStoricoParte(Dati.Rows[0], CodPratica, PostSincronizzazione, Commons.OperazioneParti.Insert);
+                    Storico = CreaStoricoParte(Dati.Rows[0], CodPratica, PostSincronizzazione, Commons.OperazioneParti.InsertAndAbbinamento);
                 }
             }
             catch (Exception Ex)
@@ -182,7 +182,7 @@ namespace PolisWeb
                     MessageBox.Show("Errore durante la creazione dello storico di una singola parte.\n\nDettaglio errore: " + Ex.Message, "ATTENZIONE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 }
-                GestioneErrori.WriteLogError(VarUtilities.LogType.sync, Ex);
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Polisweb_Database, Ex);
             }
 
             return Storico;

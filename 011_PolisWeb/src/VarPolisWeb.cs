@@ -5,7 +5,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using PolisWeb.Interrogazioni;
-using PolisWeb.Properties;
 using Utilities.Codifica;
 using WebServicesTypes;
 
@@ -15,6 +14,12 @@ namespace PolisWeb
    public class VarPolisWeb
     {
        public const string ruoloCUR = "CUR";
+       public const string GENERIC_ERROR_MESSAGE = "ERRORE";
+
+       /// <summary>
+       /// Id delle colonne dell'elenco dei certificati (FormImpostazioni) per il layout salvato.
+       /// </summary>
+       public enum ColonneLv : short { CodiceFiscaleSoggetto, SocietaEmittente, DataEmissione, DataScadenza, NumeroDiSerie }
        public const string settoreSICID = "JPW_SICID";
        public const string settoreSIECIC = "JPW_SIECIC";
        public const string settoreSIGP = "JPW_SIGP";
@@ -529,7 +534,7 @@ namespace PolisWeb
                 if (RecordPratica.Table.Columns.Contains("CodTipologia"))
                     Tipologia = (VariabiliGlobali.TipologiaPraticaDb)Convert.ToInt16(RecordPratica["CodTipologia"]);
                 else
-                    Tipologia = VariabiliGlobali.TipologiaPraticaDb.ControversiaGiustizia;
+                    Tipologia = VariabiliGlobali.TipologiaPraticaDb.Giudiziale;
 
                 // CodTitolare must be non-null, otherwise Convert.ToInt64 throws on DBNull.
                 CodTitolare = Convert.ToInt64(RecordPratica["CodTitolare"]);

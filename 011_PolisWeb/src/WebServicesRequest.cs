@@ -470,10 +470,10 @@ namespace PolisWeb
                 {
                     string idParte = "";
 
-                    if (searchParams is ProfiloParteEC_params)
-                        idParte = ((ProfiloParteEC_params)searchParams).idParte;
-                    else if (searchParams is ProfiloPartePC_params)               
-                        idParte = ((ProfiloPartePC_params)searchParams).idParte;
+                    if (searchParams is WebServicesTypes.ProfiloParteEC_params)
+                        idParte = ((WebServicesTypes.ProfiloParteEC_params)searchParams).idParte;
+                    else if (searchParams is WebServicesTypes.ProfiloPartePC_params)               
+                        idParte = ((WebServicesTypes.ProfiloPartePC_params)searchParams).idParte;
                     else if(searchParams is ProfiloParte_params)
                         idParte =((ProfiloParte_params)searchParams).idParte;
 

@@ -103,7 +103,7 @@ namespace PolisWeb
         /// cartella dei documenti della pratica (o in customPath). Restituisce il nome del file
         /// salvato, "" se il download non è riuscito.
         /// </summary>
-        public static string EseguiDownloadDocumento(DatiDocumentoDb Documento, WebServicesRequest swr, Parametri searchParams, string customPath = "")
+        internal static string EseguiDownloadDocumento(DatiDocumentoDb Documento, WebServicesRequest swr, Parametri searchParams, string customPath = "")
         {
             string fileRisposta = "";
             if (swr is SicidWebRequest)
@@ -336,13 +336,13 @@ namespace PolisWeb
         /// La posizione processuale che corrisponde al tipo di parte del registro (colonna
         /// CodPolisweb); 0 se nessuna corrisponde.
         /// </summary>
-        public static int GetCodPosizioneProcessuale(string TipoParte)
+        public static short GetCodPosizioneProcessuale(string TipoParte)
         {
             if (string.IsNullOrWhiteSpace(TipoParte))
                 return 0;
             DataTable dt = DbUtils.RiempiDataTable(PathDb, "SELECT CodPosizProcessuale FROM PosizioneProcessuale WHERE CodPolisweb = @CodPolisweb",
                 new List<OleDbParameter> { new OleDbParameter("@CodPolisweb", TipoParte.Trim()) });
-            return dt.Rows.Count > 0 && dt.Rows[0]["CodPosizProcessuale"] != DBNull.Value ? Convert.ToInt32(dt.Rows[0]["CodPosizProcessuale"]) : 0;
+            return dt.Rows.Count > 0 && dt.Rows[0]["CodPosizProcessuale"] != DBNull.Value ? Convert.ToInt16(dt.Rows[0]["CodPosizProcessuale"]) : (short)0;
         }
 
         public static UfficioGiudiziario GetUfficioFromCertificato(string Certificato)

@@ -93,7 +93,7 @@ namespace PolisWeb
                 Grado = _recordDati.PF_grado.Trim(),
                 Rito = _recordDati.PF_rito.Trim(),
                 CodForo = _parentFormPolisweb.queryCorrente.ufficio.ID,
-                Trovato = VarUtilities.ForoTrovato.Trovato
+                Trovato = VarUtilities.ForoTrovato.TrovatoDalComputer
             };
 
 
@@ -273,7 +273,7 @@ namespace PolisWeb
             NewDatiPratica.DataUltimaUdienzaPW = GetDataUltimaUdienza();
             // The case type is always forced to judicial proceeding, regardless of the stored
             // value.
-            NewDatiPratica.Tipologia = VariabiliGlobali.TipologiaPraticaDb.ProcedimentoGiudiziale;
+            NewDatiPratica.Tipologia = VariabiliGlobali.TipologiaPraticaDb.Giudiziale;
             NewDatiPratica.CodSettore = GetCodSettore();
             NewDatiPratica.CodAutorita = GetCodAutorita(NewDatiPratica.CodSettore);
             NewDatiPratica.CodProcedimento = GetCodProcedimento();
@@ -292,7 +292,7 @@ namespace PolisWeb
             // The exception propagates to the caller and is not caught here.
             if (NewDatiPratica.CodSettore <= 0 || NewDatiPratica.CodAutorita <= 0)
             {
-                GestioneErrori.WriteMessageToLog(VarUtilities.LogType.Log, "ERRORE: Codice Autorita/Settore non valido", false);
+                GestioneErrori.WriteMessageToLog(VarUtilities.LogType.Polisweb_Generic, "ERRORE: Codice Autorita/Settore non valido", false);
                 throw new Exception("Codice Autorita/Settore non valido. Si consiglia di rivolgersi all'assistenza");
             }
             return NewDatiPratica;

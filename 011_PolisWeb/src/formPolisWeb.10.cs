@@ -22,8 +22,6 @@ using static PolisWeb.VarPolisWeb;
 using Utilities.StoricoPw;
 using AgendaDatabase;
 using ColumnHeader = DevComponents.AdvTree.ColumnHeader;
-using PolisWeb.Properties;
-using Calendar = GoogleCalendarSync.Calendar;
 
 namespace PolisWeb {
   public partial class formPolisWeb : Form {
@@ -367,7 +365,7 @@ namespace PolisWeb {
         if (string.IsNullOrEmpty(subProc.subProcedimento) == false) {
           nuovoItem.Text = subProc.subProcedimento + ": ";
         }
-        nuovoItem.Text += subProc.codRito + " - " + subProc.descrRito;
+        nuovoItem.Text += subProc.codRito + " - " + subProc.descRito;
         nuovoItem.Value = subProc.idDfa;
         CmbSubprocedimento.Items.Add(nuovoItem);
       }
@@ -403,14 +401,14 @@ namespace PolisWeb {
     }
 
     private void CaricaElencoPratiche(DataGridView dgvSource, System.Windows.Forms.ListBox listaDaCaricare, bool clearListBoxItemsBeforeAdding) {
-      List<Pratica> elencoPratiche = GetElencoPraticheFromGrid(dgvSource, false, false);
+      List<VarPolisWeb.Pratica> elencoPratiche = GetElencoPraticheFromGrid(dgvSource, false, false);
       if (clearListBoxItemsBeforeAdding) {
         listaDaCaricare.Items.Clear();
       }
       // The first item is the "all" entry carrying the count, so the practice entries start at
       // index 1.
       listaDaCaricare.Items.Add("<TUTTE [" + elencoPratiche.Count + "] >");
-      foreach (Pratica pratica in elencoPratiche) {
+      foreach (VarPolisWeb.Pratica pratica in elencoPratiche) {
         listaDaCaricare.Items.Add(pratica.NumeroAnnoSubAccorpato);
       }
       listaDaCaricare.Refresh();
@@ -675,10 +673,10 @@ namespace PolisWeb {
       string nomeAutore = DatiDocumento.Autore.CapitalizeEveryWord(true);
       bool isOriginale = GetSettingRichiediOriginale(queryCorrente.settore);
       try {
-        DocumentoAgenda.TipoDocumento tipoDoc = (DatiDocumento.IsDocumento ? DocumentoAgenda.TipoDocumento.Documento : DocumentoAgenda.TipoDocumento.Allegato);
+        DocumentoAgenda.TipoDocumento tipoDoc = (DatiDocumento.IsDocumento ? DocumentoAgenda.TipoDocumento.DocumentoPw : DocumentoAgenda.TipoDocumento.AllegatoPw);
         List<OleDbParameter> mieiParametri = new List<OleDbParameter>(20);
         string CommandText = DocumentoAgenda.GetQueryInsertIntoDb(ref mieiParametri, int.Parse(DatiDocumento.CodicePratica), DatiDocumento.Descrizione, DatiDocumento.DataDeposito.Date, 
-                                                                  SettingsUtente.CodUtenteImpersonato, DatiDocumento.NomeFile, WebServicesUtils.GetEstensioneFile(DatiDocumento.NomeFile), isOriginale, DocumentoAgenda.Sezione.Fascicolo, null, null, nomeAutore,
+                                                                  SettingsUtente.CodUtenteImpersonato, DatiDocumento.NomeFile, WebServicesUtils.GetEstensioneFile(DatiDocumento.NomeFile), isOriginale, DocumentoAgenda.Sezione.ProvenientiDalPolisweb, null, null, nomeAutore,
                                                                   DatiDocumento.NomeFileOriginalePW, DatiDocumento.VeroNomeFileOriginalePW, tipoDoc, DatiDocumento.IdDocumento, DatiDocumento.IdAllegato, _DataImportPW);
 
         DBManager.Command.CommandText = CommandText;

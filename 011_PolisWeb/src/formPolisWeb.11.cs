@@ -6,7 +6,6 @@ namespace PolisWeb
     using System.Drawing;
     using System.Windows.Forms;
     using System.Reflection; 
-    using AgendaDatabase.ReferenceData;
 
     public partial class formPolisWeb : Form
     {
@@ -780,7 +779,7 @@ namespace PolisWeb
 
             //CASSAZIONE
             //in funzione del registro selezionato richiamo uno dei due metodi
-            if (_cassazione.Registro == ReferenceData.Registro.CassazioneCivile)
+            if (_cassazione.Registro == Cassazione.TipoRegistro.Civile)
             {
                 CassazioneInserisciPraticaCivile();
             }
@@ -830,7 +829,7 @@ namespace PolisWeb
 
             //CASSAZIONE
             //in funzione del registro selezionato richiamo uno dei due metodi
-            if (_cassazione.Registro == ReferenceData.Registro.CassazioneCivile)
+            if (_cassazione.Registro == Cassazione.TipoRegistro.Civile)
             {
                 CassazioneAggiornaPraticaCivile();
             }
@@ -1059,7 +1058,7 @@ namespace PolisWeb
 
                 // When the synchronisation form asks to open a matter on closing, its parameter is
                 // handed to ApriPraticaDelegate.
-                if (formSincronizzaPratiche.DaFareAllaChisura.AzioneDaFare == Utilities.VarUtilities.ActionToDo.OPEN_JOB)
+                if (formSincronizzaPratiche.DaFareAllaChisura.AzioneDaFare == Utilities.VarUtilities.ActionToDo.ApriPratica)
                     ApriPraticaDelegate.Invoke(formSincronizzaPratiche.DaFareAllaChisura.Parametro);
 
                 // The reference is dropped so that a later run always creates a fresh form.

@@ -8,7 +8,6 @@ using System.Data;
 using AgendaDatabase;
 using Utilities.StoricoPw;
 using static Utilities.StoricoPw.Commons;
-using Agenda.GoogleSupport;
 using static AgendaDatabase.DataTypes;
 
 namespace PolisWeb
@@ -50,7 +49,7 @@ namespace PolisWeb
             try
             {
                 long idFase = 0;
-                ErrorManager.SetServizioCorrente(Servizio.QC_ProvvedimentiImpugnati);
+                ErrorManager.SetServizioCorrente(Servizio.CASS_CIVILE_RICERCA_PRATICA);
                 CassServices service = new CassServices(GetParamGeneraliSOAP(), queryCorrente);
                 CassTypes.QC_ProvvedimentiImpugnati_params ServiceParam = new CassTypes.QC_ProvvedimentiImpugnati_params();
                 // Reads the first selected row, so this throws if the results grid has no
@@ -114,7 +113,7 @@ namespace PolisWeb
             long idFase = 0;
             try
             {
-                ErrorManager.SetServizioCorrente(Servizio.QP_ProvvedimentiImpugnati);
+                ErrorManager.SetServizioCorrente(Servizio.CASS_PENALE_PROVVEDIMENTI_IMPUGNATI);
                 CassServices service = new CassServices(GetParamGeneraliSOAP(), queryCorrente);
                 CassTypes.QP_ProvvedimentiImpugnati_params ServiceParam = new CassTypes.QP_ProvvedimentiImpugnati_params();
                 ServiceParam.NRGREALE = dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString();
@@ -208,7 +207,7 @@ namespace PolisWeb
         {
             try
             {
-                ErrorManager.SetServizioCorrente(Servizio.QC_ElencoMemorie);
+                ErrorManager.SetServizioCorrente(Servizio.CASS_CIVILE_ELENCO_MEMORIE);
                 CassServices service = new CassServices(GetParamGeneraliSOAP(), queryCorrente);
                 CassTypes.QC_ElencoMemorie_params ServiceParam = new CassTypes.QC_ElencoMemorie_params();
                 ServiceParam.NRGREALE = dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString();
@@ -255,7 +254,7 @@ namespace PolisWeb
         {
             try
             {
-                ErrorManager.SetServizioCorrente(Servizio.QC_Controricorso);
+                ErrorManager.SetServizioCorrente(Servizio.CASS_CIVILE_CONTRORICORSO);
                 CassServices service = new CassServices(GetParamGeneraliSOAP(), queryCorrente);
                 CassTypes.QC_Controricorso_params ServiceParam = new CassTypes.QC_Controricorso_params();
                 ServiceParam.NRGREALE =  dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString();
@@ -340,7 +339,7 @@ namespace PolisWeb
             long lastIdUdienza = 0;
             try
             {
-                ErrorManager.SetServizioCorrente(Servizio.QC_UdienzeRicorso);
+                ErrorManager.SetServizioCorrente(Servizio.CASS_CIVILE_RICERCA_PRATICA);
                 CassServices service = new CassServices(GetParamGeneraliSOAP(), queryCorrente);
                 CassTypes.QC_UdienzeRicorso_params ServiceParam = new CassTypes.QC_UdienzeRicorso_params();
                 ServiceParam.NRGREALE = dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString();
@@ -504,7 +503,7 @@ namespace PolisWeb
             long lastIdUdienza = 0;
             try
             {
-                ErrorManager.SetServizioCorrente(Servizio.QP_UdienzeRicorso);
+                ErrorManager.SetServizioCorrente(Servizio.CASS_PENALE_UDIENZE_RICORSO);
                 CassServices service = new CassServices(GetParamGeneraliSOAP(), queryCorrente);
                 CassTypes.QP_UdienzeRicorso_params ServiceParam = new CassTypes.QP_UdienzeRicorso_params();
                 ServiceParam.NRGREALE = dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString(); 
@@ -667,7 +666,7 @@ namespace PolisWeb
             // pass, so every later party has an empty role.
             String ruoloParte = "AP";
             List<WebServicesTypes.InfoParte> listaPartiCassazione = new List<WebServicesTypes.InfoParte>();
-            ErrorManager.SetServizioCorrente(Servizio.QC_PartiRicorso);
+            ErrorManager.SetServizioCorrente(Servizio.CASSAZIONE_PARTI);
             // The current service is set before this check, so errors are attributed to the party
             // service even when the method returns early.
             if (queryCorrente.settore.Jpw != "JPW_CASS")

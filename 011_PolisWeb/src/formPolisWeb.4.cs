@@ -14,7 +14,6 @@ using DevComponents.DotNetBar;
 using System.Windows;
 using System.Xml.Xsl;
 using PolisWeb.Interrogazioni;
-using GoogleCalendar;
 using System.Security.Principal;
 
 
@@ -38,7 +37,7 @@ namespace PolisWeb
                 {
                     // Only CodTipoUtente is read. When there is no matching row, the value left in
                     // the field decides the check, not EOF.
-                    _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodTipoUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(difensore.codiceFiscaleDifensore, true));
+                    _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodTipoUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(difensore.codiceFiscaleDifensore, true), "");
                     if (_tableAnagraficaUtente.CodTipoUtente.Value == 3)
                     {
                         return difensore.codiceFiscaleDifensore;
@@ -60,7 +59,7 @@ namespace PolisWeb
             long codiceClienteCliente = 0;
             long tipoUtenteDifensoreTerzo = 4;
             long codUtenteTemp = 0;
-            long codiceDifensioreCliente = (long)Utils.TipoUtente.Avversario;
+            long codiceDifensioreCliente = (long)VariabiliGlobali.TipoUtente.Controparte;
             string nominativoCliente = "";
             string codiceFiscaleAvvocatoStudio = "";
             long idProgressivoCliente = 0;
@@ -102,17 +101,17 @@ namespace PolisWeb
                     // clients. Any other party is an opponent.
                     if (listaClienti.Contains(parte.Nominativo))
                     {
-                        codiceDifensioreCliente = (long)Utils.TipoUtente.Cliente;
+                        codiceDifensioreCliente = (long)VariabiliGlobali.TipoUtente.Cliente;
                     }
                     else
                     {
-                        codiceDifensioreCliente = (long)Utils.TipoUtente.Avversario;
+                        codiceDifensioreCliente = (long)VariabiliGlobali.TipoUtente.Controparte;
                     }
                     // Cliente o Avversario nella controparte
                     codiceClienteCliente = CassazioneCercaUtenteInAnagrafica(parte.CodiceFiscale, parte.Nominativo, codiceDifensioreCliente);
                     // Se non trova il record facendo la ricerca del codice fiscale, lo cerca nel campo NominativoPW
 
-                    _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceClienteCliente);
+                    _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceClienteCliente, "");
                     bool eofLinkPartiCliente = _tableLinkParti.EOF();
 
                     _tableLinkParti.CodPratica.Value = _tablePratica.CodPratica.Value;
@@ -148,13 +147,13 @@ namespace PolisWeb
                         _tableLinkParti.Update(_tableLinkParti.IDProgressivo.Value);
 
                     // memorizzo l'idProgressivo di linkParti del cliente
-                    if (codiceDifensioreCliente == (long)Utils.TipoUtente.Cliente && idProgressivoCliente == 0)
+                    if (codiceDifensioreCliente == (long)VariabiliGlobali.TipoUtente.Cliente && idProgressivoCliente == 0)
                     {
                         idProgressivoCliente = _tableLinkParti.IDProgressivo.Value;
                         // aggiungo in all lista idProgressivoCLiente
                         listaPartiProcedimenti.Add(_tableLinkParti.IDProgressivo.Value.ToString());
                     }
-                    if (codiceDifensioreCliente == (long)Utils.TipoUtente.Avversario && idProgressivoAvversario == 0)
+                    if (codiceDifensioreCliente == (long)VariabiliGlobali.TipoUtente.Controparte && idProgressivoAvversario == 0)
                     {
                         idProgressivoAvversario = _tableLinkParti.IDProgressivo.Value;
                         // aggiungo in all lista idProgressivoAvversario
@@ -182,7 +181,7 @@ namespace PolisWeb
                         }
                         else
                         {
-                            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true));
+                            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true), "");
                             codiceUtenteDifensore = _tableAnagraficaUtente.CodUtente.Value;
                             // No address book record has this tax code. If the name splits into
                             // surname and name, the record is saved without asking. Otherwise the
@@ -218,24 +217,24 @@ namespace PolisWeb
 
                         // The lawyer's link row takes the same procedural position as the party it
                         // defends.
-                        _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceUtenteDifensore);
+                        _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceUtenteDifensore, "");
                         eofLinkPartiCliente = _tableLinkParti.EOF();
 
                         _tableLinkParti.CodPratica.Value = _tablePratica.CodPratica.Value;
                         _tableLinkParti.CodUtente.Value = codiceUtenteDifensore;
                         _tableLinkParti.CodPosizProcessuale.Value = codUtenteTemp; 
-                        _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodTipoUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true));
+                        _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodTipoUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true), "");
                         if (listaClienti.Contains(parte.Nominativo))
                         { //il difensore è avvocato di una ricorrente
                             // A client's lawyer becomes AvvocatoStudio only when the tax code
                             // equals the one found by CassazioneGetCodiceFiscaleAvvocatoStudio.
                             if (parte.codiceFiscaleDifensore == codiceFiscaleAvvocatoStudio)
                             {
-                                _tableLinkParti.CodTipoUtente.Value = (long)Utils.TipoUtente.AvvocatoStudio;
+                                _tableLinkParti.CodTipoUtente.Value = (long)VariabiliGlobali.TipoUtente.AvvocatoStudio;
                             }
                             else
                             {
-                                _tableLinkParti.CodTipoUtente.Value = (long)Utils.TipoUtente.AvvocatoControparte;
+                                _tableLinkParti.CodTipoUtente.Value = (long)VariabiliGlobali.TipoUtente.AvvocatoControparte;
                             }
                         }
                         else
@@ -260,7 +259,7 @@ namespace PolisWeb
                         if (listaClienti.Contains(parte.Nominativo))
                         {// memorizzo idProgressivo Avvocato dello Studio del Cliente
                             // Only the first firm lawyer of a client is added to the case holders.
-                            if (_tableLinkParti.CodTipoUtente.Value == (long)Utils.TipoUtente.AvvocatoStudio && idProgressivoCliente2 == 0)
+                            if (_tableLinkParti.CodTipoUtente.Value == (long)VariabiliGlobali.TipoUtente.AvvocatoStudio && idProgressivoCliente2 == 0)
                             {
                                 idProgressivoCliente2 = _tableLinkParti.IDProgressivo.Value;
                                 // aggiungo in all lista idProgressivoCLiente
@@ -330,18 +329,18 @@ namespace PolisWeb
                     // named exactly like nominativoCliente get client treatment.
                     if (parte.Parte == nominativoCliente)
                     {
-                        codiceDifensioreCliente = (long)Utils.TipoUtente.Cliente;
+                        codiceDifensioreCliente = (long)VariabiliGlobali.TipoUtente.Cliente;
                     }
                     else
                     {
-                        codiceDifensioreCliente = (long)Utils.TipoUtente.Avversario;
+                        codiceDifensioreCliente = (long)VariabiliGlobali.TipoUtente.Controparte;
                     }
 
                     // Cliente o Avversario nella controparte
                     codiceClienteCliente = CassazioneCercaUtenteInAnagrafica(parte.codiceFiscale, parte.Parte, codiceDifensioreCliente);
                     // Se non trova il record facendo la ricerca del codice fiscale, lo cerca nel campo NominativoPW
 
-                    _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceClienteCliente);
+                    _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceClienteCliente, "");
                     bool eofLinkPartiCliente = _tableLinkParti.EOF();
 
                     _tableLinkParti.CodPratica.Value = _tablePratica.CodPratica.Value;
@@ -404,7 +403,7 @@ namespace PolisWeb
                         }
                         else
                         {
-                            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true));
+                            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true), "");
                             codiceUtenteDifensore = _tableAnagraficaUtente.CodUtente.Value;
                             // The fallback chain is the same as in the civil import: save without
                             // asking when the name splits, otherwise show the dialog, and show it
@@ -437,22 +436,22 @@ namespace PolisWeb
                             }
                         }
                         // Associazione a PraticaUtente
-                        _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceUtenteDifensore);
+                        _tableLinkParti.SelectWhere("*", _tableLinkParti.CodPratica.Field + "=" + _tablePratica.CodPratica.Value + " AND " + _tableLinkParti.CodUtente.Field + "=" + codiceUtenteDifensore, "");
                         eofLinkPartiCliente = _tableLinkParti.EOF();
 
                         _tableLinkParti.CodPratica.Value = _tablePratica.CodPratica.Value;
                         _tableLinkParti.CodUtente.Value = codiceUtenteDifensore;
                         _tableLinkParti.CodPosizProcessuale.Value = codUtenteTemp;                        
-                        _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodTipoUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true));
+                        _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodTipoUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(parte.codiceFiscaleDifensore, true), "");
                         if (parte.Parte == nominativoCliente)
                         { //il difensore è avvocato di una ricorrente
                             if (parte.codiceFiscaleDifensore == codiceFiscaleAvvocatoStudio)
                             {
-                                _tableLinkParti.CodTipoUtente.Value = (long)Utils.TipoUtente.AvvocatoStudio;
+                                _tableLinkParti.CodTipoUtente.Value = (long)VariabiliGlobali.TipoUtente.AvvocatoStudio;
                             }
                             else
                             {
-                                _tableLinkParti.CodTipoUtente.Value = (long)Utils.TipoUtente.AvvocatoControparte;
+                                _tableLinkParti.CodTipoUtente.Value = (long)VariabiliGlobali.TipoUtente.AvvocatoControparte;
                             }
                         }
                         else
@@ -477,7 +476,7 @@ namespace PolisWeb
                         // memorizzo codice dell'avvocato cliente                                             
                         if (parte.Parte == nominativoCliente)
                         {                           
-                            if (_tableLinkParti.CodTipoUtente.Value == (long)Utils.TipoUtente.AvvocatoStudio && idProgressivoCliente2 == 0)
+                            if (_tableLinkParti.CodTipoUtente.Value == (long)VariabiliGlobali.TipoUtente.AvvocatoStudio && idProgressivoCliente2 == 0)
                             {
                                 idProgressivoCliente2 = _tableLinkParti.IDProgressivo.Value;
                                 // aggiungo in all lista idProgressivoCLiente
@@ -556,7 +555,7 @@ namespace PolisWeb
             // A blank tax code skips this lookup, so the search goes by name alone.
             if (codiceFiscale.Trim().Length > 0)
             {
-                _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(codiceFiscale,true));
+                _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.CodiceFiscale.Field + "=" + Libreria.GetSqlString(codiceFiscale,true), "");
                 // The lookup is judged by a CodUtente of 0, not by EOF.
                 if (_tableAnagraficaUtente.CodUtente.Value != 0)
                 {
@@ -583,7 +582,7 @@ namespace PolisWeb
 
             // The full raw string is compared with Cognome, which catches companies and other
             // names stored in one field.
-            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.Cognome.Field + "=" + Libreria.GetSqlString(cognomeNome, true));
+            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.Cognome.Field + "=" + Libreria.GetSqlString(cognomeNome, true), "");
             if (_tableAnagraficaUtente.CodUtente.Value != 0)
             {
                 // controllo se l'utente è un alias
@@ -595,7 +594,7 @@ namespace PolisWeb
                 return _tableAnagraficaUtente.CodUtente.Value;
             }
 
-            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.Cognome.Field + "=" + Libreria.GetSqlString(cognome, true) + " AND " + _tableAnagraficaUtente.Nome.Field + "=" + Libreria.GetSqlString(nome, true));
+            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.Cognome.Field + "=" + Libreria.GetSqlString(cognome, true) + " AND " + _tableAnagraficaUtente.Nome.Field + "=" + Libreria.GetSqlString(nome, true), "");
             if (_tableAnagraficaUtente.CodUtente.Value != 0)
             {
                 // controllo se l'utente è un alias
@@ -608,7 +607,7 @@ namespace PolisWeb
             }
 
             // Swapped order, for names held as "name surname".
-            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.Nome.Field + "=" + Libreria.GetSqlString(cognome, true) + " AND " + _tableAnagraficaUtente.Cognome.Field + "=" + Libreria.GetSqlString(nome, true));
+            _tableAnagraficaUtente.SelectWhere(_tableAnagraficaUtente.CodUtente.Field, _tableAnagraficaUtente.Nome.Field + "=" + Libreria.GetSqlString(cognome, true) + " AND " + _tableAnagraficaUtente.Cognome.Field + "=" + Libreria.GetSqlString(nome, true), "");
             if (_tableAnagraficaUtente.CodUtente.Value != 0)
             {
                 // controllo se l'utente è un alias
@@ -741,7 +740,7 @@ namespace PolisWeb
         {
             // Deleted lawyers are included as well, so that existing references can still be
             // shown.
-            Avvocati = DbUtils.GetAvvocatiStudio(visualizzaCancellati: true, visualizzaSocini: true, mettiVuoto: false, ordinaNomeCognome: true);
+            Avvocati = DbUtils.GetAvvocatiStudio(false, false, false, true);
             CaricaComboAvvocati(C_Avvocati);
         }
 
@@ -774,7 +773,7 @@ namespace PolisWeb
                 }
             }
             // The default sort is used only when no saved sort layout exists for this list.
-            if(UseDefaultSorting && !LayoutListView.HasSortingLayout(LayoutListView.Liste.InterrogazioniPolisweb))
+            if(UseDefaultSorting && !LayoutListView.HasSortingLayout(LayoutListView.Liste.Pol_FormPolisweb))
             {
                 olvInterrogazioni.Sort(colEnte, SortOrder.Ascending);
             }

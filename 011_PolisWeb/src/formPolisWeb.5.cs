@@ -91,13 +91,13 @@ namespace PolisWeb {
 		}
 
 		public void ExecuteRicorsi_Cassazione() {
-			ErrorManager.SetServizioCorrente(Servizio.ELENCO_RICORSI_CASSAZIONE);
+			ErrorManager.SetServizioCorrente(Servizio.CASS_CIVILE_RICERCA_PRATICA);
 			var servizioCassazione = new CassServices(this.GetParamGeneraliSOAP(), queryCorrente);
 			List<CassTypes.Ricorso> listaRisultati = servizioCassazione.ServQCRicorsi(this.GetParamRequestQC_Ricorsi());
 		}
 
 		public void ExecuteAgenda() {
-			ErrorManager.SetServizioCorrente(Servizio.AGENDA_ID);
+			ErrorManager.SetServizioCorrente(Servizio.Agenda);
 			if (this.queryCorrente.settore.Jpw == "JPW_SICID") {
 				SicidServices sicidServ = new SicidServices(GetParamGeneraliSOAP(), queryCorrente);
 				infoAgendaSicid = sicidServ.ServAgenda(GetParamRequestAgendaSicid());
@@ -135,7 +135,7 @@ namespace PolisWeb {
 		/// or the deadlines accumulate.
 		/// </summary>
 		public void ExecuteRicercaScadenze() {
-			ErrorManager.SetServizioCorrente(Servizio.SCADENZE);
+			ErrorManager.SetServizioCorrente(Servizio.RicercaScadenze);
 			if (queryCorrente.settore.Jpw == "JPW_SIECIC") {
 				SiecicServices siecicServ = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
 				infoScadenzeSiecic.AddRange(siecicServ.ServRicercaScadenze(GetParamRequestScadenzeSiecic()));
@@ -156,7 +156,7 @@ namespace PolisWeb {
 		public void ExecuteProfiloFascicolo(bool EseguiInterrogazioniParti = true) {
 			_idFascicolo = "";
 			WebServicesUtils.SvuotaFolder(VarPolisWeb.directoryElencoParti);
-			ErrorManager.SetServizioCorrente(Servizio.PROFILO_FASCICOLO);
+			ErrorManager.SetServizioCorrente(Servizio.ProfiloFascicolo);
 			if (queryCorrente.settore.Jpw == "JPW_SICID") {
 				SicidServices sicidServ = new SicidServices(GetParamGeneraliSOAP(), queryCorrente);
 				infoProfiloFascicoloSicid = sicidServ.ServProfiloFascicolo(GetParamRequestProfiloFascicoloSicid());
@@ -378,7 +378,7 @@ namespace PolisWeb {
 		/// the result reflects only whether the service answered.
 		/// </summary>
 		public bool ExecuteDocumentiFascicolo(bool showWaitForm, bool LanciaPopupSeZeroDocumentiTrovati, bool AggiornaSentenza = false) {
-			ErrorManager.SetServizioCorrente(Servizio.LISTA_DOCUMENTI_FASCICOLO);
+			ErrorManager.SetServizioCorrente(Servizio.DocumentiFascicolo);
 			if (showWaitForm) {
 				formWait = SimpleWait.startWaitingForm(this, 
 					"Consultazione del Polisweb in corso.\nL'operazione potrebbe richiedere alcuni minuti. Attendere prego...", false);
@@ -444,11 +444,11 @@ namespace PolisWeb {
 		/// </summary>
 		public WebServicesTypes.DocumentoPolisweb ExecuteMasterDetailAtto(VarPolisWeb.DatiDocumentoDb datiDocumento) {
 			if (queryCorrente.settore.Jpw == "JPW_SICID") {
-				ErrorManager.SetServizioCorrente(Servizio.MASTER_DETAIL);
+				ErrorManager.SetServizioCorrente(Servizio.EstraiMasterDetailAtto);
 				SicidServices sicidServ = new SicidServices(GetParamGeneraliSOAP(), queryCorrente);
 				return sicidServ.ServMasterDetailAtto(GetParamRequestMasterDetailAtto(datiDocumento), queryCorrente.settore);
 			} else if (queryCorrente.settore.Jpw == "JPW_SIECIC") {				
-				ErrorManager.SetServizioCorrente(Servizio.MASTER_DETAIL);
+				ErrorManager.SetServizioCorrente(Servizio.EstraiMasterDetailAtto);
 				SiecicServices siecicServ = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
 				return siecicServ.ServMasterDetailAtto(GetParamRequestMasterDetailAtto(datiDocumento), queryCorrente.settore);
 			}
@@ -461,7 +461,7 @@ namespace PolisWeb {
 		/// was already present.
 		/// </summary>
 		private void ExecuteDownloadDocumentoAux(VarPolisWeb.DatiDocumentoDb datiDocumento, ContatoreDocumenti RisultatoDownload, String customPath = "") {
-			ErrorManager.SetServizioCorrente(Servizio.DOWNLOAD_DOCUMENTO);              
+			ErrorManager.SetServizioCorrente(Servizio.DownloadDocumento);              
 
 			//nel caso in cui non si stia richiedendo un file originale ma il nome dello stesso è formattato '.doc.p7m' si rimuove l'ulteriore estensione
 			//ad indicare che il documento non è firmato digitalmente (in questo caso) ma è semplicemente un doc
@@ -554,7 +554,7 @@ namespace PolisWeb {
 		/// attachment do not carry over to the next.
 		/// </summary>
 		public void ExecuteDownloadAllegati(VarPolisWeb.DatiDocumentoDb datiPadre, List<WebServicesTypes.DocumentoPolisweb> ListaAllegati, ContatoreDocumenti Risultato, String customPath = "") {
-			ErrorManager.SetServizioCorrente(Servizio.DOWNLOAD_ALLEGATI);
+			ErrorManager.SetServizioCorrente(Servizio.DownloadAllegati);
 			foreach (var Allegato in ListaAllegati) {
 				VarPolisWeb.DatiDocumentoDb datiAllegato = CopiaDatiDocumento(datiPadre);
 				ImportaDatiDocumentoPW(ref datiAllegato, Allegato);
@@ -562,7 +562,7 @@ namespace PolisWeb {
 			}
 		}
 		public void ExecuteProfiloDocumento(VarPolisWeb.DatiDocumentoDb datiDocumento) {
-			ErrorManager.SetServizioCorrente(Servizio.PROFILO_DOCUMENTO);
+			ErrorManager.SetServizioCorrente(Servizio.EstraiProfiloDocumento);
 			if (queryCorrente.settore.Jpw == "JPW_SICID") {
 				SicidServices sicidServ = new SicidServices(GetParamGeneraliSOAP(), queryCorrente);
 				sicidServ.ServEstraiProfiloDocumento(GetParamRequestEstraiProfiloDocumento(datiDocumento));
@@ -574,7 +574,7 @@ namespace PolisWeb {
 		}
 
 		public void ExecuteStoricoFascicolo(bool EseguiSoloInterrogazione = false) {
-			ErrorManager.SetServizioCorrente(Servizio.STORICO_FASCICOLO);
+			ErrorManager.SetServizioCorrente(Servizio.StoricoFascicolo);
 			if (this.queryCorrente.settore.Jpw == "JPW_SIECIC") {
 				SiecicServices siecicServ = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
 				infoStoricoFascicoloSiecic = siecicServ.ServStoricoFascicolo(GetParamRequestStoricoFascicoloSiecic());
@@ -603,7 +603,7 @@ namespace PolisWeb {
 		}
 
 		public void ExecuteRicercaFascicoloPerNumero() {
-			ErrorManager.SetServizioCorrente(Servizio.RICERCA_INFORMAZIONI_FASCICOLO_PER_NUMERO);
+			ErrorManager.SetServizioCorrente(Servizio.RicercaFascicoloPerNumero);
 			if (this.queryCorrente.settore.Jpw == "JPW_SIECIC") {
 				PulisciCmbSubProcedimenti();
 				SiecicServices siecicServ = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
@@ -622,12 +622,12 @@ namespace PolisWeb {
 			}
 		}
 		public void ExecuteElencoIncarichi(string idFascicolo) {
-			ErrorManager.SetServizioCorrente(Servizio.ELENCO_INCARICHI);
+			ErrorManager.SetServizioCorrente(Servizio.ElencoIncarichi);
 			SiecicServices siecicServ = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
 			infoElencoIncarichi = siecicServ.ServElencoIncarichi(GetParamRequestElencoIncarichi(idFascicolo));
 		}
 		public void ExecuteProfiloIncarico(string idFascicolo, string idIncarico) {
-			ErrorManager.SetServizioCorrente(Servizio.PROFILO_INCARICO);
+			ErrorManager.SetServizioCorrente(Servizio.ProfiloIncarico);
 			SiecicServices siecicServ = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
 			infoProfiloIncarichi.AddRange(siecicServ.ServProfiloIncarico(GetParamRequestProfiloIncarico(idFascicolo, idIncarico)));
 		}

@@ -62,7 +62,7 @@ namespace PolisWeb {
       }
       // Set before the request so that any error raised by the call is reported under this
       // service.
-      ErrorManager.SetServizioCorrente(Servizio.ElencoBeniImmobiliSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoBeniImmobili);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoBeniImmobili = servSiecic.ServElencoBeniImmobili(GetParamRequestElencoBeniImmobili(idFascicolo));
       // An empty result skips the local update, so no empty write is made for this category.
@@ -74,7 +74,7 @@ namespace PolisWeb {
       if (SettingsUtente.ScaricaBeniMobili == false) {
         return;
       }
-      ErrorManager.SetServizioCorrente(Servizio.ElencoBeniMobiliSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoBeniMobili);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoBeniMobili = servSiecic.ServElencoBeniMobili(GetParamRequestElencoBeniMobili(idFascicolo));
       if (infoBeniMobili.Count > 0) {
@@ -85,7 +85,7 @@ namespace PolisWeb {
       if (SettingsUtente.ScaricaSpese == false) {
         return;
       }
-      ErrorManager.SetServizioCorrente(Servizio.ElencoSpeseSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoSpese);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoElencoSpese = servSiecic.ServElencoSpese(GetParamRequestElencoSpese(idFascicolo));
       if (infoElencoSpese.Count > 0) {
@@ -111,12 +111,12 @@ namespace PolisWeb {
       }
     }
     public void ExecuteElencoPendenze(String idFascicolo) {
-      ErrorManager.SetServizioCorrente(Servizio.ElencoPendenzeSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoPendenze);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoElencoPendenze = servSiecic.ServElencoPendenze(GetParamRequestElencoPendenze(idFascicolo));
     }
     public void ExecuteProfiloPendenza(String idFascicolo, string idDoc) {
-      ErrorManager.SetServizioCorrente(Servizio.ProfiloPendenzaSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ProfiloPendenza);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       // AddRange rather than Add: this service returns a collection for each claim, and all of its
       // items are kept together in one flat list.
@@ -142,12 +142,12 @@ namespace PolisWeb {
       }
     }
     public void ExecuteElencoLibretti(String idFascicolo) {
-      ErrorManager.SetServizioCorrente(Servizio.ElencoLibrettiSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoLibretti);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoElencoLibretti = servSiecic.ServElencoLibretti(GetParamRequestElencoLibretti(idFascicolo));
     }
     public void ExecuteProfiloLibretto(String idFascicolo, string idLibretto) {
-      ErrorManager.SetServizioCorrente(Servizio.ProfiloLibrettoSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ProfiloLibretto);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       // Exactly one profile is added per bank book, so the count matches the list length.
       infoProfiloLibretto.Add(servSiecic.ServProfiloLibretto(GetParamRequestProfiloLibretto(idFascicolo, idLibretto)));
@@ -156,7 +156,7 @@ namespace PolisWeb {
       if (SettingsUtente.ScaricaStatoPassivo == false) {
         return;
       }
-      ErrorManager.SetServizioCorrente(Servizio.ElencoStatoPassivoSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoStatoPassivo);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoElencoStatoPassivo = servSiecic.ServElencoStatoPassivo(GetParamRequestElencoStatoPassivo(idFascicolo));
       if (infoElencoStatoPassivo.Count > 0) {
@@ -168,7 +168,7 @@ namespace PolisWeb {
       if (SettingsUtente.ScaricaInsinuazioni == false) {
         return;
       }
-      ErrorManager.SetServizioCorrente(Servizio.ElencoInsinuazioniSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoInsinuazioni);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoElencoInsinuazioni = servSiecic.ServElencoInsinuazioni(GetParamRequestElencoInsinuazioni(idFascicolo));
       if (infoElencoInsinuazioni.Count > 0) {
@@ -194,12 +194,12 @@ namespace PolisWeb {
       }
     }
     public void ExecuteElencoLotti(String idFascicolo) {
-      ErrorManager.SetServizioCorrente(Servizio.ElencoLottiSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ElencoLotti);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoElencoLotti = servSiecic.ServElencoLotti(GetParamRequestElencoLotti(idFascicolo));
     }
     public void ExecuteProfiloLotto(String idFascicolo, string idLotto) {
-      ErrorManager.SetServizioCorrente(Servizio.ProfiloLottoSiecic);
+      ErrorManager.SetServizioCorrente(Servizio.ProfiloLotto);
       var servSiecic = new SiecicServices(GetParamGeneraliSOAP(), queryCorrente);
       infoProfiloLotto.Add(servSiecic.ServProfiloLotto(GetParamRequestProfiloLotto(idFascicolo, idLotto)));
     }
@@ -401,8 +401,8 @@ namespace PolisWeb {
     /// The agenda range comes from dateParamDalAgenda and dateParamAlAgenda, which must be set
     /// before this is called.
     /// </summary>
-    Agenda_params GetParamRequestAgendaSicid() {
-      Agenda_params request = new Agenda_params();
+    WebServicesTypes.Agenda_params GetParamRequestAgendaSicid() {
+      WebServicesTypes.Agenda_params request = new WebServicesTypes.Agenda_params();
       request.idUfficio = queryCorrente.ufficio.Certificato;
       request.registro = GetCodiceRegistro();
       request.dal = dateParamDalAgenda;
@@ -451,8 +451,8 @@ namespace PolisWeb {
     }
     #endregion
     #region Parametri Siecic
-    RicercaAgenda_params GetParamRequestRicercaAgendaSiecic() {
-      RicercaAgenda_params request = new RicercaAgenda_params();
+    SiecicTypes.RicercaAgenda_params GetParamRequestRicercaAgendaSiecic() {
+      SiecicTypes.RicercaAgenda_params request = new SiecicTypes.RicercaAgenda_params();
       request.idUfficio = queryCorrente.ufficio.Certificato;
       request.registro = GetCodiceRegistro();
       request.dal = dateParamDalAgenda;

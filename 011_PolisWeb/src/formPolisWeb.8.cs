@@ -381,12 +381,12 @@ namespace PolisWeb
                         }
                         if (CmbSubprocedimento.SelectedIndex > -1)
                         {
-                            ExecuteDocumentiFascicolo(false);
+                            ExecuteDocumentiFascicolo(false, true);
                         }
                     }
                     else if (queryCorrente.settore.Jpw == "JPW_SICID")
                     {
-                        ExecuteDocumentiFascicolo(false);
+                        ExecuteDocumentiFascicolo(false, true);
                     }
                     else
                     {
@@ -398,7 +398,7 @@ namespace PolisWeb
                         // The published-document list is rebuilt from the history events. Only
                         // events that carry a document id are kept.
                         infoDocumentoPubblicato = new List<DocumentoPubblicato>();
-                        foreach (Evento evento in infoStoricoFascicoloSigp)
+                        foreach (SigpTypes.Evento evento in infoStoricoFascicoloSigp)
                         {
                             if (evento.idDocumento != "")
                             {

@@ -271,7 +271,7 @@ namespace PolisWeb
                                 {
                                     stato = TrovaDocumento(kvPair.Value, documentiPratica, now, false, true);
                                 }
-                                else if (opzioniDocumenti == ImpostazioniUtente.OpzioniDownloadDocumenti.DuplicatoEcopie)
+                                else if (opzioniDocumenti == ImpostazioniUtente.OpzioniDownloadDocumenti.CopieAndDuplicati)
                                 {
                                     stato = TrovaDocumento(kvPair.Value, documentiPratica, now, true, true);
                                 }

@@ -47,7 +47,7 @@ namespace PolisWeb.Forms
         /// </summary>
         public class FascicoloPolisweb
         {
-            public Pratica Fascicolo;
+            public VarPolisWeb.Pratica Fascicolo;
             public Polisquery polisQuery;
             /// <summary>
             /// This is the position of the file in PraticheTrovate of the entry for polisQuery.
@@ -58,7 +58,7 @@ namespace PolisWeb.Forms
             public PraticaDatabase RecordCorrispondente;
             public string Parti;
 
-            public FascicoloPolisweb(Pratica Fascicolo, Polisquery polisQuery, int IndexNellePraticheTrovate)
+            public FascicoloPolisweb(VarPolisWeb.Pratica Fascicolo, Polisquery polisQuery, int IndexNellePraticheTrovate)
             {
                 this.Fascicolo = Fascicolo;
                 this.polisQuery = polisQuery;
@@ -132,7 +132,7 @@ namespace PolisWeb.Forms
             RendiInvisibiliColonneTitolareSeNeEsisteSoloUno();
             RendiColonnaInterrogazioneVisibileNeiSistemiOperativiDoveIlRaggruppamentoNonFunziona();
         }
-        private Pratica GetFascicoloPw(object rowObject)
+        private VarPolisWeb.Pratica GetFascicoloPw(object rowObject)
         {
             return (rowObject as FascicoloPolisweb).Fascicolo;
         }
@@ -386,7 +386,7 @@ namespace PolisWeb.Forms
                 // This local hides the field of the same name. The field is set only through
                 // CaricaDatiPraticaDatabase.
                 PraticaDatabase PraticaDatabaseScelta = (FlvPraticheDb.SelectedObject as PraticaDatabase);
-                if (PraticaDatabaseScelta.Tipologia == VariabiliGlobali.TipologiaPraticaDb.Stragiudiziale)
+                if (PraticaDatabaseScelta.Tipologia == VariabiliGlobali.TipologiaPraticaDb.StraGiudiziale)
                 {
                     // The default button is No, so pressing Enter by accident does not accept a
                     // stragiudiziale pratica.
@@ -635,7 +635,7 @@ namespace PolisWeb.Forms
                 // PraticheTrovate. The result of SetDbRecord is stored back into that same slot.
                 foreach (FascicoloPolisweb Operazione in ElencoOperazioni.Where(Op => Op.RecordCorrispondente != null))
                     DatoInterrogazione.PraticheTrovate[Operazione.IndexNellePraticheTrovate] = VarPolisWeb.SetDbRecord(DatoInterrogazione.PraticheTrovate[Operazione.IndexNellePraticheTrovate],
-                        new Pratica.CorrispondenzaDb(Operazione.RecordCorrispondente));
+                        new VarPolisWeb.Pratica.CorrispondenzaDb(Operazione.RecordCorrispondente));
             }
         }
 
