@@ -179,7 +179,7 @@ namespace PolisWeb
             HttpWebRequest rqst;
             try
             {
-                rqst = WebServicesRequest.CreateRequest("https://ext.processotelematico.giustizia.it/pda/pycons/", serialeCertificato, codiceFiscale, true);
+                rqst = WebServicesRequest.CreateRequest(ParametriConfig.Leggi("polisweburl", "https://ext.processotelematico.giustizia.it/pda/pycons/"), serialeCertificato, codiceFiscale, true);
             }
             catch (Exception)
             {
