@@ -13,6 +13,8 @@ namespace Utilities
         public string Nominativo { get { return CognomeNome; } }
         /// <summary>"Cognome Nome  [pec]".</summary>
         public string NominativoAndPEC { get { return CognomeNome + "  [" + EmailPEC + "]"; } }
+        /// <summary>Firma l'atto principale del deposito (spunta della lista dei firmatari).</summary>
+        public bool IsFirmatarioAttoPrinc { get; set; }
 
         public Avvocato(int CodUtente, string Nome, string Cognome, string CodiceFiscale, string EmailPEC, OrdineAvvocato Ordine)
             : base(CodUtente, Nome, Cognome, CodiceFiscale, "")

@@ -46,14 +46,14 @@ namespace Utilities
 
         #endregion
 
-        public static string[] ConsentiSceltaDocumenti(long CodPratica, List<OpenFileDialogFast.TipoFile> TipiDiFileConsentiti, bool SelezioneMultipla, string TestoTitoloFormSelezione, string CartellaDiPartenzaOfd, Utilita.SezioneAgenda AreaAgenda)
+        public static string[] ConsentiSceltaDocumenti(long CodPratica, List<OpenFileDialogFast.TipoFile> TipiDiFileConsentiti, bool SelezioneMultipla, string TestoTitoloFormSelezione, string CartellaDiPartenzaOfd, Utilita.SezioneAgenda AreaAgenda = Utilita.SezioneAgenda.Nessuna)
         {
             FormSelezioneDocumenti f = FormSelezioneDocumenti.ShowDialogSceltaDocumenti(CodPratica, TipiDiFileConsentiti, SelezioneMultipla, TestoTitoloFormSelezione, CartellaDiPartenzaOfd, AreaAgenda);
             // Returns zero files if the dialog closed without a choice.
             return f.FileSelezionati;
         }
 
-        public static FormSelezioneDocumenti ShowDialogSceltaDocumenti(long CodPratica, List<OpenFileDialogFast.TipoFile> TipiDiFileConsentiti, bool SelezioneMultipla, string TestoTitoloFormSelezione, string CartellaDiPartenzaOfd, Utilita.SezioneAgenda AreaAgenda)
+        public static FormSelezioneDocumenti ShowDialogSceltaDocumenti(long CodPratica, List<OpenFileDialogFast.TipoFile> TipiDiFileConsentiti, bool SelezioneMultipla, string TestoTitoloFormSelezione, string CartellaDiPartenzaOfd, Utilita.SezioneAgenda AreaAgenda = Utilita.SezioneAgenda.Nessuna)
         {
             FormSelezioneDocumenti f = new FormSelezioneDocumenti(CodPratica, TipiDiFileConsentiti, SelezioneMultipla, TestoTitoloFormSelezione, CartellaDiPartenzaOfd);
             // AreaAgenda must be set before ShowDialog, because the Sfoglia button reads it to

@@ -80,7 +80,7 @@ namespace Utilities
 
         public static SelezioneEffettuata ConsentiSceltaFile(
             long CodPratica, List<OpenFileDialogFast.TipoFile> TipiDiFileConsentiti,
-            bool SelezioneMultiplaConsentita, bool MostraOpzioneRdaOrRdac, string TestoTitoloFormSelezione, Utilita.SezioneAgenda AreaAgenda)
+            bool SelezioneMultiplaConsentita, bool MostraOpzioneRdaOrRdac, string TestoTitoloFormSelezione, Utilita.SezioneAgenda AreaAgenda = Utilita.SezioneAgenda.Nessuna)
         {
             FormSelezioneNotificazioni f = new FormSelezioneNotificazioni(CodPratica, TipiDiFileConsentiti, SelezioneMultiplaConsentita, MostraOpzioneRdaOrRdac, TestoTitoloFormSelezione);
             f.AreaAgenda = AreaAgenda;
