@@ -1,9 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.Controls;
+using Utilities;
 using Xunit;
 
 namespace Agenda.Tests
@@ -14,8 +17,9 @@ namespace Agenda.Tests
         static void Call(Control c, string method, object args) =>
             c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new[] { args });
 
-        static int RowY(AdvTree tree, Node node) =>
-            Enumerable.Range(0, tree.ClientSize.Height).Where(y => tree.GetNodeAt(5, y) == node).DefaultIfEmpty(-1).First();
+        static IEnumerable<int> Ys(AdvTree tree) => Enumerable.Range(0, tree.ClientSize.Height);
+
+        static int RowY(AdvTree tree, Node node) => Ys(tree).Where(y => tree.GetNodeAt(5, y) == node).DefaultIfEmpty(-1).First();
 
         [Fact]
         public void AdvTree_ExpandsSelectsChecksAndDoubleClicksAsTheNotificationPickerExpects()
@@ -24,9 +28,11 @@ namespace Agenda.Tests
             using (var form = new Form { Width = 400, Height = 300 })
             {
                 var tree = new AdvTree { Dock = DockStyle.Fill, MultiSelect = false };
-                tree.Columns.Add(new DevComponents.AdvTree.ColumnHeader("Nome file"));
-                var folder = new Node("<b>Notifica</b>") { DataKey = "cartella" };
-                var file = new Node("atto.pdf") { DataKey = new FileInfo("atto.pdf"), CheckBoxVisible = true };
+                tree.Columns.Add(TreeAdv.CreaColonna("Nome file", 200));
+                Node folder = TreeAdv.CreaNodo("<b>Notifica</b>");
+                Node file = TreeAdv.CreaNodo("atto.pdf", null);
+                file.DataKey = new FileInfo("atto.pdf");
+                file.CheckBoxVisible = true;
                 folder.Nodes.Add(file);
                 tree.Nodes.Add(folder);
                 tree.BeforeNodeSelect += (s, e) => e.Cancel = !(e.Node.DataKey is FileInfo);
@@ -37,7 +43,7 @@ namespace Agenda.Tests
                 Application.DoEvents();
 
                 Assert.Equal(-1, RowY(tree, file));
-                folder.Expanded = true;
+                folder.EspandiRecursively(true, false);
                 int yFile = RowY(tree, file);
                 Assert.True(yFile > RowY(tree, folder));
 
@@ -46,7 +52,7 @@ namespace Agenda.Tests
                 Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, yFile, 0));
                 Assert.Same(file, tree.SelectedNodes[0]);
                 Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Space));
-                Assert.True(file.Checked);
+                Assert.Equal(new[] { file }, TreeAdv.GetNodiChecckati(tree));
                 Call(tree, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 300, yFile, 0));
                 Assert.Same(file, doubleClicked);
 
@@ -55,36 +61,39 @@ namespace Agenda.Tests
             }
         }
 
-        class ByDate : System.Collections.IComparer
-        {
-            readonly int sign;
-            public ByDate(int sign) { this.sign = sign; }
-            public int Compare(object a, object b) => sign * System.DateTime.Compare((System.DateTime)((Node)a).DataKey, (System.DateTime)((Node)b).DataKey);
-        }
-
         [Fact]
-        public void AdvTree_HeaderClickSortsWithTheColumnsComparers_DeepSortAlsoTheChildren()
+        public void AdvTree_ClickOnTheDocumentsDateHeaderSortsByDate()
         {
-            // As FormRiepilogoPW: DeepSort on, the date column's SortComparer/SortComparerReverse
-            // (TreeAdv.AgganciaOrdinatoreData) order the nodes by the date in their DataKey.
-            using (var form = new Form { Width = 300, Height = 200 })
+            // As FormRiepilogoPW.CreaNodoDocumenti: the children's "Data" column sorts through the
+            // comparers of TreeAdv.AgganciaOrdinatoreData, first ascending, then descending.
+            using (var form = new Form { Width = 400, Height = 300 })
             {
                 var tree = new AdvTree { Dock = DockStyle.Fill, DeepSort = true };
-                var data = new DevComponents.AdvTree.ColumnHeader("Data") { SortComparer = new ByDate(1), SortComparerReverse = new ByDate(-1) };
-                tree.Columns.Add(data);
-                System.Func<int, Node> nodo = d => new Node("n" + d) { DataKey = new System.DateTime(2024, 1, d) };
-                Node padre = nodo(20);
-                padre.Nodes.AddRange(new[] { nodo(9), nodo(3) });
-                tree.Nodes.AddRange(new[] { padre, nodo(5) });
+                Node padre = TreeAdv.CreaNodo("<b>Documenti inseriti</b>");
+                DevComponents.AdvTree.ColumnHeader colonna = TreeAdv.CreaColonna("Data", true);
+                TreeAdv.AgganciaOrdinatoreData(colonna);
+                padre.NodesColumns.Add(colonna);
+                padre.NodesColumns.Add(TreeAdv.CreaColonna("Nome file", true));
+                foreach (int giorno in new[] { 20, 3, 11 })
+                {
+                    var doc = new Utilities.StoricoPw.Documento(1, Utilities.StoricoPw.Commons.Operazione.Insert, 1, 1, "atto " + giorno,
+                        new DateTime(2023, 12, giorno), "atto.pdf", Utilities.StoricoPw.Documento.Tipologia.Documento, "", "", "", true, true);
+                    Node nodo = TreeAdv.CreaNodo(doc.GetRiassunto(), true, null, 1);
+                    nodo.DataKey = doc;
+                    padre.Nodes.Add(nodo);
+                }
+                padre.Expanded = true;
+                tree.Nodes.Add(padre);
                 form.Controls.Add(tree);
                 form.Show();
+                Func<IEnumerable<int>> giorni = () => padre.Nodes.Select(n => ((Utilities.StoricoPw.Documento)n.DataKey).Data.Day);
 
-                Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 2, 0));
-                Assert.Equal(new[] { "n5", "n20" }, tree.Nodes.Select(n => n.Text));
-                Assert.Equal(new[] { "n3", "n9" }, padre.Nodes.Select(n => n.Text));
-                Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 2, 0));
-                Assert.Equal(new[] { "n20", "n5" }, tree.Nodes.Select(n => n.Text));
-                Assert.Equal(new[] { "n9", "n3" }, padre.Nodes.Select(n => n.Text));
+                // The header row of the children: the first line after the parent with no node.
+                int yHeader = Ys(tree).First(y => y > RowY(tree, padre) && tree.GetNodeAt(5, y) == null);
+                Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, yHeader, 0));
+                Assert.Equal(new[] { 3, 11, 20 }, giorni());
+                Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, yHeader, 0));
+                Assert.Equal(new[] { 20, 11, 3 }, giorni());
             }
         }
 
