@@ -139,7 +139,7 @@ namespace Utilities
         public static List<SettorePolisweb> SettoriPolisweb;
         public static List<TipoScadenza> TipiScadenza;
         public static List<TipoScadenza> TipiScadenzaAll;
-        public static List<NaturaGiuridica> NatureGiuridiche;
+        public static List<NaturaGiuridica> NatureGiuridiche = NaturaGiuridica.Elenco;
         public static List<OrdineAvvocato> OrdiniAvvocati;
         public static List<ReleaseNotes.Nota> ReleaseNotes;
         public static List<Tutorial.Tutorial> ListaTutorial;

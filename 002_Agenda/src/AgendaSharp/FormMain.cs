@@ -17,6 +17,8 @@ namespace AgendaSharp
             Height = 600;
             MainMenuStrip = menu;
             Controls.Add(menu);
+            menu.Items.Add(new ToolStripMenuItem("Calcola impronta (checksum)", null, (s, e) => new Utilities.FormCalcolaChecksum().ShowDialog(this)));
+            menu.Items.Add(new ToolStripMenuItem("Unisci PDF", null, (s, e) => new Utilities.FormMergePDF().ShowDialog(this)));
         }
     }
 }
