@@ -507,7 +507,7 @@ namespace PCTAlbero
         private void _btnCercaNelleNotificazioni_Click(object sender, EventArgs e)
         {
             List<OpenFileDialogFast.TipoFile> TipiDaFiltrare = GetTipiFileConsentiti_AttoPrincipale();
-            FormSelezioneNotificazioni.SelezioneEffettuata result = FormSelezioneNotificazioni.ConsentiSceltaFile(_guida.Dati.CodPratica, TipiDaFiltrare, false, false, "Seleziona l'Atto Principale");
+            FormSelezioneNotificazioni.SelezioneEffettuata result = FormSelezioneNotificazioni.ConsentiSceltaFile(_guida.Dati.CodPratica, TipiDaFiltrare, false, false, "Seleziona l'Atto Principale", Utilita.SezioneAgenda.Nessuna);
 
             // A selection counts only if it is non-null, not cancelled and holds at least one
             // file. Only the first file is used.
@@ -530,7 +530,7 @@ namespace PCTAlbero
                 FolderSelezionabile : Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 
             string[] arFilesSelezionati = FormSelezioneDocumenti.ConsentiSceltaDocumenti(
-                _guida.Dati.CodPratica, TipiDaFiltrare, false, "Seleziona l'Atto Principale", FolderLogin);
+                _guida.Dati.CodPratica, TipiDaFiltrare, false, "Seleziona l'Atto Principale", FolderLogin, Utilita.SezioneAgenda.Nessuna);
 
             // Only the first chosen file becomes the atto.
             if (arFilesSelezionati.Length > 0)

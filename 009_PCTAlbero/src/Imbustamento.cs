@@ -679,7 +679,7 @@ namespace PCTAlbero
                 string[] AllegatiSelezionati = new string[0];
                 if (MostraPannelloSelezioneDocumenti)
                 {
-                    FormSelezioneDocumenti FormSel = FormSelezioneDocumenti.ShowDialogSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, IsSelezioneMultipla, Titolo, CartellaDiPartenza);
+                    FormSelezioneDocumenti FormSel = FormSelezioneDocumenti.ShowDialogSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, IsSelezioneMultipla, Titolo, CartellaDiPartenza, Utilita.SezioneAgenda.Nessuna);
                     AllegatiSelezionati = FormSel.FileSelezionati;
                     DescrizioniAllegatiScelti = FormSel.DescrizioniAllegatiSelezionati;
                     if (AllegatiSelezionati.Length == 0) return null;
@@ -1287,7 +1287,7 @@ namespace PCTAlbero
             else if (e.Button == _btnScegliNir)
             {
                 List<OpenFileDialogFast.TipoFile> TipiConsentiti = new List<OpenFileDialogFast.TipoFile>() { OpenFileDialogFast.TipoFile.Pdf, OpenFileDialogFast.TipoFile.Rtf };
-                string[] SelezioneUtente = FormSelezioneDocumenti.ConsentiSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, false, "Seleziona la NIR", Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica));
+                string[] SelezioneUtente = FormSelezioneDocumenti.ConsentiSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, false, "Seleziona la NIR", Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica), Utilita.SezioneAgenda.Nessuna);
                 if (SelezioneUtente.Length > 0)
                 {
                     salvaNIR(SelezioneUtente[0]);
@@ -2302,7 +2302,7 @@ namespace PCTAlbero
             else if (e.Button == _btnScegliConformità)
             {
                 List<OpenFileDialogFast.TipoFile> TipiConsentiti = new List<OpenFileDialogFast.TipoFile>() { OpenFileDialogFast.TipoFile.Pdf };
-                string[] SelezioneUtente = FormSelezioneDocumenti.ConsentiSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, false, "Seleziona l'attestazione di conformità", Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica));
+                string[] SelezioneUtente = FormSelezioneDocumenti.ConsentiSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, false, "Seleziona l'attestazione di conformità", Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica), Utilita.SezioneAgenda.Nessuna);
                 if (SelezioneUtente.Length > 0)
                 {
                     AggiungiAllegato(false, Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica), AttestazioneConformità: Utilita.GetFileInfos(SelezioneUtente).FirstOrDefault());
@@ -2621,7 +2621,7 @@ namespace PCTAlbero
             if (e.Button == BtnCercaProcuraDocumenti)
             {
                 List<OpenFileDialogFast.TipoFile> TipiConsentiti = GetTipiFileConsentiti_Procura();
-                string[] SelezioneUtente = FormSelezioneDocumenti.ConsentiSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, false, "Selezionare la procura alle liti", Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica));
+                string[] SelezioneUtente = FormSelezioneDocumenti.ConsentiSceltaDocumenti(_albero.Dati.CodPratica, TipiConsentiti, false, "Selezionare la procura alle liti", Comuni.GetFolderDocumentiPratica(_albero.Dati.CodPratica), Utilita.SezioneAgenda.Nessuna);
                 if (SelezioneUtente.Length > 0) SalvaProcuraLiti(new FileInfo(SelezioneUtente[0]));
             }
         }
