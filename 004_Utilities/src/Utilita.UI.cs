@@ -197,10 +197,10 @@ namespace Utilities
             return VarUtilities.IconeSmall.Images[(Estensione ?? "").ToLowerInvariant()];
         }
 
-        /// <summary>L'immagine "File ausiliari\Immagini\Nome.png", o null se manca.</summary>
+        /// <summary>L'immagine "_Images/18/Nome.png" della cartella del programma (come Libreria.ImageFromFile), o null se manca.</summary>
         public static Image ImageFromFile(string Nome)
         {
-            string PathImmagine = Path.Combine(VariabiliGlobali.strPathFileAusiliari, "Immagini", Nome + ".png");
+            string PathImmagine = Path.Combine(Application.StartupPath, "_Images", "18", Nome + ".png");
             return File.Exists(PathImmagine) ? Image.FromFile(PathImmagine) : null;
         }
 

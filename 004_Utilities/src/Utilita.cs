@@ -391,26 +391,29 @@ namespace Utilities
             return Data.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Data scritta all'italiana (gg/mm/aaaa) o in formato ISO.</summary>
+        // Data e numeri letti da testo come in Giurisprudenza.Libreria: data non valida → 01/01/1900, numero non valido → 0,
+        // numerico = intero che sta in un long.
         public static DateTime GetDate(string Data)
         {
-            return DateTime.Parse(Data, GetCultureITA());
+            DateTime Risultato;
+            return DateTime.TryParse(Data, out Risultato) ? Risultato : new DateTime(1900, 1, 1);
         }
 
         public static int GetInt(string Valore)
         {
-            return Convert.ToInt32(Valore);
+            return (int)GetLong(Valore);
         }
 
         public static long GetLong(string Valore)
         {
-            return Convert.ToInt64(Valore);
+            long Risultato;
+            return long.TryParse(Valore, out Risultato) ? Risultato : 0;
         }
 
         public static bool IsNumeric(string Valore)
         {
-            double d;
-            return double.TryParse(Valore, NumberStyles.Any, GetCultureITA(), out d);
+            long Risultato;
+            return long.TryParse(Valore, out Risultato);
         }
 
         public static bool isNumeric(string Valore)
