@@ -19,6 +19,7 @@ namespace AgendaSharp
             Controls.Add(menu);
             menu.Items.Add(new ToolStripMenuItem("Calcola impronta (checksum)", null, (s, e) => new Utilities.FormCalcolaChecksum().ShowDialog(this)));
             menu.Items.Add(new ToolStripMenuItem("Unisci PDF", null, (s, e) => new Utilities.FormMergePDF().ShowDialog(this)));
+            menu.Items.Add(new ToolStripMenuItem("Scarica posta", null, (s, e) => MailManager.Mail.ScaricaPosta.Avvia(Utilities.VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count))));
         }
     }
 }

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Windows.Forms;
+using Limilabs.Mail;
+using Org.BouncyCastle.Cms;
+using Org.BouncyCastle.Security;
+using PCTLib;
+using Utilities;
+using Xunit;
+
+namespace Agenda.Tests
+{
+    public class PctTests
+    {
+        [Fact]
+        public void Imbustatore_creaBusta_CrittaPerIlTribunaleAttoFirmatoAllegatiEInfoInoltro()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pct" + Guid.NewGuid().ToString("N"));
+            var dirOutput = Directory.CreateDirectory(Path.Combine(dir, "PCT", "1"));
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(Path.GetDirectoryName(typeof(Imbustatore).Assembly.Location), "_Database"), dir);
+            VariabiliGlobali.strPathDatabaseAgenda = Path.Combine(dir, "Agenda.mdb");
+            // The template is read from the program's folder, which under the test runner is the runner's.
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Imbustatore).Assembly.Location), "Modelli", "InfoInoltro.xml"), Path.Combine(Application.StartupPath, "Modelli", "InfoInoltro.xml"), true);
+            string datiAtto = Path.Combine(dirOutput.FullName, "dati-atto.xml");
+            File.WriteAllText(datiAtto, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<N1:Atto xmlns:N1=\"http://www.processotelematico.giustizia.it/test\"\n"
+                + " xmlns:ALL=\"http://schemi.processotelematico.giustizia.it/tipi/allegati/v1\">\n<N1:IndiceBusta/>\n</N1:Atto>\n");
+            File.WriteAllText(Path.Combine(dirOutput.FullName, "atto.pdf"), "%PDF-1.4 atto principale");
+            File.WriteAllText(Path.Combine(dirOutput.FullName, "documento.txt"), "allegato semplice");
+            var allegati = new List<AllegatoBusta>
+            {
+                new AllegatoBusta(new FileInfo(Path.Combine(dirOutput.FullName, "atto.pdf")), TipologiaAllegato.AttoPrincipale),
+                new AllegatoBusta(new FileInfo(Path.Combine(dirOutput.FullName, "documento.txt")), TipologiaAllegato.Semplice)
+            };
+            X509Certificate2 tribunale = SigningTests.CertificatoDiProva();
+            VariabiliGlobali.OpzioniFirma = new VariabiliGlobali.OpzioniFirmaDigitale(false, false, VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Vecchio_Crypto, default(Bit4Id.Bit4id_Type));
+
+            var imb = new Imbustatore(1, new FileInfo(datiAtto), allegati, "Contenzioso", "rssmra80a01h501u", "0580910098",
+                SigningTests.CertificatoDiProva(), new X509Certificate2(tribunale.RawData), new List<Avvocato>(), new RichTextBox(), false, 1);
+            var args = new DoWorkEventArgs(dirOutput);
+            imb.creaBusta(new BackgroundWorker { WorkerReportsProgress = true }, args);
+
+            var daSpedire = (FileInfo[])args.Result;
+            Assert.Equal(new[] { "atto.enc", "InfoInoltro.xml" }, daSpedire.Select(f => f.Name));
+            string info = File.ReadAllText(daSpedire[1].FullName);
+            Assert.Contains("RSSMRA80A01H501U", info);
+            Assert.Contains("0580910098", info);
+            Assert.Contains("Contenzioso", info);
+
+            var busta = new CmsEnvelopedData(File.ReadAllBytes(daSpedire[0].FullName));
+            var destinatario = busta.GetRecipientInfos().GetRecipients().Cast<RecipientInformation>().Single();
+            IMail eml = new MailBuilder().CreateFromEml(destinatario.GetContent(DotNetUtilities.GetRsaKeyPair((System.Security.Cryptography.RSA)tribunale.PrivateKey).Private));
+            Assert.Equal(new[] { "dati-atto.xml.p7m", "atto.pdf", "documento.txt" }, eml.Attachments.Select(a => a.FileName));
+            Assert.Equal("allegato semplice", Encoding.UTF8.GetString(eml.Attachments[2].GetMemoryStream().ToArray()));
+
+            // The signed act carries the envelope index: one entry per attachment, with its Content-ID.
+            var firmato = new CmsSignedData(eml.Attachments[0].GetMemoryStream().ToArray());
+            var ms = new MemoryStream();
+            firmato.SignedContent.Write(ms);
+            string indice = Encoding.UTF8.GetString(ms.ToArray());
+            Assert.Contains("<ALL:AttoPrincipale id=\"" + allegati[0].contentID + "\"", indice);
+            Assert.Contains("<ALL:AllegatoSemplice id=\"" + allegati[1].contentID + "\"", indice);
+        }
+    }
+}
