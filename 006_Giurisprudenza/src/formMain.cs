@@ -121,13 +121,13 @@ namespace Giurisprudenza
 
             GiuriArchivio archivioGiuri = new GiuriArchivio(_database);
             archivioGiuri.SelectByIdAtto(archivioGiuri.IdGiuriArchivio.Field + "," + archivioGiuri.DataIns.Field, idatto);
-            nomeFile += "\\" + archivioGiuri.DataIns.Value.Year;
+            nomeFile += "/" + archivioGiuri.DataIns.Value.Year;
             if (!Directory.Exists(nomeFile)) Directory.CreateDirectory(nomeFile);
-            nomeFile += "\\" + archivioGiuri.DataIns.Value.Month;
+            nomeFile += "/" + archivioGiuri.DataIns.Value.Month;
             if (!Directory.Exists(nomeFile)) Directory.CreateDirectory(nomeFile);
-            nomeFile += "\\" + archivioGiuri.DataIns.Value.Day;
+            nomeFile += "/" + archivioGiuri.DataIns.Value.Day;
             if (!Directory.Exists(nomeFile)) Directory.CreateDirectory(nomeFile);
-            nomeFile += "\\" + archivioGiuri.IdGiuriArchivio.Value + ".pdf";
+            nomeFile += "/" + archivioGiuri.IdGiuriArchivio.Value + ".pdf";
             return nomeFile;
         }
 
@@ -156,7 +156,7 @@ namespace Giurisprudenza
                 _frmGiustiziaSoap.SecurityRole = cmbRuolo.SelectedValue;
                 if (isVisualizzaAnteprima)
                 {
-                    _frmGiustiziaSoap.NomeFile = VariabiliGlobali.strPathTempLocale + "\\" + riga.Cells["idatto"].Value + ".pdf";
+                    _frmGiustiziaSoap.NomeFile = VariabiliGlobali.strPathTempLocale + "/" + riga.Cells["idatto"].Value + ".pdf";
                 }
                 else
                 {
@@ -703,7 +703,7 @@ namespace Giurisprudenza
             _frmGiustiziaSoap.SecurityRole = cmbRuolo.SelectedValue;
             // Every office writes to the same temp file, so it is parsed right after each call,
             // before the next office overwrites it.
-            _frmGiustiziaSoap.NomeFile = VariabiliGlobali.strPathTempLocale + "\\GiurisprudenzaLista.xml";
+            _frmGiustiziaSoap.NomeFile = VariabiliGlobali.strPathTempLocale + "/GiurisprudenzaLista.xml";
             _frmGiustiziaSoap.AgnRicerca(entiDistretti.CodiceEnte.Value, "", "", "", this.txtNomeGiudice.Testo.Trim(), "", "", this.txtRuoloGeneraleNum.Testo.Trim(), this.txtRuoloGeneraleAnno.Testo.Trim(), this.txtSentenzaNum.Testo.Trim(), this.txtSentenzaAnno.Testo.Trim(), dataDal, dataAl, this.txtNomeParte.Testo.Trim(), this.txtParolaChiave.Testo.Trim(), "", "", "", "", "", "", "", "", cmbTipoDocumento.SelectedValue.ToString(), "", "", "", "", "");
             // On an error state the file is not parsed and false is returned.
             if (_frmGiustiziaSoap.StatoGiustiziaSoap == FormGiustiziaSoap.StatoGiustiziaSoapEnum.Errore)
@@ -1566,10 +1566,10 @@ namespace Giurisprudenza
             foreach (DataGridViewRow riga in dgvArchivio.SelectedRows)
             {
                 DateTime dtIns = Convert.ToDateTime(riga.Cells["datains"].Value.ToString());
-                nomeFile += "\\" + dtIns.Year;
-                nomeFile += "\\" + dtIns.Month;
-                nomeFile += "\\" + dtIns.Day;
-                nomeFile += "\\" + riga.Cells["idGiuriArchivio"].Value.ToString() + ".pdf";
+                nomeFile += "/" + dtIns.Year;
+                nomeFile += "/" + dtIns.Month;
+                nomeFile += "/" + dtIns.Day;
+                nomeFile += "/" + riga.Cells["idGiuriArchivio"].Value.ToString() + ".pdf";
                 break;
             }
 
