@@ -1397,6 +1397,7 @@ INSERT INTO [Configurazione] ([key], [value]) VALUES ('ultimobackup', ''), ('Fil
   ('cassaAvvocati', '4'), ('iva', '22'), ('ritenutaAcconto', '20'), ('flagContribuenteMinimo', 'False'),
   ('bollo', '2'), ('sogliaContribuentiMinimi', '77.47');
 
+INSERT INTO [StudioLegale] ([RagioneSociale]) VALUES ('');
 INSERT INTO [TipoUtente] VALUES (0, 'Personali', 0, 0), (1, 'Cliente', 1, 3), (2, 'Controparte', 1, 4),
   (3, 'Avvocato dello studio', 0, 1), (4, 'Avvocato di controparte', 0, 2), (5, 'Avvocato domiciliatario', 0, 1),
   (6, 'Collaboratore', 0, 0), (7, 'Ausiliario', 0, 0), (8, 'CTP', 0, 1), (9, 'Domiciliatario di controparte', 0, 2),
