@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AgendaDatabase;
+using Utilities;
+using Xunit;
+
+namespace Agenda.Tests
+{
+    // Part 002 on a database made from the schema: backup and restore (the 70 % rules of the incremental backup),
+    // invoice numbering and pro-forma to invoice, payments report totals.
+    public class AgendaTests : IDisposable
+    {
+        private readonly string _base = Path.Combine(Path.GetTempPath(), "agenda" + Guid.NewGuid().ToString("N")) + "/";
+
+        public AgendaTests()
+        {
+            string sql = Path.Combine(Path.GetDirectoryName(typeof(Fattura).Assembly.Location), "_Database");
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(sql, _base + "_Database");
+            VariabiliGlobali.strBasePath = _base;
+            VariabiliGlobali.strPathDatabaseAgenda = _base + "_Database/Agenda.mdb";
+            VariabiliGlobali.strPathBackup = _base + "Backup/";
+            VariabiliGlobali.strPathTempLocale = _base + "Temp";
+            VariabiliGlobali.CodUtenteLoggato = 1;
+            VersioneXSD.InizializzaVersioniXSD();
+            VersioneAgenda.InizializzaVersioniDistribuite();
+            VariabiliGlobali.VersioneAgenda = VersioneAgenda.VersioniDistribuite[0].Stringa;
+            Directory.CreateDirectory(VariabiliGlobali.strPathBackup);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_base, true);
+        }
+
+        // Runs the backup; its window closes as soon as its "Chiudi" button is enabled.
+        private static Backup.TipoBackup FaiBackup(Backup.TipoBackup tipo, string cartella)
+        {
+            Thread.Sleep(1100); // the archive's name has the second of its creation
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.Controls.Find("B_Chiudi", true).Any(b => b.Enabled)) f.Close();
+            };
+            timer.Start();
+            try { return Backup.EseguiBackup(tipo, new List<string> { cartella }, VariabiliGlobali.strBasePath); }
+            finally { timer.Dispose(); }
+        }
+
+        [Fact]
+        public void BackupIncrementale_RegoleDel70PerCento_ERipristinoConIlCompleto()
+        {
+            string dati = _base + "Dati";
+            Directory.CreateDirectory(dati);
+            for (int i = 0; i < 10; i++)
+                File.WriteAllText(dati + "/f" + i + ".txt", new string('a', 1000));
+            Assert.Equal(Backup.TipoBackup.Completo, FaiBackup(Backup.TipoBackup.Completo, dati));
+
+            File.WriteAllText(dati + "/nuovo.txt", "nuovo");
+            File.Delete(dati + "/f0.txt");
+            Assert.Equal(Backup.TipoBackup.Incrementale, FaiBackup(Backup.TipoBackup.Incrementale, dati));
+            Backup.Filebackup incrementale = Backup.GetListaBackup().Single(b => b.Tipologia == Backup.TipoBackup.Incrementale);
+
+            Directory.Delete(dati, true);
+            Restore.EstraiZip(Backup.GetBackupCompletoCorrispondente(incrementale.FileZip).FileZip.FullName, _base);
+            Backup.RipristinaBackupIncrementale(incrementale.FileZip.FullName, _base);
+            Assert.Equal("nuovo", File.ReadAllText(dati + "/nuovo.txt"));
+            Assert.True(File.Exists(dati + "/f9.txt"));
+            Assert.False(File.Exists(dati + "/f0.txt"));
+            Assert.False(File.Exists(_base + Backup.NomeFileRobaDaEliminareNelRestore));
+
+            // Under 70 % of the complete archive's entries still there: a complete backup instead
+            for (int i = 1; i < 6; i++)
+                File.Delete(dati + "/f" + i + ".txt");
+            Assert.Equal(Backup.TipoBackup.Completo, FaiBackup(Backup.TipoBackup.Incrementale, dati));
+            // 70 % or more of the remaining ones changed
+            foreach (string f in Directory.GetFiles(dati).Take(4))
+                File.WriteAllText(f, "cambiato");
+            Assert.Equal(Backup.TipoBackup.Completo, FaiBackup(Backup.TipoBackup.Incrementale, dati));
+            // The new data reach 70 % of the complete archive's size
+            File.WriteAllText(dati + "/grande.txt", new string('b', 20000));
+            Assert.Equal(Backup.TipoBackup.Completo, FaiBackup(Backup.TipoBackup.Incrementale, dati));
+            Assert.Single(Backup.GetListaBackup(), b => b.Tipologia == Backup.TipoBackup.Incrementale);
+        }
+
+        [Fact]
+        public void Numerazione_EProformaTrasformataInFattura()
+        {
+            long idSettings = SettingsTariffazione.GetSettingsFatturazione_Utente(1).ID;
+            int anno = DateTime.Today.Year;
+            Assert.Equal("1", Fattura.GetNuovoNumeroFattura(null, anno, Fattura.Tipologia.Fattura, null));
+            Fattura.InsertIntoDatabase(0, Fattura.Tipologia.Fattura, "1", DateTime.Today, null, 5, idSettings, false);
+            Fattura.InsertIntoDatabase(0, Fattura.Tipologia.Fattura, "7/B", DateTime.Today, null, 5, idSettings, false);
+            Assert.Equal("8", Fattura.GetNuovoNumeroFattura(null, anno, Fattura.Tipologia.Fattura, null));
+            Assert.Equal("1", Fattura.GetNuovoNumeroFattura(null, anno - 1, Fattura.Tipologia.Fattura, null));
+            Assert.True(Fattura.EsisteFattura(anno, Fattura.Tipologia.Fattura, "7/B", null));
+            Assert.False(Fattura.EsisteFattura(anno - 1, Fattura.Tipologia.Fattura, "7/B", null));
+
+            long idProforma = Fattura.InsertIntoDatabase(0, Fattura.Tipologia.FatturaProforma, "1", DateTime.Today, null, 5, idSettings, false).Value;
+            Fattura.SalvaVoci(new List<VoceFattura> { new VoceFattura(-1, idProforma, null, 1, 0, "Studio della controversia", 1, 250, 0, DateTime.Today, false, false, (short)anno, null, false) }, idProforma);
+            Fattura fattura = Fattura.GeneraFatturaCorrispondenteAndArchivia(Fattura.GetById(idProforma, true), true);
+
+            Assert.Equal(Fattura.Tipologia.Fattura, fattura.Tipo);
+            Assert.Equal("8", fattura.Numero);
+            Assert.Equal(250, fattura.GetVociFattura().Single().Importo);
+            Fattura proforma = Fattura.GetById(idProforma, true);
+            Assert.True(proforma.Archiviata);
+            Assert.Equal(FattureParcelle.StatiFattura.ProformaTrasformataInFattura, proforma.Stato);
+            Assert.Equal(idProforma, Fattura.GetIdProformaOriginaria(fattura.ID));
+        }
+
+        [Fact]
+        public void ReportPagamenti_PerCassaEPerCompetenza()
+        {
+            long idSettings = SettingsTariffazione.GetSettingsFatturazione_Utente(1).ID;
+            DateTime dal = new DateTime(2026, 3, 1), al = new DateTime(2026, 3, 31);
+            // Issued in the period, paid half in the period and half after it
+            long nelPeriodo = Fattura.InsertIntoDatabase(0, Fattura.Tipologia.Fattura, "1", new DateTime(2026, 3, 10), null, 5, idSettings, false).Value;
+            Fattura.UpdateIntoDatabase(nelPeriodo, 1220, 40, 220, 1000, 0, 200);
+            Pagamento.InsertIntoDatabase(nelPeriodo, 610, new DateTime(2026, 3, 20), "", 20, 110, 500, 0, 100);
+            Pagamento.InsertIntoDatabase(nelPeriodo, 610, new DateTime(2026, 4, 5), "", 20, 110, 500, 0, 100);
+            // Issued before the period, paid in it
+            long prima = Fattura.InsertIntoDatabase(0, Fattura.Tipologia.Fattura, "9", new DateTime(2026, 2, 1), null, 5, idSettings, false).Value;
+            Fattura.UpdateIntoDatabase(prima, 300, 10, 50, 240, 0, 0);
+            Pagamento.InsertIntoDatabase(prima, 300, new DateTime(2026, 3, 2), "", 10, 50, 240, 0, null);
+
+            List<Fattura> fatture = Fattura.GetFattureParcelle(true, null);
+            var competenza = Pagamento.CreaReport(Pagamento.ReportPagamenti.TipologiaReport.PerCompetenza, dal, al, null, fatture);
+            var cassa = Pagamento.CreaReport(Pagamento.ReportPagamenti.TipologiaReport.PerCassa, dal, al, null, fatture);
+
+            Assert.Equal(new[] { 1000.0, 40, 220, 200 }, new[] { competenza.ImportoImponibile, competenza.ImportoCassaAvvocati, competenza.ImportoIVA, competenza.ImportoRitenutaAcconto });
+            Assert.Equal(new[] { 740.0, 30, 160, 100 }, new[] { cassa.ImportoImponibile, cassa.ImportoCassaAvvocati, cassa.ImportoIVA, cassa.ImportoRitenutaAcconto });
+            Assert.Null(Pagamento.CreaReport(Pagamento.ReportPagamenti.TipologiaReport.PerCompetenza, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31), null, fatture));
+        }
+    }
+}
