@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml;
 using Xunit;
@@ -76,7 +80,7 @@ public class RegistryTests : IDisposable
     }
 
     [Fact]
-    public void DocumentDownloadAndCaseLawSearch()
+    public void DocumentDownload()
     {
         string risposta = Invia("/pda/pycons/RM/JPW_SICID", "<env:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:env=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:urn=\"urn:BEAFascicoloInformatico-distr\">\n" +
             "<env:Body>\n<urn:downloadDocumento env:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\n<idUtenteCorrente xsi:type=\"xsd:string\">RSSMRA70A01H501X</idUtenteCorrente>\n" +
@@ -84,16 +88,58 @@ public class RegistryTests : IDisposable
         // As PreparaFilePerConversione: only the base64 lines.
         string base64 = string.Concat(risposta.Split('\n').Where(l => l != "" && !l.Contains("<")));
         Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "citazione.pdf")), Convert.FromBase64String(base64));
+    }
 
-        string busta = "<env:Envelope xmlns:env=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:agn=\"urn:AGN-ricerche\"><env:Body>{0}</env:Body></env:Envelope>";
-        var doc = new XmlDocument();
-        doc.LoadXml(Invia("/AGN/ricerche", string.Format(busta, "<agn:ricercaAtti><agn:value name=\"codiceUfficio\">0580910098</agn:value><agn:value name=\"parolaChiave\">locazione</agn:value>" +
-            "<agn:value name=\"tipoDocumento\"></agn:value></agn:ricercaAtti>")));
-        var righe = doc.DocumentElement.GetElementsByTagName("row");
-        Assert.Equal(1, righe.Count);
-        Assert.Equal("A45", righe[0].ChildNodes.OfType<XmlElement>().First(e => e.GetAttribute("name") == "IDATTO").InnerText);
+    /// <summary>
+    /// The case-law search of 006 (FormGiustiziaSoap with the lawyer's certificate from the store, the archive at the
+    /// giurisprudenzaurl setting): the matching judgment lands in the search results, and its download is the file.
+    /// </summary>
+    [Fact]
+    public void CaseLawSearchThroughTheProgram()
+    {
+        string cartella = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
+        string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Agenda.exe.config");
+        string configOriginale = File.ReadAllText(config);
+        var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+        var cert = new X509Certificate2(Path.Combine(Path.GetDirectoryName(Dati), "avvocato.cer"));
+        try
+        {
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(Path.GetDirectoryName(typeof(Giurisprudenza.formMain).Assembly.Location), "_Database"), cartella);
+            Utilities.VariabiliGlobali.strPathDatabaseAgenda = Path.Combine(cartella, "Agenda.mdb");
+            Utilities.VariabiliGlobali.strPathDatabaseTribunali = Path.Combine(cartella, "Tribunali.mdb");
+            var db = new AgendaDatabase.Database();
+            db.Open(Utilities.VariabiliGlobali.strPathDatabaseAgenda);
+            var cmd = db.Connection.CreateCommand();
+            cmd.CommandText = "INSERT INTO AnagraficaUtente (Cognome, Nome, CodiceFiscale) VALUES ('ROSSI', 'MARIO', 'RSSMRA70A01H501X')";
+            cmd.ExecuteNonQuery();
+            cmd.CommandText = "INSERT INTO DatiConfigPolisweb (CodUtente, NomeParametro, Valore) VALUES (1, 'CertificateSerial', @s)";
+            cmd.Parameters.AddWithValue("s", cert.SerialNumber);
+            cmd.ExecuteNonQuery();
+            db.Close();
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(cert);
+            File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/AGN/ricerche", "http://127.0.0.1:" + _server.Porta + "/AGN/ricerche"));
 
-        doc.LoadXml(Invia("/AGN/ricerche", string.Format(busta, "<agn:downloadAtto><agn:idAtto>A45</agn:idAtto></agn:downloadAtto>")));
-        Assert.StartsWith("Sentenza 45/2025", Encoding.UTF8.GetString(Convert.FromBase64String(doc.DocumentElement.InnerText.Trim())));
+            var soap = new Giurisprudenza.FormGiustiziaSoap { CodiceUtente = 1, CodiceDistretto = "RM", SecurityGroup = "0580910098", SecurityName = "JPW", SecurityRole = "AVV" };
+            soap.NomeFile = Path.Combine(cartella, "GiurisprudenzaLista.xml");
+            soap.AgnRicerca("0580910098", "", "", "", "", "", "", "", "", "", "", "", "", "", "locazione", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+            Assert.Equal(Giurisprudenza.FormGiustiziaSoap.StatoGiustiziaSoapEnum.Completato, soap.StatoGiustiziaSoap);
+            using (var main = new Giurisprudenza.formMain(1))
+                typeof(Giurisprudenza.formMain).GetMethod("InserisciXmlInTabellaRisultati", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { soap.NomeFile });
+            DataTable righe = Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "SELECT IdAtto, DescrizioneUfficio FROM GiuriRisultatiRicerca", null, true);
+            Assert.Equal("A45", righe.Rows.Cast<DataRow>().Single()["IdAtto"]);
+            Assert.Equal("Tribunale Ordinario di Roma", righe.Rows[0]["DescrizioneUfficio"]);
+
+            soap.NomeFile = Path.Combine(cartella, "A45.pdf");
+            soap.ArchivioGiurisprudenzialeDistrettuale_Download("A45");
+            Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "sentenza45.txt")), File.ReadAllBytes(soap.NomeFile));
+        }
+        finally
+        {
+            File.WriteAllText(config, configOriginale);
+            store.Remove(cert);
+            store.Close();
+            Directory.Delete(cartella, true);
+        }
     }
 }
