@@ -71,9 +71,6 @@ namespace Agenda
                 scelto = elenco[lista.SelectedIndex];
             }
 
-            if (MessageBox.Show("I dati attuali saranno sostituiti da quelli del backup " + scelto.FileZip.Name + ". Continuare?", "Ripristino", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
-                return;
-
             if (scelto.Tipologia == Backup.TipoBackup.Incrementale)
             {
                 Restore.EstraiZip(Backup.GetBackupCompletoCorrispondente(scelto.FileZip).FileZip.FullName, VariabiliGlobali.strBasePath);

@@ -17,9 +17,15 @@ namespace AgendaSharp
             Height = 600;
             MainMenuStrip = menu;
             Controls.Add(menu);
+            menu.LayoutStyle = ToolStripLayoutStyle.Flow;
             menu.Items.Add(new ToolStripMenuItem("Calcola impronta (checksum)", null, (s, e) => new Utilities.FormCalcolaChecksum().ShowDialog(this)));
             menu.Items.Add(new ToolStripMenuItem("Unisci PDF", null, (s, e) => new Utilities.FormMergePDF().ShowDialog(this)));
             menu.Items.Add(new ToolStripMenuItem("Scarica posta", null, (s, e) => MailManager.Mail.ScaricaPosta.Avvia(Utilities.VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count))));
+            menu.Items.Add(new ToolStripMenuItem("Backup", null, (s, e) => Agenda.BackupDaMenu.EseguiBackup()));
+            menu.Items.Add(new ToolStripMenuItem("Ripristino", null, (s, e) => Agenda.BackupDaMenu.EseguiRipristino()));
+            menu.Items.Add(new ToolStripMenuItem("Pagamenti", null, (s, e) => new Agenda.FormReportPagamentiFatture().ShowDialog(this)));
+            menu.Items.Add(new ToolStripMenuItem("Interruzioni", null, (s, e) => new Agenda.FormSegnalazioneInterruzioni().Show(this)));
+            menu.Items.Add(new ToolStripMenuItem("Giurisprudenza", null, (s, e) => Giurisprudenza.FinestraGiurisprudenza.Apri(this, Utilities.VariabiliGlobali.CodUtenteLoggato)));
         }
     }
 }
