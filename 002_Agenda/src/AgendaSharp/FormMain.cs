@@ -26,6 +26,7 @@ namespace AgendaSharp
             menu.Items.Add(new ToolStripMenuItem("Pagamenti", null, (s, e) => new Agenda.FormReportPagamentiFatture().ShowDialog(this)));
             menu.Items.Add(new ToolStripMenuItem("Interruzioni", null, (s, e) => new Agenda.FormSegnalazioneInterruzioni().Show(this)));
             menu.Items.Add(new ToolStripMenuItem("Giurisprudenza", null, (s, e) => Giurisprudenza.FinestraGiurisprudenza.Apri(this, Utilities.VariabiliGlobali.CodUtenteLoggato)));
+            menu.Items.Add(new ToolStripMenuItem("Deposito telematico (PCT)", null, (s, e) => { int cod; if (int.TryParse(Microsoft.VisualBasic.Interaction.InputBox("Codice della pratica", "Deposito telematico"), out cod)) new PCTAlbero.FormDepositoTelematico(cod, 0, Utilities.VariabiliGlobali.StatoLicenza == Utilities.VariabiliGlobali.StatoRegistrazione.Registrata).Show(this); }));
         }
     }
 }
