@@ -74,11 +74,16 @@ namespace Agenda.Tests
             Assert.False(CodiceFiscale.VerificaCFPIva("12345678901", false));
         }
 
-        [Fact]
-        public void SettingsDB_SalvaRileggePerUtente()
+        private void NuoviDatabase()
         {
             System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Schema, _cartella);
             VariabiliGlobali.strPathDatabaseAgenda = Path.Combine(_cartella, "Agenda.mdb");
+        }
+
+        [Fact]
+        public void SettingsDB_SalvaRileggePerUtente()
+        {
+            NuoviDatabase();
 
             Assert.Equal("", SettingsDB.GetParamConfig(VarUtilities.ParametriDB.SezioneDocumentiDefault, 7));
             Assert.True(SettingsDB.SetParamConfig(VarUtilities.ParametriDB.SezioneDocumentiDefault, "2", 7));
@@ -92,6 +97,32 @@ namespace Agenda.Tests
             SettingsDB.SetParamConfig(VarUtilities.ParametriDB.QueryCorreggiEmailBozze, false.ToString());
             Assert.True(SettingsDB.GetParamConfig_Boolean(ref valore, VarUtilities.ParametriDB.QueryCorreggiEmailBozze));
             Assert.False(valore);
+        }
+
+        [Fact]
+        public void StoricoPw_FascicoloSalvatoERiletto()
+        {
+            NuoviDatabase();
+            SettorePolisweb.InizializzaListaSettoriPolisweb();
+            RegistroPolisweb.InizializzaListaRegistriPolisweb();
+            int id = DbUtils.EseguiQueryReturnId(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO StoricoPwInterrogazioni (DataInizio, Stato, DurataMillisecondi, CodUtente, " +
+                "IdSincronizzazione, CodUtenteLoggato, Settore, Ente, Registro, Ruolo) VALUES ('2024-05-06 10:00:00', 1, 10, 1, 5, 1, 'JPW_SICID', '', 'CC', '123/2015')", null, true);
+            var mf = new Utilities.StoricoPw.ModificheFascicolo(id, 7, "123", 2015, "1") { OperazioneEffettuata = Utilities.StoricoPw.Commons.OperazioneFascicolo.Update };
+            mf.EventiInseriti.Add(new Utilities.StoricoPw.EventoPratica(id, Utilities.StoricoPw.Commons.Operazione.Insert, 7, 99, "UDIENZA", "Prima comparizione", new DateTime(2024, 5, 6), null, "", "Rossi", "Bianchi"));
+            mf.DocumentiInseriti.Add(new Utilities.StoricoPw.Documento(id, Utilities.StoricoPw.Commons.Operazione.Insert, 7, 12, "Verbale", new DateTime(2024, 5, 6), "verbale.pdf",
+                Utilities.StoricoPw.Documento.Tipologia.Allegato, "D1", "A1", "Giudice", true, true));
+            Assert.True(mf.SalvaNelDb());
+
+            var interrogazione = Utilities.StoricoPw.Sincronizzazione.GetSincronizzazione(5).Interrogazioni.Single();
+            bool popup = false;
+            interrogazione.CaricaListaModifiche(ref popup);
+            var letto = interrogazione.FascicoliInteressati.Single();
+            Assert.Equal("123-1/2015", letto.GetNumeroAnnoSubAccorpato());
+            Assert.Equal(Utilities.StoricoPw.Commons.OperazioneFascicolo.Update, letto.OperazioneEffettuata);
+            Assert.True(letto.ContieneModifiche);
+            Assert.Equal("Prima comparizione", letto.EventiInseriti.Single().Descrizione);
+            Assert.Equal(Utilities.StoricoPw.Documento.Tipologia.Allegato, letto.DocumentiInseriti.Single().FlagPolisweb);
+            Assert.Equal("A1", letto.DocumentiInseriti.Single().IdAllegatoPolisweb);
         }
 
         private static T Controllo<T>(Control padre, string nome) where T : Control
