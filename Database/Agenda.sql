@@ -1437,3 +1437,7 @@ INSERT INTO [RegistriPolisweb] ([CodRegistro], [Descrizione], [Urn], [SettorePW]
   ('KP', 'Penale', 'urn:CONS-CASSPE', 4, '');
 
 INSERT INTO [OrdiniAvvocati] ([Descrizione]) VALUES ('Milano'), ('Napoli'), ('Roma'), ('Torino');
+
+-- The office's first lawyer, whom the start logs in on a fresh install.
+INSERT INTO [AnagraficaUtente] ([CodUtente], [IdOrdineAvvocato], [Cognome], [Nome], [CodTipoUtente], [CodiceFiscale], [NaturaGiuridica], [Email])
+  VALUES (1, 3, 'Rossi', 'Mario', 3, 'RSSMRA80A01H501U', 'PFI', 'agenda@localhost');

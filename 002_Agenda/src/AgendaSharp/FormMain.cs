@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Utilities;
 
 namespace AgendaSharp
 {
@@ -17,16 +18,80 @@ namespace AgendaSharp
             Height = 600;
             MainMenuStrip = menu;
             Controls.Add(menu);
-            menu.LayoutStyle = ToolStripLayoutStyle.Flow;
-            menu.Items.Add(new ToolStripMenuItem("Calcola impronta (checksum)", null, (s, e) => new Utilities.FormCalcolaChecksum().ShowDialog(this)));
-            menu.Items.Add(new ToolStripMenuItem("Unisci PDF", null, (s, e) => new Utilities.FormMergePDF().ShowDialog(this)));
-            menu.Items.Add(new ToolStripMenuItem("Scarica posta", null, (s, e) => MailManager.Mail.ScaricaPosta.Avvia(Utilities.VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count))));
-            menu.Items.Add(new ToolStripMenuItem("Backup", null, (s, e) => Agenda.BackupDaMenu.EseguiBackup()));
-            menu.Items.Add(new ToolStripMenuItem("Ripristino", null, (s, e) => Agenda.BackupDaMenu.EseguiRipristino()));
-            menu.Items.Add(new ToolStripMenuItem("Pagamenti", null, (s, e) => new Agenda.FormReportPagamentiFatture().ShowDialog(this)));
-            menu.Items.Add(new ToolStripMenuItem("Interruzioni", null, (s, e) => new Agenda.FormSegnalazioneInterruzioni().Show(this)));
-            menu.Items.Add(new ToolStripMenuItem("Giurisprudenza", null, (s, e) => Giurisprudenza.FinestraGiurisprudenza.Apri(this, Utilities.VariabiliGlobali.CodUtenteLoggato)));
-            menu.Items.Add(new ToolStripMenuItem("Deposito telematico (PCT)", null, (s, e) => { int cod; if (int.TryParse(Microsoft.VisualBasic.Interaction.InputBox("Codice della pratica", "Deposito telematico"), out cod)) new PCTAlbero.FormDepositoTelematico(cod, 0, Utilities.VariabiliGlobali.StatoLicenza == Utilities.VariabiliGlobali.StatoRegistrazione.Registrata).Show(this); }));
+
+            ToolStripMenuItem archivio = Menu("Archivio");
+            Voce(archivio, "Backup", () => Agenda.BackupDaMenu.EseguiBackup());
+            Voce(archivio, "Ripristina un backup", () => Agenda.BackupDaMenu.EseguiRipristino());
+            Voce(archivio, "Recupero password", () => new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda).ShowDialog(this));
+
+            ToolStripMenuItem pratiche = Menu("Pratiche");
+            Voce(pratiche, "Report pagamenti fatture", () => new Agenda.FormReportPagamentiFatture().ShowDialog(this));
+            Voce(pratiche, "Giurisprudenza", () => Giurisprudenza.FinestraGiurisprudenza.Apri(this, VariabiliGlobali.CodUtenteLoggato));
+            Voce(pratiche, "Notificazione PEC di una pratica", () =>
+            {
+                long codPratica = ScegliPratica("Notificazione PEC");
+                if (codPratica > 0)
+                    new FormNotificazionePEC(new NotificazionePEC(codPratica, "Notificazione")).ShowDialog(this);
+            });
+
+            Voce(pratiche, "Deposito telematico (PCT)", () =>
+            {
+                long codPratica = ScegliPratica("Deposito telematico");
+                if (codPratica > 0)
+                    new PCTAlbero.FormDepositoTelematico((int)codPratica, 0, VariabiliGlobali.StatoLicenza == VariabiliGlobali.StatoRegistrazione.Registrata).Show(this);
+            });
+
+            ToolStripMenuItem posta = Menu("Posta");
+            Voce(posta, "Nuova email", () => new FormInvioEmailGenerica(EmailBozza.CreaBozza()).ShowDialog(this));
+            Voce(posta, "Scarica posta", () => MailManager.Mail.ScaricaPosta.Avvia(VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count)));
+
+            ToolStripMenuItem strumenti = Menu("Strumenti");
+            Voce(strumenti, "Calcola impronta (checksum)", () => new FormCalcolaChecksum().ShowDialog(this));
+            Voce(strumenti, "Unisci PDF", () => new FormMergePDF().ShowDialog(this));
+            Voce(strumenti, "Processo telematico amministrativo/tributario", () => new FormNuovoPT(null, false).ShowDialog(this));
+            Voce(strumenti, "Segnalazioni interruzioni", () => new Agenda.FormSegnalazioneInterruzioni().Show(this));
+
+            ToolStripMenuItem aiuto = Menu("?");
+            Voce(aiuto, "Tutorial", () => new Tutorial.FormTutorial().ShowDialog(this));
+
+            Shown += FormMain_Shown;
+        }
+
+        /// <summary>
+        /// What the program shows by itself once it is open: the mandatory update when the database is newer, the
+        /// tutorials not yet watched.
+        /// </summary>
+        private void FormMain_Shown(object sender, EventArgs e)
+        {
+            if (VariabiliGlobali.VersioneSoftwareNonAllineataConDatabase)
+                new FormAggiornamentoObbligatorio().ShowDialog(this);
+            Tutorial.Tutorial daAprire = Tutorial.FormProponiTutorial.ShowDialogIfNecessary();
+            if (daAprire != null)
+                Tutorial.Tutorial.AvviaFormTutorial(daAprire);
+        }
+
+        private ToolStripMenuItem Menu(string testo)
+        {
+            ToolStripMenuItem voce = new ToolStripMenuItem(testo);
+            menu.Items.Add(voce);
+            return voce;
+        }
+
+        private static void Voce(ToolStripMenuItem padre, string testo, Action azione)
+        {
+            padre.DropDownItems.Add(new ToolStripMenuItem(testo, null, (s, e) => azione()));
+        }
+
+        /// <summary>
+        /// The case the user picks from the list of cases, 0 for none.
+        /// </summary>
+        private long ScegliPratica(string titolo)
+        {
+            using (Giurisprudenza.FormElencoPratiche frm = new Giurisprudenza.FormElencoPratiche(titolo))
+            {
+                frm.ShowDialog(this);
+                return frm.CodicePratica;
+            }
         }
     }
 }
