@@ -13,8 +13,11 @@ using System.Windows.Forms.VisualStyles;
 
 namespace BrightIdeasSoftware
 {
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, System.ComponentModel.ISupportInitialize
     {
+        // The designers wrap their settings in BeginInit/EndInit; nothing needs deferring here.
+        public void BeginInit() { }
+        public void EndInit() { }
         public enum CellEditActivateMode { None = 0, SingleClick = 1, DoubleClick = 2, F2Only = 3, SingleClickAlways = 4 }
         public enum ColumnSelectBehaviour { None, InlineMenu, Submenu, ModelDialog }
 
