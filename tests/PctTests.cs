@@ -66,5 +66,32 @@ namespace Agenda.Tests
             Assert.Contains("<ALL:AttoPrincipale id=\"" + allegati[0].contentID + "\"", indice);
             Assert.Contains("<ALL:AllegatoSemplice id=\"" + allegati[1].contentID + "\"", indice);
         }
+
+        [Fact]
+        public void DatiAtto_DalloSchemaIntroduttivi_ValidaEVieneRiletto()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "xsd" + Guid.NewGuid().ToString("N"));
+            string bin = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(bin, "_Database"), dir);
+            VariabiliGlobali.strPathDatabaseAgenda = Path.Combine(dir, "Agenda.mdb");
+            string xsd = Path.Combine(bin, "XSD", "XSD_387");
+            var cartella = new CartellaXSD(xsd);
+            Documento doc = ((Categoria)cartella.categoria[0]).documenti.Cast<Documento>().Single(d => d.name == "AttoCitazione");
+            doc.caricaStrutturaXSD();
+            doc.radice.getAttributo("ufficio").sValore = "0580910098";
+            doc.radice.getElementoRec("cognome").sValore = "Rossi";
+            doc.radice.getElementoRec("codiceFiscale").sValore = "RSSMRA80A01H501U";
+            doc.radice.getElementoRec("nome").sValore = "Mario";
+            doc.radice.getElementoRec("ValoreCausa").sValore = "1000";
+            string datiAtto = Path.Combine(dir, Comuni.DatiAttoXml);
+            File.WriteAllText(datiAtto, doc.GeneraDatiAttoXml());
+
+            var schema = new System.Xml.XmlReaderSettings { ValidationType = System.Xml.ValidationType.Schema };
+            schema.Schemas.Add(null, Path.Combine(xsd, "Introduttivi.xsd"));
+            using (var r = System.Xml.XmlReader.Create(datiAtto, schema)) while (r.Read()) { }
+            Documento riletto = cartella.leggiXml(datiAtto);
+            Assert.Equal("RSSMRA80A01H501U", riletto.radice.getElementoRec("codiceFiscale", false, true).sValore);
+            Assert.Equal("1000", riletto.radice.getElementoRec("ValoreCausa", false, true).sValore);
+        }
     }
 }
