@@ -151,24 +151,47 @@ namespace Agenda.Tests
             }
         }
 
-        [Fact]
-        public void MergePDFs_UnisceNellOrdine()
+        // A PDF of one page as wide as its number of points, so the merged file's pages show their order.
+        private FileInfo Pdf(int larghezza)
         {
-            var pdf = new List<FileInfo>();
-            for (int n = 1; n <= 2; n++)
+            string p = Path.Combine(_cartella, larghezza + ".pdf");
+            using (var doc = new PdfDocument())
             {
-                var rtc = new RichTextEditor.RichTextControl { OutputFolderPath = _cartella, OutputFileNameWithoutExt = "doc" + n };
-                rtc.rtbDoc.Text = string.Join("\n", Enumerable.Range(0, 70 * n).Select(i => "Riga " + i));
-                rtc.CreaPDF();
-                pdf.Add(new FileInfo(rtc.PathOutputFilePDF()));
+                doc.AddPage().Width = PdfSharp.Drawing.XUnit.FromPoint(larghezza);
+                doc.Save(p);
             }
-            int pagine1 = PdfReader.Open(pdf[0].FullName, PdfDocumentOpenMode.Import).PageCount, pagine2 = PdfReader.Open(pdf[1].FullName, PdfDocumentOpenMode.Import).PageCount;
-            Assert.True(pagine2 > pagine1);
+            return new FileInfo(p);
+        }
 
-            string unito = Path.Combine(_cartella, "unito.pdf");
-            Assert.True(Utilita.MergePDFs(unito, new List<FileInfo> { pdf[1], pdf[0] }));
-            Assert.Equal(pagine1 + pagine2, PdfReader.Open(unito, PdfDocumentOpenMode.Import).PageCount);
+        [Fact]
+        public void FormMergePDF_OrdinaEUnisce()
+        {
+            using (var form = new FormMergePDF())
+            {
+                form.Show();
+                typeof(FormMergePDF).GetMethod("AggiungiFilesInGriglia", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(form, new object[] { new List<FileInfo> { Pdf(300), Pdf(400), Pdf(500) } });
+                var olv = Controllo<BrightIdeasSoftware.ObjectListView>(form, "OlvPdf");
+                olv.SelectedIndex = 2;
+                Application.DoEvents();
+                Controllo<Button>(form, "BtnSpostaSu").PerformClick();
+                var ordine = olv.Objects.Cast<FormMergePDF.PdfDaUnire>().OrderBy(p => p.OrdinePdf).Select(p => p.FilePdf).ToList();
+
+                string unito = Path.Combine(_cartella, "unito.pdf");
+                Assert.True(Utilita.MergePDFs(unito, ordine));
+                var pagine = PdfReader.Open(unito, PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>().Select(p => (int)p.Width.Point);
+                Assert.Equal(new[] { 300, 500, 400 }, pagine);
+            }
             Assert.False(Utilita.MergePDFs(Path.Combine(_cartella, "no.pdf"), new List<FileInfo> { new FileInfo(File_("finto.pdf", "non un pdf")) }));
+        }
+
+        [Fact]
+        public void RichTextControl_CreaPDFSuPiuPagine()
+        {
+            var rtc = new RichTextEditor.RichTextControl { OutputFolderPath = _cartella, OutputFileNameWithoutExt = "relata" };
+            rtc.rtbDoc.Text = string.Join("\n", Enumerable.Range(0, 150).Select(i => "Riga " + i));
+            rtc.CreaPDF();
+            Assert.True(PdfReader.Open(Path.Combine(_cartella, "relata.pdf"), PdfDocumentOpenMode.Import).PageCount > 1);
         }
     }
 }
