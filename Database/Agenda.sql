@@ -1398,6 +1398,10 @@ INSERT INTO [Configurazione] ([key], [value]) VALUES ('ultimobackup', ''), ('Fil
   ('bollo', '2'), ('sogliaContribuentiMinimi', '77.47');
 
 INSERT INTO [StudioLegale] ([RagioneSociale]) VALUES ('');
+
+INSERT INTO [DatiConfigPolisweb] ([CodUtente], [NomeParametro], [Valore], [Commento]) VALUES
+  (0, 'TimeoutRequestPolisweb', '120000', 'Timeout in millisecondi delle richieste ai registri');
+
 INSERT INTO [TipoUtente] VALUES (0, 'Personali', 0, 0), (1, 'Cliente', 1, 3), (2, 'Controparte', 1, 4),
   (3, 'Avvocato dello studio', 0, 1), (4, 'Avvocato di controparte', 0, 2), (5, 'Avvocato domiciliatario', 0, 1),
   (6, 'Collaboratore', 0, 0), (7, 'Ausiliario', 0, 0), (8, 'CTP', 0, 1), (9, 'Domiciliatario di controparte', 0, 2),

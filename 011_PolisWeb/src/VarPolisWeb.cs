@@ -91,25 +91,25 @@ namespace PolisWeb
        /// </summary>
        public static string directoryPathDocuments
        {
-           get { return BasePathServer + @"\_Documents"; }
+           get { return BasePathServer + @"/_Documents"; }
        }
 
         public static string directoryPathPolisweb
         {
-            get { return Application.StartupPath + @"\Polisweb"; }
+            get { return Application.StartupPath + @"/Polisweb"; }
         }
         
         public static string directoryElencoParti
         {
             get
             {
-                return directoryPathPolisweb + @"\ElencoParti";
+                return directoryPathPolisweb + @"/ElencoParti";
             }
         }
 
         public static string directoryRicercaScadenze
         {
-            get { return directoryPathPolisweb + @"\RicercaScadenze"; }
+            get { return directoryPathPolisweb + @"/RicercaScadenze"; }
         }
 
         public static string filePathSoapResponse

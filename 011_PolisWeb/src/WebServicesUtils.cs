@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
@@ -158,11 +159,23 @@ namespace PolisWeb
         #region Autenticazione
 
         /// <summary>
-        /// Il certificato di root dei registri non è distribuito con il programma: vale l'archivio
-        /// dei certificati del sistema, quindi non c'è niente da installare.
+        /// Installa fra le autorità di certificazione il certificato di root dei registri
+        /// (RootCAJus.cer, nella cartella del programma), come fa Giurisprudenza.Libreria.
         /// </summary>
         public static void installRootAuthorityCertificate()
         {
+            try
+            {
+                X509Certificate2 cert = new X509Certificate2(Path.Combine(Application.StartupPath, "RootCAJus.cer"));
+                X509Store store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
+                store.Open(OpenFlags.ReadWrite);
+                store.Add(cert);
+                store.Close();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Impossibile installare il certificato RootCAJus nell'archivio delle autorità.\n\nEccezione: " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>

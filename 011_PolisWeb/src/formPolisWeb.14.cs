@@ -28,6 +28,8 @@ namespace PolisWeb {
             Polisquery scelta = olvInterrogazioni.CheckedObject as Polisquery ?? olvInterrogazioni.Objects.Cast<Polisquery>().FirstOrDefault();
             queryCorrente = scelta;
             InterrogazioneCorrente = scelta;
+            if (scelta != null && olvInterrogazioni.CheckedObject == null)
+                olvInterrogazioni.CheckedObject = scelta;
             if (scelta != null && SettingsUtente != null && SettingsUtente.IdPolisqueryPolisweb != scelta.ID)
             {
                 SettingsUtente.IdPolisqueryPolisweb = (int)scelta.ID;

@@ -717,9 +717,7 @@ namespace PolisWeb
             dgvCassazioneRisultati.Columns["codpratica"].Visible = false;
             // NRG and NRGText are hidden, but the import methods read NRGText from the selected
             // row, so the column must stay.
-            dgvCassazioneRisultati.Columns["NRG"].Width = 0;
             dgvCassazioneRisultati.Columns["NRG"].Visible = false;
-            dgvCassazioneRisultati.Columns["NRGText"].Width = 0;
             dgvCassazioneRisultati.Columns["NRGText"].Visible = false;
             dgvCassazioneRisultati.Columns["numeroricorso"].Width = 100;
             dgvCassazioneRisultati.Columns["dataDeposito"].Width = 100;            

@@ -43,7 +43,7 @@ namespace PolisWeb {
 			try {
 				// The dates are saved as dd/MM/yyyy, so they are parsed with that explicit pattern
 				// rather than the machine culture.
-				CultureInfo ci = CultureInfo.CreateSpecificCulture("");
+				CultureInfo ci = (CultureInfo)CultureInfo.CreateSpecificCulture("").Clone();
 				ci.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
 				ci.DateTimeFormat.DateSeparator = "/";
 

@@ -851,7 +851,6 @@ namespace PolisWeb {
             this.pnlInterrogazioni.Width = 380;
             this.PnlTopPolisweb.Dock = DockStyle.Top;
             this.PnlTopPolisweb.Height = 64;
-            this.tsMain.Dock = DockStyle.Left;
             this.olvInterrogazioni.Dock = DockStyle.Fill;
             this.panel2.Dock = DockStyle.Top;
             this.panel2.Height = 34;
@@ -916,6 +915,20 @@ namespace PolisWeb {
             this.panel12.Dock = DockStyle.Top;
             this.panel12.Height = 64;
             this.PanelParametriArchivio.Dock = DockStyle.Fill;
+            this.tsMain.Items.AddRange(new ToolStripItem[] { this.tsbAggiornaTutto, this.toolStripSeparator1, this.tsbStoricoModifiche, this.toolStripSeparator3, this.tsbImpostazioni });
+            this.tsMain.GripStyle = ToolStripGripStyle.Hidden;
+            this.tsMain.Dock = DockStyle.None;
+            this.tsMain.Location = new System.Drawing.Point(0, 0);
+            this.tsMain.AutoSize = true;
+            this.tsMain.ImageScalingSize = new System.Drawing.Size(24, 24);
+            this.tsbAggiornaTutto.Image = Polisweb.downloading_updates_24;
+            this.tsbAggiornaTutto.TextImageRelation = TextImageRelation.ImageAboveText;
+            this.tsbStoricoModifiche.Image = Polisweb.storico_24;
+            this.tsbStoricoModifiche.TextImageRelation = TextImageRelation.ImageAboveText;
+            this.tsbImpostazioni.Image = Polisweb.impostazioni_24;
+            this.tsbImpostazioni.TextImageRelation = TextImageRelation.ImageAboveText;
+            this.btnAggiungiInterr.Image = Polisweb.aggiungi_16;
+            this.btnEliminaInterr.Image = Polisweb.eliminare_16;
             Disponi(this.tabRegInde, this.label35, this.TxtRegInde_CodiceFiscale, this.BtnRegInde_SoggettoPerCodice);
             Disponi(this.groupBox1, this.label17, this.TxtDenominazioneArchivio, this.label18, this.TxtCodFiscArchivio);
             Disponi(this.groupBox2, this.label13, this.TxtCognomeArchivio, this.label12, this.TxtNomeArchivio);
@@ -998,22 +1011,10 @@ namespace PolisWeb {
             Disponi(this.panel2, this.btnAggiungiInterr, this.btnEliminaInterr);
             this.pnlInterrogazioni.Controls.Add(this.olvInterrogazioni);
             this.pnlInterrogazioni.Controls.Add(this.panel2);
-            this.PnlTopPolisweb.Controls.Add(this.tsMain);
-            Disponi(this.PnlTopPolisweb, this.LblUtilizzaImpostazioni, this.C_Avvocati);
+            Disponi(this.PnlTopPolisweb, this.tsMain, this.LblUtilizzaImpostazioni, this.C_Avvocati);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.pnlInterrogazioni);
             this.Controls.Add(this.PnlTopPolisweb);
-            this.tsMain.Items.AddRange(new ToolStripItem[] { this.tsbAggiornaTutto, this.toolStripSeparator1, this.tsbStoricoModifiche, this.toolStripSeparator3, this.tsbImpostazioni });
-            this.tsMain.GripStyle = ToolStripGripStyle.Hidden;
-            this.tsMain.ImageScalingSize = new System.Drawing.Size(24, 24);
-            this.tsbAggiornaTutto.Image = Polisweb.downloading_updates_24;
-            this.tsbAggiornaTutto.TextImageRelation = TextImageRelation.ImageAboveText;
-            this.tsbStoricoModifiche.Image = Polisweb.storico_24;
-            this.tsbStoricoModifiche.TextImageRelation = TextImageRelation.ImageAboveText;
-            this.tsbImpostazioni.Image = Polisweb.impostazioni_24;
-            this.tsbImpostazioni.TextImageRelation = TextImageRelation.ImageAboveText;
-            this.btnAggiungiInterr.Image = Polisweb.aggiungi_16;
-            this.btnEliminaInterr.Image = Polisweb.eliminare_16;
             this.tsRisultati.Items.AddRange(new ToolStripItem[] { this.tsbCassazioneBackRicerca, this.toolStripSeparator2, this.tsbCassazioneNuovaPratica, this.tsbCassazioneAggiornaPratica });
             this.contextMenuDgvAgenda.Items.AddRange(new ToolStripItem[] { this.mnuItemCreaNuovaPratica, this.mnuItemVisualizzaDettaglio });
             this.contextMenuDgvScadenze.Items.AddRange(new ToolStripItem[] { this.mnuItemCreaNuovaPraticaScad, this.mnuItemVisualizzaDettaglioS });
@@ -1048,8 +1049,6 @@ namespace PolisWeb {
             this.olvInterrogazioni.SelectedIndexChanged += (s, e) => AggiornaAbilitazioneTasti();
             this.C_Avvocati.DropDownStyle = ComboBoxStyle.DropDownList;
             this.C_Avvocati.Width = 220;
-            this.LblUtilizzaImpostazioni.Location = new System.Drawing.Point(420, 8);
-            this.C_Avvocati.Location = new System.Drawing.Point(420, 28);
             this.CmbSubprocedimento.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CmbSubprocedimento.Width = 260;
             this.RTxtRispostaCASS.ReadOnly = true;
@@ -1143,9 +1142,11 @@ namespace PolisWeb {
         private static void Disponi(Control contenitore, params Control[] controlli) {
             int x = 6, y = 6, altezzaRiga = 0, larghezza = contenitore.Width > 200 ? contenitore.Width : 860;
             foreach (Control c in controlli) {
-                System.Drawing.Size dim = c.AutoSize ? c.GetPreferredSize(System.Drawing.Size.Empty) : c.Size;
+                System.Drawing.Size dim = c.AutoSize ? c.PreferredSize : c.Size;
+                if (c is ButtonBase || c is Label) dim.Width = System.Math.Max(dim.Width, TextRenderer.MeasureText(c.Text, c.Font).Width + (c is RadioButton || c is CheckBox ? 24 : 14));
                 if (x > 6 && x + dim.Width > larghezza) { x = 6; y += altezzaRiga + 4; altezzaRiga = 0; }
                 c.Location = new System.Drawing.Point(x, y);
+                if (!(c is ToolStrip)) { c.AutoSize = false; c.Size = dim; }
                 contenitore.Controls.Add(c);
                 x += dim.Width + 6;
                 altezzaRiga = System.Math.Max(altezzaRiga, dim.Height);
