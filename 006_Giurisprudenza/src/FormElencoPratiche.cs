@@ -108,7 +108,6 @@ namespace Giurisprudenza
 
 			// The code column stays in the grid but hidden, because
 			// ImpostaPraticaSelezionataEChiudi reads it by the name "codicepratica".
-			dgvPratiche.Columns[ "codicepratica" ].Width = 0;
 			dgvPratiche.Columns[ "codicepratica" ].Visible = false;
 			dgvPratiche.Columns[ "numeror" ].Width = 120;
 			dgvPratiche.Columns[ "subp" ].Width = 150;
