@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Mono.Data.Sqlite;
+using PCTLib;
+using Utilities;
+using Xunit;
+
+namespace Agenda.Tests
+{
+    // The filing wizard (A12) through its host, on a case of a database made by the start.
+    public class PctAlberoTests
+    {
+        static long Inserisci(string sql, params object[] valori)
+        {
+            using (var c = new SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))
+            {
+                c.Open();
+                var cmd = c.CreateCommand();
+                cmd.CommandText = sql + "; SELECT last_insert_rowid();";
+                for (int i = 0; i < valori.Length; i++) cmd.Parameters.AddWithValue("@p" + i, valori[i]);
+                return Convert.ToInt64(cmd.ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void GuidaDeposito_SceltoIlDocumentoSalvaDatiAtto_ERiapertaLoMostra()
+        {
+            new StartTests();
+            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
+            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
+            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pct" + Guid.NewGuid().ToString("N")));
+            // The logged-in lawyer's PEC, which the wizard looks for to send the envelope.
+            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
+                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
+            int pratica = (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
+
+            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
+            guida.Show();
+            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            guida.Guida.documento.radice.getElementoRec("ValoreCausa").sValore = "1000";
+            guida.Guida.AggiornaDatiAttoXml();
+            guida.Close();
+
+            var riaperta = new PCTAlbero.FormDepositoTelematico(pratica, guida.Guida.Dati.IdPct, false);
+            Assert.Equal("AttoCitazione", riaperta.Guida.documento.name);
+            Assert.Equal("1000.00", riaperta.Guida.documento.radice.getElementoRec("ValoreCausa", false, true).sValore);
+            riaperta.Close();
+        }
+    }
+}
