@@ -26,6 +26,7 @@ namespace AgendaSharp
 
             ToolStripMenuItem pratiche = Menu("Pratiche");
             Voce(pratiche, "Report pagamenti fatture", () => new Agenda.FormReportPagamentiFatture().ShowDialog(this));
+            Voce(pratiche, "Polisweb (registri di cancelleria)", () => { if (Licenza.IsFunctionAvailable(Licenza.FunzionalitàAgenda.Polisweb)) new PolisWeb.formPolisWeb((int)VariabiliGlobali.CodUtenteLoggato, VariabiliGlobali.strBasePath, cod => false, Agenda.AumentiRiduzioni.GetQueryInsert).Show(this); else Utilities.UI.FormVersioneFree.LanciaPopupAgendaFree(Utilities.UI.FormVersioneFree.Funzione.Polisweb); });
             Voce(pratiche, "Giurisprudenza", () => Giurisprudenza.FinestraGiurisprudenza.Apri(this, VariabiliGlobali.CodUtenteLoggato));
             Voce(pratiche, "Notificazione PEC di una pratica", () =>
             {
