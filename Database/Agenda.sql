@@ -281,6 +281,7 @@ CREATE TABLE [EmailBozze] (
   [Invisibile] BIT DEFAULT 0
 );
 CREATE TABLE [EmailBozzeAllegati] (
+  [ID] INTEGER PRIMARY KEY AUTOINCREMENT,
   [IdEmailBozza] INT,
   [NomeFile] TEXT COLLATE NOCASE,
   [Dimensione] INT,

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using It.Branevan.Agenda.CustomizedCrypto;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Cms;
 using Org.BouncyCastle.Crypto;
@@ -14,6 +13,7 @@ using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
 using Org.BouncyCastle.X509.Store;
+using Utilities;
 using Xunit;
 
 namespace Agenda.Tests
@@ -62,23 +62,45 @@ namespace Agenda.Tests
         }
 
         [Fact]
-        public void FileFirmatoConCertificato_DaP7mCheBouncyCastleVerifica()
+        public void FileFirmatoConCertificato_DaP7mCheBouncyCastleVerifica_UnaFirmaPerCertificato()
         {
-            X509Certificate2 cert = CertificatoDiProva();
-            byte[] documento = System.Text.Encoding.UTF8.GetBytes("Atto di citazione - prova di firma");
+            using (var amb = new AmbienteAgenda())
+            {
+                // The program's own signing system (certificate from the store, no device).
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma, ((short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Vecchio_Crypto).ToString());
+                FirmaDigitale.AggiornaSettingsFirmaDigitaleFromDb();
+                var atto = new FileInfo(amb.File("atto.pdf", "Atto di citazione"));
+                X509Certificate2 mario = CertificatoDiProva(), luigi = CertificatoDiProva("VRDLGU70B02F205X");
 
-            // As CadesSignature.firmaCADES_p7m_Crypto: the key stays in the certificate's provider.
-            var gen = new CmsSignedDataGenWithRsaCsp();
-            var bcCert = DotNetUtilities.FromX509Certificate(cert);
-            var essCert = new Org.BouncyCastle.Asn1.Ess.EssCertIDv2(new AlgorithmIdentifier(new Org.BouncyCastle.Asn1.DerObjectIdentifier("2.16.840.1.101.3.4.2.1")), SHA256.Create().ComputeHash(cert.RawData));
-            var vec = new Org.BouncyCastle.Asn1.Asn1EncodableVector();
-            vec.Add(new Org.BouncyCastle.Asn1.Cms.Attribute(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAASigningCertificateV2,
-                new Org.BouncyCastle.Asn1.DerSet(new Org.BouncyCastle.Asn1.Ess.SigningCertificateV2(new[] { essCert }))));
-            gen.MyAddSigner((RSACryptoServiceProvider)cert.PrivateKey, bcCert, "1.2.840.113549.1.1.1", CmsSignedGenerator.DigestSha256, new Org.BouncyCastle.Asn1.Cms.AttributeTable(vec), null);
-            gen.AddCertificates(X509StoreFactory.Create("CERTIFICATE/COLLECTION", new X509CollectionStoreParameters(new ArrayList { bcCert })));
-            byte[] p7m = gen.Generate(new CmsProcessableByteArray(documento), true).GetEncoded();
+                FirmaDigitale.RisultatoProceduraFirma firma = FirmaDigitale.firmaFile(atto, mario, FirmaDigitale.SezioneAgenda.Altro);
+                Assert.Equal(FirmaDigitale.TipoFirmaEffettuata.FirmaCADESstandard, firma.FirmaApposta);
+                FileInfo p7m = firma.ScriviSuDisco(amb.Cartella);
+                Assert.Equal("atto.pdf.p7m", p7m.Name);
+                Assert.Equal(File.ReadAllBytes(atto.FullName), VerificaP7m(File.ReadAllBytes(p7m.FullName)));
 
-            Assert.Equal(documento, VerificaP7m(p7m));
+                // The same signer again: nothing added; another signer: side by side on the original content.
+                Assert.Equal(FirmaDigitale.TipoFirmaEffettuata.Nessuna_GiàFirmato, FirmaDigitale.firmaFile(p7m, mario, FirmaDigitale.SezioneAgenda.Altro).FirmaApposta);
+                FirmaDigitale.RisultatoProceduraFirma seconda = FirmaDigitale.firmaFile(p7m, luigi, FirmaDigitale.SezioneAgenda.Altro);
+                Assert.Equal("atto.pdf.p7m", seconda.NomeFileFirmato);
+                Assert.Equal(File.ReadAllBytes(atto.FullName), VerificaP7m(seconda.BytesFileFirmato, 2));
+            }
+        }
+
+        [Fact]
+        public void FirmaConDispositivo_SenzaDispositivo_FinisceInErroreSenzaFile()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma, ((short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Nuovo_Pkcs11).ToString());
+                FirmaDigitale.AggiornaSettingsFirmaDigitaleFromDb();
+                X509Certificate2 cert = CertificatoDiProva();
+                PinCertificati.MemorizzaPin(cert.SerialNumber, "12345678");
+
+                FirmaDigitale.RisultatoProceduraFirma firma = FirmaDigitale.firmaFile(new FileInfo(amb.File("atto.pdf", "x")), cert, FirmaDigitale.SezioneAgenda.Altro);
+                Assert.Equal(FirmaDigitale.TipoFirmaEffettuata.Nessuna_PerErrori, firma.FirmaApposta);
+                Assert.IsType<Eccezioni.ErroreFirmaFileException>(firma.EccezioneAvvenuta);
+                Assert.Null(firma.BytesFileFirmato);
+            }
         }
     }
 }
