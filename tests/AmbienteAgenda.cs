@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Limilabs.Client.IMAP;
 using Limilabs.Mail;
 using Utilities;
@@ -46,7 +47,7 @@ namespace Agenda.Tests
         }
 
         /// <summary>The mail whose subject holds the text, read from the local IMAP server (waits for delivery).</summary>
-        public static IMail MailRicevuta(string oggetto)
+        public static IMail MailRicevuta(string oggetto, string testo = null)
         {
             using (var imap = new Imap())
             {
@@ -55,7 +56,7 @@ namespace Agenda.Tests
                 imap.SelectInbox();
                 for (int i = 0; i < 50; i++)
                 {
-                    var trovate = imap.Search(Expression.Subject(oggetto));
+                    var trovate = imap.Search(testo == null ? Expression.Subject(oggetto) : Expression.And(Expression.Subject(oggetto), Expression.Body(testo)));
                     if (trovate.Count > 0)
                         return new MailBuilder().CreateFromEml(imap.PeekMessageByUID(trovate[trovate.Count - 1]));
                     System.Threading.Thread.Sleep(200);
@@ -64,9 +65,64 @@ namespace Agenda.Tests
             return null;
         }
 
+        /// <summary>Points a key of the program's Agenda.exe.config (e.g. an SMTP server) at a value, as an operator does.</summary>
+        public static void ImpostaParametroConfig(string chiave, string valore)
+        {
+            string percorso = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Agenda.exe.config");
+            var doc = new System.Xml.XmlDocument();
+            doc.Load(percorso);
+            ((System.Xml.XmlElement)doc.SelectSingleNode("configuration/parameters/add[@key='" + chiave + "']")).SetAttribute("value", valore);
+            doc.Save(percorso);
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Cartella, true); } catch (IOException) { }
         }
+    }
+
+    /// <summary>
+    /// Plays the user while the program shows its windows: every 100 ms an open message box is answered OK (its text
+    /// kept); with none open, each shown form goes to the handler until it returns true. Clicks are posted, so a
+    /// window they open runs its own loop while the user goes on.
+    /// </summary>
+    public sealed class Utente : IDisposable
+    {
+        public readonly System.Collections.Generic.List<string> Messaggi = new System.Collections.Generic.List<string>();
+        private readonly System.Collections.Generic.HashSet<System.Windows.Forms.Form> finiti = new System.Collections.Generic.HashSet<System.Windows.Forms.Form>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public Utente(Func<System.Windows.Forms.Form, bool> gestisci)
+        {
+            timer.Tick += (s, e) =>
+            {
+                var aperti = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible).ToList();
+                var box = aperti.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    var testo = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    Messaggi.Add(box.Text + ": " + (testo == null ? "" : testo.GetValue(box)));
+                    box.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    return;
+                }
+                foreach (var f in aperti)
+                    if (!finiti.Contains(f) && gestisci(f))
+                        finiti.Add(f);
+            };
+            timer.Start();
+        }
+
+        public static void Clicca(System.Windows.Forms.Control contenitore, string nome)
+        {
+            System.Windows.Forms.Control bottone = Controllo(contenitore, nome);
+            bottone.BeginInvoke(new Action(() => bottone.GetType().GetMethod("PerformClick", Type.EmptyTypes).Invoke(bottone, null)));
+        }
+
+        public static System.Windows.Forms.Control Controllo(System.Windows.Forms.Control contenitore, string nome)
+        {
+            return contenitore.Controls.Find(nome, true)[0];
+        }
+
+        public void Dispose() { timer.Stop(); timer.Dispose(); }
     }
 }
