@@ -44,5 +44,39 @@ namespace Agenda.Tests
                 }
             }
         }
+
+        [Fact]
+        public void RecuperoPassword_InviataAllaMailDellUtente()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                AmbienteAgenda.ImpostaParametroConfig("smtprecuperopassword", "127.0.0.1");
+                string user = "mrossi" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO AnagraficaUtente (CodUtente, Cognome, Nome, [User], Pwd) VALUES (5, 'Rossi', 'Mario', '" + user + "', 'Segreta!1')");
+                DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail) VALUES (5, 2, 'agenda@localhost')");
+
+                bool richiesta = false;
+                using (var utente = new Utente(f =>
+                {
+                    if (!(f is FormRecuperoPassword)) return false;
+                    if (richiesta)
+                    {
+                        Utente.Clicca(f, "BtnChiudi");
+                        return true;
+                    }
+                    var olv = (ObjectListView)Utente.Controllo(f, "OlvUtenti");
+                    olv.SelectedObject = olv.Objects.Cast<FormRecuperoPassword.Persona>().Single();
+                    Utente.Clicca(f, "BtnInviaEmail");
+                    richiesta = true;
+                    return false;
+                }))
+                {
+                    new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda);
+                    Assert.Contains(utente.Messaggi, m => m.StartsWith("Email inviata con successo"));
+                }
+                Limilabs.Mail.IMail mail = AmbienteAgenda.MailRicevuta("Recupero password utente", user);
+                Assert.Contains("Segreta!1", mail.GetBodyAsText());
+            }
+        }
     }
 }
