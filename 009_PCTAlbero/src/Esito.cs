@@ -459,7 +459,7 @@ namespace PCTAlbero
 
 
                 // Creo l'IndiceAllegatiComplementari.txt
-                if (File.Exists(dirOutput.FullName + "\\IndiceAllegatiComplementari.txt"))
+                if (File.Exists(dirOutput.FullName + "/IndiceAllegatiComplementari.txt"))
                 {
                     File.Delete(dirOutput.FullName + "\\IndiceAllegatiComplementari.txt");
                 }

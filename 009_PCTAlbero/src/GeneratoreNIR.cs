@@ -86,9 +86,9 @@ namespace PCTAlbero
                 this._rtcNIR.AbilitaPDF(true);
                 // The attachments folder is created even when the PDF goes to the PCT folder
                 // itself.
-                if (!System.IO.Directory.Exists(guida._pathCartellaPCT + @"\allegati"))
+                if (!System.IO.Directory.Exists(guida._pathCartellaPCT + "/allegati"))
                 {
-                    System.IO.Directory.CreateDirectory(guida._pathCartellaPCT + @"\allegati");
+                    System.IO.Directory.CreateDirectory(guida._pathCartellaPCT + "/allegati");
                 }
                 // PIGNORAMENTO notes go to the PCT folder; all others go to the attachments
                 // subfolder.

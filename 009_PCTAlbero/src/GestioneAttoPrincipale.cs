@@ -620,7 +620,7 @@ namespace PCTAlbero
             }
             // With an empty name the path ends in a backslash and File.Exists returns false, so
             // the field is shown as invalid.
-            if (File.Exists(_guida._pathCartellaPCT + "\\" + _guida.nomeFileAttoPrincipale)) // il nome è stato impostato correttamente
+            if (File.Exists(_guida._pathCartellaPCT + "/" + _guida.nomeFileAttoPrincipale)) // il nome è stato impostato correttamente
             {
                 _edAtto.Text = _guida._pathCartellaPCT + "\\" + _guida.nomeFileAttoPrincipale;
                 _guida.attoPDF = _edAtto.Text;

@@ -81,7 +81,7 @@ namespace PCTLib
         /// The leading backslash makes this a rooted path, so it is appended by concatenation.
         /// Path.Combine would return just "\allegati".
         /// </summary>
-        public static readonly String defaultDirectoryAllegati = @"\allegati";
+        public static readonly String defaultDirectoryAllegati = "/allegati";
         public static readonly String defaultNameListaFileAllegati = "lista_file.txt";
         /// <summary>
         /// Fixed from Application.StartupPath when Comuni is first used.
@@ -578,7 +578,7 @@ namespace PCTLib
         {
             // Any folder in FileName is dropped. Only the bare name is looked for under the
             // allegati folder of PathCartellaPCT.
-            return File.Exists(PathCartellaPCT + defaultDirectoryAllegati + @"\" + Path.GetFileName(FileName));
+            return File.Exists(PathCartellaPCT + defaultDirectoryAllegati + "/" + Path.GetFileName(FileName));
         }
         public static String AggiungiP7mSeServe(string FullFileName)
         {

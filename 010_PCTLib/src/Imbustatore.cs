@@ -844,13 +844,13 @@ namespace PCTLib
                     }
                     // Each envelope number gets its own folder and an Allegati subfolder beside
                     // the main one.
-                    if (!Directory.Exists(dirOutput.Parent.FullName + "\\" + NumBusta))
+                    if (!Directory.Exists(dirOutput.Parent.FullName + "/" + NumBusta))
                     {
-                        Directory.CreateDirectory(dirOutput.Parent.FullName + "\\" + NumBusta);
+                        Directory.CreateDirectory(dirOutput.Parent.FullName + "/" + NumBusta);
                     }
-                    if (!Directory.Exists(dirOutput.Parent.FullName + "\\" + NumBusta + "\\Allegati"))
+                    if (!Directory.Exists(dirOutput.Parent.FullName + "/" + NumBusta + "/Allegati"))
                     {
-                        Directory.CreateDirectory(dirOutput.Parent.FullName + "\\" + NumBusta + "\\Allegati");
+                        Directory.CreateDirectory(dirOutput.Parent.FullName + "/" + NumBusta + "/Allegati");
                     }
                 }
                 IsAltriDocumenti = true;
