@@ -136,5 +136,13 @@ namespace Agenda.Tests
             Assert.Equal(new[] { 740.0, 30, 160, 100 }, new[] { cassa.ImportoImponibile, cassa.ImportoCassaAvvocati, cassa.ImportoIVA, cassa.ImportoRitenutaAcconto });
             Assert.Null(Pagamento.CreaReport(Pagamento.ReportPagamenti.TipologiaReport.PerCompetenza, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31), null, fatture));
         }
+
+        [Fact]
+        public void AvvisoDisservizioSenzaFine_RestaInCorso()
+        {
+            var distretto = new DisservizioDistretto("MI", DateTime.Today);
+            AvvisoDisservizio.ParseAvvisiDistretto("<Fermi><Fermo sistema=\"SIGP\" dataora_dal=\"2026-12-12 08:00:00\" note=\"In corso\"/></Fermi>", distretto);
+            Assert.Null(distretto.Avvisi.Single().DataFineDisservizio);
+        }
     }
 }

@@ -50,7 +50,8 @@ namespace Utilities
                     mi porta 24 di ora, io non mi trovo nulla. Quindi cambio a istante zero, il giorno dopo.*/
                     DataDal = DataDal.ReplaceIgnoreCase("24:00:00", "00:00:00");
                     // DataAl is null when the notice is still open.
-                    DataAl = DataAl.ReplaceIgnoreCase("24:00:00", "00:00:00");
+                    if (DataAl != null)
+                        DataAl = DataAl.ReplaceIgnoreCase("24:00:00", "00:00:00");
                     string Note = AvvisoNodo.Attributes["note"].Value;
 
                     ElencoAvvisiNuovo.Add(new AvvisoDisservizio(Sistema, Convert.ToDateTime(DataDal), DataAl == null ? (DateTime?)null : Convert.ToDateTime(DataAl), Note));
