@@ -64,7 +64,7 @@ public class RegistryTests : IDisposable
     public void AgendaQueryGivesTheHearingsOfItsOfficeAndAnUnknownOfficeAFault()
     {
         string valori = "<sicc:value name=\"idUfficio\" type=\"string\">0580910098</sicc:value>\n<sicc:value name=\"registro\" type=\"string\">CC</sicc:value>\n" +
-            "<sicc:value name=\"dal\" type=\"date\">01/12/2026</sicc:value>\n<sicc:value name=\"al\" type=\"date\">31/01/2027</sicc:value>\n";
+            "<sicc:value name=\"dal\" type=\"date\">01/11/2026</sicc:value>\n<sicc:value name=\"al\" type=\"date\">30/11/2026</sicc:value>\n";
         string risposta = Invia("/pda/pycons/RM/JPW_SICID", Execute("0580910098", "Agenda", valori));
         Assert.Equal(new[] { "Prima comparizione", "Precisazione conclusioni" }, Righe(risposta, "desc"));
 

@@ -605,7 +605,7 @@ namespace PolisWeb
         private void VisualizzaDatiDiRispostaSuGrid<Parametri>(List<Parametri> listaParametri, DataGridView dgvDatiDest)
         {
             // Replaces the previous binding before loading the new list.
-            dgvDatiDest.DataSource = new DataGridView();
+            dgvDatiDest.DataSource = null;
             CaricaDatiGrid(listaParametri, dgvDatiDest);
             // Must run after loading, because the headers are matched against the column names
             // that the loaded data produced.

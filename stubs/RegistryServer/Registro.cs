@@ -47,8 +47,8 @@ namespace RegistryServer
         /// <summary>sicc:name → the case's children giving the rows ("" the case itself) and the date `dal`/`al` bound.</summary>
         private static readonly Dictionary<string, string[]> Servizi = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
         {
-            { "Agenda", new[] { "udienza", "data" } },
-            { "RicercaAgenda", new[] { "udienza", "data" } },
+            { "Agenda", new[] { "udienza", "dataRegistrazione" } },
+            { "RicercaAgenda", new[] { "udienza", "dataRegistrazione" } },
             { "RicercaScadenze", new[] { "scadenza", "dataScadenza" } },
             { "StoricoFascicolo", new[] { "evento", "data" } },
             { "DocumentiFascicolo", new[] { "documento", "dataDeposito" } },
