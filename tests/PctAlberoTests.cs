@@ -24,12 +24,14 @@ namespace Agenda.Tests
         }
 
         [Fact]
-        public void GuidaDeposito_SceltoIlDocumentoSalvaDatiAtto_ERiapertaLoMostra()
+        public void GuidaDeposito_SceltoIlDocumentoSalvaDatiAtto_ERiapertaLoMostraEFaLaNir()
         {
             new StartTests();
             string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
             File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
+            File.Copy(Path.Combine(programma, "Modelli", "NIR.rtf"), Path.Combine(Application.StartupPath, "Modelli", "NIR.rtf"), true);
             AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pct" + Guid.NewGuid().ToString("N")));
             // The logged-in lawyer's PEC, which the wizard looks for to send the envelope.
             Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
@@ -40,12 +42,18 @@ namespace Agenda.Tests
             guida.Show();
             guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
             guida.Guida.documento.radice.getElementoRec("ValoreCausa").sValore = "1000";
+            guida.Guida.documento.radice.getElementoRec("Destinazione").getAttributo("ufficio").sValore = "0580910098";
             guida.Guida.AggiornaDatiAttoXml();
             guida.Close();
 
             var riaperta = new PCTAlbero.FormDepositoTelematico(pratica, guida.Guida.Dati.IdPct, false);
             Assert.Equal("AttoCitazione", riaperta.Guida.documento.name);
             Assert.Equal("1000.00", riaperta.Guida.documento.radice.getElementoRec("ValoreCausa", false, true).sValore);
+
+            // The NIR of the reopened filing, from the office and the data saved, as its "Importa" button makes it.
+            var nir = new PCTAlbero.GeneratoreNIR(riaperta.Guida, PCTAlbero.TipoNIR.CITAZIONE);
+            typeof(PCTAlbero.GeneratoreNIR).GetMethod("_btnImporta_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(nir, new object[] { null, EventArgs.Empty });
+            Assert.StartsWith("%PDF", File.ReadAllText(nir.GetPathOutputFilePDF()));
             riaperta.Close();
         }
     }

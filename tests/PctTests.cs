@@ -78,7 +78,7 @@ namespace Agenda.Tests
             var cartella = new CartellaXSD(xsd);
             Documento doc = ((Categoria)cartella.categoria[0]).documenti.Cast<Documento>().Single(d => d.name == "AttoCitazione");
             doc.caricaStrutturaXSD();
-            doc.radice.getAttributo("ufficio").sValore = "0580910098";
+            doc.radice.getElementoRec("Destinazione").getAttributo("ufficio").sValore = "0580910098";
             doc.radice.getElementoRec("cognome").sValore = "Rossi";
             doc.radice.getElementoRec("codiceFiscale").sValore = "RSSMRA80A01H501U";
             doc.radice.getElementoRec("nome").sValore = "Mario";
