@@ -14,10 +14,13 @@ namespace Agenda.Tests
 
         static readonly string Schema = Path.Combine(Path.GetDirectoryName(typeof(DbUtils).Assembly.Location), "_Database");
 
-        // The program's own folder (the runner's here) holds the databases read at class load (Comuni.mdb).
+        // The program's own folder (the runner's here) holds the databases read at class load (Comuni.mdb) and the models.
         static AmbienteAgenda()
         {
             System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Schema, Path.Combine(System.Windows.Forms.Application.StartupPath, "_Database"));
+            string modelli = Directory.CreateDirectory(Path.Combine(System.Windows.Forms.Application.StartupPath, "Modelli")).FullName;
+            foreach (string modello in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(DbUtils).Assembly.Location), "Modelli")))
+                System.IO.File.Copy(modello, Path.Combine(modelli, Path.GetFileName(modello)), true);
         }
 
         public AmbienteAgenda()
@@ -30,6 +33,8 @@ namespace Agenda.Tests
             VariabiliGlobali.strPathDocuments = Path.Combine(Cartella, "_Documents");
             VariabiliGlobali.strPathTempLocale = Directory.CreateDirectory(Path.Combine(Cartella, "Temp")).FullName;
             VariabiliGlobali.strPathErrorLogs = Path.Combine(Cartella, "ErrorLogs");
+            VariabiliGlobali.strPathProcessoTelematico_PerInvio = Path.Combine(Cartella, "PT", "Da inviare");
+            VariabiliGlobali.strPathProcessoTelematico_Archiviati = Path.Combine(Cartella, "PT", "Allegati");
             VariabiliGlobali.CodUtenteLoggato = 1;
         }
 
