@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Utilities;
+using Utilities.Codifica;
 
 namespace AgendaSharp
 {
@@ -23,6 +27,8 @@ namespace AgendaSharp
             Voce(archivio, "Backup", () => Agenda.BackupDaMenu.EseguiBackup());
             Voce(archivio, "Ripristina un backup", () => Agenda.BackupDaMenu.EseguiRipristino());
             Voce(archivio, "Recupero password", () => new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda).ShowDialog(this));
+
+            Voce(archivio, "Correzione fori personalizzati", () => new FormCorrezioneForoCustom(ForiDaCorreggere(), VariabiliGlobali.strPathDatabases).ShowDialog(this));
 
             ToolStripMenuItem pratiche = Menu("Pratiche");
             Voce(pratiche, "Report pagamenti fatture", () => new Agenda.FormReportPagamentiFatture().ShowDialog(this));
@@ -50,6 +56,8 @@ namespace AgendaSharp
             Voce(strumenti, "Calcola impronta (checksum)", () => new FormCalcolaChecksum().ShowDialog(this));
             Voce(strumenti, "Unisci PDF", () => new FormMergePDF().ShowDialog(this));
             Voce(strumenti, "Processo telematico amministrativo/tributario", () => new FormNuovoPT(null, false).ShowDialog(this));
+            Voce(strumenti, "Calcola codice fiscale", () => new PCTAlbero.CalcolaCodiceFiscale("", "", null, "", "", "").ShowDialog(this));
+            Voce(strumenti, "Comuni ISTAT", () => new PCTAlbero.frmComuniIstat().ShowDialog(this));
             Voce(strumenti, "Segnalazioni interruzioni", () => new Agenda.FormSegnalazioneInterruzioni().Show(this));
 
             ToolStripMenuItem aiuto = Menu("?");
@@ -81,6 +89,20 @@ namespace AgendaSharp
         private static void Voce(ToolStripMenuItem padre, string testo, Action azione)
         {
             padre.DropDownItems.Add(new ToolStripMenuItem(testo, null, (s, e) => azione()));
+        }
+
+        /// <summary>
+        /// The courts the user wrote by hand (Trovato = 0), each with the known offices of the town its text names.
+        /// </summary>
+        private static Dictionary<int, IEnumerable<UfficioGiudiziario>> ForiDaCorreggere()
+        {
+            Dictionary<int, IEnumerable<UfficioGiudiziario>> fori = new Dictionary<int, IEnumerable<UfficioGiudiziario>>();
+            foreach (DataRow riga in DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT ID_Foro, Foro FROM ForoPratica WHERE Trovato = 0").Rows)
+            {
+                string foro = riga["Foro"].ToString();
+                fori[Convert.ToInt32(riga["ID_Foro"])] = UfficioGiudiziario.Tutti.Where(u => foro.IndexOf(u.Città, StringComparison.CurrentCultureIgnoreCase) >= 0).ToList();
+            }
+            return fori;
         }
 
         /// <summary>
