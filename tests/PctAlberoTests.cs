@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
@@ -31,7 +32,8 @@ namespace Agenda.Tests
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
             File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
-            File.Copy(Path.Combine(programma, "Modelli", "NIR.rtf"), Path.Combine(Application.StartupPath, "Modelli", "NIR.rtf"), true);
+            foreach (string modello in new[] { "NIR.rtf", "Conformita.rtf" })
+                File.Copy(Path.Combine(programma, "Modelli", modello), Path.Combine(Application.StartupPath, "Modelli", modello), true);
             AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pct" + Guid.NewGuid().ToString("N")));
             // The logged-in lawyer's PEC, which the wizard looks for to send the envelope.
             Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
@@ -54,6 +56,12 @@ namespace Agenda.Tests
             var nir = new PCTAlbero.GeneratoreNIR(riaperta.Guida, PCTAlbero.TipoNIR.CITAZIONE);
             typeof(PCTAlbero.GeneratoreNIR).GetMethod("_btnImporta_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(nir, new object[] { null, EventArgs.Empty });
             Assert.StartsWith("%PDF", File.ReadAllText(nir.GetPathOutputFilePDF()));
+
+            // The conformity attestation of that attachment, signed by the office's lawyer.
+            var conformita = new PCTAlbero.GeneratoreConformitàPCT(pratica, new List<AllegatoBusta> { new AllegatoBusta(new FileInfo(nir.GetPathOutputFilePDF()), TipologiaAllegato.Semplice, AddToConformità: true) },
+                DbUtils.GetAvvocatiConCodiceFiscale()[0]);
+            typeof(PCTAlbero.GeneratoreConformitàPCT).GetMethod("_btnImporta_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(conformita, new object[] { null, EventArgs.Empty });
+            Assert.StartsWith("%PDF", File.ReadAllText(conformita.PathFileGenerato));
             riaperta.Close();
         }
     }
