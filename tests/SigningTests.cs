@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Asn1.X509;
@@ -100,6 +101,27 @@ namespace Agenda.Tests
                 Assert.Equal(FirmaDigitale.TipoFirmaEffettuata.Nessuna_PerErrori, firma.FirmaApposta);
                 Assert.IsType<Eccezioni.ErroreFirmaFileException>(firma.EccezioneAvvenuta);
                 Assert.Null(firma.BytesFileFirmato);
+            }
+        }
+
+        [Fact]
+        public void FatturaElettronica_XmlFirmatoEInviatoAlloSdi_ERegistrato()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                SettingsDB.SetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma, ((short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Vecchio_Crypto).ToString());
+                FirmaDigitale.AggiornaSettingsFirmaDigitaleFromDb();
+                var xml = new FileInfo(amb.File("IT01234567890_" + Guid.NewGuid().ToString("N").Substring(0, 5) + ".xml", "<FatturaElettronica versione=\"FPR12\"/>"));
+
+                // As UtilitaFatturazioneElettronica.FirmaXml once the certificate is chosen: CAdES whatever the settings.
+                FileInfo p7m = FirmaDigitale.firmaFile(xml, CertificatoDiProva(), FirmaDigitale.SezioneAgenda.Altro, FirmaDigitale.TipoFirma.CADES).ScriviSuDisco(xml.DirectoryName);
+                Assert.True(UtilitaFatturazioneElettronica.InviaFattura("agenda@localhost", xml.FullName, p7m.FullName, AmbienteAgenda.Account(), "Fattura", Path.Combine("Email", "Fatture")));
+
+                Limilabs.Mail.IMail ricevuta = AmbienteAgenda.MailRicevuta("Invio Fattura Elettronica: " + p7m.Name);
+                Assert.Equal(p7m.Name, ricevuta.Attachments.Single().FileName);
+                Assert.Equal(File.ReadAllBytes(xml.FullName), VerificaP7m(ricevuta.Attachments.Single().GetMemoryStream().ToArray()));
+                Assert.True(File.Exists(Path.Combine(amb.Cartella, "Email", "Fatture", "Fattura.eml")));
+                Assert.Single(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailInviate WHERE Destinatario = 'agenda@localhost'").Rows);
             }
         }
     }
