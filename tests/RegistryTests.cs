@@ -60,23 +60,15 @@ public class RegistryTests : IDisposable
         return valori;
     }
 
+    /// <summary>The profile query's year and number pick the case; its parties come as sub-rows.</summary>
     [Fact]
-    public void AgendaQueryGivesTheHearingsOfItsOfficeAndAnUnknownOfficeAFault()
+    public void ProfileQueryGivesTheCaseWithItsParties()
     {
-        string valori = "<sicc:value name=\"idUfficio\" type=\"string\">0580910098</sicc:value>\n<sicc:value name=\"registro\" type=\"string\">CC</sicc:value>\n" +
-            "<sicc:value name=\"dal\" type=\"date\">01/11/2026</sicc:value>\n<sicc:value name=\"al\" type=\"date\">30/11/2026</sicc:value>\n";
-        string risposta = Invia("/pda/pycons/RM/JPW_SICID", Execute("0580910098", "Agenda", valori));
-        Assert.Equal(new[] { "Prima comparizione", "Precisazione conclusioni" }, Righe(risposta, "desc"));
-
-        // A case's parties: profile with parties as sub-rows; history by year and number.
-        risposta = Invia("/pda/pycons/RM/JPW_SICID", Execute("0580910098", "ProfiloFascicolo",
+        string risposta = Invia("/pda/pycons/RM/JPW_SICID", Execute("0580910098", "ProfiloFascicolo",
             "<sicc:value name=\"anno\" type=\"string\">2025</sicc:value>\n<sicc:value name=\"numero\" type=\"integer\">77</sicc:value>\n"));
         Assert.Equal(new[] { "BRUNI CARLO" }, Righe(risposta, "giudice"));
         Assert.Contains("<qb:subRows>", risposta);
         Assert.Contains(">ALFA SRL<", risposta);
-
-        var ex = Assert.Throws<WebException>(() => Invia("/pda/pycons/NA/JPW_SICID", Execute("0630490094", "Agenda", valori)));
-        Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)ex.Response).StatusCode);
     }
 
     [Fact]
@@ -139,6 +131,79 @@ public class RegistryTests : IDisposable
             File.WriteAllText(config, configOriginale);
             store.Remove(cert);
             store.Close();
+            Directory.Delete(cartella, true);
+        }
+    }
+
+    /// <summary>
+    /// formPolisWeb with a saved agenda query of the Rome office (test lawyer certificate in Mono's store, polisweburl at
+    /// the stand-in): the agenda lists that office's hearings; a query of an office the registry lacks takes the code's
+    /// error path (the server's fault shown, SendRequestError set).
+    /// </summary>
+    [Fact]
+    public void AgendaOfASavedQueryThroughFormPolisWeb()
+    {
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Agenda.Tests.PolisWebTests).TypeHandle);
+        string cartella = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
+        string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Agenda.exe.config");
+        string configOriginale = File.ReadAllText(config);
+        var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+        var cert = new X509Certificate2(Path.Combine(Path.GetDirectoryName(Dati), "avvocato.cer"));
+        var chiudiMessaggi = new System.Windows.Forms.Timer { Interval = 300 };
+        int messaggi = 0;
+        chiudiMessaggi.Tick += (s, e) =>
+        {
+            foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) { messaggi++; f.Close(); }
+        };
+        store.Open(OpenFlags.ReadWrite);
+        try
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(Path.GetDirectoryName(typeof(PolisWeb.formPolisWeb).Assembly.Location), "_Database"), cartella + "/_Database");
+            Utilities.VariabiliGlobali.strPathDatabaseAgenda = cartella + "/_Database/Agenda.mdb";
+            Utilities.VariabiliGlobali.strPathDatabaseTribunali = cartella + "/_Database/Tribunali.mdb";
+            PolisWeb.VarPolisWeb.PathDatabaseServer = cartella + "/_Database";
+            Utilities.SettorePolisweb.InizializzaListaSettoriPolisweb();
+            Utilities.RegistroPolisweb.InizializzaListaRegistriPolisweb();
+            Utilities.Codifica.UfficioGiudiziario.CaricaUffici();
+            long avvocato = Utilities.DbUtils.EseguiQueryReturnId(Utilities.VariabiliGlobali.strPathDatabaseAgenda,
+                "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale) VALUES ('ROSSI', 'MARIO', 3, 'RSSMRA70A01H501X')", null, true);
+            PolisWeb.WebServicesUtils.salvaConfig((int)avvocato, "UtenteImpersonato", avvocato.ToString(), "");
+            PolisWeb.WebServicesUtils.salvaConfig((int)avvocato, "CertificateSerial", cert.SerialNumber, "");
+            foreach (string ufficio in new[] { "0580910098", "0630490094" }) // Rome, Naples (not in the registry)
+                new PolisWeb.Interrogazioni.Polisquery((int)avvocato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwSICID),
+                    Utilities.RegistroPolisweb.GetFromCodiceImport("CC"), Utilities.Codifica.UfficioGiudiziario.getFromCertificato(ufficio), "AVV").Salva();
+            store.Add(cert);
+            File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/pda/pycons/", "http://127.0.0.1:" + _server.Porta + "/pda/pycons/"));
+            chiudiMessaggi.Start();
+
+            using (var form = new PolisWeb.formPolisWeb((int)avvocato, cartella, cod => true, cod => ""))
+            {
+                form.Show();
+                var elenco = (BrightIdeasSoftware.ObjectListView)form.Controls.Find("olvInterrogazioni", true)[0];
+                elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().First(q => q.ufficio.Certificato == "0580910098");
+                form.AggiornaQueryCorrente();
+                form.RicercaAgenda(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
+                var agenda = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvAgenda", true)[0];
+                Assert.Equal(new[] { "Precisazione conclusioni", "Prima comparizione" },
+                    agenda.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => r.Cells["desc"].Value.ToString()).OrderBy(d => d));
+                Assert.False(PolisWeb.formPolisWeb.SendRequestError.errorePresente);
+
+                elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().First(q => q.ufficio.Certificato == "0630490094");
+                form.AggiornaQueryCorrente();
+                form.RicercaAgenda(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
+                Assert.True(PolisWeb.formPolisWeb.SendRequestError.errorePresente);
+                Assert.Equal(0, agenda.Rows.Count);
+            }
+            Assert.True(messaggi > 0);
+        }
+        finally
+        {
+            chiudiMessaggi.Dispose();
+            File.WriteAllText(config, configOriginale);
+            store.Remove(cert);
+            store.Close();
+            PolisWeb.formPolisWeb.DBManager.DisconnectFromDatabase();
             Directory.Delete(cartella, true);
         }
     }
