@@ -43,6 +43,10 @@ namespace Agenda.Tests
             var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
             guida.Show();
             guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            // The party's tax code, as the calculator computes it from name, birth date and municipality.
+            var calcolatore = new PCTAlbero.CalcolaCodiceFiscale("Rossi", "Mario", new DateTime(1980, 1, 1), "Roma", "RM", "M");
+            typeof(PCTAlbero.CalcolaCodiceFiscale).GetMethod("_btnCalcola_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(calcolatore, new object[] { null, EventArgs.Empty });
+            guida.Guida.documento.radice.getElementoRec("codiceFiscale").sValore = calcolatore.txtCodiceFiscale.Text;
             guida.Guida.documento.radice.getElementoRec("ValoreCausa").sValore = "1000";
             guida.Guida.documento.radice.getElementoRec("Destinazione").getAttributo("ufficio").sValore = "0580910098";
             guida.Guida.AggiornaDatiAttoXml();
@@ -51,6 +55,7 @@ namespace Agenda.Tests
             var riaperta = new PCTAlbero.FormDepositoTelematico(pratica, guida.Guida.Dati.IdPct, false);
             Assert.Equal("AttoCitazione", riaperta.Guida.documento.name);
             Assert.Equal("1000.00", riaperta.Guida.documento.radice.getElementoRec("ValoreCausa", false, true).sValore);
+            Assert.Equal("RSSMRA80A01H501U", riaperta.Guida.documento.radice.getElementoRec("codiceFiscale", false, true).sValore);
 
             // The NIR of the reopened filing, from the office and the data saved, as its "Importa" button makes it.
             var nir = new PCTAlbero.GeneratoreNIR(riaperta.Guida, PCTAlbero.TipoNIR.CITAZIONE);

@@ -76,7 +76,7 @@ namespace PCTAlbero
 
         private void caricaProvince()
         {
-            var lstProvince = from p in ComuniEStati.getProvince(true, true) orderby p.nome select p;
+            var lstProvince = (from p in ComuniEStati.getProvince(true, true) orderby p.nome select p).ToList();
             BindingSource vbs = new BindingSource(lstProvince, null);
             cmbProvince.DataSource = vbs;
             cmbProvince.DisplayMember = "nome";
@@ -136,7 +136,7 @@ namespace PCTAlbero
 
         private void caricaComuni(string Prov)
         {
-            var lstComuni = from c in ComuniEStati.getComuni(Prov, null) orderby c.nome select c;
+            var lstComuni = (from c in ComuniEStati.getComuni(Prov, null) orderby c.nome select c).ToList();
 
             BindingSource csource = new BindingSource(lstComuni, null);
 
