@@ -19,7 +19,7 @@ public class SitoWebTests : IDisposable
     private readonly string _sito = Path.Combine(Path.GetTempPath(), "sito" + Guid.NewGuid().ToString("N"));
     private readonly string _db = Path.Combine(Path.GetTempPath(), "sitodb" + Guid.NewGuid().ToString("N"));
     private readonly Process _server;
-    private readonly CultureInfo _cultura = CultureInfo.DefaultThreadCurrentCulture;
+    private readonly CultureInfo _cultura = CultureInfo.DefaultThreadCurrentCulture, _culturaThread = Thread.CurrentThread.CurrentCulture;
 
     public SitoWebTests()
     {
@@ -58,7 +58,8 @@ public class SitoWebTests : IDisposable
     {
         _server.Kill();
         _server.WaitForExit();
-        CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = _cultura ?? CultureInfo.InvariantCulture;
+        CultureInfo.DefaultThreadCurrentCulture = _cultura;
+        Thread.CurrentThread.CurrentCulture = _culturaThread;
         Directory.Delete(_sito, true);
         Directory.Delete(_db, true);
     }
