@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -19,12 +18,9 @@ public class SitoWebTests : IDisposable
     private readonly string _sito = Path.Combine(Path.GetTempPath(), "sito" + Guid.NewGuid().ToString("N"));
     private readonly string _db = Path.Combine(Path.GetTempPath(), "sitodb" + Guid.NewGuid().ToString("N"));
     private readonly Process _server;
-    private readonly CultureInfo _cultura = CultureInfo.DefaultThreadCurrentCulture, _culturaThread = Thread.CurrentThread.CurrentCulture;
 
     public SitoWebTests()
     {
-        // The program reads the dates of the listings and notices as an Italian PC does.
-        CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = Utilita.GetCultureITA();
         Directory.CreateDirectory(Path.Combine(_sito, "Agenda"));
         Directory.CreateDirectory(Path.Combine(_sito, "Segnalazioni"));
         System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(Path.GetDirectoryName(typeof(LinkWeb).Assembly.Location), "_Database"), _db);
@@ -58,8 +54,6 @@ public class SitoWebTests : IDisposable
     {
         _server.Kill();
         _server.WaitForExit();
-        CultureInfo.DefaultThreadCurrentCulture = _cultura;
-        Thread.CurrentThread.CurrentCulture = _culturaThread;
         Directory.Delete(_sito, true);
         Directory.Delete(_db, true);
     }
