@@ -36,6 +36,9 @@ namespace Agenda.Tests
             VariabiliGlobali.strPathProcessoTelematico_PerInvio = Path.Combine(Cartella, "PT", "Da inviare");
             VariabiliGlobali.strPathProcessoTelematico_Archiviati = Path.Combine(Cartella, "PT", "Allegati");
             VariabiliGlobali.CodUtenteLoggato = 1;
+            // Two of the start's loaders (AgendaSharp.Program.Inizializza) that the mail windows read.
+            RegistroPEC.InizializzaListaRegistriPEC();
+            OrdineAvvocato.CaricaListaOrdiniAvvocati();
         }
 
         public string File(string nome, string testo)

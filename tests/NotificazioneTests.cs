@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Utilities;
+using Xunit;
+
+namespace Agenda.Tests
+{
+    public class NotificazioneTests
+    {
+        [Fact]
+        public void NotificazionePEC_DueDestinatariAllegatiERelata_InviataERegistrata()
+        {
+            using (var amb = new AmbienteAgenda())
+            using (var utente = new Utente(f => false))
+            {
+                // The sender: a lawyer with his default PEC account on the local server.
+                DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "UPDATE AnagraficaUtente SET Cognome = 'Rossi', Nome = 'Mario', CodiceFiscale = 'RSSMRA80A01H501U', CodTipoUtente = " + (int)VariabiliGlobali.TipoUtente.AvvocatoStudio + " WHERE CodUtente = 1");
+                DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, [Password], SmtpServer, SmtpPort, ImapServer, ImapPort, IsPecPredefinita, Modalita) VALUES (1, 1, 'agenda@localhost', 'agenda', 'agenda', '127.0.0.1', 25, '127.0.0.1', 993, 1, 1)");
+                var notifica = new NotificazionePEC(7, "Notifica citazione") { EscludiProcura = true, OggettoCustom = Guid.NewGuid().ToString("N") };
+                var frm = new FormNotificazionePEC(notifica);
+                Assert.DoesNotContain(utente.Messaggi, m => m.StartsWith("ERRORE"));
+                frm.Show();
+                Assert.True(notifica.ID > 0);
+                Assert.Equal(1, notifica.CodUtenteMittente);
+
+                Assert.True(DestinatarioNotificazione.SalvaNelDb(VariabiliGlobali.strPathDatabaseAgenda, notifica.ID, "agenda@localhost", "Luca", "Bianchi", "BNCLCU75C03H501Z", "", 1, DateTime.Today, 0, null, "", ""));
+                Assert.True(DestinatarioNotificazione.SalvaNelDb(VariabiliGlobali.strPathDatabaseAgenda, notifica.ID, "postmaster@localhost", "", "Verdi Srl", "", "01234567890", 1, DateTime.Today, 0, null, "", ""));
+                notifica.Destinatari = DestinatarioNotificazione.GetDestinatari(VariabiliGlobali.strPathDatabaseAgenda, notifica.ID);
+                MethodInfo salvaAllegato = typeof(FormNotificazionePEC).GetMethod("SalvaAllegato", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (string nome in new[] { "Atto di citazione.pdf", "Documento 1.pdf" })
+                    Assert.True((bool)salvaAllegato.Invoke(frm, new object[] { amb.File(nome, "%PDF-1.4 " + nome), AllegatoNotificazione.TipoAllegato.Generico, DateTime.Now, false, nome, AllegatoNotificazione.TipoFileAllegato.NativoDigitale }));
+
+                // The relata from its model, made into a PDF, then attached as the form does (not signed: no device here).
+                var relata = new Relazione(notifica, new Avvocato(1, "Mario", "Rossi", "RSSMRA80A01H501U", "agenda@localhost", null), "Mario Rossi", "Tribunale di Roma", 1);
+                using (new Utente(f => { if (f != relata) return false; Utente.Clicca(f, "_btnImporta"); return true; }))
+                    Assert.Equal(DialogResult.OK, relata.ShowDialog());
+                Assert.StartsWith("%PDF", File.ReadAllText(relata.PathRelata));
+                typeof(FormNotificazionePEC).GetMethod("SalvaRelazione", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { relata.PathRelata, true });
+                Assert.True(notifica.Relazione.SetDaFirmareFlag(false));
+                notifica.Relazione.DaFirmare = false;
+                frm.Close();
+
+                Assert.Equal(InvioMail.RisultatoInvio.Successo, new InvioMail(notifica, "", null).InviaEmail_RegistraInvioSulDB(null, true, false));
+                Limilabs.Mail.IMail ricevuta = AmbienteAgenda.MailRicevuta(notifica.OggettoCustom);
+                Assert.StartsWith(NotificazionePEC.OggettoMailNotificazione + notifica.ID, ricevuta.Subject);
+                Assert.Equal(2, ricevuta.To.Count);
+                Assert.Equal(new[] { "Atto_di_citazione.pdf", "Documento_1.pdf", "Relata.pdf" }, ricevuta.Attachments.Select(a => a.FileName).OrderBy(n => n));
+                Assert.DoesNotContain(utente.Messaggi, m => m.StartsWith("ERRORE"));
+                Assert.Equal(2, DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailInviate WHERE IDNotificazione = " + notifica.ID).Rows.Count);
+            }
+        }
+    }
+}
