@@ -1446,3 +1446,6 @@ INSERT INTO [OrdiniAvvocati] ([Descrizione]) VALUES ('Milano'), ('Napoli'), ('Ro
 -- The office's first lawyer, whom the start logs in on a fresh install.
 INSERT INTO [AnagraficaUtente] ([CodUtente], [IdOrdineAvvocato], [Cognome], [Nome], [CodTipoUtente], [CodiceFiscale], [NaturaGiuridica], [Email])
   VALUES (1, 3, 'Rossi', 'Mario', 3, 'RSSMRA80A01H501U', 'PFI', 'agenda@localhost');
+
+-- The program looks for a newer version at start (the general setting CheckVersione).
+INSERT INTO [DatiConfigPolisweb] ([CodUtente], [NomeParametro], [Valore]) VALUES (0, 'CheckVersione', 'true');

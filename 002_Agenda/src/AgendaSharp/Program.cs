@@ -43,6 +43,7 @@ namespace AgendaSharp
                 if (frm.CaricaDatiForm(pathXml, VariabiliGlobali.VersioneAgenda, VariabiliGlobali.VersioneDB, ultimaVersione, false) && frm.ShowDialog() == DialogResult.Yes)
                 {
                     Utilities.SoftwareUpdate.UpdateDownloader downloader = new Utilities.SoftwareUpdate.UpdateDownloader(VariabiliGlobali.strPathFileAusiliari);
+                    downloader.ProgressEvent += percentuale => { };
                     downloader.CompleteEvent += file => MessageBox.Show("Aggiornamento scaricato: " + file, "Aggiornamento", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     downloader.start();
                 }
