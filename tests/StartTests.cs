@@ -50,5 +50,49 @@ namespace Agenda.Tests
             AgendaSharp.Program.Inizializza(_base);
             Assert.Contains(VarUtilities.ListaTutorial, t => t.ID == "Tutorial" && t.Guardato);
         }
+
+        [Fact]
+        public void CorrezioneForoDalMenu_IlForoScrittoAManoDiventaUnUfficioCensito()
+        {
+            AgendaSharp.Program.Inizializza(_base);
+            var db = new AgendaDatabase.Database();
+            db.Open(VariabiliGlobali.strPathDatabaseAgenda);
+            var pratica = new AgendaDatabase.Pratica(db);
+            pratica.RifInterno.Value = "F/1";
+            pratica.Insert();
+            var dati = new AgendaDatabase.PraticaDati(db);
+            dati.CodPratica.Value = pratica.CodPratica.Value;
+            dati.Insert();
+            var foro = new AgendaDatabase.ForoPratica(db);
+            foro.CodPratica.Value = pratica.CodPratica.Value;
+            foro.Foro.Value = "Trib. di Roma";
+            foro.Attivo.Value = true;
+            foro.Insert();
+            UfficioGiudiziario tribunale = UfficioGiudiziario.Tutti.First(u => u.Certificato == "0580910098");
+
+            // The form opens modal: a timer picks the Rome court in it and saves.
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                Form frm = Application.OpenForms.OfType<FormCorrezioneForoCustom>().FirstOrDefault();
+                if (frm == null) return;
+                timer.Stop();
+                var cbo = (ComboBox)frm.Controls.Find("cboFori", true)[0];
+                cbo.SelectedItem = tribunale;
+                typeof(FormCorrezioneForoCustom).GetMethod("cboFori_SelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(frm, new object[] { cbo, EventArgs.Empty });
+                ((Button)frm.Controls.Find("btnSalva", true)[0]).PerformClick();
+                frm.Close();
+            };
+            timer.Start();
+            using (var main = new AgendaSharp.FormMain())
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>())
+                    .First(v => v.Text == "Correzione fori personalizzati").PerformClick();
+
+            var letto = new AgendaDatabase.ForoPratica(db);
+            letto.Select("", foro.IdForo.Value);
+            Assert.Equal(tribunale.ID, letto.CodForo.Value);
+            Assert.True(letto.Trovato.Value);
+            db.Close();
+        }
     }
 }
