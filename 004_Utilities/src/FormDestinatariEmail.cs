@@ -86,6 +86,7 @@ namespace Utilities
             { (ColumnHeader)ColNomeDestinatario,			1 },
             { (ColumnHeader)ColEmailPecDestinatario,			2 },
             { (ColumnHeader)ColTipologiaDestinatario,			3 },
+            { (ColumnHeader)ColEmailNonPecDestinatario,		4 },
          };
       }
 
