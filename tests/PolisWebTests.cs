@@ -46,6 +46,9 @@ namespace Agenda.Tests
             SettorePolisweb.InizializzaListaSettoriPolisweb();
             RegistroPolisweb.InizializzaListaRegistriPolisweb();
             TipoScadenza.InizializzaListaTipoScadenza();
+            StatoPratica.InizializzaListaStatiPratica();
+            Utilities.TipoUtente.InizializzaListaTipologieUtente();
+            Utilities.PosizioneProcessuale.InizializzaListaPosizioniProcessuali();
             UfficioGiudiziario.CaricaUffici();
             formPolisWeb.SettingsUtente = new ImpostazioniUtente();
         }
@@ -173,6 +176,58 @@ namespace Agenda.Tests
             Assert.Equal(new DateTime(2027, 3, 15), Convert.ToDateTime(righe.Rows[0]["DataScadenza"]).Date);
             Assert.Equal(Tribunale, righe.Rows[0]["EnteImportPW"].ToString());
             Assert.Equal(1, DbUtils.RiempiDataTable(agenda, "SELECT * FROM Udienza", null, true).Rows.Count);
+        }
+
+        [Fact]
+        public void ImportDellaPraticaEDellePartiSenzaDoppioni()
+        {
+            string agenda = VariabiliGlobali.strPathDatabaseAgenda;
+            long avvocato = DbUtils.EseguiQueryReturnId(agenda, "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale) VALUES ('Neri', 'Anna', 3, 'NRENNA70A41H501X')", null, true);
+            WebServicesUtils.salvaConfig((int)avvocato, "UtenteImpersonato", avvocato.ToString(), "");
+            Query(SettorePolisweb.JpwSICID, "CC", (int)avvocato).Salva();
+
+            // Rows of the case's tables, to compare the second import with the first.
+            Func<string> Righe = () => string.Join(";", new[] { "Pratica", "PraticaDati", "ForoPratica", "AnagraficaUtente", "LinkParti" }
+                .Select(t => t + "=" + DbUtils.RiempiDataTable(agenda, "SELECT * FROM " + t, null, true).Rows.Count));
+            string primaImport;
+            using (var form = new formPolisWeb((int)avvocato, _cartella, cod => true, Agenda.AumentiRiduzioni.GetQueryInsert))
+            {
+                // The case profile as the registry gives it (ProfiloFascicolo and its parties); the registry itself is not
+                // reached (no certificate), its faults go to the error collector.
+                formPolisWeb.ErrorManager.AttivaESvuota();
+                Assert.True(formPolisWeb.DBManager.ConnectToDatabase());
+                form.SetAnnoRuoloControls("2024");
+                form.SetNumeroRuoloControls("123");
+                form.infoProfiloFascicoloSicid = new WebServicesTypes.ProfiloFascicolo
+                {
+                    idUfficio = Tribunale, anno = "2024", numero = "123", subprocedimento = "", descRuolo = "CONTENZIOSO CIVILE", descOggetto = "Contratti",
+                    giudice = "ROSSI MARIO", dataIscrizione = new DateTime(2024, 2, 1), listInfoParte = new List<WebServicesTypes.InfoParte>
+                    {
+                        new WebServicesTypes.InfoParte { idParte = "1", tipo = "AT", nome = "LUCA", cognome = "BIANCHI", descrizione = "BIANCHI LUCA", avvocato = "", codiceFiscaleParte = "BNCLCU70A01H501X" },
+                        new WebServicesTypes.InfoParte { idParte = "2", tipo = "CO", nome = "PAOLA", cognome = "VERDI", descrizione = "VERDI PAOLA", avvocato = "", codiceFiscaleParte = "" }
+                    }
+                };
+                // As the parser leaves them: text properties the reply lacks are empty, not null.
+                foreach (var campo in typeof(WebServicesTypes.ProfiloFascicolo).GetFields().Where(f => f.FieldType == typeof(string) && f.GetValue(form.infoProfiloFascicoloSicid) == null))
+                    campo.SetValue(form.infoProfiloFascicoloSicid, "");
+                int codPratica;
+                using (var elenco = new FormElencoPratiche(form, form.GetRecordDati()))
+                    codPratica = elenco.SalvaNuovaPratica(DBUtils.GetAvvocatiDomiciliatariAndCongiunti()).CodPraticaInt;
+                primaImport = Righe();
+                using (var elenco = new FormElencoPratiche(form, form.GetRecordDati()))
+                {
+                    var config = Utilities.ConfigPolisweb.ConfigPolisweb.GetConfigPolisweb(VarPolisWeb.PathDatabaseServer, codPratica, (int)avvocato);
+                    Assert.True(elenco.AggiornaDatiPratica(codPratica, config));
+                    elenco.AbbinaPartiPratica(codPratica, DBUtils.GetAvvocatiDomiciliatariAndCongiunti(), config);
+                }
+                formPolisWeb.ErrorManager.DisattivaESvuota();
+            }
+
+            Assert.Equal(primaImport, Righe());
+            Assert.Equal(1, DbUtils.RiempiDataTable(agenda, "SELECT * FROM Pratica", null, true).Rows.Count);
+            Assert.Equal("123/2024", DbUtils.RiempiDataTable(agenda, "SELECT NumeroRuolo FROM ForoPratica WHERE Attivo = 1", null, true).Rows[0][0].ToString());
+            DataTable parti = DbUtils.RiempiDataTable(agenda, "SELECT Cognome FROM AnagraficaUtente INNER JOIN LinkParti ON AnagraficaUtente.CodUtente = LinkParti.CodUtente", null, true);
+            Assert.Equal(new[] { "BIANCHI", "NERI", "VERDI" }, parti.Rows.Cast<DataRow>().Select(r => r[0].ToString().ToUpper()).OrderBy(c => c));
         }
 
         [Fact]

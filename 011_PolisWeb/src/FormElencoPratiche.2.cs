@@ -140,7 +140,7 @@ namespace PolisWeb
             {
                 // Closes the shared reader so the next command on the same connection can run.
                 // This happens in finally, so it runs even after an error.
-                formPolisWeb.DBManager.Dr.Close();
+                formPolisWeb.DBManager.Dr?.Close();
             }
         }
 

@@ -413,7 +413,7 @@ namespace PolisWeb {
 					} else if (queryCorrente.settore.Jpw == "JPW_SIGP" && infoDocumentoPubblicato.Count > 0) {
 						VisualizzaDatiDiRispostaSuGrid(infoDocumentoPubblicato, dgvDocumentiFascicolo);
 					} else {
-						dgvDocumentiFascicolo.DataSource = new DataGridView(); //svuotare la dataGrid
+						dgvDocumentiFascicolo.DataSource = null; //svuotare la dataGrid
 						if ((LanciaPopupSeZeroDocumentiTrovati) || showWaitForm) {
 							MessageBox.Show("Non è stato individuato alcun documento legato alla pratica corrispondente ai parametri di ricerca inseriti", "Servizio Documenti Fascicolo", 
 								MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -436,7 +436,7 @@ namespace PolisWeb {
 			return risultato;
 		}
 		private void SvuotaGrigliaDocumentiFascicolo() {
-			dgvDocumentiFascicolo.DataSource = new DataGridView(); //svuotare la dataGrid
+			dgvDocumentiFascicolo.DataSource = null; //svuotare la dataGrid
 		}
 
 		/// <summary>

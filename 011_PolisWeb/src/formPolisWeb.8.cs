@@ -441,21 +441,21 @@ namespace PolisWeb
             if (dgvAgenda.Rows.Count > 0)
             {
                 // The grid is cleared by binding it to an empty DataGridView instance.
-                dgvAgenda.DataSource = new DataGridView();
+                dgvAgenda.DataSource = null;
             }
             if (dgvRicercaScadenze.Rows.Count > 0)
             {
-                dgvRicercaScadenze.DataSource = new DataGridView();
+                dgvRicercaScadenze.DataSource = null;
             }
             if (!SoloAgendaAndScadenze)
             {
                 if (dgvStoricoFascicolo.Rows.Count > 0)
                 {
-                    dgvStoricoFascicolo.DataSource = new DataGridView();
+                    dgvStoricoFascicolo.DataSource = null;
                 }
                 if (dgvDocumentiFascicolo.Rows.Count > 0)
                 {
-                    dgvDocumentiFascicolo.DataSource = new DataGridView();
+                    dgvDocumentiFascicolo.DataSource = null;
                 }
                 if (dgvProfiloFascicolo.Rows.Count > 0)
                 {
