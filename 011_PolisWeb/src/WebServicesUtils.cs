@@ -159,15 +159,15 @@ namespace PolisWeb
         #region Autenticazione
 
         /// <summary>
-        /// Installa fra le autorità di certificazione il certificato di root dei registri
-        /// (RootCAJus.cer, nella cartella del programma), come fa Giurisprudenza.Libreria.
+        /// Installa fra le autorità di certificazione dell'utente il certificato di root dei registri
+        /// (RootCAJus.cer, nella cartella del programma).
         /// </summary>
         public static void installRootAuthorityCertificate()
         {
             try
             {
                 X509Certificate2 cert = new X509Certificate2(Path.Combine(Application.StartupPath, "RootCAJus.cer"));
-                X509Store store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
+                X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.ReadWrite);
                 store.Add(cert);
                 store.Close();
