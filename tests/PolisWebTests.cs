@@ -23,10 +23,10 @@ namespace Agenda.Tests
         private readonly string _cartella = Path.Combine(Path.GetTempPath(), "pw" + Guid.NewGuid().ToString("N"));
         private const string Tribunale = "0580910098"; // Tribunale Ordinario di Roma in Uffici.xml
 
-        // The offices, their telematic services and the registries' root certificate are read from the program's own folder (the runner's here).
+        // The offices and their telematic services are read from the program's own folder (the runner's here).
         static PolisWebTests()
         {
-            foreach (string f in new[] { "Uffici.xml", "RootCAJus.cer", Path.Combine("XSD", "ServiziTelematici.xml") })
+            foreach (string f in new[] { "Uffici.xml", Path.Combine("XSD", "ServiziTelematici.xml") })
             {
                 string dest = Path.Combine(Application.StartupPath, f);
                 Directory.CreateDirectory(Path.GetDirectoryName(dest));

@@ -160,14 +160,22 @@ namespace PolisWeb
 
         /// <summary>
         /// Installa fra le autorità di certificazione dell'utente il certificato di root dei registri
-        /// (RootCAJus.cer, nella cartella del programma).
+        /// distribuito con il programma (RootCAJus.cer, nella sua cartella), se non c'è già.
         /// </summary>
         public static void installRootAuthorityCertificate()
         {
+            string file = Path.Combine(Application.StartupPath, "RootCAJus.cer");
+            if (!File.Exists(file))
+                return;
             try
             {
-                X509Certificate2 cert = new X509Certificate2(Path.Combine(Application.StartupPath, "RootCAJus.cer"));
+                X509Certificate2 cert = new X509Certificate2(file);
                 X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadOnly);
+                bool presente = store.Certificates.Contains(cert);
+                store.Close();
+                if (presente)
+                    return;
                 store.Open(OpenFlags.ReadWrite);
                 store.Add(cert);
                 store.Close();
