@@ -108,6 +108,7 @@ public class RegistryTests : IDisposable
             cmd.Parameters.AddWithValue("s", cert.SerialNumber);
             cmd.ExecuteNonQuery();
             db.Close();
+            // The lawyer's test certificate stays in Mono's store: test runs on this machine share it.
             store.Open(OpenFlags.ReadWrite);
             store.Add(cert);
             File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/AGN/ricerche", "http://127.0.0.1:" + _server.Porta + "/AGN/ricerche"));
@@ -129,7 +130,6 @@ public class RegistryTests : IDisposable
         finally
         {
             File.WriteAllText(config, configOriginale);
-            store.Remove(cert);
             store.Close();
             Directory.Delete(cartella, true);
         }
@@ -201,7 +201,6 @@ public class RegistryTests : IDisposable
         {
             chiudiMessaggi.Dispose();
             File.WriteAllText(config, configOriginale);
-            store.Remove(cert);
             store.Close();
             PolisWeb.formPolisWeb.DBManager.DisconnectFromDatabase();
             Directory.Delete(cartella, true);
