@@ -40,8 +40,7 @@ namespace PolisWeb
                 RTxtRispostaCASS.Clear();
                 foreach (CassTypes.DifensoriRicorso difensori in difensoriRicorso)
                 {
-                    // GetFields returns only public fields, so values exposed through properties
-                    // are not printed. The field order follows reflection and is not guaranteed.
+                    // The field order follows reflection and is not guaranteed.
                     System.Reflection.FieldInfo[] myFields = difensori.GetType().GetFields();
                     foreach (System.Reflection.FieldInfo field in myFields)
                     {

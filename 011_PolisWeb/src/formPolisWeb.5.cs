@@ -265,8 +265,6 @@ namespace PolisWeb {
 				int column = 0;
 				int row = 1;
 
-				// GetFields returns public fields only, so properties of the profile types never
-				// appear.
 				FieldInfo[] dataFields = ProfiloFascicolo.GetType().GetFields();
 				dgvProfiloFascicolo.ColumnCount = 2;
 

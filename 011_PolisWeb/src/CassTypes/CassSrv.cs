@@ -11,20 +11,8 @@ namespace CassTypes
         /// <summary>
         /// Null unless set. No default office is applied here.
         /// </summary>
-        private string idUfficioField;
-
         /// <remarks/>
-        public string idUfficio
-        {
-            get
-            {
-                return this.idUfficioField;
-            }
-            set
-            {
-                this.idUfficioField = value;
-            }
-        }
+        public string idUfficio;
     }
 
     #endregion
@@ -37,26 +25,9 @@ namespace CassTypes
     public class NotificaDaRitiro : WebServicesTypes.Parametri
     {
 
-        private string idFascicoloField;
-
-        private string idUfficioField;
-
         /// <summary>
         /// Year and number are kept as strings, as delivered.
         /// </summary>
-        private string annoField;
-        private string numeroField;
-
-        private string numeroannoField;
-
-        private string subprocedimentoField;
-
-        private string descOggettoRitoField;
-
-        private string idInvioMsgField;
-
-        private string idRicevutaField;
-
         /// <summary>
         /// The field name differs in spelling from the descevento property that exposes it. The XML
         /// element follows the property name.
@@ -66,128 +37,34 @@ namespace CassTypes
         /// <summary>
         /// These dates are non-nullable. A missing value reads as DateTime.MinValue.
         /// </summary>
-        private System.DateTime dataeventoField;
-
-        private System.DateTime dataregeventoField;
-
         private string motivazioneField;
 
         /// <remarks/>
-        public string idFascicolo
-        {
-            get
-            {
-                return this.idFascicoloField;
-            }
-            set
-            {
-                this.idFascicoloField = value;
-            }
-        }
+        public string idFascicolo;
 
         /// <remarks/>
-        public string idUfficio
-        {
-            get
-            {
-                return this.idUfficioField;
-            }
-            set
-            {
-                this.idUfficioField = value;
-            }
-        }
+        public string idUfficio;
 
         /// <remarks/>
-        public string anno
-        {
-            get
-            {
-                return this.annoField;
-            }
-            set
-            {
-                this.annoField = value;
-            }
-        }
+        public string anno;
 
         /// <remarks/>
-        public string numero
-        {
-            get
-            {
-                return this.numeroField;
-            }
-            set
-            {
-                this.numeroField = value;
-            }
-        }
+        public string numero;
 
         /// <remarks/>
-        public string numeroanno
-        {
-            get
-            {
-                return this.numeroannoField;
-            }
-            set
-            {
-                this.numeroannoField = value;
-            }
-        }
+        public string numeroanno;
 
         /// <remarks/>
-        public string subprocedimento
-        {
-            get
-            {
-                return this.subprocedimentoField;
-            }
-            set
-            {
-                this.subprocedimentoField = value;
-            }
-        }
+        public string subprocedimento;
 
         /// <remarks/>
-        public string descOggettoRito
-        {
-            get
-            {
-                return this.descOggettoRitoField;
-            }
-            set
-            {
-                this.descOggettoRitoField = value;
-            }
-        }
+        public string descOggettoRito;
 
         /// <remarks/>
-        public string idInvioMsg
-        {
-            get
-            {
-                return this.idInvioMsgField;
-            }
-            set
-            {
-                this.idInvioMsgField = value;
-            }
-        }
+        public string idInvioMsg;
 
         /// <remarks/>
-        public string idRicevuta
-        {
-            get
-            {
-                return this.idRicevutaField;
-            }
-            set
-            {
-                this.idRicevutaField = value;
-            }
-        }
+        public string idRicevuta;
 
         /// <remarks/>
         public string descevento
@@ -203,30 +80,10 @@ namespace CassTypes
         }
 
         /// <remarks/>
-        public System.DateTime dataevento
-        {
-            get
-            {
-                return this.dataeventoField;
-            }
-            set
-            {
-                this.dataeventoField = value;
-            }
-        }
+        public System.DateTime dataevento;
 
         /// <remarks/>
-        public System.DateTime dataregevento
-        {
-            get
-            {
-                return this.dataregeventoField;
-            }
-            set
-            {
-                this.dataregeventoField = value;
-            }
-        }
+        public System.DateTime dataregevento;
 
         /// <summary>
         /// The only property here in capitalised form. The XML element name follows it, so renaming
@@ -261,219 +118,51 @@ namespace CassTypes
         /// <summary>
         /// NRG and NRGREALE are separate strings. Callers decide which one to fill.
         /// </summary>
-        private string NRGField;
-
-        private string NRGREALEField;
-
         /// <summary>
         /// The date filters are nullable, so each bound can be left unset (null). This differs from
         /// the DateTime fields used in the other services.
         /// </summary>
-        private System.Nullable<System.DateTime> DATADEP_DAField;
-
-        private System.Nullable<System.DateTime> DATADEP_ALField;
-
-        private System.Nullable<System.DateTime> DATAUD_DAField;
-
-        private System.Nullable<System.DateTime> DATAUD_ALField;
-
-        private System.Nullable<System.DateTime> DATAPUB_DAField;
-
-        private System.Nullable<System.DateTime> DATAPUB_ALField;
-
-        private string DETDIFENField;
-
-        private string DETRICOField;
-
-        private string DETPARTIField;
-
-        private string SEZIONEField;
-
-        private string AUTORITAField;
-
-        private string LOCALITAField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
+        public string NRGREALE;
 
         /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public System.Nullable<System.DateTime> DATADEP_DA;
 
         /// <remarks/>
-        public System.Nullable<System.DateTime> DATADEP_DA
-        {
-            get
-            {
-                return this.DATADEP_DAField;
-            }
-            set
-            {
-                this.DATADEP_DAField = value;
-            }
-        }
+        public System.Nullable<System.DateTime> DATADEP_AL;
 
         /// <remarks/>
-        public System.Nullable<System.DateTime> DATADEP_AL
-        {
-            get
-            {
-                return this.DATADEP_ALField;
-            }
-            set
-            {
-                this.DATADEP_ALField = value;
-            }
-        }
+        public System.Nullable<System.DateTime> DATAUD_DA;
 
         /// <remarks/>
-        public System.Nullable<System.DateTime> DATAUD_DA
-        {
-            get
-            {
-                return this.DATAUD_DAField;
-            }
-            set
-            {
-                this.DATAUD_DAField = value;
-            }
-        }
+        public System.Nullable<System.DateTime> DATAUD_AL;
 
         /// <remarks/>
-        public System.Nullable<System.DateTime> DATAUD_AL
-        {
-            get
-            {
-                return this.DATAUD_ALField;
-            }
-            set
-            {
-                this.DATAUD_ALField = value;
-            }
-        }
+        public System.Nullable<System.DateTime> DATAPUB_DA;
 
         /// <remarks/>
-        public System.Nullable<System.DateTime> DATAPUB_DA
-        {
-            get
-            {
-                return this.DATAPUB_DAField;
-            }
-            set
-            {
-                this.DATAPUB_DAField = value;
-            }
-        }
+        public System.Nullable<System.DateTime> DATAPUB_AL;
 
         /// <remarks/>
-        public System.Nullable<System.DateTime> DATAPUB_AL
-        {
-            get
-            {
-                return this.DATAPUB_ALField;
-            }
-            set
-            {
-                this.DATAPUB_ALField = value;
-            }
-        }
+        public string DETDIFEN;
 
         /// <remarks/>
-        public string DETDIFEN
-        {
-            get
-            {
-                return this.DETDIFENField;
-            }
-            set
-            {
-                this.DETDIFENField = value;
-            }
-        }
+        public string DETRICO;
 
         /// <remarks/>
-        public string DETRICO
-        {
-            get
-            {
-                return this.DETRICOField;
-            }
-            set
-            {
-                this.DETRICOField = value;
-            }
-        }
+        public string DETPARTI;
 
         /// <remarks/>
-        public string DETPARTI
-        {
-            get
-            {
-                return this.DETPARTIField;
-            }
-            set
-            {
-                this.DETPARTIField = value;
-            }
-        }
+        public string SEZIONE;
 
         /// <remarks/>
-        public string SEZIONE
-        {
-            get
-            {
-                return this.SEZIONEField;
-            }
-            set
-            {
-                this.SEZIONEField = value;
-            }
-        }
+        public string AUTORITA;
 
         /// <remarks/>
-        public string AUTORITA
-        {
-            get
-            {
-                return this.AUTORITAField;
-            }
-            set
-            {
-                this.AUTORITAField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string LOCALITA
-        {
-            get
-            {
-                return this.LOCALITAField;
-            }
-            set
-            {
-                this.LOCALITAField = value;
-            }
-        }
+        public string LOCALITA;
     }
 
     #endregion
@@ -486,177 +175,45 @@ namespace CassTypes
     public class Ricorso : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
         /// <summary>
         /// Dates in these supreme-court records are plain strings, with no parsing or validation
         /// here.
         /// </summary>
-        private string dataDepositoField;
-
-        private string PartiField;
-
-        private string SezioneField;
-
-        private string MateriaField;
-
-        private string AutoritaField;
-
-        private string LocalitaField;
-
         /// <summary>
         /// A string as received, with no DateTime conversion.
         /// </summary>
-        private string dataUdienzaField;
-
-        private string tipoUdienzaField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string dataDeposito;
 
         /// <remarks/>
-        public string dataDeposito
-        {
-            get
-            {
-                return this.dataDepositoField;
-            }
-            set
-            {
-                this.dataDepositoField = value;
-            }
-        }
+        public string Parti;
 
         /// <remarks/>
-        public string Parti
-        {
-            get
-            {
-                return this.PartiField;
-            }
-            set
-            {
-                this.PartiField = value;
-            }
-        }
+        public string Sezione;
 
         /// <remarks/>
-        public string Sezione
-        {
-            get
-            {
-                return this.SezioneField;
-            }
-            set
-            {
-                this.SezioneField = value;
-            }
-        }
+        public string Materia;
 
         /// <remarks/>
-        public string Materia
-        {
-            get
-            {
-                return this.MateriaField;
-            }
-            set
-            {
-                this.MateriaField = value;
-            }
-        }
+        public string Autorita;
 
         /// <remarks/>
-        public string Autorita
-        {
-            get
-            {
-                return this.AutoritaField;
-            }
-            set
-            {
-                this.AutoritaField = value;
-            }
-        }
+        public string Localita;
 
         /// <remarks/>
-        public string Localita
-        {
-            get
-            {
-                return this.LocalitaField;
-            }
-            set
-            {
-                this.LocalitaField = value;
-            }
-        }
+        public string dataUdienza;
 
         /// <remarks/>
-        public string dataUdienza
-        {
-            get
-            {
-                return this.dataUdienzaField;
-            }
-            set
-            {
-                this.dataUdienzaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string tipoUdienza
-        {
-            get
-            {
-                return this.tipoUdienzaField;
-            }
-            set
-            {
-                this.tipoUdienzaField = value;
-            }
-        }
+        public string tipoUdienza;
     }
 
     #endregion
@@ -668,35 +225,11 @@ namespace CassTypes
     /// </summary>
     public class QC_UdienzeRicorso_params : WebServicesTypes.Parametri
     {
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -709,206 +242,50 @@ namespace CassTypes
     public class UdienzeRicorso : WebServicesTypes.Parametri
     {
 
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
         /// <summary>
         /// A string date. Sorting it sorts text, not time.
         /// </summary>
-        private string DataField;
-
-        private string RelatoreField;
-
-        private string TipoField;
-
-        private string SezioneField;
-
-        private string tipoProvvedimentoField;
-
-        private string statoRicorsoField;
-
-        private string SentenzaSezionaleField;
-
-        private string RaccoltaGeneraleField;
-
         /// <summary>
         /// A string as received.
         /// </summary>
-        private string dataPubblicazioneField;
-
-        private string testoField;
-
-        private string idsentenzaField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Data;
 
         /// <remarks/>
-        public string Data
-        {
-            get
-            {
-                return this.DataField;
-            }
-            set
-            {
-                this.DataField = value;
-            }
-        }
+        public string Relatore;
 
         /// <remarks/>
-        public string Relatore
-        {
-            get
-            {
-                return this.RelatoreField;
-            }
-            set
-            {
-                this.RelatoreField = value;
-            }
-        }
+        public string Tipo;
 
         /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Sezione;
 
         /// <remarks/>
-        public string Sezione
-        {
-            get
-            {
-                return this.SezioneField;
-            }
-            set
-            {
-                this.SezioneField = value;
-            }
-        }
+        public string tipoProvvedimento;
 
         /// <remarks/>
-        public string tipoProvvedimento
-        {
-            get
-            {
-                return this.tipoProvvedimentoField;
-            }
-            set
-            {
-                this.tipoProvvedimentoField = value;
-            }
-        }
+        public string statoRicorso;
 
         /// <remarks/>
-        public string statoRicorso
-        {
-            get
-            {
-                return this.statoRicorsoField;
-            }
-            set
-            {
-                this.statoRicorsoField = value;
-            }
-        }
+        public string SentenzaSezionale;
 
         /// <remarks/>
-        public string SentenzaSezionale
-        {
-            get
-            {
-                return this.SentenzaSezionaleField;
-            }
-            set
-            {
-                this.SentenzaSezionaleField = value;
-            }
-        }
+        public string RaccoltaGenerale;
 
         /// <remarks/>
-        public string RaccoltaGenerale
-        {
-            get
-            {
-                return this.RaccoltaGeneraleField;
-            }
-            set
-            {
-                this.RaccoltaGeneraleField = value;
-            }
-        }
+        public string dataPubblicazione;
 
         /// <remarks/>
-        public string dataPubblicazione
-        {
-            get
-            {
-                return this.dataPubblicazioneField;
-            }
-            set
-            {
-                this.dataPubblicazioneField = value;
-            }
-        }
+        public string testo;
 
         /// <remarks/>
-        public string testo
-        {
-            get
-            {
-                return this.testoField;
-            }
-            set
-            {
-                this.testoField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string idsentenza
-        {
-            get
-            {
-                return this.idsentenzaField;
-            }
-            set
-            {
-                this.idsentenzaField = value;
-            }
-        }
+        public string idsentenza;
     }
 
     #endregion
@@ -921,35 +298,11 @@ namespace CassTypes
     public class QC_EsitoRicorso_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -964,95 +317,23 @@ namespace CassTypes
         /// <summary>
         /// Same shape as QP_EsitoRicorso. Changes to one do not carry over to the other.
         /// </summary>
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string SezioneField;
-
-        private string SentenzaField;
-
-        private string tipoSentenzaField;
-
-        private string testoField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Sezione;
 
         /// <remarks/>
-        public string Sezione
-        {
-            get
-            {
-                return this.SezioneField;
-            }
-            set
-            {
-                this.SezioneField = value;
-            }
-        }
+        public string Sentenza;
 
         /// <remarks/>
-        public string Sentenza
-        {
-            get
-            {
-                return this.SentenzaField;
-            }
-            set
-            {
-                this.SentenzaField = value;
-            }
-        }
+        public string tipoSentenza;
 
         /// <remarks/>
-        public string tipoSentenza
-        {
-            get
-            {
-                return this.tipoSentenzaField;
-            }
-            set
-            {
-                this.tipoSentenzaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string testo
-        {
-            get
-            {
-                return this.testoField;
-            }
-            set
-            {
-                this.testoField = value;
-            }
-        }
+        public string testo;
     }
 
     #endregion
@@ -1065,35 +346,11 @@ namespace CassTypes
     public class QC_ProvvedimentiImpugnati_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -1109,110 +366,26 @@ namespace CassTypes
         /// <summary>
         /// Same shape as QP_ProvvedimentoImpugnato.
         /// </summary>
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string AutoritaField;
-
-        private string LocalitaField;
-
-        private string NumeroField;
-
-        private string DataField;
-
-        private string TipoField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Autorita;
 
         /// <remarks/>
-        public string Autorita
-        {
-            get
-            {
-                return this.AutoritaField;
-            }
-            set
-            {
-                this.AutoritaField = value;
-            }
-        }
+        public string Localita;
 
         /// <remarks/>
-        public string Localita
-        {
-            get
-            {
-                return this.LocalitaField;
-            }
-            set
-            {
-                this.LocalitaField = value;
-            }
-        }
+        public string Numero;
 
         /// <remarks/>
-        public string Numero
-        {
-            get
-            {
-                return this.NumeroField;
-            }
-            set
-            {
-                this.NumeroField = value;
-            }
-        }
+        public string Data;
 
         /// <remarks/>
-        public string Data
-        {
-            get
-            {
-                return this.DataField;
-            }
-            set
-            {
-                this.DataField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Tipo;
     }
 
     #endregion
@@ -1225,35 +398,11 @@ namespace CassTypes
     public class QC_PartiRicorso_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -1269,110 +418,26 @@ namespace CassTypes
         /// <summary>
         /// Party and defender fiscal codes are kept side by side in the same record.
         /// </summary>
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string NominativoField;
-
-        private string CodiceFiscaleField;
-
-        private string TipoField;
-
-        private string DifensoreField;
-
-        private string codiceFiscaleDifensoreField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Nominativo;
 
         /// <remarks/>
-        public string Nominativo
-        {
-            get
-            {
-                return this.NominativoField;
-            }
-            set
-            {
-                this.NominativoField = value;
-            }
-        }
+        public string CodiceFiscale;
 
         /// <remarks/>
-        public string CodiceFiscale
-        {
-            get
-            {
-                return this.CodiceFiscaleField;
-            }
-            set
-            {
-                this.CodiceFiscaleField = value;
-            }
-        }
+        public string Tipo;
 
         /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Difensore;
 
         /// <remarks/>
-        public string Difensore
-        {
-            get
-            {
-                return this.DifensoreField;
-            }
-            set
-            {
-                this.DifensoreField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string codiceFiscaleDifensore
-        {
-            get
-            {
-                return this.codiceFiscaleDifensoreField;
-            }
-            set
-            {
-                this.codiceFiscaleDifensoreField = value;
-            }
-        }
+        public string codiceFiscaleDifensore;
     }
 
     #endregion
@@ -1385,35 +450,11 @@ namespace CassTypes
     public class QC_DifensoriRicorso_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -1426,110 +467,26 @@ namespace CassTypes
     public class DifensoriRicorso : WebServicesTypes.Parametri
     {
 
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string NominativoField;
-
-        private string codiceFiscaleField;
-
-        private string TipoField;
-
-        private string ParteField;
-
-        private string codiceFiscaleParteField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Nominativo;
 
         /// <remarks/>
-        public string Nominativo
-        {
-            get
-            {
-                return this.NominativoField;
-            }
-            set
-            {
-                this.NominativoField = value;
-            }
-        }
+        public string codiceFiscale;
 
         /// <remarks/>
-        public string codiceFiscale
-        {
-            get
-            {
-                return this.codiceFiscaleField;
-            }
-            set
-            {
-                this.codiceFiscaleField = value;
-            }
-        }
+        public string Tipo;
 
         /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Parte;
 
         /// <remarks/>
-        public string Parte
-        {
-            get
-            {
-                return this.ParteField;
-            }
-            set
-            {
-                this.ParteField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string codiceFiscaleParte
-        {
-            get
-            {
-                return this.codiceFiscaleParteField;
-            }
-            set
-            {
-                this.codiceFiscaleParteField = value;
-            }
-        }
+        public string codiceFiscaleParte;
     }
 
     #endregion
@@ -1542,35 +499,11 @@ namespace CassTypes
     public class QC_ElencoMemorie_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -1583,68 +516,20 @@ namespace CassTypes
     public class MemorieRicorso : WebServicesTypes.Parametri
     {
 
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
         /// <summary>
         /// A string date, not parsed.
         /// </summary>
-        private string dataDepositoField;
-
-        private string NoteField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string dataDeposito;
 
         /// <remarks/>
-        public string dataDeposito
-        {
-            get
-            {
-                return this.dataDepositoField;
-            }
-            set
-            {
-                this.dataDepositoField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string Note
-        {
-            get
-            {
-                return this.NoteField;
-            }
-            set
-            {
-                this.NoteField = value;
-            }
-        }
+        public string Note;
     }
 
     #endregion
@@ -1657,35 +542,11 @@ namespace CassTypes
     public class QC_Controricorso_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     #endregion
@@ -1697,127 +558,32 @@ namespace CassTypes
     /// </summary>
     public class Controricorso : WebServicesTypes.Parametri
     {
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
         /// <summary>
         /// Both dates are strings as received.
         /// </summary>
-        private string dataDepositoField;
-
-        private string dataNotificaField;
-
-        private string tipoDepositoField;
-
-        private string tipoAttoField;
-
-        private string ParteField;
-
-        private string DifensoreField;
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string NRGText;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string dataDeposito
-        {
-            get
-            {
-                return this.dataDepositoField;
-            }
-            set
-            {
-                this.dataDepositoField = value;
-            }
-        }
+        public string dataDeposito;
 
         /// <remarks/>
-        public string dataNotifica
-        {
-            get
-            {
-                return this.dataNotificaField;
-            }
-            set
-            {
-                this.dataNotificaField = value;
-            }
-        }
+        public string dataNotifica;
 
         /// <remarks/>
-        public string tipoDeposito
-        {
-            get
-            {
-                return this.tipoDepositoField;
-            }
-            set
-            {
-                this.tipoDepositoField = value;
-            }
-        }
+        public string tipoDeposito;
 
         /// <remarks/>
-        public string tipoAtto
-        {
-            get
-            {
-                return this.tipoAttoField;
-            }
-            set
-            {
-                this.tipoAttoField = value;
-            }
-        }
+        public string tipoAtto;
 
         /// <remarks/>
-        public string Parte
-        {
-            get
-            {
-                return this.ParteField;
-            }
-            set
-            {
-                this.ParteField = value;
-            }
-        }
+        public string Parte;
 
         /// <remarks/>
-        public string Difensore
-        {
-            get
-            {
-                return this.DifensoreField;
-            }
-            set
-            {
-                this.DifensoreField = value;
-            }
-        }
+        public string Difensore;
     }
 
     #endregion
@@ -1832,20 +598,8 @@ namespace CassTypes
         /// <summary>
         /// The only filter for this search. Null if not set.
         /// </summary>
-        private string COGNOMEField;
-
         /// <remarks/>
-        public string COGNOME
-        {
-            get
-            {
-                return this.COGNOMEField;
-            }
-            set
-            {
-                this.COGNOMEField = value;
-            }
-        }
+        public string COGNOME;
     }
 
     #endregion
@@ -1863,140 +617,32 @@ namespace CassTypes
         /// The XmlRoot attribute fixes the root element as Ricorso105 with no namespace. The
         /// lower-case property names set the element names.
         /// </summary>
-        private string nrgtextField;
-
-        private string numeroricorsoField;
-
-        private string dataDepositoField;
-
-        private string partiField;
-
-        private string numeroField;
-
-        private string dataEmissioneField;
-
-        private string tipoField;
-
-        private string autoritaField;
-
-        private string localitaField;
+        /// <remarks/>
+        public string nrgtext;
 
         /// <remarks/>
-        public string nrgtext
-        {
-            get
-            {
-                return this.nrgtextField;
-            }
-            set
-            {
-                this.nrgtextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string dataDeposito;
 
         /// <remarks/>
-        public string dataDeposito
-        {
-            get
-            {
-                return this.dataDepositoField;
-            }
-            set
-            {
-                this.dataDepositoField = value;
-            }
-        }
+        public string parti;
 
         /// <remarks/>
-        public string parti
-        {
-            get
-            {
-                return this.partiField;
-            }
-            set
-            {
-                this.partiField = value;
-            }
-        }
+        public string numero;
 
         /// <remarks/>
-        public string numero
-        {
-            get
-            {
-                return this.numeroField;
-            }
-            set
-            {
-                this.numeroField = value;
-            }
-        }
+        public string dataEmissione;
 
         /// <remarks/>
-        public string dataEmissione
-        {
-            get
-            {
-                return this.dataEmissioneField;
-            }
-            set
-            {
-                this.dataEmissioneField = value;
-            }
-        }
+        public string tipo;
 
         /// <remarks/>
-        public string tipo
-        {
-            get
-            {
-                return this.tipoField;
-            }
-            set
-            {
-                this.tipoField = value;
-            }
-        }
+        public string autorita;
 
         /// <remarks/>
-        public string autorita
-        {
-            get
-            {
-                return this.autoritaField;
-            }
-            set
-            {
-                this.autoritaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string localita
-        {
-            get
-            {
-                return this.localitaField;
-            }
-            set
-            {
-                this.localitaField = value;
-            }
-        }
+        public string localita;
     }
 
     #endregion
@@ -2016,50 +662,14 @@ namespace CassTypes
     /// </summary>
     public class Sezioni : WebServicesTypes.Parametri
     {
-        private string idparamField;
-
-        private string siglaField;
-
-        private string descrizioneField;
+        /// <remarks/>
+        public string idparam;
 
         /// <remarks/>
-        public string idparam
-        {
-            get
-            {
-                return this.idparamField;
-            }
-            set
-            {
-                this.idparamField = value;
-            }
-        }
+        public string sigla;
 
         /// <remarks/>
-        public string sigla
-        {
-            get
-            {
-                return this.siglaField;
-            }
-            set
-            {
-                this.siglaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string descrizione;
     }
 
     /// <summary>
@@ -2076,20 +686,8 @@ namespace CassTypes
     public class Localita : WebServicesTypes.Parametri
     {
 
-        private string descrizioneField;
-
         /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string descrizione;
     }
 
     /// <summary>
@@ -2104,50 +702,14 @@ namespace CassTypes
     /// </summary>
     public class Autorita : WebServicesTypes.Parametri
     {
-        private string idparamField;
-
-        private string siglaField;
-
-        private string descrizioneField;
+        /// <remarks/>
+        public string idparam;
 
         /// <remarks/>
-        public string idparam
-        {
-            get
-            {
-                return this.idparamField;
-            }
-            set
-            {
-                this.idparamField = value;
-            }
-        }
+        public string sigla;
 
         /// <remarks/>
-        public string sigla
-        {
-            get
-            {
-                return this.siglaField;
-            }
-            set
-            {
-                this.siglaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string descrizione;
     }
 
     /// <summary>
@@ -2155,128 +717,32 @@ namespace CassTypes
     /// </summary>
     public class QP_PartiDifensori_params : WebServicesTypes.Parametri
     {
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     public class QP_PartiDifensori : WebServicesTypes.Parametri
     {
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string ParteField;
-
-        private string codiceFiscaleField;
-
-        private string DifensoreField;
-
-        private string codiceFiscaleDifensoreField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Parte;
 
         /// <remarks/>
-        public string Parte
-        {
-            get
-            {
-                return this.ParteField;
-            }
-            set
-            {
-                this.ParteField = value;
-            }
-        }
+        public string codiceFiscale;
 
         /// <remarks/>
-        public string codiceFiscale
-        {
-            get
-            {
-                return this.codiceFiscaleField;
-            }
-            set
-            {
-                this.codiceFiscaleField = value;
-            }
-        }
+        public string Difensore;
 
         /// <remarks/>
-        public string Difensore
-        {
-            get
-            {
-                return this.DifensoreField;
-            }
-            set
-            {
-                this.DifensoreField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string codiceFiscaleDifensore
-        {
-            get
-            {
-                return this.codiceFiscaleDifensoreField;
-            }
-            set
-            {
-                this.codiceFiscaleDifensoreField = value;
-            }
-        }
+        public string codiceFiscaleDifensore;
     }
 
     /// <summary>
@@ -2284,185 +750,41 @@ namespace CassTypes
     /// </summary>
     public class QP_Ricorso : WebServicesTypes.Parametri
     {
-        private string NRGField;
-
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string dataIscrizioneField;
-
-        private string RicorrenteField;
-
-        private string TipoField;
-
-        private string SezioneField;
-
-        private string dataUdienzaField;
-
-        private string tipoUdienzaField;
-
-        private string AutoritaField;
-
-        private string LocalitaField;
-
-        private string dataRestituzioneField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string dataIscrizione;
 
         /// <remarks/>
-        public string dataIscrizione
-        {
-            get
-            {
-                return this.dataIscrizioneField;
-            }
-            set
-            {
-                this.dataIscrizioneField = value;
-            }
-        }
+        public string Ricorrente;
 
         /// <remarks/>
-        public string Ricorrente
-        {
-            get
-            {
-                return this.RicorrenteField;
-            }
-            set
-            {
-                this.RicorrenteField = value;
-            }
-        }
+        public string Tipo;
 
         /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Sezione;
 
         /// <remarks/>
-        public string Sezione
-        {
-            get
-            {
-                return this.SezioneField;
-            }
-            set
-            {
-                this.SezioneField = value;
-            }
-        }
+        public string dataUdienza;
 
         /// <remarks/>
-        public string dataUdienza
-        {
-            get
-            {
-                return this.dataUdienzaField;
-            }
-            set
-            {
-                this.dataUdienzaField = value;
-            }
-        }
+        public string tipoUdienza;
 
         /// <remarks/>
-        public string tipoUdienza
-        {
-            get
-            {
-                return this.tipoUdienzaField;
-            }
-            set
-            {
-                this.tipoUdienzaField = value;
-            }
-        }
+        public string Autorita;
 
         /// <remarks/>
-        public string Autorita
-        {
-            get
-            {
-                return this.AutoritaField;
-            }
-            set
-            {
-                this.AutoritaField = value;
-            }
-        }
+        public string Localita;
 
         /// <remarks/>
-        public string Localita
-        {
-            get
-            {
-                return this.LocalitaField;
-            }
-            set
-            {
-                this.LocalitaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string dataRestituzione
-        {
-            get
-            {
-                return this.dataRestituzioneField;
-            }
-            set
-            {
-                this.dataRestituzioneField = value;
-            }
-        }
+        public string dataRestituzione;
     }
 
     /// <summary>
@@ -2474,50 +796,14 @@ namespace CassTypes
 
     public class QP_Sezioni : WebServicesTypes.Parametri
     {
-        private string idparamField;
-
-        private string siglaField;
-
-        private string descrizioneField;
+        /// <remarks/>
+        public string idparam;
 
         /// <remarks/>
-        public string idparam
-        {
-            get
-            {
-                return this.idparamField;
-            }
-            set
-            {
-                this.idparamField = value;
-            }
-        }
+        public string sigla;
 
         /// <remarks/>
-        public string sigla
-        {
-            get
-            {
-                return this.siglaField;
-            }
-            set
-            {
-                this.siglaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string descrizione;
     }
 
     /// <summary>
@@ -2529,50 +815,14 @@ namespace CassTypes
 
     public class QP_Autorita : WebServicesTypes.Parametri
     {
-        private string idparamField;
-
-        private string siglaField;
-
-        private string descrizioneField;
+        /// <remarks/>
+        public string idparam;
 
         /// <remarks/>
-        public string idparam
-        {
-            get
-            {
-                return this.idparamField;
-            }
-            set
-            {
-                this.idparamField = value;
-            }
-        }
+        public string sigla;
 
         /// <remarks/>
-        public string sigla
-        {
-            get
-            {
-                return this.siglaField;
-            }
-            set
-            {
-                this.siglaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string descrizione;
     }
 
     /// <summary>
@@ -2581,271 +831,67 @@ namespace CassTypes
     public class QP_EsitoRicorso_params : WebServicesTypes.Parametri
     {
 
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     public class QP_EsitoRicorso : WebServicesTypes.Parametri
     {
 
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string SezioneField;
-
-        private string SentenzaField;
-
-        private string tipoSentenzaField;
-
-        private string testoField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Sezione;
 
         /// <remarks/>
-        public string Sezione
-        {
-            get
-            {
-                return this.SezioneField;
-            }
-            set
-            {
-                this.SezioneField = value;
-            }
-        }
+        public string Sentenza;
 
         /// <remarks/>
-        public string Sentenza
-        {
-            get
-            {
-                return this.SentenzaField;
-            }
-            set
-            {
-                this.SentenzaField = value;
-            }
-        }
+        public string tipoSentenza;
 
         /// <remarks/>
-        public string tipoSentenza
-        {
-            get
-            {
-                return this.tipoSentenzaField;
-            }
-            set
-            {
-                this.tipoSentenzaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string testo
-        {
-            get
-            {
-                return this.testoField;
-            }
-            set
-            {
-                this.testoField = value;
-            }
-        }
+        public string testo;
     }
 
     public class QP_ProvvedimentiImpugnati_params : WebServicesTypes.Parametri
     {
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     public class QP_ProvvedimentoImpugnato : WebServicesTypes.Parametri
     {
 
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string AutoritaField;
-
-        private string LocalitaField;
-
-        private string NumeroField;
-
-        private string DataField;
-
-        private string TipoField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Autorita;
 
         /// <remarks/>
-        public string Autorita
-        {
-            get
-            {
-                return this.AutoritaField;
-            }
-            set
-            {
-                this.AutoritaField = value;
-            }
-        }
+        public string Localita;
 
         /// <remarks/>
-        public string Localita
-        {
-            get
-            {
-                return this.LocalitaField;
-            }
-            set
-            {
-                this.LocalitaField = value;
-            }
-        }
+        public string Numero;
 
         /// <remarks/>
-        public string Numero
-        {
-            get
-            {
-                return this.NumeroField;
-            }
-            set
-            {
-                this.NumeroField = value;
-            }
-        }
+        public string Data;
 
         /// <remarks/>
-        public string Data
-        {
-            get
-            {
-                return this.DataField;
-            }
-            set
-            {
-                this.DataField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Tipo;
     }
 
     /// <summary>
@@ -2857,20 +903,8 @@ namespace CassTypes
 
     public class QP_Localita : WebServicesTypes.Parametri
     {
-        private string descrizioneField;
-
         /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string descrizione;
     }
 
     /// <summary>
@@ -2878,35 +912,11 @@ namespace CassTypes
     /// </summary>
     public class QP_ElencoRestituzioni_params : WebServicesTypes.Parametri
     {
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     /// <summary>
@@ -2915,155 +925,35 @@ namespace CassTypes
     public class QP_Restituzione : WebServicesTypes.Parametri
     {
 
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string dataRestituzioneField;
-
-        private string tipoRestituzioneField;
-
-        private string VolumiField;
-
-        private string CartelleField;
-
-        private string DestinatarioField;
-
-        private string LocalitaField;
-
-        private string dataConsegnaField;
-
-        private string AssicurataField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string dataRestituzione;
 
         /// <remarks/>
-        public string dataRestituzione
-        {
-            get
-            {
-                return this.dataRestituzioneField;
-            }
-            set
-            {
-                this.dataRestituzioneField = value;
-            }
-        }
+        public string tipoRestituzione;
 
         /// <remarks/>
-        public string tipoRestituzione
-        {
-            get
-            {
-                return this.tipoRestituzioneField;
-            }
-            set
-            {
-                this.tipoRestituzioneField = value;
-            }
-        }
+        public string Volumi;
 
         /// <remarks/>
-        public string Volumi
-        {
-            get
-            {
-                return this.VolumiField;
-            }
-            set
-            {
-                this.VolumiField = value;
-            }
-        }
+        public string Cartelle;
 
         /// <remarks/>
-        public string Cartelle
-        {
-            get
-            {
-                return this.CartelleField;
-            }
-            set
-            {
-                this.CartelleField = value;
-            }
-        }
+        public string Destinatario;
 
         /// <remarks/>
-        public string Destinatario
-        {
-            get
-            {
-                return this.DestinatarioField;
-            }
-            set
-            {
-                this.DestinatarioField = value;
-            }
-        }
+        public string Localita;
 
         /// <remarks/>
-        public string Localita
-        {
-            get
-            {
-                return this.LocalitaField;
-            }
-            set
-            {
-                this.LocalitaField = value;
-            }
-        }
+        public string dataConsegna;
 
         /// <remarks/>
-        public string dataConsegna
-        {
-            get
-            {
-                return this.dataConsegnaField;
-            }
-            set
-            {
-                this.dataConsegnaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string Assicurata
-        {
-            get
-            {
-                return this.AssicurataField;
-            }
-            set
-            {
-                this.AssicurataField = value;
-            }
-        }
+        public string Assicurata;
     }
 
 
@@ -3073,35 +963,11 @@ namespace CassTypes
     /// </summary>
     public class QP_UdienzeRicorso_params : WebServicesTypes.Parametri
     {
-        private string NRGField;
-
-        private string NRGREALEField;
+        /// <remarks/>
+        public string NRG;
 
         /// <remarks/>
-        public string NRG
-        {
-            get
-            {
-                return this.NRGField;
-            }
-            set
-            {
-                this.NRGField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NRGREALE
-        {
-            get
-            {
-                return this.NRGREALEField;
-            }
-            set
-            {
-                this.NRGREALEField = value;
-            }
-        }
+        public string NRGREALE;
     }
 
     /// <summary>
@@ -3109,185 +975,41 @@ namespace CassTypes
     /// </summary>
     public class QP_UdienzeRicorso : WebServicesTypes.Parametri
     {
-        private string NRGTextField;
-
-        private string numeroricorsoField;
-
-        private string DataField;
-
-        private string TipoField;
-
-        private string SezioneField;
-
-        private string tipoProvvedimentoField;
-
-        private string statoRicorsoField;
-
-        private string SentenzaSezionaleField;
-
-        private string RaccoltaGeneraleField;
-
-        private string dataPubblicazioneField;
-
-        private string testoField;
-
-        private string idsentenzaField;
+        /// <remarks/>
+        public string NRGText;
 
         /// <remarks/>
-        public string NRGText
-        {
-            get
-            {
-                return this.NRGTextField;
-            }
-            set
-            {
-                this.NRGTextField = value;
-            }
-        }
+        public string numeroricorso;
 
         /// <remarks/>
-        public string numeroricorso
-        {
-            get
-            {
-                return this.numeroricorsoField;
-            }
-            set
-            {
-                this.numeroricorsoField = value;
-            }
-        }
+        public string Data;
 
         /// <remarks/>
-        public string Data
-        {
-            get
-            {
-                return this.DataField;
-            }
-            set
-            {
-                this.DataField = value;
-            }
-        }
+        public string Tipo;
 
         /// <remarks/>
-        public string Tipo
-        {
-            get
-            {
-                return this.TipoField;
-            }
-            set
-            {
-                this.TipoField = value;
-            }
-        }
+        public string Sezione;
 
         /// <remarks/>
-        public string Sezione
-        {
-            get
-            {
-                return this.SezioneField;
-            }
-            set
-            {
-                this.SezioneField = value;
-            }
-        }
+        public string tipoProvvedimento;
 
         /// <remarks/>
-        public string tipoProvvedimento
-        {
-            get
-            {
-                return this.tipoProvvedimentoField;
-            }
-            set
-            {
-                this.tipoProvvedimentoField = value;
-            }
-        }
+        public string statoRicorso;
 
         /// <remarks/>
-        public string statoRicorso
-        {
-            get
-            {
-                return this.statoRicorsoField;
-            }
-            set
-            {
-                this.statoRicorsoField = value;
-            }
-        }
+        public string SentenzaSezionale;
 
         /// <remarks/>
-        public string SentenzaSezionale
-        {
-            get
-            {
-                return this.SentenzaSezionaleField;
-            }
-            set
-            {
-                this.SentenzaSezionaleField = value;
-            }
-        }
+        public string RaccoltaGenerale;
 
         /// <remarks/>
-        public string RaccoltaGenerale
-        {
-            get
-            {
-                return this.RaccoltaGeneraleField;
-            }
-            set
-            {
-                this.RaccoltaGeneraleField = value;
-            }
-        }
+        public string dataPubblicazione;
 
         /// <remarks/>
-        public string dataPubblicazione
-        {
-            get
-            {
-                return this.dataPubblicazioneField;
-            }
-            set
-            {
-                this.dataPubblicazioneField = value;
-            }
-        }
+        public string testo;
 
         /// <remarks/>
-        public string testo
-        {
-            get
-            {
-                return this.testoField;
-            }
-            set
-            {
-                this.testoField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string idsentenza
-        {
-            get
-            {
-                return this.idsentenzaField;
-            }
-            set
-            {
-                this.idsentenzaField = value;
-            }
-        }
+        public string idsentenza;
     }
 
     #endregion
@@ -3301,80 +1023,20 @@ namespace CassTypes
     public class DownloadDocumento_params : WebServicesTypes.Parametri
     {
 
-        private string idUtenteCorrenteField;
-
-        private string AnnoSentenzaField;
-
-        private string NumeroSentenzaField;
-
-        private string codicePraticaField;
-
-        private string nomeFileFinaleField;
+        /// <remarks/>
+        public string idUtenteCorrente;
 
         /// <remarks/>
-        public string idUtenteCorrente
-        {
-            get
-            {
-                return this.idUtenteCorrenteField;
-            }
-            set
-            {
-                this.idUtenteCorrenteField = value;
-            }
-        }
+        public string AnnoSentenza;
 
         /// <remarks/>
-        public string AnnoSentenza
-        {
-            get
-            {
-                return this.AnnoSentenzaField;
-            }
-            set
-            {
-                this.AnnoSentenzaField = value;
-            }
-        }
+        public string NumeroSentenza;
 
         /// <remarks/>
-        public string NumeroSentenza
-        {
-            get
-            {
-                return this.NumeroSentenzaField;
-            }
-            set
-            {
-                this.NumeroSentenzaField = value;
-            }
-        }
+        public string codicePratica;
 
         /// <remarks/>
-        public string codicePratica
-        {
-            get
-            {
-                return this.codicePraticaField;
-            }
-            set
-            {
-                this.codicePraticaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string nomeFileFinale
-        {
-            get
-            {
-                return this.nomeFileFinaleField;
-            }
-            set
-            {
-                this.nomeFileFinaleField = value;
-            }
-        }
+        public string nomeFileFinale;
     }
 
     #endregion

@@ -7,50 +7,14 @@ namespace RegIndeTypes
     /// </summary>
     public class ricercaSoggetto_params : WebServicesTypes.Parametri
     {
-        private string cognomeField;
-
-        private string nomeField;
-
-        private string codiceEnteField;
+        /// <remarks/>
+        public string cognome;
 
         /// <remarks/>
-        public string cognome
-        {
-            get
-            {
-                return this.cognomeField;
-            }
-            set
-            {
-                this.cognomeField = value;
-            }
-        }
+        public string nome;
 
         /// <remarks/>
-        public string nome
-        {
-            get
-            {
-                return this.nomeField;
-            }
-            set
-            {
-                this.nomeField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string codiceEnte
-        {
-            get
-            {
-                return this.codiceEnteField;
-            }
-            set
-            {
-                this.codiceEnteField = value;
-            }
-        }
+        public string codiceEnte;
     }
 
     #endregion
@@ -67,20 +31,8 @@ namespace RegIndeTypes
         /// <summary>
         /// Null unless set by the caller.
         /// </summary>
-        private string codiceFiscaleField;
-
         /// <remarks/>
-        public string codiceFiscale
-        {
-            get
-            {
-                return this.codiceFiscaleField;
-            }
-            set
-            {
-                this.codiceFiscaleField = value;
-            }
-        }
+        public string codiceFiscale;
     }
 
     #endregion

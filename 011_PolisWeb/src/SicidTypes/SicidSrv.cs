@@ -24,20 +24,8 @@ namespace SicidTypes
     public class TestWS_params : WebServicesTypes.Parametri
     {
 
-        private string idUfficioField;
-
         /// <remarks/>
-        public string idUfficio
-        {
-            get
-            {
-                return this.idUfficioField;
-            }
-            set
-            {
-                this.idUfficioField = value;
-            }
-        }
+        public string idUfficio;
     }
 
     #endregion
@@ -56,80 +44,20 @@ namespace SicidTypes
     public class ProfiloFascicolo_params : WebServicesTypes.ParametriRichiesta
     {
 
-        private string annoField;
-
-        private int numeroField;
-
-        private int subproField;
-
-        private bool fascPrecedenteField;
-
-        private bool scadTerminiField;
+        /// <remarks/>
+        public string anno;
 
         /// <remarks/>
-        public string anno
-        {
-            get
-            {
-                return this.annoField;
-            }
-            set
-            {
-                this.annoField = value;
-            }
-        }
+        public int numero;
 
         /// <remarks/>
-        public int numero
-        {
-            get
-            {
-                return this.numeroField;
-            }
-            set
-            {
-                this.numeroField = value;
-            }
-        }
+        public int subpro;
 
         /// <remarks/>
-        public int subpro
-        {
-            get
-            {
-                return this.subproField;
-            }
-            set
-            {
-                this.subproField = value;
-            }
-        }
+        public bool fascPrecedente;
 
         /// <remarks/>
-        public bool fascPrecedente
-        {
-            get
-            {
-                return this.fascPrecedenteField;
-            }
-            set
-            {
-                this.fascPrecedenteField = value;
-            }
-        }
-
-        /// <remarks/>
-        public bool scadTermini
-        {
-            get
-            {
-                return this.scadTerminiField;
-            }
-            set
-            {
-                this.scadTerminiField = value;
-            }
-        }
+        public bool scadTermini;
     }
 
     #endregion
@@ -142,80 +70,20 @@ namespace SicidTypes
     public class DownloadDocumento_params : WebServicesTypes.Parametri
     {
 
-        private string idUtenteCorrenteField;
-
-        private string idCatField;
-
-        private bool originalField;
-
-        private string codicePraticaField;
-
-        private string nomeFileOriginaleField;
+        /// <remarks/>
+        public string idUtenteCorrente;
 
         /// <remarks/>
-        public string idUtenteCorrente
-        {
-            get
-            {
-                return this.idUtenteCorrenteField;
-            }
-            set
-            {
-                this.idUtenteCorrenteField = value;
-            }
-        }
+        public string idCat;
 
         /// <remarks/>
-        public string idCat
-        {
-            get
-            {
-                return this.idCatField;
-            }
-            set
-            {
-                this.idCatField = value;
-            }
-        }
+        public bool original;
 
         /// <remarks/>
-        public bool original
-        {
-            get
-            {
-                return this.originalField;
-            }
-            set
-            {
-                this.originalField = value;
-            }
-        }
+        public string codicePratica;
 
         /// <remarks/>
-        public string codicePratica
-        {
-            get
-            {
-                return this.codicePraticaField;
-            }
-            set
-            {
-                this.codicePraticaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string nomeFileOriginale
-        {
-            get
-            {
-                return this.nomeFileOriginaleField;
-            }
-            set
-            {
-                this.nomeFileOriginaleField = value;
-            }
-        }
+        public string nomeFileOriginale;
 
     }
 
@@ -227,110 +95,26 @@ namespace SicidTypes
     public class Estrai_params : WebServicesTypes.Parametri
     {
 
-        private string idUtenteCorrenteField;
-
-        private string idCatField;
-
-        private bool originalField;
-
-        private string numeroRuoloField;
-
-        private string nomeFileField;
-
-        private string codicePraticaField;
-
-        private string estensioneFileField;
+        /// <remarks/>
+        public string idUtenteCorrente;
 
         /// <remarks/>
-        public string idUtenteCorrente
-        {
-            get
-            {
-                return this.idUtenteCorrenteField;
-            }
-            set
-            {
-                this.idUtenteCorrenteField = value;
-            }
-        }
+        public string idCat;
 
         /// <remarks/>
-        public string idCat
-        {
-            get
-            {
-                return this.idCatField;
-            }
-            set
-            {
-                this.idCatField = value;
-            }
-        }
+        public bool original;
 
         /// <remarks/>
-        public bool original
-        {
-            get
-            {
-                return this.originalField;
-            }
-            set
-            {
-                this.originalField = value;
-            }
-        }
+        public string numeroRuolo;
 
         /// <remarks/>
-        public string numeroRuolo
-        {
-            get
-            {
-                return this.numeroRuoloField;
-            }
-            set
-            {
-                this.numeroRuoloField = value;
-            }
-        }
+        public string nomeFile;
 
         /// <remarks/>
-        public string nomeFile
-        {
-            get
-            {
-                return this.nomeFileField;
-            }
-            set
-            {
-                this.nomeFileField = value;
-            }
-        }
+        public string codicePratica;
 
         /// <remarks/>
-        public string codicePratica
-        {
-            get
-            {
-                return this.codicePraticaField;
-            }
-            set
-            {
-                this.codicePraticaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string estensioneFile
-        {
-            get
-            {
-                return this.estensioneFileField;
-            }
-            set
-            {
-                this.estensioneFileField = value;
-            }
-        }
+        public string estensioneFile;
     }
     #endregion
 }

@@ -10,110 +10,26 @@ namespace SiecicTypes
     public class BeniMobili : WebServicesTypes.Parametri
     {
 
-        private string debitoriField;
-
-        private string descrizioneField;
-
-        private string statoDirittoField;
-
-        private string classeField;
-
-        private string quantitaField;
-
-        private string unitaDiMisuraField;
-
-        private string stimaField;
+        /// <remarks/>
+        public string debitori;
 
         /// <remarks/>
-        public string debitori
-        {
-            get
-            {
-                return this.debitoriField;
-            }
-            set
-            {
-                this.debitoriField = value;
-            }
-        }
+        public string descrizione;
 
         /// <remarks/>
-        public string descrizione
-        {
-            get
-            {
-                return this.descrizioneField;
-            }
-            set
-            {
-                this.descrizioneField = value;
-            }
-        }
+        public string statoDiritto;
 
         /// <remarks/>
-        public string statoDiritto
-        {
-            get
-            {
-                return this.statoDirittoField;
-            }
-            set
-            {
-                this.statoDirittoField = value;
-            }
-        }
+        public string classe;
 
         /// <remarks/>
-        public string classe
-        {
-            get
-            {
-                return this.classeField;
-            }
-            set
-            {
-                this.classeField = value;
-            }
-        }
+        public string quantita;
 
         /// <remarks/>
-        public string quantita
-        {
-            get
-            {
-                return this.quantitaField;
-            }
-            set
-            {
-                this.quantitaField = value;
-            }
-        }
+        public string unitaDiMisura;
 
         /// <remarks/>
-        public string unitaDiMisura
-        {
-            get
-            {
-                return this.unitaDiMisuraField;
-            }
-            set
-            {
-                this.unitaDiMisuraField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string stima
-        {
-            get
-            {
-                return this.stimaField;
-            }
-            set
-            {
-                this.stimaField = value;
-            }
-        }
+        public string stima;
     }
 
     #endregion
@@ -126,20 +42,8 @@ namespace SiecicTypes
     public class ElencoIncarichi_params : WebServicesTypes.ParametriRichiesta
     {
 
-        private string idDfaField;
-
         /// <remarks/>
-        public string idDfa
-        {
-            get
-            {
-                return this.idDfaField;
-            }
-            set
-            {
-                this.idDfaField = value;
-            }
-        }
+        public string idDfa;
     }
 
     #endregion
@@ -152,88 +56,28 @@ namespace SiecicTypes
     public class Incarico : WebServicesTypes.Parametri
     {
 
-        private string idIncaricoField;
-
-        private string tipoField;
-
-        private string nominativoField;
-
         /// <summary>
         /// A DateTime that is never assigned holds DateTime.MinValue, not null. An appointment with
         /// no end date cannot be told apart from one explicitly set to that value.
         /// </summary>
-        private System.DateTime dataNominaField;
-
         /// <summary>
         /// Left at DateTime.MinValue when the service sends no end date. Test for that before
         /// showing or comparing it.
         /// </summary>
-        private System.DateTime dataFineIncaricoField;
+        /// <remarks/>
+        public string idIncarico;
 
         /// <remarks/>
-        public string idIncarico
-        {
-            get
-            {
-                return this.idIncaricoField;
-            }
-            set
-            {
-                this.idIncaricoField = value;
-            }
-        }
+        public string tipo;
 
         /// <remarks/>
-        public string tipo
-        {
-            get
-            {
-                return this.tipoField;
-            }
-            set
-            {
-                this.tipoField = value;
-            }
-        }
+        public string nominativo;
 
         /// <remarks/>
-        public string nominativo
-        {
-            get
-            {
-                return this.nominativoField;
-            }
-            set
-            {
-                this.nominativoField = value;
-            }
-        }
+        public System.DateTime dataNomina;
 
         /// <remarks/>
-        public System.DateTime dataNomina
-        {
-            get
-            {
-                return this.dataNominaField;
-            }
-            set
-            {
-                this.dataNominaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public System.DateTime dataFineIncarico
-        {
-            get
-            {
-                return this.dataFineIncaricoField;
-            }
-            set
-            {
-                this.dataFineIncaricoField = value;
-            }
-        }
+        public System.DateTime dataFineIncarico;
     }
 
     #endregion
@@ -246,35 +90,11 @@ namespace SiecicTypes
     public class ProfiloIncarico_params : WebServicesTypes.ParametriRichiesta
     {
 
-        private string idDfaField;
-
-        private string idIncaricoField;
+        /// <remarks/>
+        public string idDfa;
 
         /// <remarks/>
-        public string idDfa
-        {
-            get
-            {
-                return this.idDfaField;
-            }
-            set
-            {
-                this.idDfaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string idIncarico
-        {
-            get
-            {
-                return this.idIncaricoField;
-            }
-            set
-            {
-                this.idIncaricoField = value;
-            }
-        }
+        public string idIncarico;
     }
 
     #endregion
@@ -287,159 +107,39 @@ namespace SiecicTypes
     public class ProfiloIncarico : WebServicesTypes.Parametri
     {
 
-        private string idIncaricoField;
-
-        private string tipoField;
-
-        private string nominativoField;
-
-        private string quesitoField;
-
         /// <summary>
         /// All dates in this profile are non-nullable. Any date missing from the response reads as
         /// DateTime.MinValue.
         /// </summary>
-        private System.DateTime dataNominaField;
-
-        private System.DateTime dataScadenzaField;
-
-        private System.DateTime dataDepositoField;
-
-        private System.DateTime dataLiquidazioneField;
-
-        private System.DateTime dataRevocaField;
-
-        private System.DateTime dataFineIncaricoField;
+        /// <remarks/>
+        public string idIncarico;
 
         /// <remarks/>
-        public string idIncarico
-        {
-            get
-            {
-                return this.idIncaricoField;
-            }
-            set
-            {
-                this.idIncaricoField = value;
-            }
-        }
+        public string tipo;
 
         /// <remarks/>
-        public string tipo
-        {
-            get
-            {
-                return this.tipoField;
-            }
-            set
-            {
-                this.tipoField = value;
-            }
-        }
+        public string nominativo;
 
         /// <remarks/>
-        public string nominativo
-        {
-            get
-            {
-                return this.nominativoField;
-            }
-            set
-            {
-                this.nominativoField = value;
-            }
-        }
+        public string quesito;
 
         /// <remarks/>
-        public string quesito
-        {
-            get
-            {
-                return this.quesitoField;
-            }
-            set
-            {
-                this.quesitoField = value;
-            }
-        }
+        public System.DateTime dataNomina;
 
         /// <remarks/>
-        public System.DateTime dataNomina
-        {
-            get
-            {
-                return this.dataNominaField;
-            }
-            set
-            {
-                this.dataNominaField = value;
-            }
-        }
+        public System.DateTime dataScadenza;
 
         /// <remarks/>
-        public System.DateTime dataScadenza
-        {
-            get
-            {
-                return this.dataScadenzaField;
-            }
-            set
-            {
-                this.dataScadenzaField = value;
-            }
-        }
+        public System.DateTime dataDeposito;
 
         /// <remarks/>
-        public System.DateTime dataDeposito
-        {
-            get
-            {
-                return this.dataDepositoField;
-            }
-            set
-            {
-                this.dataDepositoField = value;
-            }
-        }
+        public System.DateTime dataLiquidazione;
 
         /// <remarks/>
-        public System.DateTime dataLiquidazione
-        {
-            get
-            {
-                return this.dataLiquidazioneField;
-            }
-            set
-            {
-                this.dataLiquidazioneField = value;
-            }
-        }
+        public System.DateTime dataRevoca;
 
         /// <remarks/>
-        public System.DateTime dataRevoca
-        {
-            get
-            {
-                return this.dataRevocaField;
-            }
-            set
-            {
-                this.dataRevocaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public System.DateTime dataFineIncarico
-        {
-            get
-            {
-                return this.dataFineIncaricoField;
-            }
-            set
-            {
-                this.dataFineIncaricoField = value;
-            }
-        }
+        public System.DateTime dataFineIncarico;
     }
 
     #endregion
@@ -452,99 +152,27 @@ namespace SiecicTypes
     public class ProfiloFascicolo_params : WebServicesTypes.ParametriRichiesta
     {
 
-        private string annoField;
-
-        private int numeroField;
-
-        private int subproField;
-
         /// <summary>
         /// Both flags default to false, so the previous case and its deadlines are not requested
         /// unless set.
         /// </summary>
-        private bool fascPrecedenteField;
-
-        private bool scadTerminiField;
-
-        private string idDfaField;
+        /// <remarks/>
+        public string anno;
 
         /// <remarks/>
-        public string anno
-        {
-            get
-            {
-                return this.annoField;
-            }
-            set
-            {
-                this.annoField = value;
-            }
-        }
+        public int numero;
 
         /// <remarks/>
-        public int numero
-        {
-            get
-            {
-                return this.numeroField;
-            }
-            set
-            {
-                this.numeroField = value;
-            }
-        }
+        public int subpro;
 
         /// <remarks/>
-        public int subpro
-        {
-            get
-            {
-                return this.subproField;
-            }
-            set
-            {
-                this.subproField = value;
-            }
-        }
+        public bool fascPrecedente;
 
         /// <remarks/>
-        public bool fascPrecedente
-        {
-            get
-            {
-                return this.fascPrecedenteField;
-            }
-            set
-            {
-                this.fascPrecedenteField = value;
-            }
-        }
+        public bool scadTermini;
 
         /// <remarks/>
-        public bool scadTermini
-        {
-            get
-            {
-                return this.scadTerminiField;
-            }
-            set
-            {
-                this.scadTerminiField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string idDfa
-        {
-            get
-            {
-                return this.idDfaField;
-            }
-            set
-            {
-                this.idDfaField = value;
-            }
-        }
+        public string idDfa;
     }
 
     #endregion
@@ -563,20 +191,8 @@ namespace SiecicTypes
         /// The XmlRoot attribute fixes the root element name to ElencoDocumenti with no namespace.
         /// Renaming the class does not change the XML.
         /// </summary>
-        private string idDfaField;
-
         /// <remarks/>
-        public string idDfa
-        {
-            get
-            {
-                return this.idDfaField;
-            }
-            set
-            {
-                this.idDfaField = value;
-            }
-        }
+        public string idDfa;
     }
     #endregion
 
@@ -588,83 +204,23 @@ namespace SiecicTypes
     public class DownloadDocumento_params : WebServicesTypes.Parametri
     {
 
-        private string idUtenteCorrenteField;
-
-        private string idDocField;
-
         /// <summary>
         /// Defaults to false when not set.
         /// </summary>
-        private bool originalField;
-
-        private string codicePraticaField;
-
-        private string nomeFileFinaleField;
+        /// <remarks/>
+        public string idUtenteCorrente;
 
         /// <remarks/>
-        public string idUtenteCorrente
-        {
-            get
-            {
-                return this.idUtenteCorrenteField;
-            }
-            set
-            {
-                this.idUtenteCorrenteField = value;
-            }
-        }
+        public string idDoc;
 
         /// <remarks/>
-        public string idDoc
-        {
-            get
-            {
-                return this.idDocField;
-            }
-            set
-            {
-                this.idDocField = value;
-            }
-        }
+        public bool original;
 
         /// <remarks/>
-        public bool original
-        {
-            get
-            {
-                return this.originalField;
-            }
-            set
-            {
-                this.originalField = value;
-            }
-        }
+        public string codicePratica;
 
         /// <remarks/>
-        public string codicePratica
-        {
-            get
-            {
-                return this.codicePraticaField;
-            }
-            set
-            {
-                this.codicePraticaField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string nomeFileFinale
-        {
-            get
-            {
-                return this.nomeFileFinaleField;
-            }
-            set
-            {
-                this.nomeFileFinaleField = value;
-            }
-        }
+        public string nomeFileFinale;
     }
 
     #endregion
@@ -677,98 +233,26 @@ namespace SiecicTypes
     public class RicercaArchivioEI_params : WebServicesTypes.ParametriRichiesta
     {
 
-        private string idRuoloJPWField;
-
-        private string denominazioneField;
-
-        private string cognomeField;
-
-        private string nomeField;
-
-        private string codFiscaleField;
-
         /// <summary>
         /// Defaults to false. A search for a natural person must set it explicitly.
         /// </summary>
-        private bool personaFisicaField;
+        /// <remarks/>
+        public string idRuoloJPW;
 
         /// <remarks/>
-        public string idRuoloJPW
-        {
-            get
-            {
-                return this.idRuoloJPWField;
-            }
-            set
-            {
-                this.idRuoloJPWField = value;
-            }
-        }
+        public string denominazione;
 
         /// <remarks/>
-        public string denominazione
-        {
-            get
-            {
-                return this.denominazioneField;
-            }
-            set
-            {
-                this.denominazioneField = value;
-            }
-        }
+        public string cognome;
 
         /// <remarks/>
-        public string cognome
-        {
-            get
-            {
-                return this.cognomeField;
-            }
-            set
-            {
-                this.cognomeField = value;
-            }
-        }
+        public string nome;
 
         /// <remarks/>
-        public string nome
-        {
-            get
-            {
-                return this.nomeField;
-            }
-            set
-            {
-                this.nomeField = value;
-            }
-        }
+        public string codFiscale;
 
         /// <remarks/>
-        public string codFiscale
-        {
-            get
-            {
-                return this.codFiscaleField;
-            }
-            set
-            {
-                this.codFiscaleField = value;
-            }
-        }
-
-        /// <remarks/>
-        public bool personaFisica
-        {
-            get
-            {
-                return this.personaFisicaField;
-            }
-            set
-            {
-                this.personaFisicaField = value;
-            }
-        }
+        public bool personaFisica;
     }
 
     #endregion
@@ -781,98 +265,26 @@ namespace SiecicTypes
     public class RicercaArchivioPC_params : WebServicesTypes.ParametriRichiesta
     {
 
-        private string idRuoloJPWField;
-
-        private string denominazioneField;
-
-        private string cognomeField;
-
-        private string nomeField;
-
-        private string codFiscaleField;
-
         /// <summary>
         /// Defaults to false, as in the EI archive search.
         /// </summary>
-        private bool personaFisicaField;
+        /// <remarks/>
+        public string idRuoloJPW;
 
         /// <remarks/>
-        public string idRuoloJPW
-        {
-            get
-            {
-                return this.idRuoloJPWField;
-            }
-            set
-            {
-                this.idRuoloJPWField = value;
-            }
-        }
+        public string denominazione;
 
         /// <remarks/>
-        public string denominazione
-        {
-            get
-            {
-                return this.denominazioneField;
-            }
-            set
-            {
-                this.denominazioneField = value;
-            }
-        }
+        public string cognome;
 
         /// <remarks/>
-        public string cognome
-        {
-            get
-            {
-                return this.cognomeField;
-            }
-            set
-            {
-                this.cognomeField = value;
-            }
-        }
+        public string nome;
 
         /// <remarks/>
-        public string nome
-        {
-            get
-            {
-                return this.nomeField;
-            }
-            set
-            {
-                this.nomeField = value;
-            }
-        }
+        public string codFiscale;
 
         /// <remarks/>
-        public string codFiscale
-        {
-            get
-            {
-                return this.codFiscaleField;
-            }
-            set
-            {
-                this.codFiscaleField = value;
-            }
-        }
-
-        /// <remarks/>
-        public bool personaFisica
-        {
-            get
-            {
-                return this.personaFisicaField;
-            }
-            set
-            {
-                this.personaFisicaField = value;
-            }
-        }
+        public bool personaFisica;
     }
 
     #endregion
@@ -885,20 +297,8 @@ namespace SiecicTypes
     public class TestWS_params : WebServicesTypes.Parametri
     {
 
-        private string idUfficioField;
-
         /// <remarks/>
-        public string idUfficio
-        {
-            get
-            {
-                return this.idUfficioField;
-            }
-            set
-            {
-                this.idUfficioField = value;
-            }
-        }
+        public string idUfficio;
     }
 
     #endregion
