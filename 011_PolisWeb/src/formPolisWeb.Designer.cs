@@ -877,7 +877,7 @@ namespace PolisWeb {
             this.lblElencoPraticheS.Height = 22;
             this.TabInterno.Dock = DockStyle.Fill;
             this.PanelParametriFascicolo.Dock = DockStyle.Top;
-            this.PanelParametriFascicolo.Height = 40;
+            this.PanelParametriFascicolo.Height = 64;
             this.PanelDgvStorico.Dock = DockStyle.Fill;
             this.legendaStorico.Dock = DockStyle.Bottom;
             this.legendaStorico.Height = 28;
@@ -1142,11 +1142,12 @@ namespace PolisWeb {
         private static void Disponi(Control contenitore, params Control[] controlli) {
             int x = 6, y = 6, altezzaRiga = 0, larghezza = contenitore.Width > 200 ? contenitore.Width : 860;
             foreach (Control c in controlli) {
-                System.Drawing.Size dim = c.AutoSize ? c.PreferredSize : c.Size;
-                if (c is ButtonBase || c is Label) dim.Width = System.Math.Max(dim.Width, TextRenderer.MeasureText(c.Text, c.Font).Width + (c is RadioButton || c is CheckBox ? 24 : 14));
+                bool testo = c is ButtonBase || c is Label || c is ToolStrip;
+                System.Drawing.Size dim = testo ? c.PreferredSize : c.Size;
+                if (testo && !(c is ToolStrip)) dim.Width = System.Math.Max(dim.Width, TextRenderer.MeasureText(c.Text, c.Font).Width + (c is RadioButton || c is CheckBox ? 24 : 14));
                 if (x > 6 && x + dim.Width > larghezza) { x = 6; y += altezzaRiga + 4; altezzaRiga = 0; }
                 c.Location = new System.Drawing.Point(x, y);
-                if (!(c is ToolStrip)) { c.AutoSize = false; c.Size = dim; }
+                if (testo && !(c is ToolStrip)) { c.AutoSize = false; c.Size = dim; }
                 contenitore.Controls.Add(c);
                 x += dim.Width + 6;
                 altezzaRiga = System.Math.Max(altezzaRiga, dim.Height);
