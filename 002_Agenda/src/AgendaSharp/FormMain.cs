@@ -32,10 +32,15 @@ namespace AgendaSharp
 
             ToolStripMenuItem pratiche = Menu("Pratiche");
             // The registries' window opens a case it imported as the diary does: here, the case's documents folder.
-            Voce(pratiche, "Polisweb (registri di cancelleria)", () => new PolisWeb.formPolisWeb(VariabiliGlobali.CodUtenteLoggato, VariabiliGlobali.strBasePath,
-                cod => { Utilita.ApriFile(System.IO.Path.Combine(VariabiliGlobali.strPathDocuments, cod.ToString())); return true; }, Agenda.AumentiRiduzioni.GetQueryInsert).Show(this));
+            Voce(pratiche, "Polisweb (registri di cancelleria)", () =>
+            {
+                if (Licenza.IsFunctionAvailable(Licenza.FunzionalitàAgenda.Polisweb))
+                    new PolisWeb.formPolisWeb(VariabiliGlobali.CodUtenteLoggato, VariabiliGlobali.strBasePath,
+                        cod => { Utilita.ApriFile(System.IO.Path.Combine(VariabiliGlobali.strPathDocuments, cod.ToString())); return true; }, Agenda.AumentiRiduzioni.GetQueryInsert).Show(this);
+                else
+                    Utilities.UI.FormVersioneFree.LanciaPopupAgendaFree(Utilities.UI.FormVersioneFree.Funzione.Polisweb);
+            });
             Voce(pratiche, "Report pagamenti fatture", () => new Agenda.FormReportPagamentiFatture().ShowDialog(this));
-            Voce(pratiche, "Polisweb (registri di cancelleria)", () => { if (Licenza.IsFunctionAvailable(Licenza.FunzionalitàAgenda.Polisweb)) new PolisWeb.formPolisWeb((int)VariabiliGlobali.CodUtenteLoggato, VariabiliGlobali.strBasePath, cod => false, Agenda.AumentiRiduzioni.GetQueryInsert).Show(this); else Utilities.UI.FormVersioneFree.LanciaPopupAgendaFree(Utilities.UI.FormVersioneFree.Funzione.Polisweb); });
             Voce(pratiche, "Giurisprudenza", () => Giurisprudenza.FinestraGiurisprudenza.Apri(this, VariabiliGlobali.CodUtenteLoggato));
             Voce(pratiche, "Notificazione PEC di una pratica", () =>
             {
