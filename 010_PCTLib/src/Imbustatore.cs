@@ -497,10 +497,9 @@ namespace PCTLib
             {
                 DatiAtto.Load(datiAttoXml.FullName);
             }
-            // The lookup uses the literal qualified name "N1:IndiceBusta". A document using a
-            // different prefix returns no node, and the access below then fails with a null
-            // reference.
-            XmlNodeList indices = DatiAtto.GetElementsByTagName("N1:IndiceBusta");
+            // The index is found by its local name in any namespace: the wizard writes it with
+            // the prefix its namespace gets ("N1" when imported, none in the root's namespace).
+            XmlNodeList indices = DatiAtto.GetElementsByTagName("IndiceBusta", "*");
             XmlNode indice = indices[0];
 
             // The index is rebuilt from scratch. RemoveAll also removes attributes on the node.

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using PCTLib;
+using Utilities;
+using Xunit;
+
+namespace Agenda.Tests
+{
+    // The filing's main act and attachment (A13), its envelope and PEC sending behind the licence check (A14).
+    public class PctBustaTests
+    {
+        static object Chiama(object oggetto, string metodo, params object[] argomenti)
+        {
+            return oggetto.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oggetto, argomenti);
+        }
+
+        static object Campo(object oggetto, string campo)
+        {
+            return oggetto.GetType().GetField(campo, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(oggetto);
+        }
+
+        /// <summary>The user clicks the wizard's step and lets it show.</summary>
+        static void Vai(PCTAlbero.GuidaAdAlbero g, int passo)
+        {
+            g._albero.SelectedNode = g._albero.Nodes[passo];
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        [Fact]
+        public void Deposito_AttoEAllegato_ImbustatoEInviatoAlTribunale_SenzaLicenzaRifiutato()
+        {
+            new StartTests();
+            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
+            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
+            string cartella = Path.Combine(Path.GetTempPath(), "pctbusta" + Guid.NewGuid().ToString("N"));
+            AgendaSharp.Program.Inizializza(cartella);
+            SettingsDB.SetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma, ((short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Vecchio_Crypto).ToString());
+            // The sender's PEC account on the local mail server, and a case.
+            long pratica;
+            using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))
+            {
+                c.Open();
+                var cmd = c.CreateCommand();
+                cmd.CommandText = "INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, SmtpServer, SmtpPort, IsPecPredefinita, Modalita) VALUES (@u, @t, 'agenda@localhost', 'agenda', 'agenda', '127.0.0.1', 25, 1, @m);"
+                    + " INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@u, 'Rossi c. Bianchi'); SELECT last_insert_rowid();";
+                cmd.Parameters.AddWithValue("@u", VariabiliGlobali.CodUtenteLoggato);
+                cmd.Parameters.AddWithValue("@t", (short)TipologiaAccount.Pec);
+                cmd.Parameters.AddWithValue("@m", (short)Funzionalità.RicezioneAndInvio);
+                pratica = (long)cmd.ExecuteScalar();
+            }
+            // The court's certificate (the test keeps its key) and the signer's, in a store of the test's own.
+            X509Certificate2 tribunale = SigningTests.CertificatoDiProva("80000000000");
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Certificati"));
+            File.WriteAllBytes(Path.Combine(Application.StartupPath, "Certificati", "0580910098.cer"), tribunale.RawData);
+            X509Certificate2 firma = SigningTests.CertificatoDiProva(DbUtils.GetAvvocatiConCodiceFiscale()[0].CodiceFiscale);
+            var store = new X509Store("AgendaTestPct", StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.RemoveRange(store.Certificates);
+            store.Add(firma);
+            VariabiliGlobali.CertificateStore = store;
+            string atto = Path.Combine(cartella, "atto.pdf"), documento = Path.Combine(cartella, "documento.pdf");
+            File.WriteAllText(atto, "%PDF-1.4 atto di citazione");
+            File.WriteAllText(documento, "%PDF-1.4 documento");
+
+            var utente = new Utente(f =>
+            {
+                if (f is PCTAlbero.FormTipoAllegatoBusta) Utente.Clicca(f, "BtnConferma");
+                else if (f is PCTAlbero.InvioEmail) Utente.Clicca(f, "_btnInvia");
+                else return false;
+                return true;
+            });
+            try
+            {
+                // As the main menu opens it with no licence: the act, the attachment, then Avanti at the envelope step.
+                var guida = new PCTAlbero.FormDepositoTelematico((int)pratica, 0, VariabiliGlobali.StatoLicenza == VariabiliGlobali.StatoRegistrazione.Registrata);
+                guida.Show();
+                PCTAlbero.GuidaAdAlbero g = guida.Guida;
+                g.scegliDocumento(((Categoria)g._cartella.categoria[0]).documenti.Cast<Documento>().Single(d => d.name == "AttoCitazione"));
+                g.documento.radice.getElementoRec("Destinazione").getAttributo("ufficio").sValore = "0580910098";
+                g.documento.radice.getElementoRec("cognome").sValore = "Rossi";
+                g.documento.radice.getElementoRec("nome").sValore = "Mario";
+                g.documento.radice.getElementoRec("codiceFiscale").sValore = "RSSMRA80A01H501U";
+                g.documento.radice.getElementoRec("ValoreCausa").sValore = "1000";
+                g.documento.radice.getElementoRec("Importo").sValore = "43";
+                g.AggiornaDatiAttoXml();
+                guida.Close();
+                guida = new PCTAlbero.FormDepositoTelematico((int)pratica, g.Dati.IdPct, VariabiliGlobali.StatoLicenza == VariabiliGlobali.StatoRegistrazione.Registrata);
+                guida.Show();
+                g = guida.Guida;
+                Vai(g, PCTAlbero.GuidaAdAlbero.POS_GestioneAtto);
+                // The main act as its pickers hand it over, to be signed; an attachment as the attach button does.
+                Chiama(g._editorAtto, "SalvaInLocaleAttoPrincipale", new FileInfo(atto));
+                g._editorAtto.RbFirmaSi.Checked = true;
+                Vai(g, PCTAlbero.GuidaAdAlbero.POS_Imbustamento);
+                var imb = (PCTAlbero.Imbustamento)Campo(g, "_imbustamento");
+                AllegatoBusta allegato = imb.AggiungiAllegato(false, "", null, null, new List<FileInfo> { new FileInfo(documento) });
+                Assert.Equal(TipologiaAllegato.Semplice, allegato.Tipologia);
+                Assert.Single(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM PctAllegati WHERE IdPct = " + g.Dati.IdPct).Rows);
+                ((CheckBox)Utente.Controllo(imb, "_chkEscludiNIR")).Checked = true;
+                ((CheckBox)Utente.Controllo(imb, "_chkEscludiProcuraLiti")).Checked = true;
+                Chiama(g, "AvantiClick", null, EventArgs.Empty);
+                Assert.Contains("LICENZA SCADUTA", string.Join("\n", utente.Messaggi));
+                Assert.False(File.Exists(Path.Combine(g._pathCartellaPCT, "atto.enc")));
+                guida.Close();
+
+                // Behind the check: signed with the store's certificate, encrypted for the court, then sent by PEC.
+                var riaperta = new PCTAlbero.FormDepositoTelematico((int)pratica, g.Dati.IdPct, true);
+                riaperta.Show();
+                g = riaperta.Guida;
+                Vai(g, PCTAlbero.GuidaAdAlbero.POS_GestioneAtto);
+                g._editorAtto.RbFirmaSi.Checked = true;
+                Vai(g, PCTAlbero.GuidaAdAlbero.POS_Imbustamento);
+                Chiama(g, "AvantiClick", null, EventArgs.Empty);
+                for (int i = 0; i < 300 && Campo(g._esito, "daSpedire") == null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                var daSpedire = (IList<FileInfo>)Campo(g._esito, "daSpedire");
+                Assert.True(daSpedire != null, g._esito._log.Text);
+                Assert.Equal(new[] { "atto.enc", "InfoInoltro.xml" }, daSpedire.Select(f => f.Name));
+                Assert.Equal((int)StatoPCT.Imbustato, Convert.ToInt32(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT Stato FROM PCT WHERE IdPct = " + g.Dati.IdPct).Rows[0][0]));
+
+                // The sending dialog with no licence refuses too.
+                var senzaLicenza = new PCTAlbero.InvioEmail(ref g, daSpedire, VariabiliGlobali.CodUtenteLoggato, (int)pratica, g.Dati.IdPct, false);
+                utente.Messaggi.Clear();
+                Chiama(senzaLicenza, "_btnInvia_Click", null, EventArgs.Empty);
+                Assert.Contains("LICENZA SCADUTA", string.Join("\n", utente.Messaggi));
+
+                ((Button)Utente.Controllo(g._esito, "_btnInviaEmail")).PerformClick();
+                Assert.Contains("E-mail inviata correttamente", string.Join("\n", utente.Messaggi));
+                Assert.Single(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailInviate WHERE Destinatario = 'depositoatti.tribunale.roma@localhost'").Rows);
+                Assert.Equal((int)StatoPCT.Spedito, Convert.ToInt32(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT Stato FROM PCT WHERE IdPct = " + g.Dati.IdPct).Rows[0][0]));
+                // The court's mailbox is not on this server: the mail comes back whole, envelope attached, to the sender's.
+                string oggetto = InvioMail.ComponiOggettoPCT(PCTAlbero.InvioEmail.FORMAT_OGGETTO_PCT, pratica, g.Dati.IdPct, "", VariabiliGlobali.CodUtenteLoggato);
+                bool tornata = false;
+                using (var imap = new Limilabs.Client.IMAP.Imap())
+                {
+                    imap.ConnectSSL("127.0.0.1", 993);
+                    imap.UseBestLogin("agenda", "agenda");
+                    imap.SelectInbox();
+                    for (int i = 0; i < 50 && !tornata; i++, System.Threading.Thread.Sleep(200))
+                        foreach (long uid in imap.Search(Limilabs.Client.IMAP.Expression.Subject("Undelivered")).AsEnumerable().Reverse().Take(5))
+                            tornata |= System.Text.Encoding.UTF8.GetString(imap.PeekMessageByUID(uid)).Contains(oggetto.TrimEnd(' ', '-'));
+                }
+                Assert.True(tornata);
+            }
+            finally
+            {
+                utente.Dispose();
+                store.Remove(firma);
+                store.Close();
+                VariabiliGlobali.CertificateStore = null;
+            }
+        }
+    }
+}
