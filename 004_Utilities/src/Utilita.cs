@@ -602,9 +602,9 @@ namespace Utilities
             SettingsDB.GetParamConfig_Boolean(ref PadesVisibile, VarUtilities.ParametriDB.IsFirmaPadesVisibile);
             short Sistema, Bit4id;
             if (!short.TryParse(SettingsDB.GetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma), out Sistema))
-                Sistema = (short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Nuovo_Pkcs11;
+                Sistema = (short)Utilities.Bit4Id.SistemaDiFirmaDiDefault;
             if (!short.TryParse(SettingsDB.GetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_VersioneBit4id), out Bit4id))
-                Bit4id = (short)Utilities.Bit4Id.Bit4id_Type.Universale;
+                Bit4id = (short)Utilities.Bit4Id.VersioneBit4idDefault;
             return new VariabiliGlobali.OpzioniFirmaDigitale(UsaPades, PadesVisibile, (VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma)Sistema, (Utilities.Bit4Id.Bit4id_Type)Bit4id);
         }
 

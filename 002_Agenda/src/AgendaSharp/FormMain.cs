@@ -26,7 +26,7 @@ namespace AgendaSharp
             ToolStripMenuItem archivio = Menu("Archivio");
             Voce(archivio, "Backup", () => Agenda.BackupDaMenu.EseguiBackup());
             Voce(archivio, "Ripristina un backup", () => Agenda.BackupDaMenu.EseguiRipristino());
-            Voce(archivio, "Recupero password", () => new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda).ShowDialog(this));
+            Voce(archivio, "Recupero password", () => new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda));   // it shows itself
 
             Voce(archivio, "Correzione fori personalizzati", () => new FormCorrezioneForoCustom(ForiDaCorreggere(), VariabiliGlobali.strPathDatabases).ShowDialog(this));
 
@@ -63,7 +63,13 @@ namespace AgendaSharp
             ToolStripMenuItem strumenti = Menu("Strumenti");
             Voce(strumenti, "Calcola impronta (checksum)", () => new FormCalcolaChecksum().ShowDialog(this));
             Voce(strumenti, "Unisci PDF", () => new FormMergePDF().ShowDialog(this));
-            Voce(strumenti, "Processo telematico amministrativo/tributario", () => new FormNuovoPT(null, false).ShowDialog(this));
+            Voce(strumenti, "Processo telematico amministrativo/tributario", () =>
+            {
+                long codPratica = ScegliPratica("Processo telematico");
+                FormNuovoPT frm = new FormNuovoPT(null, false);
+                if (codPratica > 0 && frm.ShowDialog(this) == DialogResult.OK)
+                    ProcessoTelematico.InsertIntoDbProcessoTelematico(frm.DescrizioneScelta, codPratica, frm.TipologiaScelta);
+            });
             Voce(strumenti, "Calcola codice fiscale", () => new PCTAlbero.CalcolaCodiceFiscale("", "", null, "", "", "").ShowDialog(this));
             Voce(strumenti, "Comuni ISTAT", () => new PCTAlbero.frmComuniIstat().ShowDialog(this));
             Voce(strumenti, "Segnalazioni interruzioni", () => new Agenda.FormSegnalazioneInterruzioni().Show(this));
