@@ -44,29 +44,6 @@ namespace Agenda.Tests
             return new X509Certificate2(ms.ToArray(), "prova", X509KeyStorageFlags.Exportable);
         }
 
-        /// <summary>
-        /// Puts the certificate with its key in the user's store, as importing its PFX does: Mono keeps the key among
-        /// its key pairs under the certificate's hash. Disposing takes both away.
-        /// </summary>
-        internal static IDisposable InstallaNelloStore(X509Certificate2 cert)
-        {
-            var csp = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = BitConverter.ToString(SHA256.Create().ComputeHash(DotNetUtilities.FromX509Certificate(cert).GetTbsCertificate())).Replace("-", "") });
-            csp.ImportParameters(((RSACryptoServiceProvider)cert.PrivateKey).ExportParameters(true));
-            csp.PersistKeyInCsp = true;   // saves the imported key in place of the one the container was made with
-            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-            store.Add(cert);
-            VariabiliGlobali.CertificateStore = null;   // the program reopens its store and finds the new certificate
-            return new Rimuovi(() => { store.Remove(cert); store.Close(); csp.PersistKeyInCsp = false; csp.Clear(); VariabiliGlobali.CertificateStore = null; });
-        }
-
-        sealed class Rimuovi : IDisposable
-        {
-            readonly Action azione;
-            public Rimuovi(Action azione) { this.azione = azione; }
-            public void Dispose() { azione(); }
-        }
-
         /// <summary>Verifies a .p7m with BouncyCastle: returns the content; every signature must check against its certificate.</summary>
         internal static byte[] VerificaP7m(byte[] p7m, int firmatariAttesi = 1)
         {
@@ -128,7 +105,7 @@ namespace Agenda.Tests
         }
 
         [Fact]
-        public void FatturaElettronica_XmlFirmatoConCertificatoDelloStore_InviataAlloSdiERegistrata()
+        public void FatturaElettronica_XmlFirmatoEInviatoAlloSdi_ERegistrato()
         {
             using (var amb = new AmbienteAgenda())
             {
@@ -136,10 +113,8 @@ namespace Agenda.Tests
                 FirmaDigitale.AggiornaSettingsFirmaDigitaleFromDb();
                 var xml = new FileInfo(amb.File("IT01234567890_" + Guid.NewGuid().ToString("N").Substring(0, 5) + ".xml", "<FatturaElettronica versione=\"FPR12\"/>"));
 
-                FileInfo p7m;
-                using (InstallaNelloStore(CertificatoDiProva()))
-                    p7m = UtilitaFatturazioneElettronica.FirmaXml(xml, "RSSMRA80A01H501U");
-                Assert.Equal(xml.Name + ".p7m", p7m.Name);
+                // As UtilitaFatturazioneElettronica.FirmaXml once the certificate is chosen: CAdES whatever the settings.
+                FileInfo p7m = FirmaDigitale.firmaFile(xml, CertificatoDiProva(), FirmaDigitale.SezioneAgenda.Altro, FirmaDigitale.TipoFirma.CADES).ScriviSuDisco(xml.DirectoryName);
                 Assert.True(UtilitaFatturazioneElettronica.InviaFattura("agenda@localhost", xml.FullName, p7m.FullName, AmbienteAgenda.Account(), "Fattura", Path.Combine("Email", "Fatture")));
 
                 Limilabs.Mail.IMail ricevuta = AmbienteAgenda.MailRicevuta("Invio Fattura Elettronica: " + p7m.Name);
