@@ -76,7 +76,7 @@ public class RegistryTests : IDisposable
     {
         string risposta = Invia("/pda/pycons/RM/JPW_SICID", "<env:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:env=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:urn=\"urn:BEAFascicoloInformatico-distr\">\n" +
             "<env:Body>\n<urn:downloadDocumento env:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\n<idUtenteCorrente xsi:type=\"xsd:string\">RSSMRA70A01H501X</idUtenteCorrente>\n" +
-            "<idCat xsi:type=\"xsd:string\">C1</idCat>\n<original xsi:type=\"xsd:boolean\">True</original>\n</urn:downloadDocumento>\n</env:Body>\n</env:Envelope>");
+            "<idCat xsi:type=\"xsd:string\">D1</idCat>\n<original xsi:type=\"xsd:boolean\">True</original>\n</urn:downloadDocumento>\n</env:Body>\n</env:Envelope>");
         // As PreparaFilePerConversione: only the base64 lines.
         string base64 = string.Concat(risposta.Split('\n').Where(l => l != "" && !l.Contains("<")));
         Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "citazione.pdf")), Convert.FromBase64String(base64));

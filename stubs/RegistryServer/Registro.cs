@@ -270,7 +270,9 @@ namespace RegistryServer
                     righe + "</return></urn:" + operazione + "Response>");
             }
 
-            XmlElement elemento = fascicoli.SelectMany(f => f.GetElementsByTagName("*").OfType<XmlElement>().Concat(new[] { f }))
+            // The documents, their attachments and (for a judgment) the case itself.
+            XmlElement elemento = fascicoli.SelectMany(f => f.GetElementsByTagName("documento").OfType<XmlElement>()
+                    .Concat(f.GetElementsByTagName("allegato").OfType<XmlElement>()).Concat(new[] { f }))
                 .FirstOrDefault(e => Corrisponde(e, parametri));
             if (elemento == null)
                 return null;
@@ -323,9 +325,13 @@ namespace RegistryServer
             return comuni.Count > 0 && comuni.All(p => Uguale(e.GetAttribute(p.Key), p.Value));
         }
 
+        /// <summary>
+        /// Each value in a wrapper of its own: the program reads one with ReadElementContentAsString, which leaves the
+        /// reader on the next node, and finds the next with ReadToFollowing, which never sees the node it stands on.
+        /// </summary>
         private static string Elementi(XmlElement e, params string[] nomi)
         {
-            return string.Concat(nomi.Select(n => "<" + n + ">" + SecurityElement.Escape(e.GetAttribute(n)) + "</" + n + ">"));
+            return string.Concat(nomi.Select(n => "<campo><" + n + ">" + SecurityElement.Escape(e.GetAttribute(n)) + "</" + n + "></campo>"));
         }
         #endregion
 
