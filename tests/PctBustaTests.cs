@@ -61,7 +61,7 @@ namespace Agenda.Tests
             X509Certificate2 firma = SigningTests.CertificatoDiProva(DbUtils.GetAvvocatiConCodiceFiscale()[0].CodiceFiscale);
             var store = new X509Store("AgendaTestPct", StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
-            store.RemoveRange(store.Certificates);
+            store.RemoveRange(new X509Certificate2Collection(store.Certificates));
             store.Add(firma);
             VariabiliGlobali.CertificateStore = store;
             string atto = Path.Combine(cartella, "atto.pdf"), documento = Path.Combine(cartella, "documento.pdf");
