@@ -194,7 +194,7 @@ namespace PolisWeb
         {
             if (string.IsNullOrWhiteSpace(serialeCertificato) || string.IsNullOrWhiteSpace(codiceFiscale))
                 return RisultatoAutenticazione.FallitaParametriNonSalvati;
-            if (DBUtils.GetCodUtente(codiceFiscale, false) <= 0)
+            if (DBUtils.GetCodUtente(codiceFiscale, formPolisWeb.DBManager.Connection.State == System.Data.ConnectionState.Open) <= 0)
                 return RisultatoAutenticazione.FallitaCodiceFiscaleNonInRubrica;
 
             HttpWebRequest rqst;
