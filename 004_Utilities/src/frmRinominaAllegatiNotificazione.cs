@@ -38,12 +38,12 @@ namespace Utilities
 
         private void BtnOk_Click(object sender, EventArgs e)
         {
-            string NuovoNome = Utilita.GetValidFileNameXministero(TxtNome.Text.Trim()) + FileAllegato.Extension;
             if (TxtNome.Text.Trim().Length == 0)
             {
                 MessageBox.Show("Indicare il nuovo nome.", "ATTENZIONE", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+            string NuovoNome = Utilita.GetValidFileNameXministero(TxtNome.Text.Trim()) + FileAllegato.Extension;
             if (NuovoNome.Equals(FileAllegato.Name, StringComparison.OrdinalIgnoreCase)) { Close(); return; }
             string NuovoPercorso = Path.Combine(FileAllegato.DirectoryName, NuovoNome);
             if (File.Exists(NuovoPercorso))
@@ -57,20 +57,30 @@ namespace Utilities
                 string Firmato = FileAllegato.FullName + ".p7m";
                 File.Move(FileAllegato.FullName, NuovoPercorso);
                 if (File.Exists(Firmato)) File.Move(Firmato, NuovoPercorso + ".p7m");
-                List<OleDbParameter> Parametri = new List<OleDbParameter> {
-                    new OleDbParameter("NomeFile", NuovoNome), new OleDbParameter("NomeFileFirmato", NuovoNome + ".p7m"),
-                    new OleDbParameter("IdNotificazione", Convert.ToInt32(IdNotificazione)), new OleDbParameter("VecchioNome", VecchioNome) };
-                DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda,
-                    "UPDATE NotificazioniAllegati SET NomeFile = @NomeFile, NomeFileFirmato = @NomeFileFirmato WHERE IdNotificazione = @IdNotificazione AND NomeFile = @VecchioNome",
-                    Parametri, null, true);
+                AggiornaNomeSulDb(VecchioNome, NuovoNome);
                 DialogResult = DialogResult.OK;
                 Close();
             }
             catch (Exception ex)
             {
-                GestioneErrori.WriteLogError(VarUtilities.LogType.Notificazione_Generic, ex);
+                GestioneErrori.WriteLogError(TipoLog, ex);
                 MessageBox.Show("Impossibile rinominare l'allegato.\n" + ex.Message, "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
+
+        /// <summary>
+        /// Il nome nuovo nella tabella degli allegati; TipoLog è il log degli errori della rinomina.
+        /// </summary>
+        protected virtual void AggiornaNomeSulDb(string VecchioNome, string NuovoNome)
+        {
+            List<OleDbParameter> Parametri = new List<OleDbParameter> {
+                new OleDbParameter("NomeFile", NuovoNome), new OleDbParameter("NomeFileFirmato", NuovoNome + ".p7m"),
+                new OleDbParameter("IdNotificazione", Convert.ToInt32(IdNotificazione)), new OleDbParameter("VecchioNome", VecchioNome) };
+            DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda,
+                "UPDATE NotificazioniAllegati SET NomeFile = @NomeFile, NomeFileFirmato = @NomeFileFirmato WHERE IdNotificazione = @IdNotificazione AND NomeFile = @VecchioNome",
+                Parametri, null, true);
+        }
+
+        protected virtual VarUtilities.LogType TipoLog { get { return VarUtilities.LogType.Notificazione_Generic; } }
     }
 }
