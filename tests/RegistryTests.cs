@@ -136,12 +136,10 @@ public class RegistryTests : IDisposable
     }
 
     /// <summary>
-    /// formPolisWeb with a saved agenda query of the Rome office (test lawyer certificate in Mono's store, polisweburl at
-    /// the stand-in): the agenda lists that office's hearings; a query of an office the registry lacks takes the code's
-    /// error path (the server's fault shown, SendRequestError set).
+    /// formPolisWeb of a lawyer (ROSSI MARIO, test certificate in Mono's store, polisweburl at the stand-in on `porta`)
+    /// with a saved SICID query of each office; message boxes are closed as they come (their count is returned).
     /// </summary>
-    [Fact]
-    public void AgendaOfASavedQueryThroughFormPolisWeb()
+    private static int FormPolisWebSulRegistro(int porta, string[] uffici, Action<PolisWeb.formPolisWeb> prova)
     {
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Agenda.Tests.PolisWebTests).TypeHandle);
         string cartella = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
@@ -162,40 +160,33 @@ public class RegistryTests : IDisposable
             System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(Path.GetDirectoryName(typeof(PolisWeb.formPolisWeb).Assembly.Location), "_Database"), cartella + "/_Database");
             Utilities.VariabiliGlobali.strPathDatabaseAgenda = cartella + "/_Database/Agenda.mdb";
             Utilities.VariabiliGlobali.strPathDatabaseTribunali = cartella + "/_Database/Tribunali.mdb";
+            Utilities.VariabiliGlobali.strPathDocuments = cartella + "/Documenti";
             PolisWeb.VarPolisWeb.PathDatabaseServer = cartella + "/_Database";
             Utilities.SettorePolisweb.InizializzaListaSettoriPolisweb();
             Utilities.RegistroPolisweb.InizializzaListaRegistriPolisweb();
+            Utilities.TipoScadenza.InizializzaListaTipoScadenza();
+            Utilities.StatoPratica.InizializzaListaStatiPratica();
+            Utilities.TipoUtente.InizializzaListaTipologieUtente();
+            Utilities.PosizioneProcessuale.InizializzaListaPosizioniProcessuali();
             Utilities.Codifica.UfficioGiudiziario.CaricaUffici();
             long avvocato = Utilities.DbUtils.EseguiQueryReturnId(Utilities.VariabiliGlobali.strPathDatabaseAgenda,
                 "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale) VALUES ('ROSSI', 'MARIO', 3, 'RSSMRA70A01H501X')", null, true);
+            Utilities.VariabiliGlobali.CodUtenteLoggato = (int)avvocato;
             PolisWeb.WebServicesUtils.salvaConfig((int)avvocato, "UtenteImpersonato", avvocato.ToString(), "");
             PolisWeb.WebServicesUtils.salvaConfig((int)avvocato, "CertificateSerial", cert.SerialNumber, "");
-            foreach (string ufficio in new[] { "0580910098", "0630490094" }) // Rome, Naples (not in the registry)
+            foreach (string ufficio in uffici)
                 new PolisWeb.Interrogazioni.Polisquery((int)avvocato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwSICID),
                     Utilities.RegistroPolisweb.GetFromCodiceImport("CC"), Utilities.Codifica.UfficioGiudiziario.getFromCertificato(ufficio), "AVV").Salva();
             store.Add(cert);
-            File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/pda/pycons/", "http://127.0.0.1:" + _server.Porta + "/pda/pycons/"));
+            File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/pda/pycons/", "http://127.0.0.1:" + porta + "/pda/pycons/"));
             chiudiMessaggi.Start();
 
-            using (var form = new PolisWeb.formPolisWeb((int)avvocato, cartella, cod => true, cod => ""))
+            using (var form = new PolisWeb.formPolisWeb((int)avvocato, cartella, cod => true, Agenda.AumentiRiduzioni.GetQueryInsert))
             {
                 form.Show();
-                var elenco = (BrightIdeasSoftware.ObjectListView)form.Controls.Find("olvInterrogazioni", true)[0];
-                elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().First(q => q.ufficio.Certificato == "0580910098");
-                form.AggiornaQueryCorrente();
-                form.RicercaAgenda(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
-                var agenda = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvAgenda", true)[0];
-                Assert.Equal(new[] { "Precisazione conclusioni", "Prima comparizione" },
-                    agenda.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => r.Cells["desc"].Value.ToString()).OrderBy(d => d));
-                Assert.False(PolisWeb.formPolisWeb.SendRequestError.errorePresente);
-
-                elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().First(q => q.ufficio.Certificato == "0630490094");
-                form.AggiornaQueryCorrente();
-                form.RicercaAgenda(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
-                Assert.True(PolisWeb.formPolisWeb.SendRequestError.errorePresente);
-                Assert.Equal(0, agenda.Rows.Count);
+                prova(form);
             }
-            Assert.True(messaggi > 0);
+            return messaggi;
         }
         finally
         {
@@ -204,6 +195,112 @@ public class RegistryTests : IDisposable
             store.Close();
             PolisWeb.formPolisWeb.DBManager.DisconnectFromDatabase();
             Directory.Delete(cartella, true);
+        }
+    }
+
+    /// <summary>
+    /// formPolisWeb with a saved agenda query of the Rome office: the agenda lists that office's hearings; a query of an
+    /// office the registry lacks takes the code's error path (the server's fault shown, SendRequestError set).
+    /// </summary>
+    [Fact]
+    public void AgendaOfASavedQueryThroughFormPolisWeb()
+    {
+        int messaggi = FormPolisWebSulRegistro(_server.Porta, new[] { "0580910098", "0630490094" }, form => // Rome, Naples (not in the registry)
+        {
+            var elenco = (BrightIdeasSoftware.ObjectListView)form.Controls.Find("olvInterrogazioni", true)[0];
+            elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().First(q => q.ufficio.Certificato == "0580910098");
+            form.AggiornaQueryCorrente();
+            form.RicercaAgenda(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
+            var agenda = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvAgenda", true)[0];
+            Assert.Equal(new[] { "Precisazione conclusioni", "Prima comparizione" },
+                agenda.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => r.Cells["desc"].Value.ToString()).OrderBy(d => d));
+            Assert.False(PolisWeb.formPolisWeb.SendRequestError.errorePresente);
+
+            elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().First(q => q.ufficio.Certificato == "0630490094");
+            form.AggiornaQueryCorrente();
+            form.RicercaAgenda(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
+            Assert.True(PolisWeb.formPolisWeb.SendRequestError.errorePresente);
+            Assert.Equal(0, agenda.Rows.Count);
+        });
+        Assert.True(messaggi > 0);
+    }
+
+    /// <summary>
+    /// "Aggiorna tutto" (FormSincronizzaPratiche) on both offices' queries, new cases imported: the three cases come into
+    /// the diary with their parties (the client of the office's lawyer among them), hearings and deadlines; a second run
+    /// changes nothing; a case changed in the registry is updated, and the change shows in the history (FormRiepilogoPW).
+    /// </summary>
+    [Fact]
+    public void AggiornaTuttoImportsTheCasesOnceAndRecordsAChange()
+    {
+        string copia = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(copia);
+        foreach (string f in Directory.GetFiles(Path.GetDirectoryName(Dati)))
+            File.Copy(f, Path.Combine(copia, Path.GetFileName(f)));
+        string dati = Path.Combine(copia, "registro.xml");
+        // The deadlines are searched from today on: the data file's come as many days after today as they are after 13/12/2026.
+        Func<string, DateTime> Spostata = data => DateTime.Parse(data).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).TotalDays);
+        File.WriteAllText(dati, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(dati), "dataScadenza=\"([0-9-]{10})", m => "dataScadenza=\"" + Spostata(m.Groups[1].Value).ToString("yyyy-MM-dd")));
+        var server = new RegistryServer.Server(dati, 0);
+        server.Start();
+        string agenda = null;
+        Func<string> Righe = () => string.Join(";", new[] { "Pratica", "ForoPratica", "AnagraficaUtente", "LinkParti", "Scadenza", "Udienza" }
+            .Select(t => t + "=" + Utilities.DbUtils.RiempiDataTable(agenda, "SELECT * FROM " + t, null, true).Rows.Count));
+        try
+        {
+            FormPolisWebSulRegistro(server.Porta, new[] { "0580910098", "0151460098" }, form =>
+            {
+                agenda = Utilities.VariabiliGlobali.strPathDatabaseAgenda;
+                Func<string> AggiornaTutto = () =>
+                {
+                    using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(form))
+                    {
+                        sincronizza.Show();
+                        Func<string, object> Campo = n => typeof(PolisWeb.FormSincronizzaPratiche).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sincronizza);
+                        ((System.Windows.Forms.CheckBox)Campo("chkImportaPraticheNuove")).Checked = true;
+                        ((System.Windows.Forms.CheckBox)Campo("chkAggiornaScadenze")).Checked = true;
+                        ((System.Windows.Forms.RadioButton)Campo("rbPeriodoCustomAgenda")).Checked = true;
+                        ((System.Windows.Forms.DateTimePicker)Campo("datePickerDalAgenda")).Value = new DateTime(2026, 8, 1);
+                        ((System.Windows.Forms.DateTimePicker)Campo("datePickerAlAgenda")).Value = new DateTime(2026, 11, 30);
+                        var elenco = (BrightIdeasSoftware.ObjectListView)Campo("olvInterrogazioni");
+                        elenco.CheckedObjects = elenco.Objects.Cast<object>().ToList();
+                        typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
+                        return ((System.Windows.Forms.Label)Campo("lblStatoSincronizzazione")).Text;
+                    }
+                };
+
+                Assert.Equal("Sincronizzazione completata.", AggiornaTutto());
+                string primaImport = Righe();
+                Assert.Equal("Pratica=3;ForoPratica=3;AnagraficaUtente=9;LinkParti=11;Scadenza=5;Udienza=4", primaImport);
+                DataTable clienti = Utilities.DbUtils.RiempiDataTable(agenda, "SELECT DISTINCT Cognome FROM AnagraficaUtente INNER JOIN LinkParti ON AnagraficaUtente.CodUtente = LinkParti.CodUtente WHERE LinkParti.CodTipoUtente = 1", null, true);
+                Assert.Equal(new[] { "ESPOSITO", "LUNA SRL" }, clienti.Rows.Cast<DataRow>().Select(r => r[0].ToString().ToUpper()).OrderBy(c => c));
+
+                Assert.Equal("Sincronizzazione completata.", AggiornaTutto());
+                Assert.Equal(primaImport, Righe());
+
+                DateTime rinvio = Spostata("2027-01-18").AddDays(7);
+                File.WriteAllText(dati, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(dati).Replace("descOggetto=\"Locazione\"", "descOggetto=\"Locazione commerciale\""),
+                    "(Precisazione conclusioni\" dataScadenza=\")[0-9-]{10}", m => m.Groups[1].Value + rinvio.ToString("yyyy-MM-dd")));
+                Assert.Equal("Sincronizzazione completata.", AggiornaTutto());
+                Assert.Equal("Locazione commerciale", Utilities.DbUtils.RiempiDataTable(agenda, "SELECT Oggetto FROM Pratica WHERE RifInterno = 'P_2024\\00001234\\CC'", null, true).Rows[0][0]);
+                using (var storico = new Utilities.FormRiepilogoPW())
+                {
+                    var testi = new List<string>();
+                    Action<DevComponents.AdvTree.NodeCollection> Leggi = null;
+                    Leggi = nodi => { foreach (DevComponents.AdvTree.Node n in nodi) { testi.Add(n.Text); Leggi(n.Nodes); } };
+                    foreach (string albero in new[] { "AlberoSx", "AlberoDx" })
+                        Leggi(((DevComponents.AdvTree.AdvTree)typeof(Utilities.FormRiepilogoPW).GetField(albero, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(storico)).Nodes);
+                    Assert.Contains(testi, t => t.Contains("00001234/2024") && t.Contains("[Aggiornata]"));
+                    Assert.Contains("<b>Oggetto cambiato: </b>Locazione<b>  =>  </b>Locazione commerciale", testi);
+                    Assert.Contains("<b>Data: </b>" + rinvio.ToString("dd/MM/yyyy") + "   <b>Descrizione: </b>Precisazione conclusioni", testi);
+                    Assert.Equal(1, testi.Count(t => t.Contains("[Aggiornata]")));
+                }
+            });
+        }
+        finally
+        {
+            server.Stop();
+            Directory.Delete(copia, true);
         }
     }
 }

@@ -450,10 +450,17 @@ namespace PolisWeb
         }
 
         /// <summary>
-        /// Toglie titoli ("Avv.", "Dott." …) e segni dal nominativo; MaiuscolePrimaLettera mette in
-        /// maiuscolo l'iniziale di ogni parola, TuttoMaiuscolo tutto il testo.
+        /// Toglie titoli ("Avv.", "Dott." …), segni e spazi dal nominativo, che i chiamanti confrontano con
+        /// cognome e nome attaccati ("RossiMario"); MaiuscolePrimaLettera mette in maiuscolo l'iniziale di
+        /// ogni parola, TuttoMaiuscolo tutto il testo.
         /// </summary>
         public static string PulisciStringaNominativo(string Nominativo, bool MaiuscolePrimaLettera, bool TuttoMaiuscolo)
+        {
+            return PulisciNominativo(Nominativo, MaiuscolePrimaLettera, TuttoMaiuscolo).Replace(" ", "");
+        }
+
+        /// <summary>Come PulisciStringaNominativo, ma le parole restano separate da uno spazio.</summary>
+        private static string PulisciNominativo(string Nominativo, bool MaiuscolePrimaLettera, bool TuttoMaiuscolo)
         {
             if (string.IsNullOrEmpty(Nominativo))
                 return "";
@@ -473,7 +480,7 @@ namespace PolisWeb
         /// </summary>
         public static void TrovaNomeCognome(string Nominativo, ref string Nome, ref string Cognome, bool Pulisci)
         {
-            string s = Pulisci ? PulisciStringaNominativo(Nominativo, true, false) : (Nominativo ?? "").Trim();
+            string s = Pulisci ? PulisciNominativo(Nominativo, true, false) : (Nominativo ?? "").Trim();
             int Spazio = s.LastIndexOf(' ');
             if (Spazio < 0)
             {

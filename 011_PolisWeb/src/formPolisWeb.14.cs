@@ -249,7 +249,10 @@ namespace PolisWeb {
                 else if (queryCorrente.settore.Jpw == settoreSIGP) VisualizzaDatiDiRispostaSuGrid(infoScadenzeSigp, dgvRicercaScadenze);
                 CaricaElencoPratiche(dgvRicercaScadenze, listPraticheS, true);
             }
-            List<ScadenzaDB> saltate = AggiornaDatiLocaliScadenze(queryCorrente, ElencoScadenze);
+            // In «Aggiorna tutto» le scadenze si registrano con la loro pratica, nella seconda fase: qui si
+            // restituiscono soltanto quelle delle pratiche assenti dal database.
+            List<ScadenzaDB> saltate = !AggiornaTuttoRunning ? AggiornaDatiLocaliScadenze(queryCorrente, ElencoScadenze)
+                : ElencoScadenze.Where(s => DBUtils.GetCodPratica(s, queryCorrente) == "").Select(s => DBScadenzeUtils.CreaScadenza(s, 0, DateTime.Now, queryCorrente)).ToList();
             lblStato.Text = "Scadenze trovate: " + ElencoScadenze.Count;
             return saltate;
         }

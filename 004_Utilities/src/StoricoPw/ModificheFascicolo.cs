@@ -46,9 +46,13 @@ namespace Utilities.StoricoPw
             return Commons.GetNumeroAnnoSubAccorpato(NumeroRuolo, AnnoRuolo, SubProcedimento);
         }
 
-        /// <summary>La versione prima o dopo la sincronizzazione; una seconda della stessa specie è un errore (pratica doppia).</summary>
+        /// <summary>
+        /// La versione prima o dopo la sincronizzazione; una seconda della stessa specie è un errore (pratica doppia).
+        /// Una pratica appena importata dà qui al fascicolo il suo codice.
+        /// </summary>
         public void InsertPratica(Pratica DatiPratica)
         {
+            CodPratica = DatiPratica.CodPratica;
             if (DatiPratica.PostSincronizzazione)
             {
                 if (PraticaDopo != null) throw new InvalidOperationException("Pratica " + CodPratica + " registrata due volte dopo la sincronizzazione");
