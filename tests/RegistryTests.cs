@@ -117,13 +117,22 @@ public class RegistryTests : IDisposable
             soap.NomeFile = Path.Combine(cartella, "GiurisprudenzaLista.xml");
             soap.AgnRicerca("0580910098", "", "", "", "", "", "", "", "", "", "", "", "", "", "locazione", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             Assert.Equal(Giurisprudenza.FormGiustiziaSoap.StatoGiustiziaSoapEnum.Completato, soap.StatoGiustiziaSoap);
+            Utilities.VariabiliGlobali.strPathDocuments = cartella + "/";
             using (var main = new Giurisprudenza.formMain(1))
+            {
                 typeof(Giurisprudenza.formMain).GetMethod("InserisciXmlInTabellaRisultati", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { soap.NomeFile });
-            DataTable righe = Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "SELECT IdAtto, DescrizioneUfficio FROM GiuriRisultatiRicerca", null, true);
-            Assert.Equal("A45", righe.Rows.Cast<DataRow>().Single()["IdAtto"]);
-            Assert.Equal("Tribunale Ordinario di Roma", righe.Rows[0]["DescrizioneUfficio"]);
+                DataTable righe = Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "SELECT Riga, IdAtto, DescrizioneUfficio FROM GiuriRisultatiRicerca", null, true);
+                Assert.Equal("A45", righe.Rows.Cast<DataRow>().Single()["IdAtto"]);
+                Assert.Equal("Tribunale Ordinario di Roma", righe.Rows[0]["DescrizioneUfficio"]);
 
-            soap.NomeFile = Path.Combine(cartella, "A45.pdf");
+                // Saved into the archive (FormSalvaInArchivio, as SalvaRicerca opens it), then downloaded to its archived file.
+                using (var salva = new Giurisprudenza.FormSalvaInArchivio { Azione = Giurisprudenza.FormSalvaInArchivio.AzioneEnum.Nuovo, CodiceUtente = 1, TestoTag = "locazione", Selezione = righe.Rows[0]["Riga"].ToString() })
+                    typeof(Giurisprudenza.FormSalvaInArchivio).GetMethod("SalvaNuovo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(salva, null);
+                DataTable archivio = Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "SELECT IdAtto, Tag FROM GiuriArchivio", null, true);
+                Assert.Equal("A45", archivio.Rows.Cast<DataRow>().Single()["IdAtto"]);
+                Assert.Equal("locazione", archivio.Rows[0]["Tag"]);
+                soap.NomeFile = (string)typeof(Giurisprudenza.formMain).GetMethod("GetNomeFilePDFArchiviato", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { "A45" });
+            }
             soap.ArchivioGiurisprudenzialeDistrettuale_Download("A45");
             Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "sentenza45.txt")), File.ReadAllBytes(soap.NomeFile));
         }
