@@ -171,6 +171,8 @@ namespace Utilities
                                 AccodaTesto(Utilita.GetHashFile_Sha256(File.FileInserito.FullName) + Environment.NewLine + Environment.NewLine, FontStyle.Regular);
                             }
                         }
+                        // Il testo accodato sposta i segnaposto seguenti: si ricerca dall'inizio.
+                        Index = rtb.rtbDoc.Text.IndexOf("[?", 0);
                         break;
 
                     case "DataLuogo":

@@ -55,10 +55,40 @@ namespace AgendaSharp
                 if (codPratica > 0)
                     new PCTAlbero.FormDepositoTelematico((int)codPratica, 0, VariabiliGlobali.StatoLicenza == VariabiliGlobali.StatoRegistrazione.Registrata).Show(this);
             });
+            // I file scelti, col tipo dato in FormTipoFileAttestazione, danno il modello: copia analogica, scansione (per immagine), altrimenti copia informatica.
+            Voce(pratiche, "Attestazione di conformità", () =>
+            {
+                long codPratica = ScegliPratica("Attestazione di conformità");
+                Avvocato avvocato = DbUtils.GetAvvocatiConCodiceFiscale().FirstOrDefault(a => a.CodUtente == VariabiliGlobali.CodUtenteLoggato);
+                OpenFileDialog scelta = OpenFileDialogFast.Create(new List<OpenFileDialogFast.TipoFile> { OpenFileDialogFast.TipoFile.TuttiIfile }, true, "Selezionare i file da attestare", VariabiliGlobali.PercorsoSfoglia_GeneratoreConformità);
+                if (codPratica <= 0 || avvocato == null || scelta.ShowDialog(this) != DialogResult.OK)
+                    return;
+                VariabiliGlobali.PercorsoSfoglia_GeneratoreConformità = System.IO.Path.GetDirectoryName(scelta.FileName);
+                FileAttestazione.TipoFileAllegato tipo = FormTipoFileAttestazione.PermettiSceltaTipoFile(scelta.FileNames.Length == 1);
+                GeneratoreConformitàLibera frm = new GeneratoreConformitàLibera(tipo == FileAttestazione.TipoFileAllegato.CopiaAnalogica ? TipologiaAttestazione.DepositoCartaceo : tipo == FileAttestazione.TipoFileAllegato.Immagine ? TipologiaAttestazione.DepositoInformaticoPerImmagine : TipologiaAttestazione.DepositoInformaticoDaFascicolo,
+                    codPratica, avvocato, scelta.FileNames.Select(f => new FileAttestazione(f, "", tipo)).ToList(), MessageBox.Show(this, "Inserire le impronte dei file?", "Attestazione di conformità", MessageBoxButtons.YesNo) == DialogResult.Yes);
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                    Utilita.ApriFile(frm.PathFileGenerato);
+            });
 
             ToolStripMenuItem posta = Menu("Posta");
             Voce(posta, "Nuova email", () => new FormInvioEmailGenerica(EmailBozza.CreaBozza()).ShowDialog(this));
             Voce(posta, "Scarica posta", () => MailManager.Mail.ScaricaPosta.Avvia(VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count)));
+            // La fattura (XML) firmata CAdES col certificato dell'avvocato e inviata dalla PEC per la fatturazione all'indirizzo SDI delle sue impostazioni.
+            Voce(posta, "Fattura elettronica allo SDI", () =>
+            {
+                AccountEmail pec = DbUtils.GetDatiPEC_PerFatturazione(VariabiliGlobali.CodUtenteLoggato);
+                OpenFileDialog scelta = OpenFileDialogFast.Create(new List<OpenFileDialogFast.TipoFile> { OpenFileDialogFast.TipoFile.TuttiIfile }, false, "Selezionare la fattura elettronica (XML)");
+                if (pec == null)
+                    MessageBox.Show(this, "Nessuna PEC per la fatturazione configurata.", "Fattura elettronica");
+                else if (scelta.ShowDialog(this) == DialogResult.OK)
+                {
+                    System.IO.FileInfo firmato = UtilitaFatturazioneElettronica.FirmaXml(new System.IO.FileInfo(scelta.FileName), DbUtils.GetAvvocatiConCodiceFiscale().First(a => a.CodUtente == VariabiliGlobali.CodUtenteLoggato).CodiceFiscale);
+                    if (firmato != null && UtilitaFatturazioneElettronica.InviaFattura(Agenda.SettingsTariffazione.GetSettingsFatturazione_Utente(VariabiliGlobali.CodUtenteLoggato).IndirizzoPecSdi, scelta.FileName, firmato.FullName, pec,
+                            System.IO.Path.GetFileNameWithoutExtension(scelta.FileName), System.IO.Path.Combine(VariabiliGlobali.SubFolderEmail, VariabiliGlobali.SubFolderFatture), this))
+                        MessageBox.Show(this, "Fattura elettronica inviata allo SDI.", "Fattura elettronica");
+                }
+            });
 
             ToolStripMenuItem strumenti = Menu("Strumenti");
             Voce(strumenti, "Calcola impronta (checksum)", () => new FormCalcolaChecksum().ShowDialog(this));
