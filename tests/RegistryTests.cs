@@ -312,4 +312,65 @@ public class RegistryTests : IDisposable
             Directory.Delete(copia, true);
         }
     }
+
+    private static T Campo<T>(object form, string nome) { return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
+
+    /// <summary>
+    /// The registry settings (FormImpostazioni, as the Impostazioni button opens it) for a second lawyer of the office:
+    /// the lawyer's certificate with its key is listed and passes the certificate test on the stand-in; lawyer,
+    /// certificate, download and overwrite rules saved, then read back by a new formPolisWeb and shown by its settings.
+    /// </summary>
+    [Fact]
+    public void RegistrySettingsSavedAndReadBackWithTheCertificateTest()
+    {
+        X509Store storeProgramma = Utilities.VariabiliGlobali.CertificateStore;
+        var store = new X509Store("AgendaTestImpostazioni", StoreLocation.CurrentUser);
+        store.Open(OpenFlags.ReadWrite);
+        store.RemoveRange(new X509Certificate2Collection(store.Certificates));
+        X509Certificate2 cert = Agenda.Tests.SigningTests.CertificatoDiProva("BNCNNA75C41H501K");
+        store.Add(cert);
+        Utilities.VariabiliGlobali.CertificateStore = store;
+        Func<PolisWeb.formPolisWeb, System.Windows.Forms.Form> Impostazioni = f => (System.Windows.Forms.Form)Activator.CreateInstance(typeof(PolisWeb.FormImpostazioni), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { f }, null);
+        try
+        {
+            FormPolisWebSulRegistro(_server.Porta, new string[0], form =>
+            {
+                long bianchi = Utilities.DbUtils.EseguiQueryReturnId(Utilities.VariabiliGlobali.strPathDatabaseAgenda,
+                    "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale) VALUES ('BIANCHI', 'ANNA', 3, 'BNCNNA75C41H501K')", null, true);
+                form.AggiornaElencoAvvocati();
+                using (var imp = Impostazioni(form))
+                {
+                    imp.Show();
+                    var avvocati = Campo<System.Windows.Forms.ComboBox>(imp, "C_Avvocati");
+                    avvocati.SelectedItem = avvocati.Items.Cast<Utilities.VarUtilities.UtenteAgenda>().Single(a => a.CodUtente == bianchi);
+                    typeof(PolisWeb.FormImpostazioni).GetMethod("C_Avvocati_SelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(imp, new object[] { null, EventArgs.Empty });
+                    var certificati = Campo<System.Windows.Forms.ListView>(imp, "LV_Cert");
+                    certificati.Items[cert.SerialNumber].Selected = true;
+                    Assert.Equal(PolisWeb.VarPolisWeb.RisultatoAutenticazione.Riuscita, PolisWeb.WebServicesUtils.TestAutenticazione(certificati.SelectedItems[0].Name, "BNCNNA75C41H501K"));
+                    Campo<System.Windows.Forms.CheckBox>(imp, "CK_BeniMobili").Checked = false;
+                    Campo<System.Windows.Forms.CheckBox>(imp, "CK_Spese").Checked = true;
+                    Campo<System.Windows.Forms.CheckBox>(imp, "CK_PraticaTitolare").Checked = false;
+                    Campo<System.Windows.Forms.NumericUpDown>(imp, "nudGiorniPreavviso").Value = 30;
+                    Campo<System.Windows.Forms.RadioButton>(imp, "RbDecisioneAutomatica").Checked = true;
+                    typeof(PolisWeb.FormImpostazioni).GetMethod("B_Salva_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(imp, new object[] { null, EventArgs.Empty });
+                }
+                using (var riaperta = new PolisWeb.formPolisWeb(Utilities.VariabiliGlobali.CodUtenteLoggato, PolisWeb.VarPolisWeb.BasePathServer, cod => true, Agenda.AumentiRiduzioni.GetQueryInsert))
+                using (var imp = Impostazioni(riaperta))
+                {
+                    imp.Show();
+                    Assert.Equal(bianchi, ((Utilities.VarUtilities.UtenteAgenda)Campo<System.Windows.Forms.ComboBox>(imp, "C_Avvocati").SelectedItem).CodUtente);
+                    Assert.Equal(cert.SerialNumber, Campo<System.Windows.Forms.ListView>(imp, "LV_Cert").SelectedItems[0].Name);
+                    Assert.Equal(new[] { false, true, false, true }, new[] { "CK_BeniMobili", "CK_Spese", "CK_PraticaTitolare", "CK_PraticaOggetto" }.Select(c => Campo<System.Windows.Forms.CheckBox>(imp, c).Checked));
+                    Assert.Equal(30m, Campo<System.Windows.Forms.NumericUpDown>(imp, "nudGiorniPreavviso").Value);
+                    Assert.True(Campo<System.Windows.Forms.RadioButton>(imp, "RbDecisioneAutomatica").Checked);
+                }
+            });
+        }
+        finally
+        {
+            Utilities.VariabiliGlobali.CertificateStore = storeProgramma;
+            store.RemoveRange(new X509Certificate2Collection(store.Certificates));
+            store.Close();
+        }
+    }
 }

@@ -437,6 +437,8 @@ namespace PolisWeb
             WebServicesUtils.installRootAuthorityCertificate();
 
             CodUtenteLoggato = _codUtenteLoggato;
+            // ImpostazioniUtente saves "UtenteImpersonato" under this code, where the load below reads it.
+            ImpostazioniUtente.utenteLoggato = _codUtenteLoggato;
 
             colRuolo.AspectToStringConverter = WebServicesUtils.RuoloToStringOlv;
 
