@@ -155,5 +155,74 @@ namespace Agenda.Tests
                 VariabiliGlobali.CertificateStore = null;
             }
         }
+
+        [Fact]
+        public void RicevutaDiNotifica_IlSoggettoSceltoTraIDestinatariDellaPratica_RestaAllAllegatoDellaBusta()
+        {
+            new StartTests();
+            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
+            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
+            string cartella = Path.Combine(Path.GetTempPath(), "pctsogg" + Guid.NewGuid().ToString("N"));
+            AgendaSharp.Program.Inizializza(cartella);
+            // A case whose PEC notification went to Mario Rossi (INI-PEC).
+            long pratica;
+            using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))
+            {
+                c.Open();
+                var cmd = c.CreateCommand();
+                cmd.CommandText = "INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (1, 'Rossi c. Bianchi'); SELECT last_insert_rowid();";
+                pratica = (long)cmd.ExecuteScalar();
+                cmd.CommandText = "INSERT INTO NotificazioniPEC (CodPratica, Descrizione) VALUES (@p, 'Citazione');"
+                    + " INSERT INTO NotificazioniDestinatari (IdNotificazione, Email, Nome, Cognome, CodiceFiscale, IdRegistroPec) VALUES (last_insert_rowid(), 'rossi@pec.it', 'Mario', 'Rossi', 'RSSMRA80A01H501U', 2)";
+                cmd.Parameters.AddWithValue("@p", pratica);
+                cmd.ExecuteNonQuery();
+            }
+            string ricevuta = Path.Combine(cartella, "ricevuta rdac.eml");
+            File.WriteAllText(ricevuta, "Subject: CONSEGNA: Citazione\r\n\r\nconsegnata");
+
+            // The user confirms the type (delivery receipt: one party), double-clicks the recipient and saves.
+            bool pulsantiInVista = false;
+            var utente = new Utente(f =>
+            {
+                if (f is PCTAlbero.FormTipoAllegatoBusta) Utente.Clicca(f, "BtnConferma");
+                else if (f is PCTAlbero.FormSoggettiNotificati)
+                {
+                    pulsantiInVista = Utente.Controllo(f, "PnlDatiSoggetto").Bottom <= f.ClientSize.Height;
+                    var rubrica = (BrightIdeasSoftware.ObjectListView)Utente.Controllo(f, "OlvRubrica");
+                    rubrica.SelectedIndex = 0;
+                    Chiama(f, "OlvRubrica_MouseDoubleClick", rubrica, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                    Utente.Clicca(f, "BtnSalva");
+                }
+                else return false;
+                return true;
+            });
+            try
+            {
+                var guida = new PCTAlbero.FormDepositoTelematico((int)pratica, 0, false);
+                guida.Show();
+                PCTAlbero.GuidaAdAlbero g = guida.Guida;
+                g.scegliDocumento(((Categoria)g._cartella.categoria[0]).documenti.Cast<Documento>().Single(d => d.name == "AttoCitazione"));
+                g.AggiornaDatiAttoXml();
+                Vai(g, PCTAlbero.GuidaAdAlbero.POS_Imbustamento);
+                var imb = (PCTAlbero.Imbustamento)Campo(g, "_imbustamento");
+                Assert.NotNull(imb.AggiungiAllegato(false, "", null, new FileInfo(ricevuta)));
+                guida.Close();
+                Assert.True(pulsantiInVista);
+
+                // Reopened, the filing's attachment (what the envelope index is written from) carries the party.
+                var riaperta = new PCTAlbero.FormDepositoTelematico((int)pratica, g.Dati.IdPct, false);
+                AllegatoBusta allegato = riaperta.Guida.Dati.Allegati.Single();
+                Assert.Equal(TipologiaAllegato.NotificaConsegna, allegato.Tipologia);
+                SoggettoNotificato soggetto = allegato.SoggettiNotificati.Single();
+                Assert.Equal(new[] { "RSSMRA80A01H501U", "rossi@pec.it", "INIPEC-professionisti" },
+                    new[] { soggetto.CodiceFiscale, soggetto.IndirizzoPEC, soggetto.RegistroIndirizzoPec.ToTextAsXSD() });
+                riaperta.Close();
+            }
+            finally
+            {
+                utente.Dispose();
+            }
+        }
     }
 }

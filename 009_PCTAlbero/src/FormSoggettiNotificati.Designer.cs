@@ -497,7 +497,6 @@ namespace PCTAlbero
             // FormSoggettiNotificati
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(934, 661);
             this.ControlBox = false;
             this.Controls.Add(this.OlvRubrica);
