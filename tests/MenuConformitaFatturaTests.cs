@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Agenda.Tests
 {
-    /// <summary>The free conformity attestation (A19) and the e-invoice to SDI (A22) from their main-menu entries.</summary>
+    /// <summary>The free and the telematic filing's conformity attestation (A19, A20) and the e-invoice to SDI (A22) from their main-menu entries.</summary>
     public class MenuConformitaFatturaTests
     {
         const BindingFlags Privato = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -97,6 +97,50 @@ namespace Agenda.Tests
                 Assert.DoesNotContain("...", testo);
                 Assert.Contains(messaggi, m => m.Contains("Verificare attentamente"));
                 Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(VariabiliGlobali.strPathTempLocale, "Attestazione di conformità.pdf")));
+            }
+        }
+
+        [Fact]
+        public void ProcessoTelematico_DalMenu_AllegatoEAttestazionePt()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                Sql("INSERT INTO Pratica (CodPratica, CodTitolare, RifInterno, Oggetto) VALUES (5, 1, 'P/5', 'Bianchi c. Verdi')");
+                string atto = amb.File("Ricorso.pdf", "%PDF-1.4 ricorso");
+                string testo = null;
+
+                DalMenu("Processo telematico amministrativo/tributario", atto, f =>
+                {
+                    Action<string, object> scegli = (nome, chiave) => { var c = (ComboBox)Utente.Controllo(f, nome); c.SelectedItem = c.Items.Cast<BrightIdeasSoftware.ComboBoxItem>().Single(i => i.Key.Equals(chiave)); };
+                    if (f is Giurisprudenza.FormElencoPratiche)
+                        Utente.Clicca(f, "BtnSelezionaPratica");
+                    else if (f is FormNuovoPT)
+                    {
+                        Utente.Controllo(f, "TxtDescrizione").Text = "Ricorso CTP";
+                        ((RadioButton)Utente.Controllo(f, "RbTributario")).Checked = true;
+                        Utente.Clicca(f, "BtnConferma");
+                    }
+                    else if (f is FormTipoFirma)
+                    {
+                        scegli("CmbTipoFirma", FirmaDigitale.TipoFirma.CADES);
+                        scegli("CmbTipoFile", ProcessoTelematico.Allegato.TipoFileAllegato.OriginaleInformatico);
+                        Utente.Clicca(f, "BtnConferma");
+                    }
+                    else if (f is GeneratoreConformitàPT)
+                    {
+                        testo = ((RichTextEditor.RichTextControl)Utente.Controllo(f, "rtb")).rtbDoc.Text;
+                        Utente.Clicca(f, "_btnImporta");
+                    }
+                });
+
+                ProcessoTelematico pt = ProcessoTelematico.GetProcessoTelematico(5, true, false).Single();
+                pt.CaricaAllegatiFromDb();
+                Assert.Equal(FirmaDigitale.TipoFirma.CADES, pt.GetAllegato("Ricorso.pdf").TipologiaFirma);
+                Assert.Contains("1) Originale informatico - Ricorso.pdf", testo);
+                Assert.Contains("Impronta SHA256: " + Utilita.GetHashFile_Sha256(atto), testo);
+                // The attestation is the filing's own attachment, kept in its folder.
+                Assert.StartsWith("%PDF", File.ReadAllText(pt.AttestazioneConformità.GetPathFilePerArchiviazione()));
+                Assert.True(pt.AttestazioneGenerataByAgenda);
             }
         }
 

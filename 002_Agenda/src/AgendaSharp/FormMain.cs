@@ -97,8 +97,38 @@ namespace AgendaSharp
             {
                 long codPratica = ScegliPratica("Processo telematico");
                 FormNuovoPT frm = new FormNuovoPT(null, false);
-                if (codPratica > 0 && frm.ShowDialog(this) == DialogResult.OK)
-                    ProcessoTelematico.InsertIntoDbProcessoTelematico(frm.DescrizioneScelta, codPratica, frm.TipologiaScelta);
+                if (codPratica <= 0 || frm.ShowDialog(this) != DialogResult.OK)
+                    return;
+                // I file scelti vanno negli allegati e, non firmati, tra i file da inviare del processo, col tipo di firma e di file dati loro in FormTipoFirma;
+                // l'attestazione di conformità che li elenca vi si aggiunge come allegato.
+                ProcessoTelematico pt = ProcessoTelematico.GetProcessoTelematico(ProcessoTelematico.InsertIntoDbProcessoTelematico(frm.DescrizioneScelta, codPratica, frm.TipologiaScelta));
+                Avvocato avvocato = DbUtils.GetAvvocatiConCodiceFiscale().FirstOrDefault(a => a.CodUtente == VariabiliGlobali.CodUtenteLoggato);
+                OpenFileDialog scelta = OpenFileDialogFast.Create(new List<OpenFileDialogFast.TipoFile> { OpenFileDialogFast.TipoFile.TuttiIfile }, true, "Selezionare i file da depositare", VariabiliGlobali.PercorsoSfoglia_ProcessoTelematico);
+                if (pt == null || avvocato == null || scelta.ShowDialog(this) != DialogResult.OK)
+                    return;
+                VariabiliGlobali.PercorsoSfoglia_ProcessoTelematico = System.IO.Path.GetDirectoryName(scelta.FileName);
+                Tuple<DialogResult, FirmaDigitale.TipoFirma, ProcessoTelematico.Allegato.TipoFileAllegato> tipi = FormTipoFirma.ChiediTipoFirmaAndTipoFile(scelta.FileNames.All(Utilita.IsFilePdf), pt.GetTipologia());
+                if (tipi.Item1 != DialogResult.OK)
+                    return;
+                System.IO.Directory.CreateDirectory(pt.PercorsoAllegati_PerArchiviazione);
+                System.IO.Directory.CreateDirectory(pt.PercorsoAllegati_PerInvio);
+                foreach (string file in scelta.FileNames)
+                {
+                    System.IO.File.Copy(file, System.IO.Path.Combine(pt.PercorsoAllegati_PerArchiviazione, System.IO.Path.GetFileName(file)), true);
+                    System.IO.File.Copy(file, System.IO.Path.Combine(pt.PercorsoAllegati_PerInvio, System.IO.Path.GetFileName(file)), true);
+                    ProcessoTelematico.SalvaAllegatoSuDb(pt.ID, ProcessoTelematico.Allegato.Tipo.AllegatoGenerico, System.IO.Path.GetFileName(file), "", DateTime.Now, new System.IO.FileInfo(file).Length, tipi.Item2, tipi.Item3, "", true);
+                }
+                pt.CaricaAllegatiFromDb();
+                pt.SetFlag_InserisciImprontaAttestazioneConformità(MessageBox.Show(this, "Inserire le impronte dei file?", "Attestazione di conformità", MessageBoxButtons.YesNo) == DialogResult.Yes);
+                GeneratoreConformitàPT gen = new GeneratoreConformitàPT(pt, avvocato);
+                if (gen.ShowDialog(this) != DialogResult.OK)
+                    return;
+                System.IO.File.Copy(gen.PathFileGenerato, System.IO.Path.Combine(pt.PercorsoAllegati_PerArchiviazione, ProcessoTelematico.NomeFileAttestazioneConformità_pdf), true);
+                ProcessoTelematico.SalvaAllegatoSuDb(pt.ID, ProcessoTelematico.Allegato.Tipo.AttestazioneConformità, ProcessoTelematico.NomeFileAttestazioneConformità_pdf, "", DateTime.Now, new System.IO.FileInfo(gen.PathFileGenerato).Length,
+                    pt.GetTipoFirmaPrevistoDallaNormativa(), ProcessoTelematico.Allegato.TipoFileAllegato.OriginaleInformatico, "", false);
+                pt.SetAttestazioneGenerataByAgenda(true);
+                pt.SetFirmatario(avvocato.CodUtente);
+                Utilita.ApriFile(gen.PathFileGenerato);
             });
             Voce(strumenti, "Calcola codice fiscale", () => new PCTAlbero.CalcolaCodiceFiscale("", "", null, "", "", "").ShowDialog(this));
             Voce(strumenti, "Comuni ISTAT", () => new PCTAlbero.frmComuniIstat().ShowDialog(this));
