@@ -64,7 +64,6 @@ namespace Utilities
             // FormTipoFileAttestazione
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(357, 114);
             this.ControlBox = false;
             this.Controls.Add(this.LblSelezionare);
