@@ -69,5 +69,34 @@ namespace Agenda.Tests
             Assert.StartsWith("%PDF", File.ReadAllText(conformita.PathFileGenerato));
             riaperta.Close();
         }
+
+        [Fact]
+        public void CodiceFiscalePIva_IlCodiceFiscaleDigitatoRestaInteroENeiDatiAtto()
+        {
+            new StartTests();
+            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
+            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
+            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctcf" + Guid.NewGuid().ToString("N")));
+            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
+                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
+            int pratica = (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
+
+            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
+            guida.Show();
+            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            // The user opens the party's step and types its tax code, key after key, in the CF/P.Iva box.
+            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find("Parte", true)[0];
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            var cf = (PCTAlbero.CodiceFiscalePIva)Utente.Controllo(guida, "CodiceFiscalePIva");
+            var casella = (TextBox)Utente.Controllo(cf, "_edit");
+            foreach (char c in "BNCLRA85M41F205X")
+                casella.AppendText(c.ToString());
+            Assert.Equal("BNCLRA85M41F205X", casella.Text);
+            Assert.Equal("BNCLRA85M41F205X", cf.getCF());
+            guida.Guida.AggiornaDatiAttoXml();
+            Assert.Contains(">BNCLRA85M41F205X<", File.ReadAllText(Path.Combine(guida.Guida._pathCartellaPCT, Comuni.DatiAttoXml)));
+            guida.Close();
+        }
     }
 }

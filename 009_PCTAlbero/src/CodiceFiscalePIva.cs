@@ -33,6 +33,9 @@ namespace PCTAlbero
             : base(elemento, nodi, nPos, parent, guida)
         {
             InitializeComponent();
+            // Sotto Mono l'icona dell'ErrorProvider è un controllo figlio: al cambio di validità in editTextChanged
+            // rifà il layout, che chiama aggiornaContenuto; il testo digitato deve essere già nel campo della modalità scelta.
+            _edit.TextChanged -= editTextChanged; _edit.TextChanged += editTextChanged;
 
             // _CodFiscale is null until it is set below, so aggiornaContenuto returns early if
             // called before that line.
