@@ -224,5 +224,62 @@ namespace Agenda.Tests
                 utente.Dispose();
             }
         }
+
+        [Fact]
+        public void Nir_DalPulsanteDellImbustamento_RiportaNomeECodiceFiscaleDellaParte()
+        {
+            new StartTests();
+            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
+            foreach (string file in new[] { Path.Combine("XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine("template", "AttoreNIR.rtf") })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Application.StartupPath, file)));
+                File.Copy(Path.Combine(programma, file), Path.Combine(Application.StartupPath, file), true);
+            }
+            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctnir" + Guid.NewGuid().ToString("N")));
+            long pratica;
+            using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))
+            {
+                c.Open();
+                var cmd = c.CreateCommand();
+                cmd.CommandText = "INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (1, 'Rossi c. Bianchi'); SELECT last_insert_rowid();";
+                pratica = (long)cmd.ExecuteScalar();
+            }
+            // The user reads the NIR the generator shows and confirms it.
+            string nir = null;
+            var utente = new Utente(f =>
+            {
+                if (!(f is PCTAlbero.GeneratoreNIR)) return false;
+                nir = ((RichTextEditor.RichTextControl)Utente.Controllo(f, "_rtcNIR")).rtbDoc.Text;
+                Utente.Clicca(f, "_btnImporta");
+                return true;
+            });
+            try
+            {
+                var guida = new PCTAlbero.FormDepositoTelematico((int)pratica, 0, false);
+                guida.Show();
+                PCTAlbero.GuidaAdAlbero g = guida.Guida;
+                g.scegliDocumento(((Categoria)g._cartella.categoria[0]).documenti.Cast<Documento>().Single(d => d.name == "AttoCitazione"));
+                g.documento.radice.getElementoRec("Destinazione").getAttributo("ufficio").sValore = "0580910098";
+                g.documento.radice.getElementoRec("cognome").sValore = "Rossi";
+                g.documento.radice.getElementoRec("nome").sValore = "Mario";
+                g.documento.radice.getElementoRec("codiceFiscale").sValore = "RSSMRA80A01H501U";
+                g.AggiornaDatiAttoXml();
+                guida.Close();
+                // Reopened (the office saved with it), at the envelope step's "Genera NIR" button.
+                guida = new PCTAlbero.FormDepositoTelematico((int)pratica, g.Dati.IdPct, false);
+                guida.Show();
+                g = guida.Guida;
+                Vai(g, PCTAlbero.GuidaAdAlbero.POS_Imbustamento);
+                var imb = (PCTAlbero.Imbustamento)Campo(g, "_imbustamento");
+                Chiama(imb, "_toolbarNIR_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)Campo(imb, "_btnGeneraNir")));
+                Assert.Contains("Rossi Mario - C.F. RSSMRA80A01H501U", nir);
+                Assert.StartsWith("%PDF", File.ReadAllText(((TextBox)Campo(imb, "_txtNir")).Text));
+                guida.Close();
+            }
+            finally
+            {
+                utente.Dispose();
+            }
+        }
     }
 }
