@@ -1424,9 +1424,9 @@ INSERT INTO [PosizioneProcessuale] ([CodPosizProcessuale], [Descrizione], [Defau
   (9, 'Appellante', 1, 'AP'), (10, 'Appellato', 1, 'AO'), (11, 'Debitore', 1, 'DE'), (12, 'Creditore', 1, 'CR'),
   (13, 'Creditore procedente', 1, 'CP');
 
-INSERT INTO [Autorita] ([CodAutorita], [CodAutoritaFisso], [Descrizione]) VALUES (1, 1, 'Tribunale'), (2, 2, 'Corte d''Appello'),
-  (3, 3, 'Giudice di Pace'), (4, 4, 'Corte di Cassazione'), (5, 5, 'Tribunale Amministrativo Regionale'),
-  (6, 6, 'Consiglio di Stato'), (7, 7, 'Commissione Tributaria'), (8, 8, 'Tribunale per i Minorenni');
+INSERT INTO [Autorita] ([CodAutorita], [CodAutoritaFisso], [Descrizione]) VALUES (5, 5, 'Giudice di Pace'), (6, 6, 'Tribunale'),
+  (7, 7, 'Corte d''Appello'), (8, 8, 'Corte di Cassazione civile'), (10, 10, 'Tribunale fallimentare'), (16, 16, 'Corte di Cassazione penale'),
+  (21, 21, 'Tribunale del lavoro'), (23, 23, 'Corte d''Appello del lavoro'), (33, 33, 'Tribunale delle esecuzioni');
 
 INSERT INTO [RegistriPEC] VALUES (1, 1, 'ReGIndE', 'Registro Generale degli Indirizzi Elettronici', 'Registro del Ministero della Giustizia', ''),
   (2, 2, 'INI-PEC', 'Indice Nazionale degli Indirizzi PEC', 'Imprese e professionisti', ''),

@@ -146,9 +146,10 @@ public class RegistryTests : IDisposable
 
     /// <summary>
     /// formPolisWeb of a lawyer (ROSSI MARIO, test certificate in Mono's store, polisweburl at the stand-in on `porta`)
-    /// with a saved SICID query of each office; message boxes are closed as they come (their count is returned).
+    /// with a saved SICID query of each office and a Cassazione query of each register given; message boxes are closed as
+    /// they come (their count is returned).
     /// </summary>
-    private static int FormPolisWebSulRegistro(int porta, string[] uffici, Action<PolisWeb.formPolisWeb> prova)
+    private static int FormPolisWebSulRegistro(int porta, string[] uffici, Action<PolisWeb.formPolisWeb> prova, params string[] registriCassazione)
     {
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Agenda.Tests.PolisWebTests).TypeHandle);
         string cartella = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
@@ -186,6 +187,9 @@ public class RegistryTests : IDisposable
             foreach (string ufficio in uffici)
                 new PolisWeb.Interrogazioni.Polisquery((int)avvocato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwSICID),
                     Utilities.RegistroPolisweb.GetFromCodiceImport("CC"), Utilities.Codifica.UfficioGiudiziario.getFromCertificato(ufficio), "AVV").Salva();
+            foreach (string registro in registriCassazione)
+                new PolisWeb.Interrogazioni.Polisquery((int)avvocato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwCASS),
+                    Utilities.RegistroPolisweb.GetFromCodiceImport(registro), Utilities.Codifica.UfficioGiudiziario.getFromCertificato("99999CSCMO"), "AVV").Salva();
             store.Add(cert);
             File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/pda/pycons/", "http://127.0.0.1:" + porta + "/pda/pycons/"));
             chiudiMessaggi.Start();
@@ -371,6 +375,80 @@ public class RegistryTests : IDisposable
             Utilities.VariabiliGlobali.CertificateStore = storeProgramma;
             store.RemoveRange(new X509Certificate2Collection(store.Certificates));
             store.Close();
+        }
+    }
+
+    /// <summary>
+    /// The Cassazione tab on the Court's saved civil and criminal queries: each search lists its appeal (the criminal one
+    /// by number and year), "Crea nuova pratica" makes the case through FormElencoPratiche and imports its court, hearing,
+    /// events and parties, and the civil appeal's judgment is downloaded among the case's documents.
+    /// </summary>
+    [Fact]
+    public void CassazioneAppealsImportedIntoTheDiary()
+    {
+        var passi = new System.Windows.Forms.Timer { Interval = 200 };
+        passi.Tick += (s, e) =>
+        {
+            passi.Stop();
+            foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                string pulsante = f is PolisWeb.FormCompletaDatiParte ? "btnNuovo" : !(f is PolisWeb.FormElencoPratiche) ? null
+                    : f.Controls.Find("pnlNuovaPratica", true)[0].Visible ? "btnConfermaNuovaPratica" : "btnCreaNuovaPratica";
+                if (pulsante != null)
+                    ((System.Windows.Forms.Button)f.Controls.Find(pulsante, true)[0]).PerformClick();
+            }
+            passi.Start();
+        };
+        try
+        {
+            FormPolisWebSulRegistro(_server.Porta, new string[0], form =>
+            {
+                Action<string> Clicca = n => typeof(PolisWeb.formPolisWeb).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                Campo<System.Windows.Forms.TabControl>(form, "tabServices").SelectedTab = Campo<System.Windows.Forms.TabPage>(form, "tabCassazione");
+                var elenco = Campo<BrightIdeasSoftware.ObjectListView>(form, "olvInterrogazioni");
+                var risultati = Campo<System.Windows.Forms.DataGridView>(form, "dgvCassazioneRisultati");
+                passi.Start();
+                foreach (string registro in new[] { "KC", "KP" })
+                {
+                    elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Single(q => q.registro.CodiceImport == registro);
+                    form.AggiornaQueryCorrente();
+                    Campo<System.Windows.Forms.TextBox>(form, "txtCassazioneFiltroNumero").Text = registro == "KP" ? "9012" : "";
+                    Campo<System.Windows.Forms.TextBox>(form, "txtCassazioneFiltroAnno").Text = registro == "KP" ? "2025" : "";
+                    Clicca("btnCassazioneRicerca_Click");
+                    Assert.Equal(1, risultati.Rows.Count);
+                    risultati.Rows[0].Selected = true;
+                    Clicca("tsbCassazioneCreaNuovaPratica_Click");
+                }
+                Func<string, string> Valori = sql => string.Join(";", Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, sql, null, true).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+                Assert.Equal(@"P_2024\00005678\KC|00005678/2024|Corte di Cassazione civile;P_2025\00009012\KP|00009012/2025|Corte di Cassazione penale", Valori("SELECT RifInterno, NumeroRuolo, Descrizione FROM " +
+                    "((Pratica INNER JOIN ForoPratica ON Pratica.CodPratica = ForoPratica.CodPratica) INNER JOIN PraticaDati ON Pratica.CodPratica = PraticaDati.CodPratica) " +
+                    "INNER JOIN Autorita ON PraticaDati.CodAutorita = Autorita.CodAutorita ORDER BY Pratica.CodPratica"));
+                Assert.Equal("DEPOSITO RICORSO;DECISO;ORDINANZA: 2026-321;DEPOSITO CONTRORICORSO: da GIALLI PIETRO per BIANCHI LUCA;NOTIFICA CONTRORICORSO: da GIALLI PIETRO per BIANCHI LUCA;" +
+                    "Memoria del ricorrente;DEPOSITO RICORSO;FISSATO", Valori("SELECT Descrizione FROM Eventi ORDER BY IDEvento"));
+                Assert.Equal("1|ADUNANZA CAMERALE|15/06/2026 09:00:00;2|UDIENZA PUBBLICA|14/04/2027 09:00:00", Valori("SELECT CodPratica, DescrizioneScadenza, OraScadenza FROM Scadenza ORDER BY CodPratica"));
+                Assert.Equal("ESPOSITO;VERDI", Valori("SELECT Cognome FROM AnagraficaUtente INNER JOIN LinkParti ON AnagraficaUtente.CodUtente = LinkParti.CodUtente WHERE LinkParti.CodTipoUtente = 1 ORDER BY CodPratica"));
+                Assert.Equal("1|1500/2023;2|800/2024", Valori("SELECT CodPratica, NumeroGiudice FROM FasePratica ORDER BY CodPratica"));
+                Assert.Equal("1|2026-321.pdf|Documento", Valori("SELECT CodPratica, File, FlagPolisweb FROM IndiceDocumenti"));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "sentenza45.txt")), File.ReadAllBytes(Utilities.VariabiliGlobali.strPathDocuments + "/1/2026-321.pdf"));
+
+                // Searched again, the civil appeal is the diary's case; "Aggiorna pratica" adds nothing new.
+                Func<string> Conteggi = () => string.Join(",", new[] { "Pratica", "ForoPratica", "Eventi", "Scadenza", "Udienza", "LinkParti", "AnagraficaUtente", "IndiceDocumenti", "FasePratica" }
+                    .Select(t => Valori("SELECT COUNT(*) FROM " + t)));
+                string conteggi = Conteggi();
+                elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Single(q => q.registro.CodiceImport == "KC");
+                form.AggiornaQueryCorrente();
+                Clicca("btnCassazioneNuovaRicerca_Click");
+                Clicca("btnCassazioneRicerca_Click");
+                Assert.Equal("1", risultati.Rows[0].Cells["codpratica"].Value);
+                risultati.Rows[0].Selected = true;
+                Clicca("tsbCassazioneAggiornaPratica_Click");
+                Assert.Equal(PolisWeb.Cassazione.StatoCassazione.Corretto, Campo<PolisWeb.Cassazione>(form, "_cassazione").Stato);
+                Assert.Equal(conteggi, Conteggi());
+            }, "KC", "KP");
+        }
+        finally
+        {
+            passi.Dispose();
         }
     }
 }

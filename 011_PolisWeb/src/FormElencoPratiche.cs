@@ -143,7 +143,7 @@ namespace PolisWeb
         private void InizializzaListViewLayout()
         {
             // These indexes are the column ids that LayoutListView.SetLayout uses to save and
-            // restore the layout, so they must stay stable. ColParti has no entry here.
+            // restore the layout, so they must stay stable.
             IdColonneLv = new Dictionary<ColumnHeader, short>()
                 {
                     {ColRifInterno, 0},
@@ -158,7 +158,8 @@ namespace PolisWeb
                     {ColRegistro, 9},
                     {ColNomeForo, 10},
                     {ColStatoPolisweb, 11},
-                    {ColCodPratica, 12}
+                    {ColCodPratica, 12},
+                    {ColParti, 13}
                 };
         }
 

@@ -548,7 +548,7 @@ namespace PolisWeb
         public static bool IsValidDouble(string Testo)
         {
             double d;
-            return double.TryParse(Testo, NumberStyles.Number, CultureInfo.GetCultureInfo("it-IT"), out d);
+            return string.IsNullOrWhiteSpace(Testo) || double.TryParse(Testo, NumberStyles.Number, CultureInfo.GetCultureInfo("it-IT"), out d);
         }
 
         /// <summary>

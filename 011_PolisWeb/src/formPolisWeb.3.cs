@@ -36,10 +36,14 @@ namespace PolisWeb
             datiPerDownload.NumeroRuolo = numeroProvvedimentoSplittato[1];
             datiPerDownload.IdDocumento = numeroProvvedimento;
             datiPerDownload.IdAllegato = "";
+            datiPerDownload.IsDocumento = true;
             datiPerDownload.NomeFile = numeroProvvedimento + ".pdf";
             datiPerDownload.Descrizione = descrizione;
             datiPerDownload.NomeFileOriginalePW = "";
+            // The judgment is recorded through DBManager's connection, which the import keeps closed.
+            DBManager.ConnectToDatabase();
             ExecuteDownloadDocumento(datiPerDownload, contatore, idAllegatoPadre);
+            DBManager.DisconnectFromDatabase();
         }
         /// <summary>
         /// Carica i dati in Fase
@@ -62,7 +66,7 @@ namespace PolisWeb
                     // Looks up the case's phase by case code. Once a phase exists, each later
                     // ruling updates that same record, so with several rulings the last one's data
                     // remains.
-                    _tableFasePratica.SelectByCodicePratica(_tableFasePratica.IdFase.Field, _tableFasePratica.CodPratica.Value);
+                    _tableFasePratica.SelectByCodicePratica(_tableFasePratica.IdFase.Field, _tablePratica.CodPratica.Value);
                     idFase = _tableFasePratica.IdFase.Value;
                     // Clearing runs after the id is read, so the id survives and no values from
                     // the previous loop pass leak into this one.
@@ -121,7 +125,7 @@ namespace PolisWeb
                 foreach (CassTypes.QP_ProvvedimentoImpugnato row in serviceResult)
                 {
 
-                    _tableFasePratica.SelectByCodicePratica(_tableFasePratica.IdFase.Field, _tableFasePratica.CodPratica.Value);
+                    _tableFasePratica.SelectByCodicePratica(_tableFasePratica.IdFase.Field, _tablePratica.CodPratica.Value);
                     idFase = _tableFasePratica.IdFase.Value;
                     _tableFasePratica.ClearFields();
                     _tableFasePratica.CodPratica.Value = _tablePratica.CodPratica.Value;

@@ -6,6 +6,7 @@
 //     <ufficio certificato="…" distretto="…" nome="…">                      an office (group of the header)
 //       <fascicolo settore="JPW_SICID|JPW_SIECIC|JPW_SIGP|JPW_CASS" idRuoloJPW="AVV" registro="CC"
 //                  anno="2024" numero="1234" idDfa="…" giudice="…" …>        a case
+//       <fascicolo settore="JPW_CASS" urn="urn:CONS-CASSCI" NRGText="…" …>  a Cassazione appeal, of its register's URN
 //         <parte idParte="…" ruolo="…" descrizione="…" …/>                   its parties
 //         <udienza data="…" tipo="…" desc="…"/>   <scadenza dataScadenza="…" …/>   <evento data="…" …/>
 //         <documento idDocumento="…" idCat="…" nomeFileOriginale="…" dataDeposito="…" file="a.pdf">
@@ -13,6 +14,7 @@
 //         </documento>
 //         <subprocedimento …/>                                                SIECIC sub-proceedings
 //         <ElencoSpese …/> <QC_PartiRicorso …/> …                             any other service: rows named after it
+//         <documento annoSentenza="2026" numeroSentenza="321" file="…"/>      a Cassazione judgment (downloadSentenza)
 //       </fascicolo>
 //     </ufficio>
 //     <sentenza CODICEUFFICIO="…" IDATTO="…" NOMEGIUDICE="…" TESTO="…" file="…"/>   case-law archive
@@ -20,12 +22,13 @@
 // `file` names a file next to the data file: the document's content for the downloads.
 //
 // sicc:execute: the office is the one of the path's district whose certificate is the header's group
-// (any of the district for Cassazione, which sends no group); its cases of the path's sector give the
-// rows of the service named by sicc:name (table below; another name gives the cases' children of that
-// name). A row is the office's code (idUfficio), the case's attributes (anno/numero also as
-// annoRuolo/numeroRuolo) and the child's. Each non-empty sicc:value filters the rows that carry a
-// property of its name (same value, numbers compared as numbers); `dal`/`al` bound the service's date,
-// `xxxDal`/`xxxAl` the property xxx; a value no row property names, or a date before 1900, filters nothing.
+// (for Cassazione, which sends no group, the one of the district holding appeals); its cases of the
+// path's sector (appeals: of the sicc:execute namespace's URN) give the rows of the service named by
+// sicc:name (table below; another name gives the cases' children of that name). A row is the office's
+// code (idUfficio), the case's attributes (anno/numero also as annoRuolo/numeroRuolo) and the child's.
+// Each non-empty sicc:value filters the rows that carry a property of its name (same value, numbers
+// compared as numbers); `dal`/`al` bound the service's date, `xxxDal`/`xxxAl` the property xxx; a value
+// no row property names, or a date before 1900, filters nothing.
 // An office missing from the file gets a SOAP fault (HTTP 500), as a server refusing the group.
 using System;
 using System.Collections.Generic;
@@ -77,7 +80,7 @@ namespace RegistryServer
         /// <summary>Request names that differ from the property they look for.</summary>
         private static readonly Dictionary<string, string> Alias = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            { "idDoc", "idDocumento" }, { "numRuolo", "numero" }, { "annoRuolo", "anno" }, { "subpro", "subprocedimento" },
+            { "idDoc", "idDocumento" }, { "numRuolo", "numero" }, { "annoRuolo", "anno" }, { "subpro", "subprocedimento" }, { "NRGREALE", "NRGText" },
         };
 
         /// <summary>Parameters of the document calls that tell who asks, not what.</summary>
@@ -122,14 +125,15 @@ namespace RegistryServer
                 XmlElement dominio = (XmlElement)richiesta.GetElementsByTagName("InvocationDomain", "http://www.netserv.it/anag/security")[0];
                 string gruppo = dominio == null ? "" : dominio.GetAttribute("group");
                 XmlElement ufficio = _dati.DocumentElement.ChildNodes.OfType<XmlElement>().FirstOrDefault(u => u.Name == "ufficio"
-                    && Uguale(u.GetAttribute("distretto"), distretto) && (gruppo == "" || u.GetAttribute("certificato") == gruppo));
+                    && Uguale(u.GetAttribute("distretto"), distretto) && (gruppo == "" ? u.ChildNodes.OfType<XmlElement>().Any(f => f.GetAttribute("settore") == settore) : u.GetAttribute("certificato") == gruppo));
                 if (ufficio == null)
                 {
                     stato = 500;
                     return Encoding.UTF8.GetBytes(Busta("<env:Fault><faultcode>env:Client</faultcode><faultstring>Ufficio " + SecurityElement.Escape(gruppo) +
                         " non abilitato nel distretto " + SecurityElement.Escape(distretto) + "</faultstring></env:Fault>"));
                 }
-                List<XmlElement> fascicoli = ufficio.ChildNodes.OfType<XmlElement>().Where(f => f.Name == "fascicolo" && f.GetAttribute("settore") == settore).ToList();
+                List<XmlElement> fascicoli = ufficio.ChildNodes.OfType<XmlElement>().Where(f => f.Name == "fascicolo" && f.GetAttribute("settore") == settore
+                    && (chiamata.LocalName != "execute" || !f.HasAttribute("urn") || f.GetAttribute("urn") == chiamata.NamespaceURI)).ToList();
                 string ns = settore == "JPW_SICID" ? "urn:qbuilder-types" : "http://www.netserv.it/QBuilder/types";
                 risposta = chiamata.LocalName == "execute" ? Esegui(chiamata, ufficio, fascicoli, settore, ns) : Documento(chiamata, ufficio, fascicoli, ns);
             }
@@ -208,6 +212,7 @@ namespace RegistryServer
                     riga[a.Name] = a.Value;
             riga.Remove("file");
             riga.Remove("settore");
+            riga.Remove("urn");
             return riga;
         }
 
