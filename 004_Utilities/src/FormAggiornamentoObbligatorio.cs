@@ -130,7 +130,6 @@ namespace Utilities
 			// FormAggiornamentoObbligatorio
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-			this.AutoSize = true;
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(361, 187);
 			this.ControlBox = false;
