@@ -29,8 +29,6 @@ namespace Agenda.Tests
         {
             new StartTests();
             string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
-            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
             foreach (string modello in new[] { "NIR.rtf", "Conformita.rtf" })
                 File.Copy(Path.Combine(programma, "Modelli", modello), Path.Combine(Application.StartupPath, "Modelli", modello), true);
@@ -74,9 +72,6 @@ namespace Agenda.Tests
         public void CodiceFiscalePIva_IlCodiceFiscaleDigitatoRestaInteroENeiDatiAtto()
         {
             new StartTests();
-            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
-            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
             AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctcf" + Guid.NewGuid().ToString("N")));
             Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
                 VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);

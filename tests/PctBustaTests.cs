@@ -35,9 +35,6 @@ namespace Agenda.Tests
         public void Deposito_AttoEAllegato_ImbustatoEInviatoAlTribunale_SenzaLicenzaRifiutato()
         {
             new StartTests();
-            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
-            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
             string cartella = Path.Combine(Path.GetTempPath(), "pctbusta" + Guid.NewGuid().ToString("N"));
             AgendaSharp.Program.Inizializza(cartella);
             SettingsDB.SetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma, ((short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Vecchio_Crypto).ToString());
@@ -160,9 +157,6 @@ namespace Agenda.Tests
         public void RicevutaDiNotifica_IlSoggettoSceltoTraIDestinatariDellaPratica_RestaAllAllegatoDellaBusta()
         {
             new StartTests();
-            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD", "XSD_387"));
-            File.Copy(Path.Combine(programma, "XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine(Application.StartupPath, "XSD", "XSD_387", "Introduttivi.xsd"), true);
             string cartella = Path.Combine(Path.GetTempPath(), "pctsogg" + Guid.NewGuid().ToString("N"));
             AgendaSharp.Program.Inizializza(cartella);
             // A case whose PEC notification went to Mario Rossi (INI-PEC).
@@ -229,12 +223,6 @@ namespace Agenda.Tests
         public void Nir_DalPulsanteDellImbustamento_RiportaNomeECodiceFiscaleDellaParte()
         {
             new StartTests();
-            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
-            foreach (string file in new[] { Path.Combine("XSD", "XSD_387", "Introduttivi.xsd"), Path.Combine("template", "AttoreNIR.rtf") })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Application.StartupPath, file)));
-                File.Copy(Path.Combine(programma, file), Path.Combine(Application.StartupPath, file), true);
-            }
             AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctnir" + Guid.NewGuid().ToString("N")));
             long pratica;
             using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))

@@ -15,9 +15,9 @@ namespace Agenda.Tests
 
         public StartTests()
         {
-            // The program reads its own files (schema, offices, tutorials) from its folder: the runner's here.
+            // The program reads its own files (schema, offices, filing XSD and NIR template, tutorials) from its folder: the runner's here.
             string programma = Path.GetDirectoryName(typeof(AgendaSharp.Program).Assembly.Location);
-            foreach (string file in new[] { "Uffici.xml", "XSD/ServiziTelematici.xml", "File ausiliari/Tutorials/3.9.0/3.9.0.xml" }
+            foreach (string file in new[] { "Uffici.xml", "XSD/ServiziTelematici.xml", "XSD/XSD_387/Introduttivi.xsd", "template/AttoreNIR.rtf", "File ausiliari/Tutorials/3.9.0/3.9.0.xml" }
                 .Concat(Directory.GetFiles(Path.Combine(programma, "_Database"), "*.sql").Select(f => "_Database/" + Path.GetFileName(f))))
             {
                 string destinazione = Path.Combine(Application.StartupPath, file);
