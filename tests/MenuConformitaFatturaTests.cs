@@ -38,7 +38,8 @@ namespace Agenda.Tests
                     if (f.GetType().Name == "DialogForm")
                     {
                         var dialogo = (FileDialog)f.GetType().GetField("owner", Privato).GetValue(f);
-                        ((Control)typeof(FileDialog).GetField("fileNameComboBox", Privato).GetValue(dialogo)).Text = file;
+                        // Into the file's folder first: the folder the dialog remembers from an earlier run may be gone.
+                        typeof(FileDialog).GetMethod("SetFileAndDirectory", Privato).Invoke(dialogo, new object[] { file });
                         Button apri = (Button)typeof(FileDialog).GetField("openSaveButton", Privato).GetValue(dialogo);
                         apri.BeginInvoke(new Action(apri.PerformClick));
                     }
