@@ -111,6 +111,8 @@ public class RegistryTests : IDisposable
             // The lawyer's test certificate stays in Mono's store: test runs on this machine share it.
             store.Open(OpenFlags.ReadWrite);
             store.Add(cert);
+            // Mono's X509Store reads its certificates once: the program's shared personal store, if an earlier test opened it, is opened anew to see this one.
+            if (Utilities.VariabiliGlobali.CertificateStore?.Name == "My") Utilities.VariabiliGlobali.CertificateStore = null;
             File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/AGN/ricerche", "http://127.0.0.1:" + _server.Porta + "/AGN/ricerche"));
 
             var soap = new Giurisprudenza.FormGiustiziaSoap { CodiceUtente = 1, CodiceDistretto = "RM", SecurityGroup = "0580910098", SecurityName = "JPW", SecurityRole = "AVV" };
@@ -191,6 +193,8 @@ public class RegistryTests : IDisposable
                 new PolisWeb.Interrogazioni.Polisquery((int)avvocato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwCASS),
                     Utilities.RegistroPolisweb.GetFromCodiceImport(registro), Utilities.Codifica.UfficioGiudiziario.getFromCertificato("99999CSCMO"), "AVV").Salva();
             store.Add(cert);
+            // Mono's X509Store reads its certificates once: the program's shared personal store, if an earlier test opened it, is opened anew to see this one.
+            if (Utilities.VariabiliGlobali.CertificateStore?.Name == "My") Utilities.VariabiliGlobali.CertificateStore = null;
             File.WriteAllText(config, configOriginale.Replace("https://ext.processotelematico.giustizia.it/pda/pycons/", "http://127.0.0.1:" + porta + "/pda/pycons/"));
             chiudiMessaggi.Start();
 
