@@ -108,6 +108,33 @@ public class SitoWebTests : IDisposable
         Assert.Equal("MZ updater", File.ReadAllText(Path.Combine(VariabiliGlobali.strPathFileAusiliari, UpdateDownloader.NomeFileAutoUpdateAgenda)));
     }
 
+    // The start's check (A28): once the main window is shown, the offer of the served newer version is built on the UI thread.
+    [Fact]
+    public void MainWindowShownOffersTheNewerVersionOnTheUiThread()
+    {
+        SettingsDB.SetParamConfig(VarUtilities.ParametriDB.CheckVersion, "true", 0);
+        Scrivi("Agenda/VersioneCorrente.txt", "3.9.1\n");
+        Scrivi("Agenda/ReleaseNote_1.0.xml", "<root><messaggioVersione date=\"13/12/2026\" text=\"Nuova versione\" /><releaseNotes>" +
+            "<releaseNote version=\"3.9.1\" date=\"13/12/2026\"><nota>Scadenze più veloci</nota></releaseNote></releaseNotes></root>");
+        VariabiliGlobali.VersioneSoftwareNonAllineataConDatabase = false;
+        VarUtilities.ListaTutorial = new System.Collections.Generic.List<Tutorial.Tutorial>();
+
+        bool? altroThread = null;
+        using (new Agenda.Tests.Utente(f =>
+        {
+            if (!(f is Utilities.UI.FormProponiAggiornamento)) return false;
+            altroThread = f.InvokeRequired;
+            f.DialogResult = DialogResult.No;
+            return true;
+        }))
+        using (var main = new AgendaSharp.FormMain())
+        {
+            main.Show();
+            Assert.True(Attendi(() => { Application.DoEvents(); return altroThread != null; }));
+        }
+        Assert.False(altroThread);
+    }
+
     [Fact]
     public void RevokedListMarksTheLicenceOnlyWhenItHoldsTheSerial()
     {

@@ -141,13 +141,20 @@ namespace AgendaSharp
         }
 
         /// <summary>
-        /// What the program shows by itself once it is open: the mandatory update when the database is newer, the
-        /// tutorials not yet watched.
+        /// What the program shows by itself once it is open: the mandatory update when the database is newer (its only
+        /// way out ends the program), the offer of a newer version (checked now that the message loop runs, so that the
+        /// offer is built on this thread), the tutorials not yet watched.
         /// </summary>
         private void FormMain_Shown(object sender, EventArgs e)
         {
             if (VariabiliGlobali.VersioneSoftwareNonAllineataConDatabase)
+            {
+                // Its only way out, "Chiudi Agenda", calls Application.Exit: under Mono that disposes the windows, but its quit
+                // never reaches the main loop (posted to the disposed main window), so the process is ended here.
                 new FormAggiornamentoObbligatorio().ShowDialog(this);
+                Environment.Exit(0);
+            }
+            Utilities.SoftwareUpdate.CheckVersion.CheckVersione(VariabiliGlobali.VersioneAgenda, Program.VersioneControllata);
             Tutorial.Tutorial daAprire = Tutorial.FormProponiTutorial.ShowDialogIfNecessary();
             if (daAprire != null)
                 Tutorial.Tutorial.AvviaFormTutorial(daAprire);

@@ -20,11 +20,10 @@ namespace AgendaSharp
             Application.SetCompatibleTextRenderingDefault(false);
             Inizializza(ParametriConfig.Leggi("basefolder", Application.StartupPath));
 
-            // What the program checks by itself in the background: revoked licences, usage statistics, a newer
-            // version, the ministry's outage notices.
+            // What the program checks by itself in the background: revoked licences, usage statistics, the
+            // ministry's outage notices (a newer version once the main window runs, FormMain_Shown).
             Licenza.AggiornaLicenzeInvalidate(VariabiliGlobali.strPathDatabaseAgenda);
             Statistica.SalvaStatistiche();
-            Utilities.SoftwareUpdate.CheckVersion.CheckVersione(VariabiliGlobali.VersioneAgenda, VersioneControllata);
             SegnalazioneInterruzioni.InizializzaControlloSegnalazioniInterruzioni();
             Application.Run(new FormMain());
         }
@@ -32,7 +31,7 @@ namespace AgendaSharp
         /// <summary>
         /// A newer version found by CheckVersion: its release notes offered, and on "update" the updater downloaded.
         /// </summary>
-        static void VersioneControllata(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        internal static void VersioneControllata(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             string ultimaVersione = e.Error == null ? e.Result as string : null;
             if (string.IsNullOrEmpty(ultimaVersione))
