@@ -51,10 +51,22 @@ namespace Agenda.Tests
             Assert.Contains(VarUtilities.ListaTutorial, t => t.ID == "Tutorial" && t.Guardato);
         }
 
+        private static void DalMenu(AgendaSharp.FormMain main, string voce)
+        {
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(v => v.Text == voce).PerformClick();
+        }
+
         [Fact]
         public void CorrezioneForoDalMenu_IlForoScrittoAManoDiventaUnUfficioCensito()
         {
             AgendaSharp.Program.Inizializza(_base);
+            // Nothing to correct yet: the entry says so instead of opening an empty window.
+            using (var utente = new Utente(f => { if (f is FormCorrezioneForoCustom) f.Close(); return true; }))
+            using (var main = new AgendaSharp.FormMain())
+            {
+                DalMenu(main, "Correzione fori personalizzati");
+                Assert.Equal(new[] { "Correzione fori personalizzati: Nessun foro personalizzato da correggere." }, utente.Messaggi);
+            }
             var db = new AgendaDatabase.Database();
             db.Open(VariabiliGlobali.strPathDatabaseAgenda);
             var pratica = new AgendaDatabase.Pratica(db);
@@ -85,14 +97,28 @@ namespace Agenda.Tests
             };
             timer.Start();
             using (var main = new AgendaSharp.FormMain())
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>())
-                    .First(v => v.Text == "Correzione fori personalizzati").PerformClick();
+                DalMenu(main, "Correzione fori personalizzati");
 
             var letto = new AgendaDatabase.ForoPratica(db);
             letto.Select("", foro.IdForo.Value);
             Assert.Equal(tribunale.ID, letto.CodForo.Value);
             Assert.True(letto.Trovato.Value);
             db.Close();
+        }
+
+        [Fact]
+        public void TutorialDalMenu_SiChiudeELaFinestraPrincipaleResta()
+        {
+            AgendaSharp.Program.Inizializza(_base);
+            using (var utente = new Utente(f => { if (f is Tutorial.FormTutorial) f.Close(); return f is Tutorial.FormTutorial; }))
+            using (var main = new AgendaSharp.FormMain())
+            {
+                DalMenu(main, "Tutorial");
+                Form tutorial = VariabiliGlobali.frmTutorial;
+                for (int i = 0; i < 50 && tutorial.Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+                Assert.False(tutorial.Visible);
+                Assert.True(main.Enabled);
+            }
         }
     }
 }

@@ -28,7 +28,14 @@ namespace AgendaSharp
             Voce(archivio, "Ripristina un backup", () => Agenda.BackupDaMenu.EseguiRipristino());
             Voce(archivio, "Recupero password", () => new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda));   // it shows itself
 
-            Voce(archivio, "Correzione fori personalizzati", () => new FormCorrezioneForoCustom(ForiDaCorreggere(), VariabiliGlobali.strPathDatabases).ShowDialog(this));
+            Voce(archivio, "Correzione fori personalizzati", () =>
+            {
+                Dictionary<int, IEnumerable<UfficioGiudiziario>> fori = ForiDaCorreggere();
+                if (fori.Count > 0)
+                    new FormCorrezioneForoCustom(fori, VariabiliGlobali.strPathDatabases).ShowDialog(this);
+                else
+                    MessageBox.Show(this, "Nessun foro personalizzato da correggere.", "Correzione fori personalizzati");
+            });
 
             ToolStripMenuItem pratiche = Menu("Pratiche");
             // The registries' window opens a case it imported as the diary does: here, the case's documents folder.
@@ -135,7 +142,7 @@ namespace AgendaSharp
             Voce(strumenti, "Segnalazioni interruzioni", () => new Agenda.FormSegnalazioneInterruzioni().Show(this));
 
             ToolStripMenuItem aiuto = Menu("?");
-            Voce(aiuto, "Tutorial", () => new Tutorial.FormTutorial().ShowDialog(this));
+            Voce(aiuto, "Tutorial", () => Tutorial.Tutorial.AvviaFormTutorial());
 
             Shown += FormMain_Shown;
         }
