@@ -111,6 +111,7 @@ namespace AgendaSharp
             VariabiliGlobali.VersioneSoftwareNonAllineataConDatabase = Utilita.ConfrontaVersioni(VariabiliGlobali.VersioneAgenda, VariabiliGlobali.VersioneDB) == VarUtilities.RisultatoConfronto.Minore;
 
             VariabiliGlobali.CodUtenteLoggato = UtenteDaImpostazioni();
+            VariabiliGlobali.MonitorCorrente = Screen.PrimaryScreen.Bounds;
             Tutorial.ParserTutorial.InizializzaListaTutorial();
             LayoutListView.InizializzaLayoutListView(VariabiliGlobali.CodUtenteLoggato, Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
         }
