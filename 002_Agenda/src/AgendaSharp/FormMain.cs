@@ -80,7 +80,7 @@ namespace AgendaSharp
 
             ToolStripMenuItem posta = Menu("Posta");
             Voce(posta, "Nuova email", () => new FormInvioEmailGenerica(EmailBozza.CreaBozza()).ShowDialog(this));
-            Voce(posta, "Scarica posta", () => MailManager.Mail.ScaricaPosta.Avvia(VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count)));
+            Voce(posta, "Scarica posta", () => MailManager.Mail.ScaricaPosta.Avvia(VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, r.Error != null ? r.Error.Message : "Email nuove: " + ((System.Collections.ICollection)r.Result).Count)));
             // La fattura (XML) firmata CAdES col certificato dell'avvocato e inviata dalla PEC per la fatturazione all'indirizzo SDI delle sue impostazioni.
             Voce(posta, "Fattura elettronica allo SDI", () =>
             {

@@ -34,8 +34,8 @@ namespace MailManager.Mail
         }
 
         /// <summary>
-        /// Avvia lo scarico in Cartella; Completato riceve in e.Result le EmailRicevuta nuove.
-        /// Restituisce null se non ci sono account.
+        /// Avvia lo scarico in Cartella; Completato riceve in e.Result le EmailRicevuta nuove, o in e.Error
+        /// lo scarico non riuscito. Restituisce null se non ci sono account.
         /// </summary>
         public static BackgroundWorker Avvia(List<EmailAccount> Account, long CodUtente, string Cartella, ICollection<Filter> Filtri, RunWorkerCompletedEventHandler Completato)
         {
@@ -45,7 +45,8 @@ namespace MailManager.Mail
             MailClient client = new MailClient(VariabiliGlobali.strPathDatabaseMail, "", RegistraMail, EsisteGià, AggiornaMail, CodUtente, Account, Filtri, 30);
             BackgroundWorker worker = new BackgroundWorker() { WorkerSupportsCancellation = true };
             worker.DoWork += client.saveMessages;
-            worker.RunWorkerCompleted += Completato;
+            worker.RunWorkerCompleted += (s, e) => Completato(s, e.Error != null || client.RisultatoDownload == MailClient.RisultatoDownloadEmail.Successo ? e
+                : new RunWorkerCompletedEventArgs(null, new Exception("Scarico della posta non riuscito: il dettaglio è nel log degli errori."), e.Cancelled));
             worker.RunWorkerAsync(Cartella);
             return worker;
         }
