@@ -19,7 +19,7 @@ static class Program
         var layout = new CustomControlsDemo.PanelLayout { Location = new Point(10, 10), Size = new Size(200, 200) };
         layout.SizePanels.HeightTop = 30;
         layout.BackcolorPanels.CenterCenter = Color.LightYellow;
-        layout.Controls.Add(new Label { Text = "PanelLayout", Dock = DockStyle.Fill });
+        layout.Controls.Add(new Label { Text = "PanelLayout", AutoSize = true });
         var layout10 = new PanelLayout1._0.PanelLayout10 { Location = new Point(220, 10), Size = new Size(200, 200), BackColorCC = Color.LightBlue };
         var button = new PulsanteSecondario.PulsanteSecondario
         {
