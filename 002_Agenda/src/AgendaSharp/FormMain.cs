@@ -28,7 +28,14 @@ namespace AgendaSharp
             Voce(archivio, "Ripristina un backup", () => Agenda.BackupDaMenu.EseguiRipristino());
             Voce(archivio, "Recupero password", () => new FormRecuperoPassword(VariabiliGlobali.strPathDatabaseAgenda));   // it shows itself
 
-            Voce(archivio, "Correzione fori personalizzati", () => new FormCorrezioneForoCustom(ForiDaCorreggere(), VariabiliGlobali.strPathDatabases).ShowDialog(this));
+            Voce(archivio, "Correzione fori personalizzati", () =>
+            {
+                Dictionary<int, IEnumerable<UfficioGiudiziario>> fori = ForiDaCorreggere();
+                if (fori.Count > 0)
+                    new FormCorrezioneForoCustom(fori, VariabiliGlobali.strPathDatabases).ShowDialog(this);
+                else
+                    MessageBox.Show(this, "Nessun foro personalizzato da correggere.", "Correzione fori personalizzati");
+            });
 
             ToolStripMenuItem pratiche = Menu("Pratiche");
             // The registries' window opens a case it imported as the diary does: here, the case's documents folder.
@@ -73,7 +80,7 @@ namespace AgendaSharp
 
             ToolStripMenuItem posta = Menu("Posta");
             Voce(posta, "Nuova email", () => new FormInvioEmailGenerica(EmailBozza.CreaBozza()).ShowDialog(this));
-            Voce(posta, "Scarica posta", () => MailManager.Mail.ScaricaPosta.Avvia(VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, "Email nuove: " + ((System.Collections.ICollection)r.Result).Count)));
+            Voce(posta, "Scarica posta", () => MailManager.Mail.ScaricaPosta.Avvia(VariabiliGlobali.CodUtenteLoggato, (o, r) => MessageBox.Show(this, r.Error != null ? r.Error.Message : "Email nuove: " + ((System.Collections.ICollection)r.Result).Count)));
             // La fattura (XML) firmata CAdES col certificato dell'avvocato e inviata dalla PEC per la fatturazione all'indirizzo SDI delle sue impostazioni.
             Voce(posta, "Fattura elettronica allo SDI", () =>
             {
@@ -135,19 +142,26 @@ namespace AgendaSharp
             Voce(strumenti, "Segnalazioni interruzioni", () => new Agenda.FormSegnalazioneInterruzioni().Show(this));
 
             ToolStripMenuItem aiuto = Menu("?");
-            Voce(aiuto, "Tutorial", () => new Tutorial.FormTutorial().ShowDialog(this));
+            Voce(aiuto, "Tutorial", () => Tutorial.Tutorial.AvviaFormTutorial());
 
             Shown += FormMain_Shown;
         }
 
         /// <summary>
-        /// What the program shows by itself once it is open: the mandatory update when the database is newer, the
-        /// tutorials not yet watched.
+        /// What the program shows by itself once it is open: the mandatory update when the database is newer (its only
+        /// way out ends the program), the offer of a newer version (checked now that the message loop runs, so that the
+        /// offer is built on this thread), the tutorials not yet watched.
         /// </summary>
         private void FormMain_Shown(object sender, EventArgs e)
         {
             if (VariabiliGlobali.VersioneSoftwareNonAllineataConDatabase)
+            {
+                // Its only way out, "Chiudi Agenda", calls Application.Exit: under Mono that disposes the windows, but its quit
+                // never reaches the main loop (posted to the disposed main window), so the process is ended here.
                 new FormAggiornamentoObbligatorio().ShowDialog(this);
+                Environment.Exit(0);
+            }
+            Utilities.SoftwareUpdate.CheckVersion.CheckVersione(VariabiliGlobali.VersioneAgenda, Program.VersioneControllata);
             Tutorial.Tutorial daAprire = Tutorial.FormProponiTutorial.ShowDialogIfNecessary();
             if (daAprire != null)
                 Tutorial.Tutorial.AvviaFormTutorial(daAprire);
