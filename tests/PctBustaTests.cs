@@ -167,19 +167,32 @@ namespace Agenda.Tests
                 var cmd = c.CreateCommand();
                 cmd.CommandText = "INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (1, 'Rossi c. Bianchi'); SELECT last_insert_rowid();";
                 pratica = (long)cmd.ExecuteScalar();
-                cmd.CommandText = "INSERT INTO NotificazioniPEC (CodPratica, Descrizione) VALUES (@p, 'Citazione');"
-                    + " INSERT INTO NotificazioniDestinatari (IdNotificazione, Email, Nome, Cognome, CodiceFiscale, IdRegistroPec) VALUES (last_insert_rowid(), 'rossi@pec.it', 'Mario', 'Rossi', 'RSSMRA80A01H501U', 2)";
-                cmd.Parameters.AddWithValue("@p", pratica);
+                // Its delivery receipt, downloaded and filed under the notification.
+                cmd.CommandText = "INSERT INTO NotificazioniDestinatari (IdNotificazione, Email, Nome, Cognome, CodiceFiscale, IdRegistroPec) VALUES (@n, 'rossi@pec.it', 'Mario', 'Rossi', 'RSSMRA80A01H501U', 2);"
+                    + " INSERT INTO EmailScaricate (IdNotificazione, FileName) VALUES (@n, 'ricevuta rdac.eml')";
+                cmd.Parameters.AddWithValue("@n", NotificazionePEC.CreaNotificazioneDbSeNonEsiste(VariabiliGlobali.strPathDatabaseAgenda, new NotificazionePEC(pratica, "Citazione"), 1));
                 cmd.ExecuteNonQuery();
             }
-            string ricevuta = Path.Combine(cartella, "ricevuta rdac.eml");
+            string ricevuta = Path.Combine(Directory.CreateDirectory(Path.Combine(cartella, "Email", "Pratiche", pratica.ToString(), "Notificazioni")).FullName, "ricevuta rdac.eml");
             File.WriteAllText(ricevuta, "Subject: CONSEGNA: Citazione\r\n\r\nconsegnata");
 
-            // The user confirms the type (delivery receipt: one party), double-clicks the recipient and saves.
-            bool pulsantiInVista = false;
+            // The user picks the receipt in the notification picker (the folder can't be picked: the receipt under it can,
+            // once expanded), confirms the type (delivery receipt: one party), double-clicks the recipient and saves.
+            bool pulsantiInVista = false, cartellaRifiutata = false;
             var utente = new Utente(f =>
             {
-                if (f is PCTAlbero.FormTipoAllegatoBusta) Utente.Clicca(f, "BtnConferma");
+                if (f is FormSelezioneNotificazioni)
+                {
+                    var albero = (DevComponents.AdvTree.AdvTree)Utente.Controllo(f, "Albero");
+                    Func<DevComponents.AdvTree.Node, int> Riga = n => (int)Enumerable.Range(0, albero.ClientSize.Height).Where(y => albero.GetNodeAt(5, y) == n).Average();
+                    DevComponents.AdvTree.Node notifica = albero.Nodes.Cast<DevComponents.AdvTree.Node>().Single(), ricevute = notifica.Nodes[0];
+                    Chiama(albero, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, Riga(notifica), 0));
+                    cartellaRifiutata = albero.SelectedNodes.Count == 0;
+                    Chiama(albero, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, ricevute.Level * albero.Indent + 2 + albero.ExpandWidth / 2, Riga(ricevute), 0));
+                    Chiama(albero, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, Riga(ricevute.Nodes[0]), 0));
+                    Utente.Clicca(f, "BtnConfermaSelezione");
+                }
+                else if (f is PCTAlbero.FormTipoAllegatoBusta) Utente.Clicca(f, "BtnConferma");
                 else if (f is PCTAlbero.FormSoggettiNotificati)
                 {
                     pulsantiInVista = Utente.Controllo(f, "PnlDatiSoggetto").Bottom <= f.ClientSize.Height;
@@ -200,8 +213,9 @@ namespace Agenda.Tests
                 g.AggiornaDatiAttoXml();
                 Vai(g, PCTAlbero.GuidaAdAlbero.POS_Imbustamento);
                 var imb = (PCTAlbero.Imbustamento)Campo(g, "_imbustamento");
-                Assert.NotNull(imb.AggiungiAllegato(false, "", null, new FileInfo(ricevuta)));
+                Chiama(imb, "toolbarButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)Campo(imb, "_btnAllegatoRicevutaNotificazione")));
                 guida.Close();
+                Assert.True(cartellaRifiutata);
                 Assert.True(pulsantiInVista);
 
                 // Reopened, the filing's attachment (what the envelope index is written from) carries the party.

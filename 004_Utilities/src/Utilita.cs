@@ -581,7 +581,7 @@ namespace Utilities
         {
             List<OleDbParameter> Parametri = new List<OleDbParameter> {
                 new OleDbParameter("IdNotificazione", IdNotificazione), new OleDbParameter("FileName", Path.GetFileName(FileEml)) };
-            return DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseMail ?? VariabiliGlobali.strPathDatabaseAgenda,
+            return DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda,
                 "SELECT * FROM EmailScaricate WHERE IdNotificazione = @IdNotificazione AND FileName = @FileName", Parametri);
         }
 
