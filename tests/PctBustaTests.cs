@@ -99,6 +99,18 @@ namespace Agenda.Tests
                 AllegatoBusta allegato = imb.AggiungiAllegato(false, "", null, null, new List<FileInfo> { new FileInfo(documento) });
                 Assert.Equal(TipologiaAllegato.Semplice, allegato.Tipologia);
                 Assert.Single(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM PctAllegati WHERE IdPct = " + g.Dati.IdPct).Rows);
+                // The user makes it an "Altro" file in its row's editor: it may then not be ticked into the conformity attestation.
+                var allegati = (BrightIdeasSoftware.ObjectListView)Utente.Controllo(imb, "_FlvAllegati");
+                allegati.SelectedIndex = 0;
+                allegati.StartCellEdit(allegati.GetItem(0), ((BrightIdeasSoftware.OLVColumn)Campo(imb, "ColAllegatiTipoFile")).Index);
+                ComboBox tipoFile = allegati.Controls.OfType<ComboBox>().Single();
+                tipoFile.SelectedItem = tipoFile.Items.Cast<BrightIdeasSoftware.ComboBoxItem>().Single(i => (TipoFileAllegato)i.Key == TipoFileAllegato.Altro);
+                allegati.FinishCellEdit();
+                allegati.GetItem(0).Checked = true;
+                var riga = (AllegatoBusta)allegati.GetModelObject(0);
+                Assert.Equal(TipoFileAllegato.Altro, riga.TipoFile);
+                Assert.False(riga.Conformità || allegati.GetItem(0).Checked);
+                Assert.Contains("allegati con tipologia 'Altro'", string.Join("\n", utente.Messaggi));
                 ((CheckBox)Utente.Controllo(imb, "_chkEscludiNIR")).Checked = true;
                 ((CheckBox)Utente.Controllo(imb, "_chkEscludiProcuraLiti")).Checked = true;
                 Chiama(g, "AvantiClick", null, EventArgs.Empty);

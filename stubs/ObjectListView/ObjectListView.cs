@@ -441,7 +441,6 @@ namespace BrightIdeasSoftware
 
         public void BuildList(bool shouldPreserveState)
         {
-            if (editor != null) FineModifica(true);
             IList selezionati = shouldPreserveState ? SelectedObjects : null;
 
             IEnumerable<object> righe = modelli.Cast<object>();
