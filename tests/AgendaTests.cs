@@ -135,6 +135,17 @@ namespace Agenda.Tests
             Assert.Equal(new[] { 1000.0, 40, 220, 200 }, new[] { competenza.ImportoImponibile, competenza.ImportoCassaAvvocati, competenza.ImportoIVA, competenza.ImportoRitenutaAcconto });
             Assert.Equal(new[] { 740.0, 30, 160, 100 }, new[] { cassa.ImportoImponibile, cassa.ImportoCassaAvvocati, cassa.ImportoIVA, cassa.ImportoRitenutaAcconto });
             Assert.Null(Pagamento.CreaReport(Pagamento.ReportPagamenti.TipologiaReport.PerCompetenza, new DateTime(2025, 1, 1), new DateTime(2025, 1, 31), null, fatture));
+
+            // Printed from its window: the preview draws the report's pages.
+            int pagine = 0;
+            using (var finestra = new Agenda.FormReportPagamentiFatture())
+            using (new Utente(f => { if (f.GetType().Name != "CoolPrintPreviewDialog") return false; f.Close(); return true; }))
+            {
+                finestra.Show();
+                ((RichTextEditor.RichTextControl)Utente.Controllo(finestra, "_rtc")).PrintDocument1.PrintPage += (s, e) => pagine++;
+                ((Button)Utente.Controllo(finestra, "BtnStampa")).PerformClick();
+            }
+            Assert.True(pagine > 0);
         }
 
         [Fact]
