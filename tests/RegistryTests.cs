@@ -379,12 +379,28 @@ public class RegistryTests : IDisposable
     }
 
     /// <summary>
-    /// The Cassazione tab on the Court's saved civil and criminal queries: each search lists its appeal (the criminal one
-    /// by number and year), "Crea nuova pratica" makes the case through FormElencoPratiche and imports its court, hearing,
-    /// events and parties, and the civil appeal's judgment is downloaded among the case's documents.
+    /// Two saved queries (Rome, Milan): ticking the one that is not current makes it the current and only ticked query,
+    /// the agenda is searched on it, and a new formPolisWeb opens with it current.
     /// </summary>
     [Fact]
-    public void CassazioneAppealsImportedIntoTheDiary()
+    public void TickedSavedQueryBecomesCurrentAndStays()
+    {
+        FormPolisWebSulRegistro(_server.Porta, new[] { "0580910098", "0151460098" }, form =>
+        {
+            var elenco = Campo<BrightIdeasSoftware.ObjectListView>(form, "olvInterrogazioni");
+            var milano = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Single(q => q.ufficio.Certificato == "0151460098");
+            Assert.NotEqual(milano.ID, form.queryCorrente.ID);
+            elenco.ModelToItem(milano).Checked = true;
+            Assert.Equal(new[] { milano }, elenco.CheckedObjects.Cast<PolisWeb.Interrogazioni.Polisquery>());
+            form.RicercaAgenda(new DateTime(2026, 9, 1), new DateTime(2026, 11, 30));
+            Assert.Equal(new[] { "Ammissione prove" }, Campo<System.Windows.Forms.DataGridView>(form, "dgvAgenda").Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => r.Cells["desc"].Value.ToString()));
+            using (var riaperta = new PolisWeb.formPolisWeb(Utilities.VariabiliGlobali.CodUtenteLoggato, PolisWeb.VarPolisWeb.BasePathServer, cod => true, Agenda.AumentiRiduzioni.GetQueryInsert))
+                Assert.Equal(milano.ID, riaperta.queryCorrente.ID);
+        });
+    }
+
+    /// <summary>Clicks through the dialogs of an import as a new case (FormElencoPratiche, FormCompletaDatiParte, closed once saved) while it runs.</summary>
+    private static System.Windows.Forms.Timer CreaNuovaPraticaNeiDialoghi()
     {
         var passi = new System.Windows.Forms.Timer { Interval = 200 };
         passi.Tick += (s, e) =>
@@ -393,13 +409,53 @@ public class RegistryTests : IDisposable
             foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
             {
                 string pulsante = f is PolisWeb.FormCompletaDatiParte ? "btnNuovo" : !(f is PolisWeb.FormElencoPratiche) ? null
+                    : ((PolisWeb.FormElencoPratiche)f).praticaSalvata ? "btnChiudi"
                     : f.Controls.Find("pnlNuovaPratica", true)[0].Visible ? "btnConfermaNuovaPratica" : "btnCreaNuovaPratica";
                 if (pulsante != null)
                     ((System.Windows.Forms.Button)f.Controls.Find(pulsante, true)[0]).PerformClick();
             }
             passi.Start();
         };
-        try
+        passi.Start();
+        return passi;
+    }
+
+    /// <summary>
+    /// The Fascicolo tab with the case typed as 1234/2024 (the registry's 00001234): "Scarica pratica" imports it with the
+    /// number the diary stores, and its document is then downloaded into that case.
+    /// </summary>
+    [Fact]
+    public void CaseTypedWithoutLeadingZerosImportedAndItsDocumentDownloaded()
+    {
+        using (CreaNuovaPraticaNeiDialoghi())
+            FormPolisWebSulRegistro(_server.Porta, new[] { "0580910098" }, form =>
+            {
+                Action<string, EventArgs> Clicca = (n, e) => typeof(PolisWeb.formPolisWeb).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e });
+                Campo<System.Windows.Forms.TabControl>(form, "tabServices").SelectedTab = Campo<System.Windows.Forms.TabPage>(form, "tabFascicolo");
+                Campo<System.Windows.Forms.TextBox>(form, "TxtAnno").Text = "2024";
+                Campo<System.Windows.Forms.TextBox>(form, "TxtNumero").Text = "1234";
+                Clicca("BtnScaricaPratica_Click", EventArgs.Empty);
+                string agenda = Utilities.VariabiliGlobali.strPathDatabaseAgenda;
+                Assert.Equal("1|00001234|2024", string.Join("|", Utilities.DbUtils.RiempiDataTable(agenda, "SELECT CodPratica, numeroRuoloImportPW, annoRuoloImportPW FROM Pratica", null, true).Rows.Cast<DataRow>().Single().ItemArray));
+
+                Clicca("btnDocumentiFascicolo_Click", EventArgs.Empty);
+                Clicca("dgvDocumentiFascicolo_CellClick", new System.Windows.Forms.DataGridViewCellEventArgs(0, 0));
+                Assert.Equal("1", Campo<PolisWeb.VarPolisWeb.DatiDocumentoDb>(form, "_datiDocumentoSelezionato").CodicePratica); // else the download asks for a folder
+                Clicca("btnScaricaDocumento_Click", EventArgs.Empty);
+                Assert.Equal(new[] { "[Dupl Informatico]_D1_citazione.pdf", "_D1_citazione.pdf" }, Utilities.DbUtils.RiempiDataTable(agenda, "SELECT File FROM IndiceDocumenti WHERE CodPratica = 1 ORDER BY File", null, true).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "citazione.pdf")), File.ReadAllBytes(Utilities.VariabiliGlobali.strPathDocuments + "/1/_D1_citazione.pdf"));
+            });
+    }
+
+    /// <summary>
+    /// The Cassazione tab on the Court's saved civil and criminal queries: each search lists its appeal (the criminal one
+    /// by number and year), "Crea nuova pratica" makes the case through FormElencoPratiche and imports its court, hearing,
+    /// events and parties, and the civil appeal's judgment is downloaded among the case's documents.
+    /// </summary>
+    [Fact]
+    public void CassazioneAppealsImportedIntoTheDiary()
+    {
+        using (CreaNuovaPraticaNeiDialoghi())
         {
             FormPolisWebSulRegistro(_server.Porta, new string[0], form =>
             {
@@ -407,7 +463,6 @@ public class RegistryTests : IDisposable
                 Campo<System.Windows.Forms.TabControl>(form, "tabServices").SelectedTab = Campo<System.Windows.Forms.TabPage>(form, "tabCassazione");
                 var elenco = Campo<BrightIdeasSoftware.ObjectListView>(form, "olvInterrogazioni");
                 var risultati = Campo<System.Windows.Forms.DataGridView>(form, "dgvCassazioneRisultati");
-                passi.Start();
                 foreach (string registro in new[] { "KC", "KP" })
                 {
                     elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Single(q => q.registro.CodiceImport == registro);
@@ -420,7 +475,8 @@ public class RegistryTests : IDisposable
                     Clicca("tsbCassazioneCreaNuovaPratica_Click");
                 }
                 Func<string, string> Valori = sql => string.Join(";", Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, sql, null, true).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
-                Assert.Equal(@"P_2024\00005678\KC|00005678/2024|Corte di Cassazione civile;P_2025\00009012\KP|00009012/2025|Corte di Cassazione penale", Valori("SELECT RifInterno, NumeroRuolo, Descrizione FROM " +
+                Assert.Equal(@"P_2024\00005678\KC|00005678|2024|00005678/2024|Corte di Cassazione civile;P_2025\00009012\KP|00009012|2025|00009012/2025|Corte di Cassazione penale",
+                    Valori("SELECT RifInterno, numeroRuoloImportPW, annoRuoloImportPW, NumeroRuolo, Descrizione FROM " +
                     "((Pratica INNER JOIN ForoPratica ON Pratica.CodPratica = ForoPratica.CodPratica) INNER JOIN PraticaDati ON Pratica.CodPratica = PraticaDati.CodPratica) " +
                     "INNER JOIN Autorita ON PraticaDati.CodAutorita = Autorita.CodAutorita ORDER BY Pratica.CodPratica"));
                 Assert.Equal("DEPOSITO RICORSO;DECISO;ORDINANZA: 2026-321;DEPOSITO CONTRORICORSO: da GIALLI PIETRO per BIANCHI LUCA;NOTIFICA CONTRORICORSO: da GIALLI PIETRO per BIANCHI LUCA;" +
@@ -445,10 +501,6 @@ public class RegistryTests : IDisposable
                 Assert.Equal(PolisWeb.Cassazione.StatoCassazione.Corretto, Campo<PolisWeb.Cassazione>(form, "_cassazione").Stato);
                 Assert.Equal(conteggi, Conteggi());
             }, "KC", "KP");
-        }
-        finally
-        {
-            passi.Dispose();
         }
     }
 }

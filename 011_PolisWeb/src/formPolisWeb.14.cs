@@ -113,7 +113,10 @@ namespace PolisWeb {
         private void olvInterrogazioni_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
             if (e.Item.Checked)
+            {
+                olvInterrogazioni.CheckedObject = ((OLVListItem)e.Item).RowObject;
                 AggiornaQueryCorrente();
+            }
         }
 
         #endregion
@@ -143,12 +146,16 @@ namespace PolisWeb {
 
         public string GetAnnoRuoloImport()
         {
+            if (queryCorrente.settore.Jpw == settoreCASS)
+                return dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString().Substring(0, 4);
             return TxtAnno.Text.Trim();
         }
 
         public string GetNumeroRuoloImport()
         {
-            return TxtNumero.Text.Trim();
+            if (queryCorrente.settore.Jpw == settoreCASS)
+                return FormattaNumeroRuolo(dgvCassazioneRisultati.SelectedRows[0].Cells["NRGText"].Value.ToString().Substring(4));
+            return Utilita.GetNumeroRuolo8Cifre(TxtNumero.Text);
         }
 
         private bool GetScadenzaTermini()
