@@ -317,6 +317,54 @@ public class RegistryTests : IDisposable
         }
     }
 
+    /// <summary>
+    /// A saved SIECIC query (the Rome office's real-estate enforcements): Storico lists the enforcement case's events, and
+    /// "Scarica pratica" imports the case (FormElencoPratiche, its creditor a new contact) with its events and the SIECIC
+    /// extras that follow the history: its real estate and, with their download on, its costs.
+    /// </summary>
+    [Fact]
+    public void SiecicHistoryShownAndImportedWithItsExtras()
+    {
+        FormPolisWebSulRegistro(_server.Porta, new string[0], form =>
+        {
+            new PolisWeb.Interrogazioni.Polisquery(Utilities.VariabiliGlobali.CodUtenteLoggato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwSIECIC),
+                Utilities.RegistroPolisweb.GetFromCodiceImport("EI"), Utilities.Codifica.UfficioGiudiziario.getFromCertificato("0580910098"), "AVV").Salva();
+            form.AggiornaOlvInterrogazioni();
+            form.AggiornaQueryCorrente();
+            PolisWeb.formPolisWeb.SettingsUtente.ScaricaSpese = true;
+            Campo<System.Windows.Forms.TabControl>(form, "tabServices").SelectedTab = Campo<System.Windows.Forms.TabPage>(form, "tabFascicolo");
+            form.SetAnnoRuoloControls("2025");
+            form.SetNumeroRuoloControls("321");
+            Campo<System.Windows.Forms.Button>(form, "BtnScaricaStorico").PerformClick();
+            Assert.Equal(new object[] { "Deposito istanza di vendita", "Iscrizione a ruolo" },
+                Campo<System.Windows.Forms.DataGridView>(form, "dgvStoricoFascicolo").Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => r.Cells["DESC"].Value));
+
+            var cliccati = new HashSet<string>();
+            using (new Agenda.Tests.Utente(f =>
+            {
+                var elenco = f as PolisWeb.FormElencoPratiche;
+                if (elenco != null && elenco.praticaSalvata)
+                    elenco.BeginInvoke((Action)elenco.Close);
+                else if (elenco != null)
+                {
+                    string pulsante = Agenda.Tests.Utente.Controllo(f, "pnlNuovaPratica").Visible ? "btnConfermaNuovaPratica" : "btnCreaNuovaPratica";
+                    if (cliccati.Add(pulsante))
+                        Agenda.Tests.Utente.Clicca(f, pulsante);
+                    return false;
+                }
+                else if (f is PolisWeb.FormCompletaDatiParte)
+                    Agenda.Tests.Utente.Clicca(f, "btnNuovo");
+                return true;
+            }))
+                Campo<System.Windows.Forms.Button>(form, "BtnScaricaPratica").PerformClick();
+            Func<string, string> Valori = sql => string.Join(";", Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, sql, null, true).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+            Assert.Equal(@"P_2025\00000321\EI|DFA321", Valori("SELECT RifInterno, idDfaImportPW FROM Pratica"));
+            Assert.Equal("Iscrizione a ruolo;Deposito istanza di vendita", Valori("SELECT Descrizione FROM Eventi ORDER BY IDEvento"));
+            Assert.Equal("ROMA, VIA APPIA NUOVA 100|185000", Valori("SELECT Ubicazione, Stima FROM BeniPratica"));
+            Assert.Equal("BANCA ROMANA SPA|MARRONI ELSA|1200", Valori("SELECT Parte, Beneficiario, TotaleMovimento FROM SpesePratica"));
+        });
+    }
+
     private static T Campo<T>(object form, string nome) { return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
 
     /// <summary>

@@ -25,7 +25,7 @@ namespace PolisWeb
         /// </summary>
         public StatoRecord GetStatoRecord(EventoEsecuzioniCivili evento, DateTime Adesso, string idDfa)
         {
-            return GetStatoRecord(evento, Adesso, WebServicesUtils.GetCodPraticaDaIdDFA(idDfa));
+            return GetStatoRecord((Parametri)evento, Adesso, WebServicesUtils.GetCodPraticaDaIdDFA(idDfa));
         }
 
         /// <summary>

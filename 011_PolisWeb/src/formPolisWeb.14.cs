@@ -426,7 +426,12 @@ namespace PolisWeb {
                 if (queryCorrente.settore.Jpw == settoreSIGP)
                     ExecuteProfiloAndDocumentiFascicoloSIGP(false, true, false);
                 else
+                {
+                    // Nel SIECIC il fascicolo (idDfa, che lega alla pratica storico ed eventi) si individua prima per numero.
+                    if (!ParametroIdDfaValido())
+                        ExecuteRicercaFascicoloPerNumero();
                     ExecuteProfiloFascicolo();
+                }
                 DatiPratica dati = GetRecordDati();
                 if (dati.PF_idUfficio == null)
                     return;
