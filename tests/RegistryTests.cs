@@ -144,10 +144,13 @@ public class RegistryTests : IDisposable
         }
     }
 
+    /// <summary>The texts of the message boxes FormPolisWebSulRegistro closed, in order.</summary>
+    private static readonly List<string> Messaggi = new List<string>();
+
     /// <summary>
     /// formPolisWeb of a lawyer (ROSSI MARIO, test certificate in Mono's store, polisweburl at the stand-in on `porta`)
     /// with a saved SICID query of each office and a Cassazione query of each register given; message boxes are closed as
-    /// they come (their count is returned).
+    /// they come (their count is returned, their texts kept in Messaggi).
     /// </summary>
     private static int FormPolisWebSulRegistro(int porta, string[] uffici, Action<PolisWeb.formPolisWeb> prova, params string[] registriCassazione)
     {
@@ -159,9 +162,15 @@ public class RegistryTests : IDisposable
         var cert = new X509Certificate2(Path.Combine(Path.GetDirectoryName(Dati), "avvocato.cer"));
         var chiudiMessaggi = new System.Windows.Forms.Timer { Interval = 300 };
         int messaggi = 0;
+        Messaggi.Clear();
         chiudiMessaggi.Tick += (s, e) =>
         {
-            foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) { messaggi++; f.Close(); }
+            foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+            {
+                messaggi++;
+                Messaggi.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                f.Close();
+            }
         };
         store.Open(OpenFlags.ReadWrite);
         try
@@ -363,6 +372,59 @@ public class RegistryTests : IDisposable
             Assert.Equal("ROMA, VIA APPIA NUOVA 100|185000", Valori("SELECT Ubicazione, Stima FROM BeniPratica"));
             Assert.Equal("BANCA ROMANA SPA|MARRONI ELSA|1200", Valori("SELECT Parte, Beneficiario, TotaleMovimento FROM SpesePratica"));
         });
+    }
+
+    /// <summary>
+    /// "Aggiorna tutto" importing new cases: the deadlines of the cases it imports are not reported as skipped; with new
+    /// cases not imported, a case new in the registry is left out and the notice counts its deadline alone.
+    /// </summary>
+    [Fact]
+    public void AggiornaTuttoReportsOnlyTheDeadlinesOfCasesLeftOut()
+    {
+        string copia = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(copia);
+        foreach (string f in Directory.GetFiles(Path.GetDirectoryName(Dati)))
+            File.Copy(f, Path.Combine(copia, Path.GetFileName(f)));
+        string dati = Path.Combine(copia, "registro.xml");
+        // The deadlines are searched from today on: the data file's come as many days after today as they are after 13/12/2026.
+        File.WriteAllText(dati, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(dati), "dataScadenza=\"([0-9-]{10})",
+            m => "dataScadenza=\"" + DateTime.Parse(m.Groups[1].Value).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).TotalDays).ToString("yyyy-MM-dd")));
+        var server = new RegistryServer.Server(dati, 0);
+        server.Start();
+        try
+        {
+            FormPolisWebSulRegistro(server.Porta, new[] { "0580910098", "0151460098" }, form =>
+            {
+                Action<bool> AggiornaTutto = importaNuove =>
+                {
+                    using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(form))
+                    {
+                        sincronizza.Show();
+                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkImportaPraticheNuove").Checked = importaNuove;
+                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkAggiornaScadenze").Checked = true;
+                        var elenco = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
+                        elenco.CheckedObjects = elenco.Objects.Cast<object>().ToList();
+                        typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
+                    }
+                };
+                AggiornaTutto(true);
+                Assert.Equal(3, Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM Pratica", null, true).Rows.Count);
+                Assert.DoesNotContain(Messaggi, m => m.Contains("non sono state importate"));
+
+                string testo = File.ReadAllText(dati);
+                File.WriteAllText(dati, testo.Insert(testo.IndexOf("</ufficio>"), "<fascicolo settore=\"JPW_SICID\" idRuoloJPW=\"AVV\" registro=\"CC\" anno=\"2026\" numero=\"00000404\" subprocedimento=\"\" " +
+                    "idFascicolo=\"F404\" giudice=\"VERDI ANNA\" descOggetto=\"Sfratto\" attorePrincipale=\"ESPOSITO GIOVANNI\" convenutoPrincipale=\"NERI SARA\">" +
+                    "<scadenza tipoScadenza=\"UDIENZA\" descScadenza=\"Convalida di sfratto\" dataScadenza=\"" + DateTime.Today.AddDays(10).ToString("yyyy-MM-dd") + "T09:00:00\"/></fascicolo>"));
+                Messaggi.Clear();
+                AggiornaTutto(false);
+                Assert.Single(Messaggi, m => m.StartsWith("Sul server erano presenti 1 scadenze che non sono state importate"));
+            });
+        }
+        finally
+        {
+            server.Stop();
+            Directory.Delete(copia, true);
+        }
     }
 
     private static T Campo<T>(object form, string nome) { return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }

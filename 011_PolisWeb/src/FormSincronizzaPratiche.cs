@@ -680,6 +680,9 @@ namespace PolisWeb
 
                             AggiornaLabelConteggi(ConteggioPratiche);
 
+                            // Le scadenze saltate sono quelle che la seconda fase, dopo l'importazione, non può registrare
+                            ScadenzeSaltate.Clear();
+
                             // The second phase walks the data collected in the first phase, not
                             // the checked list, so the matching done in between is what gets
                             // applied.
@@ -694,7 +697,7 @@ namespace PolisWeb
                                 // Mostro nuova operazione corrente in GUI
                                 SetLabelOperazioneCorrente(PolisqueryCorrente, NumInterrogazione + 1, DatiInterrogazioni.Count, 2, NrFasiTotali);
 
-                                AvviaSincronizzazione(ConteggioPratiche, ConteggioDocumenti, DatiInterrogazioni[NumInterrogazione], AvvocatiDomiciliatariAndCongiunti, ConfigDefault);
+                                AvviaSincronizzazione(ConteggioPratiche, ConteggioDocumenti, DatiInterrogazioni[NumInterrogazione], AvvocatiDomiciliatariAndCongiunti, ConfigDefault, ScadenzeSaltate);
 
                                 PolisqueryCorrente.StoricoInterrogazione.SegnaFine();
 
@@ -830,7 +833,8 @@ namespace PolisWeb
                                             ContatoreDocumenti ConteggioDocumenti,
                                             VarPolisWeb.DatiPolisquery DatiPolisqueryCorrente,
                                             List<UtenteAgenda> AvvocatiDomiciliatariAndCongiunti,
-                                            ConfigPolisweb.ConfigPratica ConfigDefault)
+                                            ConfigPolisweb.ConfigPratica ConfigDefault,
+                                            List<VarPolisWeb.ScadenzaDB> ScadenzeSaltate)
         {
             // Pulisco le griglie da pratiche precedenti se ce ne fossero
             ParentFormPolisweb.PulisciTuttiControlli();
@@ -850,7 +854,7 @@ namespace PolisWeb
                 {
                     WebServicesUtils.AggiornaLabelText(ref lblStatoSincronizzazione, "Aggiornamento scadenze sul database in corso...");
                 }
-                ParentFormPolisweb.AggiornaDatiLocaliScadenze(DatiPolisqueryCorrente.polisQuery, DatiPolisqueryCorrente.ScadenzeTrovate);
+                ScadenzeSaltate.AddRange(ParentFormPolisweb.AggiornaDatiLocaliScadenze(DatiPolisqueryCorrente.polisQuery, DatiPolisqueryCorrente.ScadenzeTrovate));
             }
 
             // Salvo nel DB il log delle Scadenze interessate da questa Polisquery
