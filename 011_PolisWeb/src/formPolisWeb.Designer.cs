@@ -381,6 +381,7 @@ namespace PolisWeb {
             this.LblAnnoFascicolo.Name = "LblAnnoFascicolo";
             this.LblAnnoFascicolo.AutoSize = true;
             this.CmbSubprocedimento.Name = "CmbSubprocedimento";
+            this.CmbSubprocedimento.Width = 260;
             this.TabInterno.Name = "TabInterno";
             this.tabInternoStorico.Text = "Storico";
             this.tabInternoStorico.Name = "tabInternoStorico";
@@ -1050,7 +1051,6 @@ namespace PolisWeb {
             this.C_Avvocati.DropDownStyle = ComboBoxStyle.DropDownList;
             this.C_Avvocati.Width = 220;
             this.CmbSubprocedimento.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.CmbSubprocedimento.Width = 260;
             this.RTxtRispostaCASS.ReadOnly = true;
             this.rb12MesiPrecedenti.Checked = true;
             this.rb3MesiSuccessivi.Checked = true;
