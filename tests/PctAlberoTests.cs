@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using PCTLib;
@@ -91,6 +92,41 @@ namespace Agenda.Tests
             Assert.Equal("BNCLRA85M41F205X", cf.getCF());
             guida.Guida.AggiornaDatiAttoXml();
             Assert.Contains(">BNCLRA85M41F205X<", File.ReadAllText(Path.Combine(guida.Guida._pathCartellaPCT, Comuni.DatiAttoXml)));
+            guida.Close();
+        }
+
+        [Fact]
+        public void Parte_ImportataDallaRubrica_RiempieCognomeNomeCodiceFiscaleEIlRiepilogo()
+        {
+            new StartTests();
+            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctrub" + Guid.NewGuid().ToString("N")));
+            int pratica = (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
+            // A client in the address book, and the logged-in lawyer's PEC, which the wizard looks for.
+            Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU75C03H501Z', 'PFI')");
+            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
+                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
+
+            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
+            guida.Show();
+            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            // The user opens the party's step, picks the contact in its address-book list and imports it.
+            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find("Parte", true)[0];
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            var parte = guida.Controls.Find("_queryAnagrafica", true).Select(c => c.Parent.Parent).OfType<PCTAlbero.ParteToplevel>().First();
+            var ricerca = parte._queryAnagrafica;
+            ricerca._listview.Items.Cast<ListViewItem>().Single(r => r.Text == "Bianchi").Selected = true;
+            var importa = (ToolBarButton)typeof(PCTAlbero.QueryAnagrafica).GetField("_btScegli", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ricerca);
+            typeof(PCTAlbero.QueryAnagrafica).GetMethod("toolbarRicercaButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ricerca, new object[] { null, new ToolBarButtonClickEventArgs(importa) });
+
+            Assert.Equal("Bianchi", Utente.Controllo(parte.getControllo("cognome"), "_edit").Text);
+            Assert.Equal("Luca", Utente.Controllo(parte.getControllo("nome"), "_edit").Text);
+            Assert.Equal("BNCLCU75C03H501Z", ((PCTAlbero.CodiceFiscalePIva)parte.getControllo("codiceFiscale")).getCF());
+            // The participants' step sums the party up by its name.
+            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find("Partecipanti", true)[0];
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.StartsWith("Bianchi, Luca", Utente.Controllo(guida, "_edDati").Text);
+            guida.Guida.AggiornaDatiAttoXml();
+            Assert.Contains(">BNCLCU75C03H501Z<", File.ReadAllText(Path.Combine(guida.Guida._pathCartellaPCT, Comuni.DatiAttoXml)));
             guida.Close();
         }
     }
