@@ -52,5 +52,51 @@ namespace Agenda.Tests
                 Assert.Equal(2, DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailInviate WHERE IDNotificazione = " + notifica.ID).Rows.Count);
             }
         }
+
+        [Fact]
+        public void NuovoDestinatario_ConLaDataDiVerificaScelta_SalvatoNellaNotificazione()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                // The start's loader of the user types the window offers for a new contact.
+                TipoUtente.InizializzaListaTipologieUtente();
+                var notifica = new NotificazionePEC(7, "Notifica citazione");
+                var frm = new FormNotificazionePEC(notifica);
+                frm.Show();
+                // The user adds a new contact by hand, picks the PEC register and the date of its verification in the calendar, and saves.
+                int passi = 0;
+                using (var utente = new Utente(f =>
+                {
+                    if (!(f is FormDestinatarioNotificazione)) return false;
+                    if (passi++ == 0)
+                    {
+                        ((RadioButton)Utente.Controllo(f, "RbDestinatarioNew")).Checked = true;
+                        Utente.Controllo(f, "TxtCognome").Text = "Bianchi";
+                        Utente.Controllo(f, "TxtNome").Text = "Luca";
+                        Utente.Controllo(f, "TxtEmailPEC").Text = "luca.bianchi@pec.esempio.it";
+                        ((ComboBox)Utente.Controllo(f, "CmbTipoUtente")).SelectedIndex = 0;
+                        ((ComboBox)Utente.Controllo(f, "CmbRegistriPEC")).SelectedIndex = 0;
+                        // The date of the verification, today: the calendar opened by its arrow closes on the day it holds.
+                        var data = (DateTimePicker)Utente.Controllo(f, "DTP_DataVerifica");
+                        for (int i = 0; i < 2; i++)
+                            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(data, new object[] { new MouseEventArgs(MouseButtons.Left, 1, data.Width - 5, data.Height / 2, 0) });
+                        Utente.Clicca(f, "BtnSalva");
+                        return false;
+                    }
+                    // Still open once the answer is read: the save was refused, the user gives up.
+                    f.Close();
+                    return true;
+                }))
+                {
+                    ((Button)Utente.Controllo(frm, "BtnAddDestinatari")).PerformClick();
+                    Assert.Equal(new[] { "Salvataggio completato: Salvataggio avvenuto con successo" }, utente.Messaggi);
+                }
+                frm.Close();
+
+                DestinatarioNotificazione destinatario = DestinatarioNotificazione.GetDestinatari(VariabiliGlobali.strPathDatabaseAgenda, notifica.ID).Single();
+                Assert.Equal("Bianchi", destinatario.Cognome);
+                Assert.Equal(DateTime.Today, destinatario.DataVerificaPEC.Value.Date);
+            }
+        }
     }
 }

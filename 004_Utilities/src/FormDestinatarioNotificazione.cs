@@ -32,6 +32,9 @@ namespace Utilities
         {
             InitializeComponent();
             FormClosing += formDestinatari_FormClosing;
+            // Mono's DateTimePicker raises DropDown but never CloseUp, and draws a new CustomFormat only when repainted: the calendar
+            // opened marks a date as chosen and shows it, as its closing does on Windows (picking the day it holds changes no value).
+            DTP_DataVerifica.DropDown += (s, e) => { ImpostaFormatCorrettoDataVerifica(); DTP_DataVerifica.Invalidate(); };
 
             InizializzaListViewLayout();
             LayoutListView.SetLayout(LayoutListView.Liste.Uti_FormDestNotifDestinatario, OlvDestinatario, IdColDestDestinatari);
