@@ -1396,7 +1396,7 @@ INSERT INTO [_SavedQueries] VALUES ('SELECTP_VAL_PraticaDescrizione', 'SELECT Pr
 -- Reference rows read by the program's loaders.
 INSERT INTO [Configurazione] ([key], [value]) VALUES ('ultimobackup', ''), ('FiltroCertificatiAttivo', 'False'),
   ('cassaAvvocati', '4'), ('iva', '22'), ('ritenutaAcconto', '20'), ('flagContribuenteMinimo', 'False'),
-  ('bollo', '2'), ('sogliaContribuentiMinimi', '77.47');
+  ('bollo', '2'), ('sogliaContribuentiMinimi', '77,47');
 
 INSERT INTO [StudioLegale] ([RagioneSociale]) VALUES ('');
 
