@@ -1441,7 +1441,8 @@ INSERT INTO [RegistriPolisweb] ([CodRegistro], [Descrizione], [Urn], [SettorePW]
   ('GP', 'Procedimenti davanti al Giudice di Pace', 'urn:CONS-GDP', 3, ''), ('KC', 'Civile', 'urn:CONS-CASSCI', 4, ''),
   ('KP', 'Penale', 'urn:CONS-CASSPE', 4, '');
 
-INSERT INTO [OrdiniAvvocati] ([Descrizione]) VALUES ('Milano'), ('Napoli'), ('Roma'), ('Torino');
+INSERT INTO [OrdiniAvvocati] ([Descrizione]) VALUES ('Ordine degli Avvocati di Milano'), ('Ordine degli Avvocati di Napoli'),
+  ('Ordine degli Avvocati di Roma'), ('Ordine degli Avvocati di Torino');
 
 -- The office's first lawyer, whom the start logs in on a fresh install.
 INSERT INTO [AnagraficaUtente] ([CodUtente], [IdOrdineAvvocato], [Cognome], [Nome], [CodTipoUtente], [CodiceFiscale], [NaturaGiuridica], [Email])
