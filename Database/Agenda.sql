@@ -1396,7 +1396,7 @@ INSERT INTO [_SavedQueries] VALUES ('SELECTP_VAL_PraticaDescrizione', 'SELECT Pr
 -- Reference rows read by the program's loaders.
 INSERT INTO [Configurazione] ([key], [value]) VALUES ('ultimobackup', ''), ('FiltroCertificatiAttivo', 'False'),
   ('cassaAvvocati', '4'), ('iva', '22'), ('ritenutaAcconto', '20'), ('flagContribuenteMinimo', 'False'),
-  ('bollo', '2'), ('sogliaContribuentiMinimi', '77.47');
+  ('bollo', '2'), ('sogliaContribuentiMinimi', '77,47');
 
 INSERT INTO [StudioLegale] ([RagioneSociale]) VALUES ('');
 
@@ -1441,7 +1441,8 @@ INSERT INTO [RegistriPolisweb] ([CodRegistro], [Descrizione], [Urn], [SettorePW]
   ('GP', 'Procedimenti davanti al Giudice di Pace', 'urn:CONS-GDP', 3, ''), ('KC', 'Civile', 'urn:CONS-CASSCI', 4, ''),
   ('KP', 'Penale', 'urn:CONS-CASSPE', 4, '');
 
-INSERT INTO [OrdiniAvvocati] ([Descrizione]) VALUES ('Milano'), ('Napoli'), ('Roma'), ('Torino');
+INSERT INTO [OrdiniAvvocati] ([Descrizione]) VALUES ('Ordine degli Avvocati di Milano'), ('Ordine degli Avvocati di Napoli'),
+  ('Ordine degli Avvocati di Roma'), ('Ordine degli Avvocati di Torino');
 
 -- The office's first lawyer, whom the start logs in on a fresh install.
 INSERT INTO [AnagraficaUtente] ([CodUtente], [IdOrdineAvvocato], [Cognome], [Nome], [CodTipoUtente], [CodiceFiscale], [NaturaGiuridica], [Email])
