@@ -259,14 +259,8 @@ public class RegistryTests : IDisposable
     [Fact]
     public void AggiornaTuttoImportsTheCasesOnceAndRecordsAChange()
     {
-        string copia = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(copia);
-        foreach (string f in Directory.GetFiles(Path.GetDirectoryName(Dati)))
-            File.Copy(f, Path.Combine(copia, Path.GetFileName(f)));
-        string dati = Path.Combine(copia, "registro.xml");
-        // The deadlines are searched from today on: the data file's come as many days after today as they are after 13/12/2026.
-        Func<string, DateTime> Spostata = data => DateTime.Parse(data).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).TotalDays);
-        File.WriteAllText(dati, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(dati), "dataScadenza=\"([0-9-]{10})", m => "dataScadenza=\"" + Spostata(m.Groups[1].Value).ToString("yyyy-MM-dd")));
+        string copia;
+        string dati = DatiConScadenzeDaOggi(out copia);
         var server = new RegistryServer.Server(dati, 0);
         server.Start();
         string agenda = null;
@@ -282,16 +276,15 @@ public class RegistryTests : IDisposable
                     using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(form))
                     {
                         sincronizza.Show();
-                        Func<string, object> Campo = n => typeof(PolisWeb.FormSincronizzaPratiche).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sincronizza);
-                        ((System.Windows.Forms.CheckBox)Campo("chkImportaPraticheNuove")).Checked = true;
-                        ((System.Windows.Forms.CheckBox)Campo("chkAggiornaScadenze")).Checked = true;
-                        ((System.Windows.Forms.RadioButton)Campo("rbPeriodoCustomAgenda")).Checked = true;
-                        ((System.Windows.Forms.DateTimePicker)Campo("datePickerDalAgenda")).Value = new DateTime(2026, 8, 1);
-                        ((System.Windows.Forms.DateTimePicker)Campo("datePickerAlAgenda")).Value = new DateTime(2026, 11, 30);
-                        var elenco = (BrightIdeasSoftware.ObjectListView)Campo("olvInterrogazioni");
+                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkImportaPraticheNuove").Checked = true;
+                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkAggiornaScadenze").Checked = true;
+                        Campo<System.Windows.Forms.RadioButton>(sincronizza, "rbPeriodoCustomAgenda").Checked = true;
+                        Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerDalAgenda").Value = new DateTime(2026, 8, 1);
+                        Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerAlAgenda").Value = new DateTime(2026, 11, 30);
+                        var elenco = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
                         elenco.CheckedObjects = elenco.Objects.Cast<object>().ToList();
                         typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
-                        return ((System.Windows.Forms.Label)Campo("lblStatoSincronizzazione")).Text;
+                        return Campo<System.Windows.Forms.Label>(sincronizza, "lblStatoSincronizzazione").Text;
                     }
                 };
 
@@ -385,14 +378,8 @@ public class RegistryTests : IDisposable
     [Fact]
     public void AggiornaTuttoReportsOnlyTheDeadlinesOfCasesLeftOut()
     {
-        string copia = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(copia);
-        foreach (string f in Directory.GetFiles(Path.GetDirectoryName(Dati)))
-            File.Copy(f, Path.Combine(copia, Path.GetFileName(f)));
-        string dati = Path.Combine(copia, "registro.xml");
-        // The deadlines are searched from today on: the data file's come as many days after today as they are after 13/12/2026.
-        File.WriteAllText(dati, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(dati), "dataScadenza=\"([0-9-]{10})",
-            m => "dataScadenza=\"" + DateTime.Parse(m.Groups[1].Value).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).TotalDays).ToString("yyyy-MM-dd")));
+        string copia;
+        string dati = DatiConScadenzeDaOggi(out copia);
         var server = new RegistryServer.Server(dati, 0);
         server.Start();
         try
@@ -430,6 +417,23 @@ public class RegistryTests : IDisposable
             Directory.Delete(copia, true);
         }
     }
+
+    /// <summary>
+    /// A copy of the registry data in a new folder (`copia`), whose deadlines come as many days after today as they are
+    /// after 13/12/2026: the deadlines are searched from today on.
+    /// </summary>
+    private static string DatiConScadenzeDaOggi(out string copia)
+    {
+        copia = Path.Combine(Path.GetTempPath(), "registro" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(copia);
+        foreach (string f in Directory.GetFiles(Path.GetDirectoryName(Dati)))
+            File.Copy(f, Path.Combine(copia, Path.GetFileName(f)));
+        string dati = Path.Combine(copia, "registro.xml");
+        File.WriteAllText(dati, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(dati), "dataScadenza=\"([0-9-]{10})", m => "dataScadenza=\"" + Spostata(m.Groups[1].Value).ToString("yyyy-MM-dd")));
+        return dati;
+    }
+
+    private static DateTime Spostata(string data) { return DateTime.Parse(data).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).TotalDays); }
 
     private static T Campo<T>(object form, string nome) { return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
 
