@@ -25,23 +25,49 @@ namespace Agenda.Tests
             }
         }
 
+        /// <summary>
+        /// The start on a new folder, the logged-in lawyer's PEC (which the wizard looks for to send the envelope) and a
+        /// case of theirs, whose code is returned.
+        /// </summary>
+        static int AvviatoConPecEPratica(string prefisso)
+        {
+            new StartTests();
+            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), prefisso + Guid.NewGuid().ToString("N")));
+            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
+                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
+            return (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
+        }
+
+        /// <summary>
+        /// The case's filing wizard, shown, with the first document (the writ of summons) chosen.
+        /// </summary>
+        static PCTAlbero.FormDepositoTelematico GuidaSulPrimoDocumento(int pratica)
+        {
+            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
+            guida.Show();
+            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            return guida;
+        }
+
+        /// <summary>
+        /// The user opens the wizard's step of that name.
+        /// </summary>
+        static void ApriPasso(PCTAlbero.FormDepositoTelematico guida, string passo)
+        {
+            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find(passo, true)[0];
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
         [Fact]
         public void GuidaDeposito_SceltoIlDocumentoSalvaDatiAtto_ERiapertaLoMostraEFaLaNir()
         {
-            new StartTests();
+            int pratica = AvviatoConPecEPratica("pct");
             string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
             foreach (string modello in new[] { "NIR.rtf", "Conformita.rtf" })
                 File.Copy(Path.Combine(programma, "Modelli", modello), Path.Combine(Application.StartupPath, "Modelli", modello), true);
-            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pct" + Guid.NewGuid().ToString("N")));
-            // The logged-in lawyer's PEC, which the wizard looks for to send the envelope.
-            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
-                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
-            int pratica = (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
 
-            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
-            guida.Show();
-            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            var guida = GuidaSulPrimoDocumento(pratica);
             // The party's tax code, as the calculator computes it from name, birth date and municipality.
             var calcolatore = new PCTAlbero.CalcolaCodiceFiscale("Rossi", "Mario", new DateTime(1980, 1, 1), "Roma", "RM", "M");
             typeof(PCTAlbero.CalcolaCodiceFiscale).GetMethod("_btnCalcola_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(calcolatore, new object[] { null, EventArgs.Empty });
@@ -72,18 +98,11 @@ namespace Agenda.Tests
         [Fact]
         public void CodiceFiscalePIva_IlCodiceFiscaleDigitatoRestaInteroENeiDatiAtto()
         {
-            new StartTests();
-            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctcf" + Guid.NewGuid().ToString("N")));
-            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
-                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
-            int pratica = (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
+            int pratica = AvviatoConPecEPratica("pctcf");
 
-            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
-            guida.Show();
-            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            var guida = GuidaSulPrimoDocumento(pratica);
             // The user opens the party's step and types its tax code, key after key, in the CF/P.Iva box.
-            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find("Parte", true)[0];
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ApriPasso(guida, "Parte");
             var cf = (PCTAlbero.CodiceFiscalePIva)Utente.Controllo(guida, "CodiceFiscalePIva");
             var casella = (TextBox)Utente.Controllo(cf, "_edit");
             foreach (char c in "BNCLRA85M41F205X")
@@ -98,20 +117,13 @@ namespace Agenda.Tests
         [Fact]
         public void Parte_ImportataDallaRubrica_RiempieCognomeNomeCodiceFiscaleEIlRiepilogo()
         {
-            new StartTests();
-            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctrub" + Guid.NewGuid().ToString("N")));
-            int pratica = (int)Inserisci("INSERT INTO Pratica (CodTitolare, Oggetto) VALUES (@p0, 'Rossi c. Bianchi')", VariabiliGlobali.CodUtenteLoggato);
-            // A client in the address book, and the logged-in lawyer's PEC, which the wizard looks for.
+            int pratica = AvviatoConPecEPratica("pctrub");
+            // A client in the address book.
             Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU75C03H501Z', 'PFI')");
-            Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
-                VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
 
-            var guida = new PCTAlbero.FormDepositoTelematico(pratica, 0, false);
-            guida.Show();
-            guida.Guida.scegliDocumento((Documento)((Categoria)guida.Guida._cartella.categoria[0]).documenti[0]);
+            var guida = GuidaSulPrimoDocumento(pratica);
             // The user opens the party's step, picks the contact in its address-book list and imports it.
-            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find("Parte", true)[0];
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ApriPasso(guida, "Parte");
             var parte = guida.Controls.Find("_queryAnagrafica", true).Select(c => c.Parent.Parent).OfType<PCTAlbero.ParteToplevel>().First();
             var ricerca = parte._queryAnagrafica;
             ricerca._listview.Items.Cast<ListViewItem>().Single(r => r.Text == "Bianchi").Selected = true;
@@ -122,8 +134,7 @@ namespace Agenda.Tests
             Assert.Equal("Luca", Utente.Controllo(parte.getControllo("nome"), "_edit").Text);
             Assert.Equal("BNCLCU75C03H501Z", ((PCTAlbero.CodiceFiscalePIva)parte.getControllo("codiceFiscale")).getCF());
             // The participants' step sums the party up by its name.
-            guida.Guida._albero.SelectedNode = guida.Guida._albero.Nodes.Find("Partecipanti", true)[0];
-            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ApriPasso(guida, "Partecipanti");
             Assert.StartsWith("Bianchi, Luca", Utente.Controllo(guida, "_edDati").Text);
             guida.Guida.AggiornaDatiAttoXml();
             Assert.Contains(">BNCLCU75C03H501Z<", File.ReadAllText(Path.Combine(guida.Guida._pathCartellaPCT, Comuni.DatiAttoXml)));
