@@ -25,6 +25,8 @@ namespace Agenda.Tests
                 if (Path.GetFullPath(destinazione) != Path.GetFullPath(Path.Combine(programma, file)))
                     File.Copy(Path.Combine(programma, file), destinazione, true);
             }
+            // The databases read at class load (VarUtilities: Comuni.mdb) stand in the program's folder too, as the first start makes them.
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(programma, "_Database"), Path.Combine(Application.StartupPath, "_Database"));
         }
 
         public void Dispose()
