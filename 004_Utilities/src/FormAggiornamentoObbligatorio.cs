@@ -90,7 +90,7 @@ namespace Utilities
 			this.LblLink.TabIndex = 298;
 			this.LblLink.TabStop = true;
 			this.LblLink.Text = "www.agenda-updates.example/Agenda/AutoUpdateAgenda.exe";
-			this.LblLink.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.LblLink.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			this.LblLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LblLink_LinkClicked);
 			// 
 			// LblAvviso
@@ -120,7 +120,7 @@ namespace Utilities
 			this.BtnChiudiAgenda.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.BtnChiudiAgenda.Location = new System.Drawing.Point(34, 6);
 			this.BtnChiudiAgenda.Name = "BtnChiudiAgenda";
-			this.BtnChiudiAgenda.Size = new System.Drawing.Size(303, 26);
+			this.BtnChiudiAgenda.Size = new System.Drawing.Size(372, 26);
 			this.BtnChiudiAgenda.TabIndex = 293;
 			this.BtnChiudiAgenda.Text = "Chiudi Agenda Legale senza attendere l\'aggiornamento";
 			this.BtnChiudiAgenda.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -131,7 +131,7 @@ namespace Utilities
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.BackColor = System.Drawing.Color.White;
-			this.ClientSize = new System.Drawing.Size(361, 187);
+			this.ClientSize = new System.Drawing.Size(440, 187);
 			this.ControlBox = false;
 			this.Controls.Add(this.LblAvviso);
 			this.Controls.Add(this.LblLink);
