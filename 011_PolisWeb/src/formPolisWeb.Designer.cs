@@ -669,7 +669,7 @@ namespace PolisWeb {
             this.label35.Text = "Codice fiscale:";
             this.label35.Name = "label35";
             this.label35.AutoSize = true;
-            this.BtnRegInde_SoggettoPerCodice.Text = "Reg inde soggetto per codice";
+            this.BtnRegInde_SoggettoPerCodice.Text = "Cerca soggetto";
             this.BtnRegInde_SoggettoPerCodice.Name = "BtnRegInde_SoggettoPerCodice";
             this.BtnRegInde_SoggettoPerCodice.AutoSize = true;
             this.tabCassazioneRicorsi.Text = "Cassazione - Ricorsi";
@@ -681,7 +681,7 @@ namespace PolisWeb {
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.panel12.Name = "panel12";
-            this.BtnCassazioneRicorsi.Text = "Cassazione ricorsi";
+            this.BtnCassazioneRicorsi.Text = "Cerca ricorsi";
             this.BtnCassazioneRicorsi.Name = "BtnCassazioneRicorsi";
             this.BtnCassazioneRicorsi.AutoSize = true;
             this.label34.Text = "Cognome:";
@@ -743,7 +743,7 @@ namespace PolisWeb {
             this.label36.Text = "Numero:";
             this.label36.Name = "label36";
             this.label36.AutoSize = true;
-            this.btnCassazioneRicerca.Text = "Cassazione ricerca";
+            this.btnCassazioneRicerca.Text = "Cerca";
             this.btnCassazioneRicerca.Name = "btnCassazioneRicerca";
             this.btnCassazioneRicerca.AutoSize = true;
             this.chkDataUdienza.Text = "Data udienza";
@@ -768,7 +768,7 @@ namespace PolisWeb {
             this.dgvCassazioneRisultati.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvCassazioneRisultati.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
             this.tsRisultati.Name = "tsRisultati";
-            this.tsbCassazioneBackRicerca.Text = "Cassazione back ricerca";
+            this.tsbCassazioneBackRicerca.Text = "Torna alla ricerca";
             this.tsbCassazioneNuovaPratica.Text = "Cassazione nuova pratica";
             this.tsbCassazioneAggiornaPratica.Text = "Cassazione aggiorna pratica";
             this.btnCassazioneNuovaRicerca.Text = "Cassazione nuova ricerca";
@@ -1140,7 +1140,7 @@ namespace PolisWeb {
         /// Mette i controlli uno dopo l'altro da sinistra a destra, andando a capo quando non c'è più posto.
         /// </summary>
         private static void Disponi(Control contenitore, params Control[] controlli) {
-            int x = 6, y = 6, altezzaRiga = 0, larghezza = contenitore.Width > 200 ? contenitore.Width : 860;
+            int x = 6, y = contenitore is GroupBox ? 20 : 6, altezzaRiga = 0, larghezza = contenitore.Width > 200 ? contenitore.Width : 860;
             foreach (Control c in controlli) {
                 bool testo = c is ButtonBase || c is Label || c is ToolStrip;
                 System.Drawing.Size dim = testo ? c.PreferredSize : c.Size;
@@ -1152,7 +1152,7 @@ namespace PolisWeb {
                 x += dim.Width + 6;
                 altezzaRiga = System.Math.Max(altezzaRiga, dim.Height);
             }
-            if (contenitore is GroupBox) { contenitore.Height = y + altezzaRiga + 24; contenitore.Width = System.Math.Max(contenitore.Width, System.Math.Min(x + 12, larghezza)); }
+            if (contenitore is GroupBox) { contenitore.Height = y + altezzaRiga + 10; contenitore.Width = System.Math.Max(contenitore.Width, System.Math.Min(x + 12, larghezza)); }
         }
     }
 }
