@@ -52,8 +52,11 @@ namespace AgendaSharp
             Voce(pratiche, "Notificazione PEC di una pratica", () =>
             {
                 long codPratica = ScegliPratica("Notificazione PEC");
-                if (codPratica > 0)
-                    new FormNotificazionePEC(new NotificazionePEC(codPratica, "Notificazione")).ShowDialog(this);
+                // One of the case's notifications (a sent one opens read-only, with its deliveries) or a new one.
+                List<NotificazionePEC> notificazioni = codPratica > 0 ? NotificazionePEC.GetNotificazioni(codPratica) : null;
+                int scelta = notificazioni == null ? -1 : notificazioni.Count == 0 ? 0 : ScegliVoce("Notificazione PEC", new[] { "Nuova notificazione" }.Concat(notificazioni.Select(n => n.ID + " - " + n.Descrizione + " del " + n.DataCreazione.ToString("dd/MM/yyyy HH:mm") + " - " + NotificazionePEC.FormattaStato(n))));
+                if (scelta >= 0)
+                    new FormNotificazionePEC(scelta == 0 ? new NotificazionePEC(codPratica, "Notificazione") : notificazioni[scelta - 1]).ShowDialog(this);
             });
 
             Voce(pratiche, "Deposito telematico (PCT)", () =>
@@ -191,6 +194,24 @@ namespace AgendaSharp
                 fori[Convert.ToInt32(riga["ID_Foro"])] = UfficioGiudiziario.Tutti.Where(u => foro.IndexOf(u.Città, StringComparison.CurrentCultureIgnoreCase) >= 0).ToList();
             }
             return fori;
+        }
+
+        /// <summary>
+        /// The line the user picks from a list (double click or Apri), -1 for none.
+        /// </summary>
+        private int ScegliVoce(string titolo, IEnumerable<string> voci)
+        {
+            using (Form frm = new Form { Text = titolo, Width = 600, Height = 300, StartPosition = FormStartPosition.CenterParent })
+            {
+                ListBox lista = new ListBox { Dock = DockStyle.Fill };
+                Button apri = new Button { Text = "Apri", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                lista.Items.AddRange(voci.ToArray<object>());
+                lista.SelectedIndex = 0;
+                lista.DoubleClick += (s, e) => frm.DialogResult = DialogResult.OK;
+                frm.Controls.AddRange(new Control[] { lista, apri });
+                frm.AcceptButton = apri;
+                return frm.ShowDialog(this) == DialogResult.OK ? lista.SelectedIndex : -1;
+            }
         }
 
         /// <summary>
