@@ -30,6 +30,7 @@ namespace Agenda.Tests
             VariabiliGlobali.strBasePath = Cartella;
             VariabiliGlobali.strPathDatabases = db;
             VariabiliGlobali.strPathDatabaseAgenda = Path.Combine(db, "Agenda.mdb");
+            VariabiliGlobali.strPathDatabaseMail = Path.Combine(db, VariabiliGlobali.DbMail);
             VariabiliGlobali.strPathDocuments = Path.Combine(Cartella, "_Documents");
             VariabiliGlobali.strPathTempLocale = Directory.CreateDirectory(Path.Combine(Cartella, "Temp")).FullName;
             VariabiliGlobali.strPathErrorLogs = Path.Combine(Cartella, "ErrorLogs");

@@ -16,6 +16,20 @@ namespace Agenda.Tests
 {
     public class MailManagerTests
     {
+        static readonly EmailAccount Pec = new EmailAccount("agenda@localhost", "agenda", "agenda", true, true, null, "127.0.0.1", 993);
+
+        /// <summary>A certified-mail provider's receipt of a sent subject, put in the local box: X-Ricevuta and a daticert.xml naming the recipient.</summary>
+        static void Ricevuta(string prefisso, string tipo, string oggetto, string consegna)
+        {
+            string corpo = Guid.NewGuid().ToString("N");
+            var mail = new System.Net.Mail.MailMessage("posta-certificata@localhost", "agenda@localhost", prefisso + oggetto, corpo);
+            mail.Headers.Add("X-Ricevuta", tipo);
+            mail.Attachments.Add(new System.Net.Mail.Attachment(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("<postacert tipo=\"" + tipo + "\"><dati><consegna>" + consegna + "</consegna></dati></postacert>")), "daticert.xml"));
+            using (var smtp = new System.Net.Mail.SmtpClient("127.0.0.1", 25))
+                smtp.Send(mail);
+            Assert.NotNull(AmbienteAgenda.MailRicevuta(oggetto, corpo));
+        }
+
         static List<EmailRicevuta> Scarica(EmailAccount account, string cartella, Filter filtro)
         {
             var fatto = new ManualResetEvent(false);
@@ -48,7 +62,7 @@ namespace Agenda.Tests
                 imap.SelectInbox();
                 for (int i = 0; i < 40 && imap.Search(Expression.Subject(tag)).Count < 3; i++) { Thread.Sleep(500); imap.SelectInbox(); }
             }
-            var account = new EmailAccount("agenda@localhost", "agenda", "agenda", true, true, null, "127.0.0.1", 993);
+            var account = Pec;
             string cartella = Path.Combine(dir, "Email", "Generiche");
 
             List<EmailRicevuta> nuove = Scarica(account, cartella, new FilterSubject(MailClient.ACCETTAZIONE + tag));
@@ -61,6 +75,59 @@ namespace Agenda.Tests
 
             Assert.Empty(Scarica(account, cartella, new FilterSubject(MailClient.ACCETTAZIONE + tag)));
             Assert.Equal(2, DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT ID FROM EmailScaricate", null, true).Rows.Count);
+        }
+
+        [Fact]
+        public void ScaricaPosta_RicevuteDiUnaNotificazione_StatiDeiDestinatariERicevuteNelSelettore()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                // A notification to two recipients, sent: then its acceptance, a delivery to one and a non-delivery to the other.
+                string db = VariabiliGlobali.strPathDatabaseAgenda;
+                var notifica = new NotificazionePEC(7, "Notifica citazione") { CodUtenteMittente = 1, EmailMittente = "agenda@localhost", OggettoCustom = Guid.NewGuid().ToString("N") };
+                NotificazionePEC.CreaNotificazioneDbSeNonEsiste(db, notifica, 1);
+                DestinatarioNotificazione.SalvaNelDb(db, notifica.ID, "bianchi@localhost", "Luca", "Bianchi", "", "", null, null, 0, null, "", "");
+                DestinatarioNotificazione.SalvaNelDb(db, notifica.ID, "verdi@localhost", "", "Verdi Srl", "", "", null, null, 0, null, "", "");
+                NotificazionePEC.AggiungiStato(db, notifica.ID, NotificazionePEC.StatoNotifica.Inviata, DateTime.Now, 1);
+                Ricevuta(MailClient.ACCETTAZIONE, "accettazione", notifica.ComponiOggettoMail(1), "");
+                Ricevuta(MailClient.CONSEGNA, "avvenuta-consegna", notifica.ComponiOggettoMail(1), "bianchi@localhost");
+                Ricevuta(MailClient.MANCATA_CONSEGNA, "errore-consegna", notifica.ComponiOggettoMail(1), "verdi@localhost");
+
+                Assert.Equal(3, Scarica(Pec, Path.Combine(amb.Cartella, "Email", "Generiche"), new FilterSubject(notifica.OggettoCustom)).Count);
+                Assert.Equal("Consegnata a 1/2", NotificazionePEC.FormattaStato(NotificazionePEC.GetNotificazioni(7).Single()));
+                var destinatari = DestinatarioNotificazione.GetDestinatari(db, notifica.ID).OrderBy(d => d.Email).ToList();
+                Assert.Equal(new[] { "Consegna avvenuta", "Consegna fallita" }, destinatari.Select(d => DestinatarioNotificazione.FormattaStatoMailConsegna(d.StatoMailDiConsegna)));
+                Assert.All(destinatari, d => Assert.NotNull(d.DataMailDiConsegna));
+
+                // The filing wizard's notification picker lists the three receipts under the notification.
+                string[] ricevute = null;
+                using (new Utente(f =>
+                {
+                    if (!(f is FormSelezioneNotificazioni)) return false;
+                    var gruppo = ((DevComponents.AdvTree.AdvTree)Utente.Controllo(f, "Albero")).Nodes.Single().Nodes.Single(n => n.Text == "Ricevute di accettazione/consegna");
+                    ricevute = gruppo.Nodes.Select(n => n.Text).ToArray();
+                    f.Close();
+                    return true;
+                }))
+                    FormSelezioneNotificazioni.ConsentiSceltaFile(7, new List<OpenFileDialogFast.TipoFile> { OpenFileDialogFast.TipoFile.AllByDispositivo }, false, true, "Selezionare il file");
+                Assert.Equal(3, ricevute.Length);
+            }
+        }
+
+        [Fact]
+        public void ScaricaPosta_RicevutaColContrassegnoDiUnAltraInstallazione_RegistrataComeLeAltre()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                string tag = Guid.NewGuid().ToString("N");
+                Ricevuta(MailClient.CONSEGNA, "avvenuta-consegna", NotificazionePEC.OggettoMailNotificazione + "1.000000.1 - " + tag, "bianchi@localhost");
+
+                Assert.Single(Scarica(Pec, Path.Combine(amb.Cartella, "Email", "Generiche"), new FilterSubject(tag)));
+                DataRow riga = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailScaricate", null, true).Rows.Cast<DataRow>().Single();
+                Assert.Equal(DBNull.Value, riga["IdNotificazione"]);
+                Assert.Equal(DBNull.Value, riga["CodPratica"]);
+                Assert.True(File.Exists(Path.Combine(amb.Cartella, "Email", "Generiche", riga["FileName"].ToString())));
+            }
         }
     }
 }

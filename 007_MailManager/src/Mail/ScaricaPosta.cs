@@ -6,6 +6,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Utilities;
 
 namespace MailManager.Mail
@@ -74,10 +76,56 @@ namespace MailManager.Mail
         }
 
         /// <summary>
-        /// Registra in EmailScaricate la mail appena salvata; la cartella è relativa a strBasePath come la legge DbGetters
+        /// Registra in EmailScaricate la mail appena salvata; la cartella è relativa a strBasePath come la legge DbGetters.
+        /// Una ricevuta col contrassegno di questa installazione nell'oggetto (ComponiOggettoMail della notificazione e della bozza,
+        /// ComponiOggettoPCT del deposito) è smistata: la riga prende pratica e riferimento, le ricevute di una notificazione vanno
+        /// nella sua cartella e quelle di un deposito nella cartella mail della pratica, gli stati di invio e consegna si aggiornano
         /// </summary>
         private static void RegistraMail(EmailRicevuta msg, string mittenteVero, string EmailPEC, long CodUtenteEmail, bool IsPecRegInde, bool IsPec)
         {
+            string Db = VariabiliGlobali.strPathDatabaseAgenda, Oggetto = msg.Oggetto ?? "", Inst = Regex.Escape(IdInstallazione_MailDownloader.GetIdInstallazione(CodUtenteEmail));
+            Match Notifica = Regex.Match(Oggetto, Regex.Escape(NotificazionePEC.OggettoMailNotificazione) + @"(\d+)" + Inst);
+            Match Bozza = Regex.Match(Oggetto, Regex.Escape(EmailBozza.StringaRiconoscimentoALE_Inizio) + @"(\d+)" + Inst + @"\]");
+            Match Pct = Regex.Match(Oggetto, @"DEPOSITO \[(\d+)_(\d+)" + Inst); // PCTAlbero.InvioEmail.FORMAT_OGGETTO_PCT
+            bool Accettazione = msg.Tipologia == EmailRicevuta.TipologiaEmail.Accettazione, Consegna = msg.Tipologia == EmailRicevuta.TipologiaEmail.Consegna, Mancata = Oggetto.StartsWith(MailClient.MANCATA_CONSEGNA);
+            DateTime Data = msg.DataInviato ?? DateTime.Now;
+            // Il destinatario di una consegna o di una mancata consegna è nel daticert.xml del gestore
+            Allegato DatiCert = (Consegna || Mancata) && (Notifica.Success || Bozza.Success) ? msg.Allegati.FirstOrDefault(a => a.NomeFile == "daticert.xml") : null;
+            string Destinatario = DatiCert == null ? "" : DatiCert.ParseDatiCertXml(DatiCert.SalvaSuDisco());
+            if (Notifica.Success)
+            {
+                long IdNotificazione = long.Parse(Notifica.Groups[1].Value);
+                msg.IdNotificazione = IdNotificazione;
+                msg.CodPratica = Convert.ToInt64(DbUtils.RiempiDataTable(Db, "SELECT CodPratica FROM NotificazioniPEC WHERE ID = @ID", new List<OleDbParameter>() { new OleDbParameter("ID", (int)IdNotificazione) }, true).Rows[0]["CodPratica"]);
+                msg.Move(msg.FolderName = NotificazionePEC.GetPathFolderRicevuteNotificazioni(msg.CodPratica.Value));
+                if (Accettazione)
+                    NotificazionePEC.AggiungiStato(Db, IdNotificazione, NotificazionePEC.StatoNotifica.AccettazioneRicevuta, Data, VariabiliGlobali.CodUtenteLoggato);
+                if (Consegna || Mancata)
+                    NotificazionePEC.AggiornaStatoConsegna(Db, Data, Consegna ? DestinatarioNotificazione.StatoMailConsegna.ConsegnaAvvenuta : DestinatarioNotificazione.StatoMailConsegna.ConsegnaFallita, IdNotificazione, Destinatario);
+                if (Consegna)
+                    NotificazionePEC.AggiungiStato(Db, IdNotificazione, NotificazionePEC.StatoNotifica.ConsegnaRicevuta, Data, VariabiliGlobali.CodUtenteLoggato, NotificazionePEC.GetIdDestinatario(Db, IdNotificazione, Destinatario));
+            }
+            else if (Bozza.Success)
+            {
+                // La bozza inviata è già eliminata (FormInvioEmailGenerica): pratica e destinatari restano nelle sue EmailInviate
+                long IdBozza = long.Parse(Bozza.Groups[1].Value);
+                DataTable Inviate = DbUtils.RiempiDataTable(Db, "SELECT ID, CodPratica, Destinatario FROM EmailInviate WHERE IdEmailBozza = @IdEmailBozza", new List<OleDbParameter>() { new OleDbParameter("IdEmailBozza", (int)IdBozza) }, true);
+                msg.CodPratica = Inviate.Rows.Count == 0 || Inviate.Rows[0]["CodPratica"] == DBNull.Value ? (long?)null : Convert.ToInt64(Inviate.Rows[0]["CodPratica"]);
+                if (Accettazione)
+                    EmailBozza.AggiungiStatoAccettazione(IdBozza, Data);
+                foreach (DataRow Inviata in Inviate.Rows.Cast<DataRow>().Where(r => Consegna && r["Destinatario"].ToString() == Destinatario))
+                    foreach (DestinatarioEmail Dest in DestinatarioEmail.GetDestinatariEmailInviata(Convert.ToInt64(Inviata["ID"])))
+                    {
+                        DestinatarioEmail.AggiornaStatoConsegna(Data, DestinatarioEmail.StatoMailConsegna.ConsegnaAvvenuta, Dest.ID);
+                        EmailBozza.AggiungiStato(Dest.IdEmailInviata.Value, StatoEmailInviata.ConsegnaRicevuta, Data, Dest.ID);
+                    }
+            }
+            else if (Pct.Success)
+            {
+                msg.CodPratica = long.Parse(Pct.Groups[1].Value);
+                msg.IdPct = long.Parse(Pct.Groups[2].Value);
+                msg.Move(msg.FolderName = Path.Combine(VariabiliGlobali.strBasePath, "Email/Pratiche", Pct.Groups[1].Value));
+            }
             string Cartella = msg.FolderName;
             if (!string.IsNullOrEmpty(VariabiliGlobali.strBasePath) && Cartella.StartsWith(VariabiliGlobali.strBasePath))
                 Cartella = Cartella.Substring(VariabiliGlobali.strBasePath.Length);
@@ -96,8 +144,11 @@ namespace MailManager.Mail
             par.Add(new OleDbParameter("Oggetto", msg.Oggetto ?? ""));
             par.Add(new OleDbParameter("DataInviato", (object)msg.DataInviato ?? DBNull.Value));
             par.Add(new OleDbParameter("Mittente", mittenteVero));
-            DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO EmailScaricate (FolderName, FileName, CodUtente, Uid, MessageId, EmailUtente, DataRicevuto, DataScaricato, Destinatari, Tipologia, FlEmailDaLeggere, Oggetto, DataInviato, Mittente) "
-                + "VALUES (@FolderName, @FileName, @CodUtente, @Uid, @MessageId, @EmailUtente, @DataRicevuto, @DataScaricato, @Destinatari, @Tipologia, @FlEmailDaLeggere, @Oggetto, @DataInviato, @Mittente)", par, null, true);
+            par.Add(new OleDbParameter("CodPratica", (object)msg.CodPratica ?? DBNull.Value));
+            par.Add(new OleDbParameter("IdNotificazione", (object)msg.IdNotificazione ?? DBNull.Value));
+            par.Add(new OleDbParameter("IdPct", (object)msg.IdPct ?? DBNull.Value));
+            DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO EmailScaricate (FolderName, FileName, CodUtente, Uid, MessageId, EmailUtente, DataRicevuto, DataScaricato, Destinatari, Tipologia, FlEmailDaLeggere, Oggetto, DataInviato, Mittente, CodPratica, IdNotificazione, IdPct) "
+                + "VALUES (@FolderName, @FileName, @CodUtente, @Uid, @MessageId, @EmailUtente, @DataRicevuto, @DataScaricato, @Destinatari, @Tipologia, @FlEmailDaLeggere, @Oggetto, @DataInviato, @Mittente, @CodPratica, @IdNotificazione, @IdPct)", par, null, true);
         }
     }
 }
