@@ -326,7 +326,7 @@ public class RegistryTests : IDisposable
     /// <summary>
     /// A saved SIECIC query (the Rome office's real-estate enforcements): Storico lists the enforcement case's events, and
     /// "Scarica pratica" imports the case (FormElencoPratiche, its creditor a new contact) with its events and the SIECIC
-    /// extras that follow the history: its real estate and, with their download on, its costs.
+    /// extras that follow the history: its real estate and, with their download on, its costs, both dated today.
     /// </summary>
     [Fact]
     public void SiecicHistoryShownAndImportedWithItsExtras()
@@ -366,8 +366,8 @@ public class RegistryTests : IDisposable
             Func<string, string> Valori = sql => string.Join(";", Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, sql, null, true).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
             Assert.Equal(@"P_2025\00000321\EI|DFA321", Valori("SELECT RifInterno, idDfaImportPW FROM Pratica"));
             Assert.Equal("Iscrizione a ruolo;Deposito istanza di vendita", Valori("SELECT Descrizione FROM Eventi ORDER BY IDEvento"));
-            Assert.Equal("ROMA, VIA APPIA NUOVA 100|185000", Valori("SELECT Ubicazione, Stima FROM BeniPratica"));
-            Assert.Equal("BANCA ROMANA SPA|MARRONI ELSA|1200", Valori("SELECT Parte, Beneficiario, TotaleMovimento FROM SpesePratica"));
+            Assert.Equal("ROMA, VIA APPIA NUOVA 100|185000|" + DateTime.Today, Valori("SELECT Ubicazione, Stima, DataImportPW FROM BeniPratica"));
+            Assert.Equal("BANCA ROMANA SPA|MARRONI ELSA|1200|" + DateTime.Today, Valori("SELECT Parte, Beneficiario, TotaleMovimento, DataImportPW FROM SpesePratica"));
         });
     }
 

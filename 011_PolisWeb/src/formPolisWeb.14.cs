@@ -430,6 +430,7 @@ namespace PolisWeb {
                 if (!DBManager.ConnectToDatabase() || !ParametriConnessioneOK())
                     return;
                 ErrorManager.DisattivaESvuota();
+                _DataImportPW = DateTime.Now;
                 if (queryCorrente.settore.Jpw == settoreSIGP)
                     ExecuteProfiloAndDocumentiFascicoloSIGP(false, true, false);
                 else
@@ -441,7 +442,11 @@ namespace PolisWeb {
                 }
                 DatiPratica dati = GetRecordDati();
                 if (dati.PF_idUfficio == null)
+                {
+                    if (queryCorrente.settore.Jpw == settoreSICID)
+                        MessageBox.Show("Non è stato individuato alcun fascicolo corrispondente ai parametri di ricerca inseriti", "Servizio Profilo Fascicolo", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
+                }
                 using (FormElencoPratiche elenco = new FormElencoPratiche(this, dati))
                     elenco.ShowDialog(this);
             }
