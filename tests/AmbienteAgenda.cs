@@ -5,6 +5,13 @@ using Limilabs.Client.IMAP;
 using Limilabs.Mail;
 using Utilities;
 
+namespace System.Runtime.CompilerServices
+{
+    // C# 9's module initializers, for net48 (Mono runs them before the first call into the test assembly).
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace Agenda.Tests
 {
     /// <summary>A fresh install in a temp folder: databases from the schema, VariabiliGlobali's paths under it.</summary>
@@ -14,13 +21,23 @@ namespace Agenda.Tests
 
         static readonly string Schema = Path.Combine(Path.GetDirectoryName(typeof(DbUtils).Assembly.Location), "_Database");
 
-        // The program's own folder (the runner's here) holds the databases read at class load (Comuni.mdb) and the models.
-        static AmbienteAgenda()
+        /// <summary>
+        /// Before any test, the program's own folder (the runner's here) gets what the program ships beside Agenda.exe (schema, models,
+        /// XSD, templates, tutorials, offices) and the databases its first start makes there (Comuni.mdb, read when VarUtilities loads).
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void CartellaDelProgramma()
         {
-            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Schema, Path.Combine(System.Windows.Forms.Application.StartupPath, "_Database"));
-            string modelli = Directory.CreateDirectory(Path.Combine(System.Windows.Forms.Application.StartupPath, "Modelli")).FullName;
-            foreach (string modello in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(DbUtils).Assembly.Location), "Modelli")))
-                System.IO.File.Copy(modello, Path.Combine(modelli, Path.GetFileName(modello)), true);
+            string programma = Path.GetDirectoryName(typeof(DbUtils).Assembly.Location), cartella = System.Windows.Forms.Application.StartupPath;
+            if (Path.GetFullPath(programma) != Path.GetFullPath(cartella))
+                foreach (string file in new[] { "Modelli", "XSD", "template", "File ausiliari" }.SelectMany(d => Directory.GetFiles(Path.Combine(programma, d), "*", SearchOption.AllDirectories))
+                    .Concat(Directory.GetFiles(Schema, "*.sql")).Concat(new[] { Path.Combine(programma, "Uffici.xml") }))
+                {
+                    string destinazione = cartella + file.Substring(programma.Length);
+                    Directory.CreateDirectory(Path.GetDirectoryName(destinazione));
+                    System.IO.File.Copy(file, destinazione, true);
+                }
+            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Schema, Path.Combine(cartella, "_Database"));
         }
 
         public AmbienteAgenda()

@@ -31,7 +31,6 @@ namespace Agenda.Tests
         /// </summary>
         static int AvviatoConPecEPratica(string prefisso)
         {
-            new StartTests();
             AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), prefisso + Guid.NewGuid().ToString("N")));
             Inserisci("INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, Password, IsPecPredefinita, Modalita) VALUES (@p0, @p1, 'agenda@localhost', 'agenda', 'agenda', 1, @p2)",
                 VariabiliGlobali.CodUtenteLoggato, (short)TipologiaAccount.Pec, (short)Funzionalità.RicezioneAndInvio);
@@ -62,10 +61,6 @@ namespace Agenda.Tests
         public void GuidaDeposito_SceltoIlDocumentoSalvaDatiAtto_ERiapertaLoMostraEFaLaNir()
         {
             int pratica = AvviatoConPecEPratica("pct");
-            string programma = Path.GetDirectoryName(typeof(CartellaXSD).Assembly.Location);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
-            foreach (string modello in new[] { "NIR.rtf", "Conformita.rtf" })
-                File.Copy(Path.Combine(programma, "Modelli", modello), Path.Combine(Application.StartupPath, "Modelli", modello), true);
 
             var guida = GuidaSulPrimoDocumento(pratica);
             // The party's tax code, as the calculator computes it from name, birth date and municipality.

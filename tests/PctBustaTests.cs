@@ -34,7 +34,6 @@ namespace Agenda.Tests
         [Fact]
         public void Deposito_AttoEAllegato_ImbustatoEInviatoAlTribunale_SenzaLicenzaRifiutato()
         {
-            new StartTests();
             string cartella = Path.Combine(Path.GetTempPath(), "pctbusta" + Guid.NewGuid().ToString("N"));
             AgendaSharp.Program.Inizializza(cartella);
             SettingsDB.SetParamConfig(VarUtilities.ParametriDB.FirmaDigitale_SistemaDiFirma, ((short)VariabiliGlobali.OpzioniFirmaDigitale.SistemaDiFirma.Vecchio_Crypto).ToString());
@@ -168,7 +167,6 @@ namespace Agenda.Tests
         [Fact]
         public void RicevutaDiNotifica_IlSoggettoSceltoTraIDestinatariDellaPratica_RestaAllAllegatoDellaBusta()
         {
-            new StartTests();
             string cartella = Path.Combine(Path.GetTempPath(), "pctsogg" + Guid.NewGuid().ToString("N"));
             AgendaSharp.Program.Inizializza(cartella);
             // A case whose PEC notification went to Mario Rossi (INI-PEC).
@@ -248,7 +246,6 @@ namespace Agenda.Tests
         [Fact]
         public void Nir_DalPulsanteDellImbustamento_RiportaNomeECodiceFiscaleDellaParte()
         {
-            new StartTests();
             AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctnir" + Guid.NewGuid().ToString("N")));
             long pratica;
             using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))

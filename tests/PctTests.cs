@@ -24,9 +24,6 @@ namespace Agenda.Tests
             var dirOutput = Directory.CreateDirectory(Path.Combine(dir, "PCT", "1"));
             System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(Path.GetDirectoryName(typeof(Imbustatore).Assembly.Location), "_Database"), dir);
             VariabiliGlobali.strPathDatabaseAgenda = Path.Combine(dir, "Agenda.mdb");
-            // The template is read from the program's folder, which under the test runner is the runner's.
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Modelli"));
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Imbustatore).Assembly.Location), "Modelli", "InfoInoltro.xml"), Path.Combine(Application.StartupPath, "Modelli", "InfoInoltro.xml"), true);
             string datiAtto = Path.Combine(dirOutput.FullName, "dati-atto.xml");
             File.WriteAllText(datiAtto, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<N1:Atto xmlns:N1=\"http://www.processotelematico.giustizia.it/test\"\n"
                 + " xmlns:ALL=\"http://schemi.processotelematico.giustizia.it/tipi/allegati/v1\">\n<N1:IndiceBusta/>\n</N1:Atto>\n");

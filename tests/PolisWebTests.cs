@@ -23,17 +23,6 @@ namespace Agenda.Tests
         private readonly string _cartella = Path.Combine(Path.GetTempPath(), "pw" + Guid.NewGuid().ToString("N"));
         private const string Tribunale = "0580910098"; // Tribunale Ordinario di Roma in Uffici.xml
 
-        // The offices and their telematic services are read from the program's own folder (the runner's here).
-        static PolisWebTests()
-        {
-            foreach (string f in new[] { "Uffici.xml", Path.Combine("XSD", "ServiziTelematici.xml") })
-            {
-                string dest = Path.Combine(Application.StartupPath, f);
-                Directory.CreateDirectory(Path.GetDirectoryName(dest));
-                File.Copy(Path.Combine(Bin, f), dest, true);
-            }
-        }
-
         public PolisWebTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");

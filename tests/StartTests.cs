@@ -13,22 +13,6 @@ namespace Agenda.Tests
     {
         private readonly string _base = Path.Combine(Path.GetTempPath(), "start" + Guid.NewGuid().ToString("N"));
 
-        public StartTests()
-        {
-            // The program reads its own files (schema, offices, filing XSD and NIR template, tutorials) from its folder: the runner's here.
-            string programma = Path.GetDirectoryName(typeof(AgendaSharp.Program).Assembly.Location);
-            foreach (string file in new[] { "Uffici.xml", "XSD/ServiziTelematici.xml", "XSD/XSD_387/Introduttivi.xsd", "template/AttoreNIR.rtf", "File ausiliari/Tutorials/3.9.0/3.9.0.xml" }
-                .Concat(Directory.GetFiles(Path.Combine(programma, "_Database"), "*.sql").Select(f => "_Database/" + Path.GetFileName(f))))
-            {
-                string destinazione = Path.Combine(Application.StartupPath, file);
-                Directory.CreateDirectory(Path.GetDirectoryName(destinazione));
-                if (Path.GetFullPath(destinazione) != Path.GetFullPath(Path.Combine(programma, file)))
-                    File.Copy(Path.Combine(programma, file), destinazione, true);
-            }
-            // The databases read at class load (VarUtilities: Comuni.mdb) stand in the program's folder too, as the first start makes them.
-            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Path.Combine(programma, "_Database"), Path.Combine(Application.StartupPath, "_Database"));
-        }
-
         public void Dispose()
         {
             Directory.Delete(_base, true);

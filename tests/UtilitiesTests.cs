@@ -18,12 +18,6 @@ namespace Agenda.Tests
         private readonly string _cartella = Path.Combine(Path.GetTempPath(), "util" + Guid.NewGuid().ToString("N"));
         private static readonly string Schema = Path.Combine(Path.GetDirectoryName(typeof(Utilita).Assembly.Location), "_Database");
 
-        // VarUtilities reads Comuni.mdb from the program's own folder (the runner's here) when the class loads.
-        static UtilitiesTests()
-        {
-            System.Data.OleDb.JetDatabase.CreaDatabaseMancanti(Schema, Path.Combine(Application.StartupPath, "_Database"));
-        }
-
         public UtilitiesTests()
         {
             Directory.CreateDirectory(_cartella);
