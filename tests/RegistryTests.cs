@@ -254,7 +254,8 @@ public class RegistryTests : IDisposable
     /// <summary>
     /// "Aggiorna tutto" (FormSincronizzaPratiche) on both offices' queries, new cases imported: the three cases come into
     /// the diary with their parties (the client of the office's lawyer among them), hearings and deadlines; a second run
-    /// changes nothing; a case changed in the registry is updated, and the change shows in the history (FormRiepilogoPW).
+    /// changes nothing; a case changed in the registry is updated, and the change shows in the history (FormRiepilogoPW), which
+    /// opens on that run even when it started within the same second as the one before.
     /// </summary>
     [Fact]
     public void AggiornaTuttoImportsTheCasesOnceAndRecordsAChange()
@@ -302,6 +303,8 @@ public class RegistryTests : IDisposable
                     "(Precisazione conclusioni\" dataScadenza=\")[0-9-]{10}", m => m.Groups[1].Value + rinvio.ToString("yyyy-MM-dd")));
                 Assert.Equal("Sincronizzazione completata.", AggiornaTutto());
                 Assert.Equal("Locazione commerciale", Utilities.DbUtils.RiempiDataTable(agenda, "SELECT Oggetto FROM Pratica WHERE RifInterno = 'P_2024\\00001234\\CC'", null, true).Rows[0][0]);
+                // The third run started within the second run's second, as on a fast machine (start times are kept to the second).
+                Utilities.DbUtils.EseguiQuery(agenda, "UPDATE StoricoPwInterrogazioni SET DataInizio = (SELECT MIN(DataInizio) FROM StoricoPwInterrogazioni WHERE IdSincronizzazione = 2) WHERE IdSincronizzazione = 3");
                 using (var storico = new Utilities.FormRiepilogoPW())
                 {
                     var testi = new List<string>();

@@ -79,7 +79,7 @@ namespace Utilities
             // Detached while the combo is refilled, so filling it or preselecting an item does not
             // rebuild the trees. It is reattached at the end.
             ComboSincronizzazioni.SelectedIndexChanged -= this.ComboSincronizzazioni_SelectedIndexChanged;
-            List<Sincronizzazione> SincronizzazioniDB = Sincronizzazione.GetSincronizzazioni().OrderByDescending(Sincro => Sincro.DataInizio).ToList();
+            List<Sincronizzazione> SincronizzazioniDB = Sincronizzazione.GetSincronizzazioni().OrderByDescending(Sincro => Sincro.DataInizio).ThenByDescending(Sincro => Sincro.IdSincronizzazione).ToList();
             Utilita.CaricaCombo(ComboSincronizzazioni, SincronizzazioniDB, "IdSincronizzazione", "DataInizio", true, true);
             this.ComboSincronizzazioni.DropDownColumns = "DataInizio,CognomeNomeUtente";
             this.ComboSincronizzazioni.DropDownColumnsHeaders = "Data e ora di inizio" + Environment.NewLine + "Effettuata da";
@@ -87,8 +87,8 @@ namespace Utilities
             // is not the first load, nothing is selected and the trees stay empty.
             if (PrimoAvvio && this.ComboSincronizzazioni.Items.Count > 0)
             {
-                // The list is sorted by descending start date, so the first item is the most
-                // recent sync.
+                // The list is sorted by descending start date, then id (start dates are kept to
+                // the second), so the first item is the most recent sync.
                 this.ComboSincronizzazioni.SelectedItem = SincronizzazioniDB.First();
             }
             this.ComboSincronizzazioni.SelectedIndexChanged += this.ComboSincronizzazioni_SelectedIndexChanged;
