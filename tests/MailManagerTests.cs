@@ -115,18 +115,21 @@ namespace Agenda.Tests
         }
 
         [Fact]
-        public void ScaricaPosta_RicevutaColContrassegnoDiUnAltraInstallazione_RegistrataComeLeAltre()
+        public void ScaricaPosta_RicevutaColContrassegnoDiUnAltraInstallazioneODiUnaNotificazioneAssente_RegistrataComeLeAltre()
         {
             using (var amb = new AmbienteAgenda())
             {
+                // This installation's mark on a notification that is not in the database (a restored older backup), then another installation's mark.
                 string tag = Guid.NewGuid().ToString("N");
+                Ricevuta(MailClient.ACCETTAZIONE, "accettazione", NotificazionePEC.OggettoMailNotificazione + "99" + IdInstallazione_MailDownloader.GetIdInstallazione(1, true) + " - " + tag, "");
                 Ricevuta(MailClient.CONSEGNA, "avvenuta-consegna", NotificazionePEC.OggettoMailNotificazione + "1.000000.1 - " + tag, "bianchi@localhost");
 
-                Assert.Single(Scarica(Pec, Path.Combine(amb.Cartella, "Email", "Generiche"), new FilterSubject(tag)));
-                DataRow riga = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailScaricate", null, true).Rows.Cast<DataRow>().Single();
-                Assert.Equal(DBNull.Value, riga["IdNotificazione"]);
-                Assert.Equal(DBNull.Value, riga["CodPratica"]);
-                Assert.True(File.Exists(Path.Combine(amb.Cartella, "Email", "Generiche", riga["FileName"].ToString())));
+                Assert.Equal(2, Scarica(Pec, Path.Combine(amb.Cartella, "Email", "Generiche"), new FilterSubject(tag)).Count);
+                var righe = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM EmailScaricate", null, true).Rows.Cast<DataRow>().ToList();
+                Assert.Equal(2, righe.Count);
+                Assert.All(righe, riga => Assert.Equal(DBNull.Value, riga["IdNotificazione"]));
+                Assert.All(righe, riga => Assert.Equal(DBNull.Value, riga["CodPratica"]));
+                Assert.All(righe, riga => Assert.True(File.Exists(Path.Combine(amb.Cartella, "Email", "Generiche", riga["FileName"].ToString()))));
             }
         }
     }

@@ -87,6 +87,10 @@ namespace MailManager.Mail
             Match Notifica = Regex.Match(Oggetto, Regex.Escape(NotificazionePEC.OggettoMailNotificazione) + @"(\d+)" + Inst);
             Match Bozza = Regex.Match(Oggetto, Regex.Escape(EmailBozza.StringaRiconoscimentoALE_Inizio) + @"(\d+)" + Inst + @"\]");
             Match Pct = Regex.Match(Oggetto, @"DEPOSITO \[(\d+)_(\d+)" + Inst); // PCTAlbero.InvioEmail.FORMAT_OGGETTO_PCT
+            // Una notificazione che non è in questo database (es. ripristino di un backup più vecchio): la ricevuta resta una mail come le altre
+            DataTable Notificazione = Notifica.Success ? DbUtils.RiempiDataTable(Db, "SELECT CodPratica FROM NotificazioniPEC WHERE ID = @ID", new List<OleDbParameter>() { new OleDbParameter("ID", (int)long.Parse(Notifica.Groups[1].Value)) }, true) : null;
+            if (Notificazione != null && Notificazione.Rows.Count == 0)
+                Notifica = Match.Empty;
             bool Accettazione = msg.Tipologia == EmailRicevuta.TipologiaEmail.Accettazione, Consegna = msg.Tipologia == EmailRicevuta.TipologiaEmail.Consegna, Mancata = Oggetto.StartsWith(MailClient.MANCATA_CONSEGNA);
             DateTime Data = msg.DataInviato ?? DateTime.Now;
             // Il destinatario di una consegna o di una mancata consegna è nel daticert.xml del gestore
@@ -96,7 +100,7 @@ namespace MailManager.Mail
             {
                 long IdNotificazione = long.Parse(Notifica.Groups[1].Value);
                 msg.IdNotificazione = IdNotificazione;
-                msg.CodPratica = Convert.ToInt64(DbUtils.RiempiDataTable(Db, "SELECT CodPratica FROM NotificazioniPEC WHERE ID = @ID", new List<OleDbParameter>() { new OleDbParameter("ID", (int)IdNotificazione) }, true).Rows[0]["CodPratica"]);
+                msg.CodPratica = Convert.ToInt64(Notificazione.Rows[0]["CodPratica"]);
                 msg.Move(msg.FolderName = NotificazionePEC.GetPathFolderRicevuteNotificazioni(msg.CodPratica.Value));
                 if (Accettazione)
                     NotificazionePEC.AggiungiStato(Db, IdNotificazione, NotificazionePEC.StatoNotifica.AccettazioneRicevuta, Data, VariabiliGlobali.CodUtenteLoggato);
