@@ -329,7 +329,8 @@ public class RegistryTests : IDisposable
     /// <summary>
     /// A saved SIECIC query (the Rome office's real-estate enforcements): Storico lists the enforcement case's events, and
     /// "Scarica pratica" imports the case (FormElencoPratiche, its creditor a new contact) with its events and the SIECIC
-    /// extras that follow the history: its real estate and, with their download on, its costs, both dated today.
+    /// extras that follow the history: its real estate and, with their download on, its costs, both dated today. A civil
+    /// case imported next in the same window takes no idDfa; "Aggiorna tutto" in a new window writes the extras again dated today.
     /// </summary>
     [Fact]
     public void SiecicHistoryShownAndImportedWithItsExtras()
@@ -371,6 +372,35 @@ public class RegistryTests : IDisposable
             Assert.Equal("Iscrizione a ruolo;Deposito istanza di vendita", Valori("SELECT Descrizione FROM Eventi ORDER BY IDEvento"));
             Assert.Equal("ROMA, VIA APPIA NUOVA 100|185000|" + DateTime.Today, Valori("SELECT Ubicazione, Stima, DataImportPW FROM BeniPratica"));
             Assert.Equal("BANCA ROMANA SPA|MARRONI ELSA|1200|" + DateTime.Today, Valori("SELECT Parte, Beneficiario, TotaleMovimento, DataImportPW FROM SpesePratica"));
+
+            // Then the civil query ticked: the civil case imported in the same window takes no idDfa.
+            new PolisWeb.Interrogazioni.Polisquery(Utilities.VariabiliGlobali.CodUtenteLoggato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwSICID),
+                Utilities.RegistroPolisweb.GetFromCodiceImport("CC"), Utilities.Codifica.UfficioGiudiziario.getFromCertificato("0580910098"), "AVV").Salva();
+            form.AggiornaOlvInterrogazioni();
+            var elenco = Campo<BrightIdeasSoftware.ObjectListView>(form, "olvInterrogazioni");
+            elenco.ModelToItem(elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Single(q => q.registro.CodiceImport == "CC")).Checked = true;
+            form.SetAnnoRuoloControls("2024");
+            form.SetNumeroRuoloControls("1234");
+            using (CreaNuovaPraticaNeiDialoghi())
+                Campo<System.Windows.Forms.Button>(form, "BtnScaricaPratica").PerformClick();
+            Assert.Equal(@"P_2025\00000321\EI|DFA321;P_2024\00001234\CC|", Valori("SELECT RifInterno, idDfaImportPW FROM Pratica ORDER BY CodPratica"));
+
+            // "Aggiorna tutto" in a new window on the SIECIC query alone writes the imported case's extras with today's date.
+            Utilities.DbUtils.EseguiQuery(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "DELETE FROM BeniPratica");
+            Utilities.DbUtils.EseguiQuery(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "DELETE FROM SpesePratica");
+            using (var nuova = new PolisWeb.formPolisWeb(Utilities.VariabiliGlobali.CodUtenteLoggato, PolisWeb.VarPolisWeb.BasePathServer, cod => true, Agenda.AumentiRiduzioni.GetQueryInsert))
+            using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(nuova))
+            {
+                sincronizza.Show();
+                PolisWeb.formPolisWeb.SettingsUtente.ScaricaSpese = true;
+                Campo<System.Windows.Forms.RadioButton>(sincronizza, "rbPeriodoCustomAgenda").Checked = true;
+                Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerDalAgenda").Value = new DateTime(2026, 8, 1);
+                Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerAlAgenda").Value = new DateTime(2026, 11, 30);
+                var interrogazioni = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
+                interrogazioni.CheckedObjects = interrogazioni.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Where(q => q.registro.CodiceImport == "EI").ToList();
+                typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Equal(DateTime.Today + "|" + DateTime.Today, Valori("SELECT DataImportPW FROM BeniPratica") + "|" + Valori("SELECT DataImportPW FROM SpesePratica"));
         });
     }
 

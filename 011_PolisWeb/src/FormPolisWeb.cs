@@ -23,7 +23,7 @@ namespace PolisWeb
         /// </summary>
         public static int CodUtenteLoggato;
         private VarPolisWeb.DatiDocumentoDb _datiDocumentoSelezionato;
-        private DateTime _DataImportPW;
+        internal DateTime _DataImportPW;
         public static ImpostazioniUtente SettingsUtente;
         public Polisquery queryCorrente;
         /// <summary>

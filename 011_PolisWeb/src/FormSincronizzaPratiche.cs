@@ -593,6 +593,8 @@ namespace PolisWeb
                         // EliminaSeVuota together with the abandonment flag.
                         ModificheSincronizzazione = StoricoPolisweb.InsertSincronizzazioneNelDb(CodSincronizzazione, olvInterrogazioni.CheckedObjects.Cast<Polisquery>().ToList());
                         ModificheSincronizzazione.DataInizio = DateTime.Now;
+                        // The SIECIC extras of a case already in the diary are saved before its documents are downloaded.
+                        ParentFormPolisweb._DataImportPW = DateTime.Now;
 
                         List<VarPolisWeb.DatiPolisquery> DatiInterrogazioni = new List<VarPolisWeb.DatiPolisquery>(olvInterrogazioni.CheckedObjects.Count);
 

@@ -26,6 +26,9 @@ namespace PolisWeb {
         public void AggiornaQueryCorrente()
         {
             Polisquery scelta = olvInterrogazioni.CheckedObject as Polisquery ?? olvInterrogazioni.Objects.Cast<Polisquery>().FirstOrDefault();
+            // Cambiando interrogazione, idDfa e subprocedimenti del fascicolo precedente non valgono più.
+            if (scelta?.ID != queryCorrente?.ID)
+                PulisciSubProcedimenti();
             queryCorrente = scelta;
             InterrogazioneCorrente = scelta;
             if (scelta != null && olvInterrogazioni.CheckedObject == null)
