@@ -754,6 +754,11 @@ namespace PolisWeb
 
             this.tsbCassazioneAggiornaPratica.Image = Utilities.Utilita.ImageFromFile("below-24-g");
             this.tsbCassazioneAggiornaPratica.Text = @"Aggiorna" + Environment.NewLine + @"pratica";
+            // Mono does not size a toolbar to its buttons, so the two-line captions (these and
+            // tsMain's) fit only in a bar as tall as the button, and tsMain in a panel that holds it.
+            this.tsRisultati.Height = this.tsbCassazioneNuovaPratica.GetPreferredSize(Size.Empty).Height + 3;
+            this.tsMain.Height = this.tsbAggiornaTutto.GetPreferredSize(Size.Empty).Height + 3;
+            this.PnlTopPolisweb.Height = this.tsMain.Bottom + 3;
 
 
             //FORMATTAZIONE DELLA GRIGLIA DEI RISULTATI DELLA RICERCA

@@ -771,7 +771,7 @@ namespace PolisWeb {
             this.tsbCassazioneBackRicerca.Text = "Torna alla ricerca";
             this.tsbCassazioneNuovaPratica.Text = "Cassazione nuova pratica";
             this.tsbCassazioneAggiornaPratica.Text = "Cassazione aggiorna pratica";
-            this.btnCassazioneNuovaRicerca.Text = "Cassazione nuova ricerca";
+            this.btnCassazioneNuovaRicerca.Text = "Nuova ricerca";
             this.btnCassazioneNuovaRicerca.Name = "btnCassazioneNuovaRicerca";
             this.btnCassazioneNuovaRicerca.AutoSize = true;
             this.tlpAgendaRisultati.Name = "tlpAgendaRisultati";
@@ -982,7 +982,7 @@ namespace PolisWeb {
             this.TabInterno.TabPages.Add(this.tabInternoStorico);
             this.TabInterno.TabPages.Add(this.tabInternoDocumenti);
             this.TabInterno.TabPages.Add(this.tabInternoProfilo);
-            Disponi(this.PanelParametriFascicolo, this.LblAnnoFascicolo, this.TxtAnno, this.LblAnno, this.TxtNumero, this.label1, this.TxtSubprocedimento, this.CmbSubprocedimento, this.BtnScaricaPratica, this.BtnTestServizi, this.BtnTest, this.TestDettagliDocumento);
+            Disponi(this.PanelParametriFascicolo, this.LblAnnoFascicolo, this.TxtAnno, this.LblAnno, this.TxtNumero, this.label1, this.TxtSubprocedimento, this.CmbSubprocedimento, this.BtnScaricaPratica);
             this.tabFascicolo.Controls.Add(this.TabInterno);
             this.tabFascicolo.Controls.Add(this.PanelParametriFascicolo);
             Disponi(this.legendaScadenze, this.panel5, this.label6, this.panel18, this.label7, this.panel21, this.label8);
