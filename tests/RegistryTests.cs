@@ -272,22 +272,7 @@ public class RegistryTests : IDisposable
             FormPolisWebSulRegistro(server.Porta, new[] { "0580910098", "0151460098" }, form =>
             {
                 agenda = Utilities.VariabiliGlobali.strPathDatabaseAgenda;
-                Func<string> AggiornaTutto = () =>
-                {
-                    using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(form))
-                    {
-                        sincronizza.Show();
-                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkImportaPraticheNuove").Checked = true;
-                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkAggiornaScadenze").Checked = true;
-                        Campo<System.Windows.Forms.RadioButton>(sincronizza, "rbPeriodoCustomAgenda").Checked = true;
-                        Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerDalAgenda").Value = new DateTime(2026, 8, 1);
-                        Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerAlAgenda").Value = new DateTime(2026, 11, 30);
-                        var elenco = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
-                        elenco.CheckedObjects = elenco.Objects.Cast<object>().ToList();
-                        typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
-                        return Campo<System.Windows.Forms.Label>(sincronizza, "lblStatoSincronizzazione").Text;
-                    }
-                };
+                Func<string> AggiornaTutto = () => AggiornaTuttoSu(form, q => true, true, true);
 
                 Assert.Equal("Sincronizzazione completata.", AggiornaTutto());
                 string primaImport = Righe();
@@ -389,16 +374,9 @@ public class RegistryTests : IDisposable
             Utilities.DbUtils.EseguiQuery(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "DELETE FROM BeniPratica");
             Utilities.DbUtils.EseguiQuery(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "DELETE FROM SpesePratica");
             using (var nuova = new PolisWeb.formPolisWeb(Utilities.VariabiliGlobali.CodUtenteLoggato, PolisWeb.VarPolisWeb.BasePathServer, cod => true, Agenda.AumentiRiduzioni.GetQueryInsert))
-            using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(nuova))
             {
-                sincronizza.Show();
                 PolisWeb.formPolisWeb.SettingsUtente.ScaricaSpese = true;
-                Campo<System.Windows.Forms.RadioButton>(sincronizza, "rbPeriodoCustomAgenda").Checked = true;
-                Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerDalAgenda").Value = new DateTime(2026, 8, 1);
-                Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerAlAgenda").Value = new DateTime(2026, 11, 30);
-                var interrogazioni = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
-                interrogazioni.CheckedObjects = interrogazioni.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Where(q => q.registro.CodiceImport == "EI").ToList();
-                typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
+                AggiornaTuttoSu(nuova, q => q.registro.CodiceImport == "EI", false, true);
             }
             Assert.Equal(DateTime.Today + "|" + DateTime.Today, Valori("SELECT DataImportPW FROM BeniPratica") + "|" + Valori("SELECT DataImportPW FROM SpesePratica"));
         });
@@ -419,18 +397,7 @@ public class RegistryTests : IDisposable
         {
             FormPolisWebSulRegistro(server.Porta, new[] { "0580910098", "0151460098" }, form =>
             {
-                Action<bool> AggiornaTutto = importaNuove =>
-                {
-                    using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(form))
-                    {
-                        sincronizza.Show();
-                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkImportaPraticheNuove").Checked = importaNuove;
-                        Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkAggiornaScadenze").Checked = true;
-                        var elenco = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
-                        elenco.CheckedObjects = elenco.Objects.Cast<object>().ToList();
-                        typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
-                    }
-                };
+                Action<bool> AggiornaTutto = importaNuove => AggiornaTuttoSu(form, q => true, importaNuove, false);
                 AggiornaTutto(true);
                 Assert.Equal(3, Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM Pratica", null, true).Rows.Count);
                 Assert.DoesNotContain(Messaggi, m => m.Contains("non sono state importate"));
@@ -467,6 +434,30 @@ public class RegistryTests : IDisposable
     }
 
     private static DateTime Spostata(string data) { return DateTime.Parse(data).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).TotalDays); }
+
+    /// <summary>
+    /// "Aggiorna tutto" (FormSincronizzaPratiche) of form on the queries chosen, with deadlines, importing new cases or not,
+    /// over August to November 2026 or the window's own period: the run's closing state.
+    /// </summary>
+    private static string AggiornaTuttoSu(PolisWeb.formPolisWeb form, Func<PolisWeb.Interrogazioni.Polisquery, bool> quali, bool importaNuove, bool agostoNovembre)
+    {
+        using (var sincronizza = new PolisWeb.FormSincronizzaPratiche(form))
+        {
+            sincronizza.Show();
+            Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkImportaPraticheNuove").Checked = importaNuove;
+            Campo<System.Windows.Forms.CheckBox>(sincronizza, "chkAggiornaScadenze").Checked = true;
+            if (agostoNovembre)
+            {
+                Campo<System.Windows.Forms.RadioButton>(sincronizza, "rbPeriodoCustomAgenda").Checked = true;
+                Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerDalAgenda").Value = new DateTime(2026, 8, 1);
+                Campo<System.Windows.Forms.DateTimePicker>(sincronizza, "datePickerAlAgenda").Value = new DateTime(2026, 11, 30);
+            }
+            var elenco = Campo<BrightIdeasSoftware.ObjectListView>(sincronizza, "olvInterrogazioni");
+            elenco.CheckedObjects = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Where(quali).ToList();
+            typeof(PolisWeb.FormSincronizzaPratiche).GetMethod("btnSincronizza_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sincronizza, new object[] { null, EventArgs.Empty });
+            return Campo<System.Windows.Forms.Label>(sincronizza, "lblStatoSincronizzazione").Text;
+        }
+    }
 
     private static T Campo<T>(object form, string nome) { return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
 
