@@ -314,7 +314,8 @@ public class RegistryTests : IDisposable
     /// <summary>
     /// A saved SIECIC query (the Rome office's real-estate enforcements): Storico lists the enforcement case's events, and
     /// "Scarica pratica" imports the case (FormElencoPratiche, its creditor a new contact) with its events and the SIECIC
-    /// extras that follow the history: its real estate and, with their download on, its costs, both dated today. A civil
+    /// extras that follow the history: its real estate and, with their download on, its costs, both dated today. Another
+    /// number on the same query is searched again, and imported with its own idDfa or reported not found. A civil
     /// case imported next in the same window takes no idDfa; "Aggiorna tutto" in a new window writes the extras again dated today.
     /// </summary>
     [Fact]
@@ -358,6 +359,15 @@ public class RegistryTests : IDisposable
             Assert.Equal("ROMA, VIA APPIA NUOVA 100|185000|" + DateTime.Today, Valori("SELECT Ubicazione, Stima, DataImportPW FROM BeniPratica"));
             Assert.Equal("BANCA ROMANA SPA|MARRONI ELSA|1200|" + DateTime.Today, Valori("SELECT Parte, Beneficiario, TotaleMovimento, DataImportPW FROM SpesePratica"));
 
+            // Another number on the same query is searched again: 555 comes with its own idDfa, 999 is not found.
+            form.SetNumeroRuoloControls("555");
+            using (CreaNuovaPraticaNeiDialoghi())
+                Campo<System.Windows.Forms.Button>(form, "BtnScaricaPratica").PerformClick();
+            Assert.Equal(@"P_2025\00000321\EI|DFA321;P_2025\00000555\EI|DFA555", Valori("SELECT RifInterno, idDfaImportPW FROM Pratica ORDER BY CodPratica"));
+            form.SetNumeroRuoloControls("999");
+            Campo<System.Windows.Forms.Button>(form, "BtnScaricaPratica").PerformClick();
+            Assert.Contains(Messaggi, m => m.StartsWith("Non è stato individuato alcun fascicolo"));
+
             // Then the civil query ticked: the civil case imported in the same window takes no idDfa.
             new PolisWeb.Interrogazioni.Polisquery(Utilities.VariabiliGlobali.CodUtenteLoggato, Utilities.SettorePolisweb.GetFromJpwUrn(Utilities.SettorePolisweb.JpwSICID),
                 Utilities.RegistroPolisweb.GetFromCodiceImport("CC"), Utilities.Codifica.UfficioGiudiziario.getFromCertificato("0580910098"), "AVV").Salva();
@@ -368,7 +378,7 @@ public class RegistryTests : IDisposable
             form.SetNumeroRuoloControls("1234");
             using (CreaNuovaPraticaNeiDialoghi())
                 Campo<System.Windows.Forms.Button>(form, "BtnScaricaPratica").PerformClick();
-            Assert.Equal(@"P_2025\00000321\EI|DFA321;P_2024\00001234\CC|", Valori("SELECT RifInterno, idDfaImportPW FROM Pratica ORDER BY CodPratica"));
+            Assert.Equal(@"P_2025\00000321\EI|DFA321;P_2025\00000555\EI|DFA555;P_2024\00001234\CC|", Valori("SELECT RifInterno, idDfaImportPW FROM Pratica ORDER BY CodPratica"));
 
             // "Aggiorna tutto" in a new window on the SIECIC query alone writes the imported case's extras with today's date.
             Utilities.DbUtils.EseguiQuery(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "DELETE FROM BeniPratica");
@@ -564,7 +574,7 @@ public class RegistryTests : IDisposable
 
     /// <summary>
     /// The Fascicolo tab with the case typed as 1234/2024 (the registry's 00001234): "Scarica pratica" imports it with the
-    /// number the diary stores, and its document is then downloaded into that case.
+    /// number the diary stores, and its document is then downloaded into that case. With no number it warns once and imports nothing.
     /// </summary>
     [Fact]
     public void CaseTypedWithoutLeadingZerosImportedAndItsDocumentDownloaded()
@@ -575,9 +585,12 @@ public class RegistryTests : IDisposable
                 Action<string, EventArgs> Clicca = (n, e) => typeof(PolisWeb.formPolisWeb).GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e });
                 Campo<System.Windows.Forms.TabControl>(form, "tabServices").SelectedTab = Campo<System.Windows.Forms.TabPage>(form, "tabFascicolo");
                 Campo<System.Windows.Forms.TextBox>(form, "TxtAnno").Text = "2024";
-                Campo<System.Windows.Forms.TextBox>(form, "TxtNumero").Text = "1234";
                 Clicca("BtnScaricaPratica_Click", EventArgs.Empty);
                 string agenda = Utilities.VariabiliGlobali.strPathDatabaseAgenda;
+                Assert.Equal(new[] { "Inserire un numero ruolo valido" }, Messaggi);
+                Assert.Equal(0, Utilities.DbUtils.RiempiDataTable(agenda, "SELECT CodPratica FROM Pratica", null, true).Rows.Count);
+                Campo<System.Windows.Forms.TextBox>(form, "TxtNumero").Text = "1234";
+                Clicca("BtnScaricaPratica_Click", EventArgs.Empty);
                 Assert.Equal("1|00001234|2024", string.Join("|", Utilities.DbUtils.RiempiDataTable(agenda, "SELECT CodPratica, numeroRuoloImportPW, annoRuoloImportPW FROM Pratica", null, true).Rows.Cast<DataRow>().Single().ItemArray));
 
                 Clicca("btnDocumentiFascicolo_Click", EventArgs.Empty);

@@ -39,6 +39,8 @@ namespace PolisWeb
 
         private string _idFascicolo = "";
         private string _idDfa = "";
+        // Anno/numero del fascicolo di _idDfa: per un altro numero il fascicolo si ricerca di nuovo.
+        private string _AnnoNumeroIdDfa = "";
 
         /// <summary>
         /// One set of result lists per back-end service; each holds the last response of that

@@ -423,10 +423,10 @@ namespace PolisWeb {
     }
 
     /// <summary>
-    /// SIECIC queries need a subprocedure id; other sectors accept an empty one.
+    /// SIECIC queries need a subprocedure id of the year and number entered; other sectors accept an empty one.
     /// </summary>
     private bool ParametroIdDfaValido() {
-      return !(queryCorrente.settore.Jpw == "JPW_SIECIC" && _idDfa == "");
+      return !(queryCorrente.settore.Jpw == "JPW_SIECIC" && (_idDfa == "" || _AnnoNumeroIdDfa != AnnoNumeroInseriti()));
     }
 
     private bool ParametriAnnoNumeroValidi() {

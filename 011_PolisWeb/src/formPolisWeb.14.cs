@@ -184,6 +184,12 @@ namespace PolisWeb {
         public void SetIdDfa(string idDfa)
         {
             _idDfa = idDfa;
+            _AnnoNumeroIdDfa = AnnoNumeroInseriti();
+        }
+
+        private string AnnoNumeroInseriti()
+        {
+            return TxtAnno.Text.Trim() + "/" + TxtNumero.Text.Trim();
         }
 
         /// <summary>
@@ -375,6 +381,7 @@ namespace PolisWeb {
             if (indice < 0 || indice >= infoFascicolo.Count)
                 return;
             _idDfa = infoFascicolo[indice].idDfa;
+            _AnnoNumeroIdDfa = AnnoNumeroInseriti();
             _idFascicolo = infoFascicolo[indice].idFascicolo;
             TxtSubprocedimento.Text = infoFascicolo[indice].subProcedimento;
         }
@@ -428,6 +435,8 @@ namespace PolisWeb {
         /// </summary>
         private void BtnScaricaPratica_Click(object sender, EventArgs e)
         {
+            if (!ParametriAnnoNumeroValidi())
+                return;
             try
             {
                 if (!DBManager.ConnectToDatabase() || !ParametriConnessioneOK())
