@@ -261,7 +261,7 @@ namespace AgendaDatabase
    if (fields.Trim().Length == 0) fields = "*";
    string sql = "SELECT ";
    if (Top > 0)
-    sql = sql + "TOP " + Top;
+    sql = sql + "TOP " + Top + " ";
    sql = sql + fields;
    sql = sql + " FROM " + _tabellaDB;
    sql = sql + " WHERE ";
@@ -275,7 +275,7 @@ namespace AgendaDatabase
    if (fields.Trim().Length == 0) fields = "*";
    string sql = "SELECT ";
    if (Top > 0)
-    sql = sql + "TOP " + Top;
+    sql = sql + "TOP " + Top + " ";
    sql = sql + fields;
    sql = sql + " FROM " + _tabellaDB;
    sql = sql + " WHERE ";
@@ -398,6 +398,7 @@ namespace AgendaDatabase
    sql = sql + NominativoPW.Field + "," + System.Environment.NewLine;
    sql = sql + FattElCodiceIdentificativo.Field + "," + System.Environment.NewLine;
    sql = sql + FattElCodiceUnivocoPA.Field + "," + System.Environment.NewLine;
+   sql = sql + FattElEmailPecFattura.Field + "," + System.Environment.NewLine;
    sql = sql + FattElProvinciaUfficioRea.Field + "," + System.Environment.NewLine;
    sql = sql + FattElNumeroIscrizioneRea.Field + "," + System.Environment.NewLine;
    sql = sql + FattElCapitaleSocialeRea.Field + "," + System.Environment.NewLine;
@@ -439,6 +440,7 @@ namespace AgendaDatabase
    sql = sql + NominativoPW.ValueSql + "," + System.Environment.NewLine;
    sql = sql + FattElCodiceIdentificativo.ValueSql + "," + System.Environment.NewLine;
    sql = sql + FattElCodiceUnivocoPA.ValueSql + "," + System.Environment.NewLine;
+   sql = sql + FattElEmailPecFattura.ValueSql + "," + System.Environment.NewLine;
    sql = sql + FattElProvinciaUfficioRea.ValueSql + "," + System.Environment.NewLine;
    sql = sql + FattElNumeroIscrizioneRea.ValueSql + "," + System.Environment.NewLine;
    sql = sql + FattElCapitaleSocialeRea.ValueSql + "," + System.Environment.NewLine;
