@@ -17,7 +17,7 @@ namespace AgendaDatabase
         #endregion
 
         #region proprieta
-        public DataGridUtilty(Database database = null) { Database = database; }
+        public DataGridUtilty(Database database = null) { if (database != null) Database = database; }
         #endregion
 
         #region metodi
@@ -64,9 +64,9 @@ namespace AgendaDatabase
             try
             {
                 if (immagine.Trim().Length == 0)
-                    Image.FromFile(Application.StartupPath + "\\_Images\\18\\x.gif");
+                    myColumn.Image = Image.FromFile(Application.StartupPath + "\\_Images\\18\\x.gif");
                 else
-                    Image.FromFile(Application.StartupPath + "\\_Images\\18\\" + immagine);
+                    myColumn.Image = Image.FromFile(Application.StartupPath + "\\_Images\\18\\" + immagine);
             }
             catch (Exception)
             {
