@@ -44,7 +44,7 @@ namespace AgendaDatabase
                 }
                 catch
                 {
-
+                    throw;
                 }
             }
         }
