@@ -226,7 +226,7 @@ namespace AgendaDatabase {
 
             // Valorizza stringa SQL
             string sql = "SELECT ";
-            if (Top > 0) sql = sql + "TOP " + Top.ToString();
+            if (Top > 0) sql = sql + "TOP " + Top.ToString() + " ";
             sql = sql + fields;
             sql = sql + " FROM " + _tabellaDB;
             sql = sql + where;
@@ -242,7 +242,7 @@ namespace AgendaDatabase {
 
             // Valorizza stringa SQL
             string sql = "SELECT ";
-            if (Top > 0) sql = sql + "TOP " + Top.ToString();
+            if (Top > 0) sql = sql + "TOP " + Top.ToString() + " ";
             sql = sql + fields;
             sql = sql + " FROM " + _tabellaDB;
 
@@ -256,7 +256,7 @@ namespace AgendaDatabase {
 
             // Valorizza stringa SQL
             string sql = "SELECT ";
-            if (Top > 0) sql = sql + "TOP " + Top.ToString();
+            if (Top > 0) sql = sql + "TOP " + Top.ToString() + " ";
             sql = sql + fields;
             sql = sql + " FROM " + _tabellaDB;
             sql = sql + " WHERE ";
@@ -274,7 +274,7 @@ namespace AgendaDatabase {
 
             // Valorizza stringa SQL
             string sql = "SELECT ";
-            if (Top > 0) sql = sql + "TOP " + Top.ToString();
+            if (Top > 0) sql = sql + "TOP " + Top.ToString() + " ";
             sql = sql + fields;
             sql = sql + " FROM " + _tabellaDB;
             sql = sql + " WHERE ";
@@ -295,7 +295,7 @@ namespace AgendaDatabase {
 
             // Valorizza stringa SQL
             string sql = "SELECT ";
-            if (Top > 0) sql = sql + "TOP " + Top.ToString();
+            if (Top > 0) sql = sql + "TOP " + Top.ToString() + " ";
             sql = sql + fields;
             sql = sql + " FROM " + _tabellaDB;
             sql = sql + " WHERE ";
