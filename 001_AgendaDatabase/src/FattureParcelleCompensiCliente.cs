@@ -171,7 +171,7 @@ namespace AgendaDatabase
 			string sql = "SELECT ";
 			if (Top > 0)
 			{
-			    sql += "TOP " + Top.ToString();
+			    sql += "TOP " + Top.ToString() + " ";
 			}
 			sql += fields;
 			sql += " FROM ";
@@ -191,7 +191,7 @@ namespace AgendaDatabase
 			string sql = "SELECT ";
 		    if (Top > 0)
 		    {
-		        sql += "TOP " + Top.ToString();
+		        sql += "TOP " + Top.ToString() + " ";
 		    }
 			sql += fields;
 			sql += " FROM ";
@@ -210,7 +210,7 @@ namespace AgendaDatabase
             string sql = "SELECT ";
             if (Top > 0)
             {
-                sql += "TOP " + Top.ToString();
+                sql += "TOP " + Top.ToString() + " ";
             }
             sql += fields;
             sql += " FROM ";
@@ -233,7 +233,7 @@ namespace AgendaDatabase
             string sql = "SELECT ";
             if (Top > 0)
             {
-                sql += "TOP " + Top.ToString();
+                sql += "TOP " + Top.ToString() + " ";
             }
             sql += fields;
             sql += " FROM ";
