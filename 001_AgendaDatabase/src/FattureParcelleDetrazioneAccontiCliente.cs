@@ -135,7 +135,7 @@ namespace AgendaDatabase
 			string sql = "SELECT ";
 			if (Top > 0)
 			{
-			    sql += "TOP " + Top.ToString();
+			    sql += "TOP " + Top.ToString() + " ";
 			}
 			sql += fields;
 			sql += " FROM ";
@@ -155,7 +155,7 @@ namespace AgendaDatabase
 			string sql = "SELECT ";
 		    if (Top > 0)
 		    {
-		        sql += "TOP " + Top.ToString();
+		        sql += "TOP " + Top.ToString() + " ";
 		    }
 			sql += fields;
 			sql += " FROM ";
@@ -174,7 +174,7 @@ namespace AgendaDatabase
             string sql = "SELECT ";
             if (Top > 0)
             {
-                sql += "TOP " + Top.ToString();
+                sql += "TOP " + Top.ToString() + " ";
             }
             sql += fields;
             sql += " FROM ";
@@ -197,7 +197,7 @@ namespace AgendaDatabase
             string sql = "SELECT ";
             if (Top > 0)
             {
-                sql += "TOP " + Top.ToString();
+                sql += "TOP " + Top.ToString() + " ";
             }
             sql += fields;
             sql += " FROM ";
