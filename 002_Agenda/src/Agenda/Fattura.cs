@@ -415,7 +415,7 @@ namespace Agenda
         }
         public static bool UpdateIntoDatabase(long IdFattura, long Stato, bool bCambioStato)
         {
-            return UpdateIntoDatabase(IdFattura, Stato);
+            return UpdateStatoIntoDatabase(IdFattura, (FattureParcelle.StatiFattura)Stato);
         }
 
         public static bool AzzeraImportiSulDatabase(long IdFattura)
