@@ -65,9 +65,8 @@ namespace Agenda
         public FormSegnalazioneInterruzioni()
         {
             InitializeComponent();
-            // The handler is attached to the worker held by SegnalazioneInterruzioni. It can
-            // therefore run after this form has closed, which the catch in CaricaElencoAvvisi
-            // handles.
+            // The handler is attached to the worker held by SegnalazioneInterruzioni and detached
+            // again in Dispose.
             SegnalazioneInterruzioni.AsyncBackgroundWorker.RunWorkerCompleted += AsyncBackgroundWorker_RunWorkerCompleted;
         }
 
@@ -461,6 +460,10 @@ namespace Agenda
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                SegnalazioneInterruzioni.AsyncBackgroundWorker.RunWorkerCompleted -= AsyncBackgroundWorker_RunWorkerCompleted;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
