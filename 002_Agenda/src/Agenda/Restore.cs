@@ -55,11 +55,9 @@ namespace Agenda
                         continue;
                     }
 
-                    string PercorsoDestinazione = Path.Combine(strPathExtraction, NomeRelativo);
-
                     try
                     {
-                        Voce.Extract(PercorsoDestinazione, ExtractExistingFileAction.OverwriteSilently);
+                        Voce.Extract(strPathExtraction, ExtractExistingFileAction.OverwriteSilently);
                     }
                     catch (Exception ex)
                     {
@@ -68,7 +66,7 @@ namespace Agenda
                         // extraction target. This folder is also the one recorded for the renamed
                         // file.
                         string CartellaOriginale = Path.Combine(VariabiliGlobali.strBasePath, Path.GetDirectoryName(NomeRelativo));
-                        TipoFileRestore TipoDiFile = CercaNomeFileLungo(NomeFile, CartellaOriginale);
+                        TipoFileRestore TipoDiFile = CercaNomeFileLungo(NomeFile, CartellaOriginale + "\\");
 
                         if (TipoDiFile == TipoFileRestore.Sconosciuto)
                         {
@@ -80,7 +78,10 @@ namespace Agenda
 
                         try
                         {
-                            Voce.Extract(Path.Combine(CartellaDestinazione, NuovoNome), ExtractExistingFileAction.OverwriteSilently);
+                            using (FileStream Flusso = new FileStream(Path.Combine(CartellaDestinazione, NuovoNome), FileMode.Create))
+                            {
+                                Voce.Extract(Flusso);
+                            }
                             FileRinominati.Add(new NomeFileModificato(NomeFile, NuovoNome, CartellaOriginale, TipoDiFile));
                         }
                         catch (Exception exRinomina)
