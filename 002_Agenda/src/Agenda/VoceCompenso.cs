@@ -358,7 +358,7 @@ namespace Agenda
             // into one entry.
             string Q = "SELECT cp.*, FattureParcelle_Compensi.IdFatturaParcella as IdFattura, FattureParcelle.Tipologia as TipoFattura, FattureParcelle.Data as DataFattura, FattureParcelle.Numero as NumeroFattura " +
                        "FROM (CompensoPratica as cp LEFT JOIN FattureParcelle_Compensi ON (FattureParcelle_Compensi.IDCompensoPratica = cp.IDCompensoPratica)) LEFT JOIN FattureParcelle ON (FattureParcelle_Compensi.IdFatturaParcella = FattureParcelle.ID) " +
-                       "WHERE cp.UsaFondoSpese = FALSE AND cp.IDPratica = " + CodPratica.ToString() + "AND cp.IDCompensoPratica NOT IN " +
+                       "WHERE cp.UsaFondoSpese = FALSE AND cp.IDPratica = " + CodPratica.ToString() + " AND cp.IDCompensoPratica NOT IN " +
                        "(SELECT DISTINCT IdCompensoPratica FROM FattureParcelle_Compensi WHERE IdCompensoPratica IS NOT NULL AND IdFatturaParcella IN " +
                        "(SELECT ID FROM FattureParcelle WHERE CodPratica = " + CodPratica.ToString() + " AND " + WhereSubClause + "))";
 
@@ -553,7 +553,7 @@ namespace Agenda
 
             //Per ogni pratica, troviamo e elementi collegati e generiamo la query di aggiornamento
             //Ad esempio sql con valori:
-            //UPDATE CompensoPratica SET SettoreTariffario = 3 WHERE IDPratica = 20
+            //UPDATE CompensoPratica SET SettoreTariffario = 3 WHERE IDPratica = 20 AND SettoreTariffario IS NULL
             foreach (List<VoceCompenso> VociRaggruppatePerPratica in ListaVociDaAggiornare.GroupBy(Cp => Cp.CodPratica).Select(grp => grp.ToList()).ToList())
             {
                 VoceCompenso Compenso = VociRaggruppatePerPratica.First();
@@ -565,9 +565,9 @@ namespace Agenda
                 if (DBPratica != null)
                 {
                     Tariffe.SettoreTariffario SettoreTrovatato = DeduciSettoreTariffa(Convert.ToInt16(DBPratica["CodTipologia"]), Convert.ToInt16(DBPratica["CodSettore"]));
-                    // The UPDATE filters on IDPratica only. It sets the deduced sector on every
-                    // entry of the practice, including entries that already had one.
-                    Sql.Add("UPDATE CompensoPratica SET SettoreTariffario = " + (short)SettoreTrovatato + " WHERE IDPratica = " + Compenso.CodPratica);
+                    // The UPDATE sets the deduced sector only on entries of the practice that
+                    // have no sector yet.
+                    Sql.Add("UPDATE CompensoPratica SET SettoreTariffario = " + (short)SettoreTrovatato + " WHERE IDPratica = " + Compenso.CodPratica + " AND SettoreTariffario IS NULL");
                 }
             }
 
