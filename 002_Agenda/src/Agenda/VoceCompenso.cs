@@ -351,7 +351,7 @@ namespace Agenda
             // When a current document is given, its own entries stay in the result, so the
             // document being edited still shows the entries it already holds.
             if (IdFatturaCorrente.HasValue)
-                WhereSubClause = "(ID = " + IdFatturaCorrente.Value + " OR (" + WhereSubClause + "))";
+                WhereSubClause = "(ID <> " + IdFatturaCorrente.Value + " AND (" + WhereSubClause + "))";
 
             // The LEFT JOINs return one row per document that contains the entry, or a single row
             // with NULL document columns. ParseVociCompenso relies on this shape to merge the rows

@@ -239,7 +239,7 @@ namespace Agenda
             // When editing an existing document, its own entries stay selectable even though it is
             // an invoice or pro-forma, so they are not hidden from the document being edited.
             if (IdFatturaCorrente.HasValue) // vs null
-                QueryFatture = "(ID = " + IdFatturaCorrente.Value + " OR (" + QueryFatture + "))";
+                QueryFatture = "(ID <> " + IdFatturaCorrente.Value + " AND (" + QueryFatture + "))";
             // The LEFT JOINs return one row per linked document, so an entry in two documents
             // appears twice; ParseVociCompenso merges these rows.
             var sqlQueryCompensiFattura = "SELECT cc.*, FattureParcelle_CompensiCliente.IdFatturaParcella as IdFattura, FattureParcelle.Tipologia as TipoFattura, FattureParcelle.Data as DataFattura, FattureParcelle.Numero as NumeroFattura FROM " +
