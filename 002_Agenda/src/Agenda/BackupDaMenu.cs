@@ -73,8 +73,8 @@ namespace Agenda
 
             if (scelto.Tipologia == Backup.TipoBackup.Incrementale)
             {
-                Restore.EstraiZip(Backup.GetBackupCompletoCorrispondente(scelto.FileZip).FileZip.FullName, VariabiliGlobali.strBasePath);
-                Backup.RipristinaBackupIncrementale(scelto.FileZip.FullName, VariabiliGlobali.strBasePath);
+                if (Restore.EstraiZip(Backup.GetBackupCompletoCorrispondente(scelto.FileZip).FileZip.FullName, VariabiliGlobali.strBasePath))
+                    Backup.RipristinaBackupIncrementale(scelto.FileZip.FullName, VariabiliGlobali.strBasePath);
             }
             else
                 Restore.EstraiZip(scelto.FileZip.FullName, VariabiliGlobali.strBasePath);

@@ -12,9 +12,10 @@ namespace Agenda
 {
     public static class Restore
     {
-        public static void EstraiZip(string zipFullPath, string outputDirectory)
+        public static bool EstraiZip(string zipFullPath, string outputDirectory)
         {
             FormWaitRestore x = new FormWaitRestore(zipFullPath, outputDirectory);
+            return x.DialogResult != DialogResult.Abort;
         }
 
         /// <summary>

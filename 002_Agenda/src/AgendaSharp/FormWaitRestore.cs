@@ -62,6 +62,11 @@ namespace AgendaSharp {
         }
 
         private void B_Chiudi_Click(object sender, System.EventArgs e) {
+            RunWorkerCompletedEventArgs completed = e as RunWorkerCompletedEventArgs;
+            if (completed != null && completed.Error != null) {
+                GestisciEccezioneFileGenerica(completed.Error, this.sZipFullPath);
+                this.DialogResult = DialogResult.Abort;
+            }
             this.Close();
         }
     }
