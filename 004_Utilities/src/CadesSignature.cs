@@ -100,12 +100,12 @@ namespace Utilities
 
                     foreach (SignerInformation signer in oldSignerInfo.GetSigners())
                     {
-                        // Assumes the envelope carries the signer's certificate. With no match,
-                        // Current throws and the surrounding catch swallows it, so the earlier
-                        // signers and certificates may be dropped from the new envelope.
+                        // The envelope may not carry the signer's certificate. With no match,
+                        // the duplicate check is skipped for that signer and its signature is
+                        // still carried over into the new envelope.
                         ICollection certsCollection = sdToSign.GetCertificates("Collection/BC").GetMatches(signer.SignerID);
                         IEnumerator sigAndCertEnum = certsCollection.GetEnumerator();
-                        sigAndCertEnum.MoveNext();
+                        if (!sigAndCertEnum.MoveNext()) continue;
                         Org.BouncyCastle.X509.X509Certificate oldCert = (Org.BouncyCastle.X509.X509Certificate)sigAndCertEnum.Current;
 
                         // Comparing only the serial number means two certificates from different
@@ -123,7 +123,7 @@ namespace Utilities
                     novello.AddAttributeCertificates(oldcertAttrs);
                     novello.AddSigners(oldSignerInfo);
                 }
-                catch { }
+                catch { throw; }
 
                 // This re-signs the original content rather than the envelope, so signatures sit
                 // side by side and are not nested. SignedContent is null for a detached p7m.
