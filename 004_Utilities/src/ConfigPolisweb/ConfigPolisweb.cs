@@ -87,11 +87,13 @@ namespace Utilities.ConfigPolisweb
         {
             try
             {
-                // A positive CodUtente settles the check by user alone, whatever CodPratica holds.
-                // Only otherwise is the case code looked up, and 0 is looked up too.
+                // A positive CodPratica settles the check by case. Otherwise a positive CodUtente
+                // looks up the user's general row. Only otherwise is the case code 0 looked up.
+                if (Impostazioni.CodPratica > 0)
+                    return EsisteConfigPw(PathDatabases, Impostazioni.CodPratica);
                 if (Impostazioni.CodUtente > 0)
                 {
-                    string myQuery = "SELECT * FROM ConfigImportPW WHERE CodUtente = " + Impostazioni.CodUtente.ToString();
+                    string myQuery = "SELECT * FROM ConfigImportPW WHERE CodUtente = " + Impostazioni.CodUtente.ToString() + " AND (CodPratica IS NULL OR CodPratica = 0)";
                     DataTable dt = DbUtils.RiempiDataTable(PathDatabases, myQuery, null);
                     return (dt.Rows.Count > 0);
                 }
@@ -132,11 +134,11 @@ namespace Utilities.ConfigPolisweb
                 Query = "UPDATE ConfigImportPW SET PraticaTitolareSovrascrivi = @PraticaTitolareSovrascrivi, PraticaStatoSovrascrivi = @PraticaStatoSovrascrivi, PraticaOggettoSovrascrivi = @PraticaOggettoSovrascrivi, PraticaValoreSovrascrivi = @PraticaValoreSovrascrivi, ForoGiudiceSovrascrivi = @ForoGiudiceSovrascrivi, ForoSezioneSovrascrivi = @ForoSezioneSovrascrivi, PartiAggiungiNuove = @PartiAggiungiNuove, PartiAggiornaEsistenti = @PartiAggiornaEsistenti, PartiScollegaNonEsistentiNelPw = @PartiScollegaNonEsistentiNelPw WHERE ";
 
                 // The UPDATE targets the case row when CodPratica is positive, otherwise the user
-                // row. This order differs from the check in EsisteConfigPw.
+                // row. This order matches the check in EsisteConfigPw.
                 if (Impostazioni.CodPratica > 0)
                     Query = Query + "CodPratica = " + Impostazioni.CodPratica.ToString();
                 else
-                    Query = Query + "CodUtente = " + Impostazioni.CodUtente.ToString();
+                    Query = Query + "CodUtente = " + Impostazioni.CodUtente.ToString() + " AND (CodPratica IS NULL OR CodPratica = 0)";
             }
             else
                 Query = "INSERT INTO ConfigImportPW (PraticaTitolareSovrascrivi, PraticaStatoSovrascrivi, PraticaOggettoSovrascrivi, PraticaValoreSovrascrivi, ForoGiudiceSovrascrivi, ForoSezioneSovrascrivi, PartiAggiungiNuove, PartiAggiornaEsistenti, PartiScollegaNonEsistentiNelPw, CodPratica, CodUtente) VALUES (@PraticaTitolareSovrascrivi, @PraticaStatoSovrascrivi, @PraticaOggettoSovrascrivi, @PraticaValoreSovrascrivi, @ForoGiudiceSovrascrivi, @ForoSezioneSovrascrivi, @PartiAggiungiNuove, @PartiAggiornaEsistenti, @PartiScollegaNonEsistentiNelPw, " + Impostazioni.CodPratica.ToString() + " , " + Impostazioni.CodUtente.ToString() + ")";
@@ -226,7 +228,7 @@ namespace Utilities.ConfigPolisweb
                                                       long CodUtente)
         {
             //Verifica se nel database esistono già impostazioni polisweb per la pratica/utente
-            string myQuery = "SELECT * FROM ConfigImportPW WHERE CodUtente = " + CodUtente;
+            string myQuery = "SELECT * FROM ConfigImportPW WHERE CodUtente = " + CodUtente + " AND (CodPratica IS NULL OR CodPratica = 0)";
             DataTable dt = DbUtils.RiempiDataTable(PathDatabases, myQuery, null);
             if (dt.Rows.Count > 0)
                 return ParseConfigPolisweb(dt.Rows[0]);
