@@ -711,15 +711,18 @@ namespace Utilities
                         (new FileInfo(FullPathFileOld)).IsReadOnly = false;
                         File.Move(FullPathFileOld, FullPathFileNew);
 
-                        // The row is updated only after the move succeeds, so the stored name
-                        // always matches a file that exists under the new name.
+                        // The row is updated only after the move succeeds, and the move is undone
+                        // when the update fails, so the stored name always matches an existing file.
                         string SqlUpdate = "UPDATE IndiceDocumenti SET File = @File, VeroNomeFileOriginalePW = @VeroNomeFileOriginalePW WHERE ID_Documento = @ID_Documento ";
                         List <OleDbParameter> lstParam = new List<OleDbParameter>();
                         lstParam.Add(new OleDbParameter("File", strNomeFileNew));
                         lstParam.Add(new OleDbParameter("VeroNomeFileOriginalePW", strNomeFileOld));
                         lstParam.Add(new OleDbParameter("ID_Documento", Convert.ToInt64(dr["ID_Documento"])));
 
-                        DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, SqlUpdate, lstParam);
+                        if (DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, SqlUpdate, lstParam) == 0)
+                        {
+                            File.Move(FullPathFileNew, FullPathFileOld);
+                        }
                     }
                     catch(Exception ex)
                     {
@@ -1112,7 +1115,7 @@ namespace Utilities
             // The parameter order matches the order of the placeholders in the query, as OleDb
             // binds by position.
             List<OleDbParameter> Parametri = new List<OleDbParameter>(2);
-            Parametri.Add(new OleDbParameter("CodUtente", VariabiliGlobali.CodUtenteLoggato));
+            Parametri.Add(new OleDbParameter("CodUtente", CodUtente));
             Parametri.Add(new OleDbParameter("DataPosticipata", DbUtils.GetDateWithoutMilliseconds(DateTime.Now.AddDays(10.0))));
 
             string sql = "SELECT * FROM Privacy WHERE CodUtente = @CodUtente AND DataProssimaRevisione < @DataPosticipata";
