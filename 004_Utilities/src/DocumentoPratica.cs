@@ -55,8 +55,8 @@ namespace Utilities {
                 this.PraticaDiProvenienza_CodPratica = RigaDb["PraticaDiProvenienza"] != DBNull.Value ? (Int64?)Convert.ToInt64(RigaDb["PraticaDiProvenienza"]) : null;
                 this.PraticaDiProvenienza_RifInterno = RigaDb["RiferimentoPraticaDiProvenienza"].ToString();
                 // SezioneDocumenti may be NULL in the table, and Convert.ToInt16 on DBNull throws,
-                // so such rows would fail here.
-                this.SezioneDocumenti = (DocumentoAgenda.Sezione)Convert.ToInt16( RigaDb["SezioneDocumenti"] );
+                // so such rows fall back to Personali.
+                this.SezioneDocumenti = RigaDb["SezioneDocumenti"] != DBNull.Value ? (DocumentoAgenda.Sezione)Convert.ToInt16( RigaDb["SezioneDocumenti"] ) : DocumentoAgenda.Sezione.Personali;
 
                 // IsCollegamento is the negation of TipoLink: a true TipoLink gives false.
                 this.IsCollegamento = !Convert.ToBoolean(RigaDb["TipoLink"]);
