@@ -332,7 +332,7 @@ null, false);
 		}
 
 		private void txtForoCustom_TextChanged(object sender, EventArgs e) {
-			((DataRowForo)olvFori.SelectedObject).foroCustom = txtForoCustom.Text;
+			((DataRowForo)olvFori.SelectedObjects[0]).foroCustom = txtForoCustom.Text;
 			SetEnableTastoSalva();
 		}
 
