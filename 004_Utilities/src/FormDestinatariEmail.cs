@@ -212,6 +212,9 @@ namespace Utilities
          ContattoRubrica itemSelezionatoCheckbox = (ContattoRubrica)((BrightIdeasSoftware.OLVListItem)e.Item).RowObject;
          if(e.Item.Checked) {
             IndirizzoEmail IndirizzoMailScelto = FaiScegliereIndirizzo(itemSelezionatoCheckbox);
+            if(IndirizzoMailScelto == null) {
+               return;
+            }
             string IndirizzoNominativo = ContattoRubrica.CreaStringaNominativoConPec(itemSelezionatoCheckbox, IndirizzoMailScelto);
 
             // This is a case-insensitive substring test on the whole text. If the address was
