@@ -607,11 +607,11 @@ namespace Utilities
                 sqlCmdInsert.Add(new OleDbParameter("CodUtente", CodUtente));
                 // The type must be added third, after the case and contact code, because OleDb
                 // binds by position.
-                if (RbDestinatarioEsistente.Checked)
+                if (!IsAvvocatoDomiciliatario && RbDestinatarioEsistente.Checked)
                 {
                     sqlCmdInsert.Add(new OleDbParameter("CodTipoUtente", ((VarUtilities.PersonaRubrica)OlvDestinatario.SelectedObject).CodTipoUtente));
                 }
-                else if (RbDestinatarioNew.Checked && !aggiornaDestinatario)
+                else if (!IsAvvocatoDomiciliatario && RbDestinatarioNew.Checked && !aggiornaDestinatario)
                 {
                     sqlCmdInsert.Add(new OleDbParameter("CodTipoUtente", ((TipoUtente)CmbTipoUtente.SelectedItem).CodTipoUtente));
                 }
