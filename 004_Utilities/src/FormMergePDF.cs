@@ -90,6 +90,11 @@ namespace Utilities
 		void BtnRimuoviFile_Click(object sender, EventArgs e)
 		{
 			OlvPdf.RemoveObjects(OlvPdf.SelectedObjects);
+			// The rows left are renumbered 1, 2, ... in their merge order, which the list may not show.
+			int Ordine = 1;
+			foreach (PdfDaUnire Pdf in OlvPdf.Objects.Cast<PdfDaUnire>().OrderBy(pdf => pdf.OrdinePdf))
+				Pdf.OrdinePdf = Ordine++;
+			OlvPdf.BuildList(true);
 		}
 		void BtnSpostaSu_Click(object sender, EventArgs e)
 		{
