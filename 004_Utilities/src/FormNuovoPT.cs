@@ -22,6 +22,7 @@ namespace Utilities
             {
                 TxtDescrizione.Text = DaModificare.Descrizione;
                 IdPtDaModificare = DaModificare.ID;
+                TipologiaScelta = DaModificare.GetTipologia();
                 // Only takes effect while the designer label text still contains "una breve".
                 LblDescrizione.Text = LblDescrizione.Text.Replace("una breve", "la nuova");
             }
@@ -63,7 +64,10 @@ namespace Utilities
             if (!InputValido()) { return; }
 
             DescrizioneScelta = TxtDescrizione.Text.Trim();
-            TipologiaScelta = RbAmministrativo.Checked ? ProcessoTelematico.TipologiaPT.ProcessoAmministrativo : ProcessoTelematico.TipologiaPT.ProcessoTributario;
+            if (PnlSceltaTipologia.Visible)
+            {
+                TipologiaScelta = RbAmministrativo.Checked ? ProcessoTelematico.TipologiaPT.ProcessoAmministrativo : ProcessoTelematico.TipologiaPT.ProcessoTributario;
+            }
 
             DialogResult = DialogResult.OK;
         }
