@@ -456,13 +456,13 @@ namespace Utilities
             this.PnlRadioButtons.Controls.Add(this.RbAccettazioneOrRicevuta);
             this.PnlRadioButtons.Controls.Add(this.RbAltro);
             this.PnlRadioButtons.Dock = System.Windows.Forms.DockStyle.Left;
-            this.PnlRadioButtons.Enabled = false;
+            this.PnlRadioButtons.Enabled = true;
             this.PnlRadioButtons.Location = new System.Drawing.Point(639, 0);
             this.PnlRadioButtons.Margin = new System.Windows.Forms.Padding(4);
             this.PnlRadioButtons.Name = "PnlRadioButtons";
             this.PnlRadioButtons.Size = new System.Drawing.Size(377, 39);
             this.PnlRadioButtons.TabIndex = 251;
-            this.PnlRadioButtons.Visible = false;
+            this.PnlRadioButtons.Visible = true;
             // 
             // RbAccettazioneOrRicevuta
             // 
