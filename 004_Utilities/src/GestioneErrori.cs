@@ -13,9 +13,10 @@ namespace Utilities
 	{
 		#region WriteLog
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string WriteLogError(VarUtilities.LogType TipoLog, Exception exc, bool LoggaIlMetodoCheHaChiamatoIlChiamante = false)
 		{
-			return WriteLogError(TipoLog, exc, LoggaIlMetodoCheHaChiamatoIlChiamante ? 2 : 1);
+			return WriteLogError(TipoLog, exc, LoggaIlMetodoCheHaChiamatoIlChiamante ? 3 : 2);
 		}
 
 		public static string WriteLogError(VarUtilities.LogType TipoLog, Exception exc, int IndexStackFrame)
@@ -49,14 +50,14 @@ namespace Utilities
 
 			try
 			{
-				// The name has one-second resolution and the writer does not append, so two logs
-				// of the same type in the same second leave only the later one.
+				// The name has one-second resolution and the writer appends, so two logs
+				// of the same type in the same second end up in the same file.
 				String fileName = strPrefixLog + "_" +
 					String.Format("{0:yyyy.MM.dd_HH.mm.ss}", DateTime.Now) + ".txt";
 
 				String strPathFile = Path.Combine(VariabiliGlobali.strPathErrorLogs, fileName);
 
-				using (StreamWriter outfile = new StreamWriter(strPathFile, false))
+				using (StreamWriter outfile = new StreamWriter(strPathFile, true))
 				{
 					if (!String.IsNullOrEmpty(strMetodoLogger))
 					{
@@ -127,7 +128,7 @@ namespace Utilities
 			String strPathFile = Path.Combine(VariabiliGlobali.strPathErrorLogs, fileName);
 
 			// No try here, so I/O errors reach the caller of WriteMessageToLog.
-			using (StreamWriter outfile = new StreamWriter(strPathFile, false))
+			using (StreamWriter outfile = new StreamWriter(strPathFile, true))
 			{
 				if (!String.IsNullOrEmpty(strMetodoLogger))
 				{
