@@ -75,8 +75,8 @@ namespace Utilities
             // or Nessuno give an empty string.
             StatoEmail = GetStatoEmail(Record["StatoEmailInviata"] == DBNull.Value ? (Int16?)null : Convert.ToInt16(Record["StatoEmailInviata"]), IdEmailBozza);
             Allegati = new List<Allegato>();
-            // The paths are taken once from Descrizione here, so after a rename these fields still
-            // hold the old folders until the object is reloaded.
+            // The paths are taken once from Descrizione here and are updated by ModificaDescrizione
+            // when the folders are renamed.
             PercorsoAllegati_PerArchiviazione = GetPercorsoAllegati_PerArchiviazione();
             PercorsoAllegati_PerInvio = GetPercorsoAllegati_PerInvio();
         }
@@ -294,7 +294,10 @@ namespace Utilities
                 // destination already exists; the archive folder moves before the send folder, so
                 // a failure on the second move leaves the archive folder already renamed on disk.
                 Directory.Move(OldPercorso_PerArchiviazione, NewPercorso_PerArchiviazione);
-                Directory.Move(OldPercorso_PerInvio, NewPercorso_PerInvio);
+                if (Directory.Exists(OldPercorso_PerInvio))
+                    Directory.Move(OldPercorso_PerInvio, NewPercorso_PerInvio);
+                PercorsoAllegati_PerArchiviazione = NewPercorso_PerArchiviazione;
+                PercorsoAllegati_PerInvio = NewPercorso_PerInvio;
             }
             catch
             {
