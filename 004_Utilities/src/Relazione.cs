@@ -288,6 +288,7 @@ namespace Utilities
                                         AccodaTesto(allegatoCorrente.ImprontaSha256 + Environment.NewLine + Environment.NewLine);
                                     }
                                 }
+                                indexStartChar = rtbRelazione.rtbDoc.Text.IndexOf("[?", 0);
                             }
                             break;
                         }
