@@ -152,7 +152,8 @@ namespace Utilities.StoricoPw
                 // A following change to the same CodUtente is therefore not merged into the
                 // deletion.
                 if (ModificaParteCorrente.OperazioneEffettuata != Commons.OperazioneParti.Delete &&
-                    ParteCorrente != null && ParteCorrente.CodUtente == ModificaParteCorrente.CodUtente)
+                    ParteCorrente != null && ParteCorrente.CodUtente == ModificaParteCorrente.CodUtente &&
+                    FascicoloCorrente != null && FascicoloCorrente.CodPratica == ModificaParteCorrente.CodPratica)
                 {
                     //E' una modifica successiva di una parte, inserisco la modifica successiva a quella della parte corrente
                     ParteCorrente.InsertModifica(ModificaParteCorrente);
@@ -163,6 +164,7 @@ namespace Utilities.StoricoPw
                     if (FascicoloCorrente == null || FascicoloCorrente.CodPratica != ModificaParteCorrente.CodPratica)
                     {
                         FascicoloCorrente = FascicoliInteressati.FirstOrDefault(Mod => Mod.CodPratica == ModificaParteCorrente.CodPratica);
+                        ParteCorrente = null;
                     }
                     try
                     {
