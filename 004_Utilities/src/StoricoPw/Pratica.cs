@@ -302,7 +302,7 @@ namespace Utilities.StoricoPw
                 if (Prima.Oggetto != Dopo.Oggetto)
                     Attuali.Add("<b>Oggetto cambiato: </b>" + Prima.Oggetto + "<b>  =>  </b>" + Dopo.Oggetto);
                 // Controllo sul valore che è un nullable, quindi devo controllare anche questa condizione
-                if (Prima.Valore != Dopo.Valore)
+                if (Prima.Valore != Dopo.Valore || Prima.ValoreIndeterm != Dopo.ValoreIndeterm)
                     Attuali.Add("<b>Valore cambiato: </b>" + Prima.GetValorePratica() + "<b>  =>  </b>" + Dopo.GetValorePratica());
                 if (Prima.StatoPolisweb != Dopo.StatoPolisweb)
                     Attuali.Add("<b>Stato Polisweb cambiato: </b>" + Prima.StatoPolisweb + "<b>  =>  </b>" + Dopo.StatoPolisweb);
