@@ -116,7 +116,9 @@ namespace Tutorial
                 if(!ChiamataInternaAlForm)
                 {
                     FLV_Tutorial.SelectedIndices.Clear();
-                    FLV_Tutorial.SelectedIndices.Add(FLV_Tutorial.IndexOf(TutorialDaMostrare));
+                    int IndiceTutorial = FLV_Tutorial.IndexOf(TutorialDaMostrare);
+                    if (IndiceTutorial >= 0)
+                        FLV_Tutorial.SelectedIndices.Add(IndiceTutorial);
                 }
 
                 // A tutorial with no screens shows an error and leaves the previous tutorial open.
