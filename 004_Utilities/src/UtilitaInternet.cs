@@ -22,11 +22,11 @@ namespace Utilities
         public static bool DownloadFileSilent(string urlDownload, string outputFileName, bool silenziaEccezioni)
         {
             //Eventuali file preesistenti vengono cancellati
-            File.Delete(outputFileName);
+            if (File.Exists(outputFileName)) { File.Delete(outputFileName); }
 
             //Creo da codice le cartelle se queste non esistono
             string DirectoryDestinazione = Path.GetDirectoryName(outputFileName);
-            if (!Directory.Exists(DirectoryDestinazione)) { Directory.CreateDirectory(DirectoryDestinazione); }
+            if (!string.IsNullOrEmpty(DirectoryDestinazione) && !Directory.Exists(DirectoryDestinazione)) { Directory.CreateDirectory(DirectoryDestinazione); }
 
             bool esitoDownload = false;
             try
@@ -95,7 +95,7 @@ namespace Utilities
             Utilita.DeleteFile(outputFileName, ThrowsPopupExceptions, WriteLogExceptions, VarUtilities.LogType.Generico);
 
             string DirectoryDestinazione = Path.GetDirectoryName(outputFileName);
-            if (!Directory.Exists(DirectoryDestinazione)) { Directory.CreateDirectory(DirectoryDestinazione); }
+            if (!string.IsNullOrEmpty(DirectoryDestinazione) && !Directory.Exists(DirectoryDestinazione)) { Directory.CreateDirectory(DirectoryDestinazione); }
         
 
             // With ThrowsPopupExceptions set, errors from the request reach the caller here;
