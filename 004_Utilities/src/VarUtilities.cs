@@ -450,6 +450,12 @@ namespace Utilities
                     return "Se questo filtro viene impostato a true, subito dopo il boot di agenda viene lanciato un popup che avverte della presenza di una versione piu aggiornata";
                 case ParametriDB.TimeoutRequestPolisweb:
                     return "Timeout in millisecondi per le request del Polisweb";
+                case ParametriDB.QueryGoogleEseguita:
+                    return "Indica se le righe del calendario Google sono già state importate";
+                case ParametriDB.FiltroDocumentiUtenteAttivo:
+                    return "Indica se il filtro documenti per utente è attivo";
+                case ParametriDB.ParcellaAumentoGrandeValore:
+                    return "Aumento della parcella per le pratiche di grande valore";
                 case ParametriDB.TimeoutEmailDownloader:
                     return "Timeout in SECONDI per errori del MailDownloader";
                 case ParametriDB.QueryVisionePresaEseguita:
