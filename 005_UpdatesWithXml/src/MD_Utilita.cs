@@ -670,18 +670,18 @@ namespace UpdatesWithXml
             int i;
             string percorsoDBInput = dbFullPath ?? MD_Main.strPathDBAgenda;
 
-            // Each Retry checks the file again; Cancel returns without touching the database and
-            // without ending the update, so the caller goes on to the next step.
+            // Each Retry checks the file again; Cancel ends the update without touching the
+            // database and restores the previous version.
             while (MD_Utilita.IsFileInUso(percorsoDBInput))
             {
                 if (MessageBox.Show("Il file " + percorsoDBInput + " risulta essere in uso. Chiudere il processo che lo sta utilizzando e riprovare.", "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
                 {
-                    return;
+                    TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
                 }
             }
 
-            // The transaction is opened before the database, so a failed open returns with the
-            // transaction still pending and no commit.
+            // The transaction is opened before the database; a failed open ends the update, and
+            // the pending transaction is undone when the process ends.
             objDBEngine.BeginTrans();
             XmlNode vInsiemeDiQuery = ObjXml.SelectSingleNode("//databases/database");
             XmlNodeList vDatabaseUpdateNodeList;
@@ -698,6 +698,7 @@ namespace UpdatesWithXml
                 ProjectData.SetProjectError(ex);
                 Exception ex2 = ex;
                 MessageBox.Show("Si sono verificati problemi durante l'apertura del database" + "\r\n" + "Percorso Database: " + percorsoDBInput + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
                 ProjectData.ClearProjectError();
                 return;
             }
@@ -973,8 +974,8 @@ namespace UpdatesWithXml
 
         /// <summary>
         /// A failure while writing the new version ends the update with rollback. A failure while
-        /// restoring ends without rollback, since that call comes from a rollback already in
-        /// progress.
+        /// restoring is only reported, so the rollback already in progress can still copy the
+        /// files back.
         /// </summary>
         private static void ImpostaVersioneSoftwareRegistro(bool NuovaVersione = false)
         {
@@ -994,10 +995,6 @@ namespace UpdatesWithXml
                 if (NuovaVersione)
                 {
                     TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
-                }
-                else
-                {
-                    TerminaAggiornamento(MD_Main.TipoTerminazione.ImpossibileCompletare);
                 }
                 ProjectData.ClearProjectError();
             }
