@@ -16,16 +16,16 @@ namespace UpdatesWithXml
         private const System.Int16 ERROR_SUCCESS = 0;
 
         [DllImport("kernel32", EntryPoint = "FreeLibrary")]
-        static extern int FreeLibrary(int hLibModule);
+        static extern int FreeLibrary(IntPtr hLibModule);
 
         [DllImport("kernel32", EntryPoint = "LoadLibrary")]
-        static extern int LoadLibrary(string lpLibFileName);
+        static extern IntPtr LoadLibrary(string lpLibFileName);
 
         [DllImport("kernel32", EntryPoint = "GetProcAddress")]
-        static extern int GetProcAddress(int hModule, string lpProcName);
+        static extern IntPtr GetProcAddress(IntPtr hModule, string lpProcName);
 
         [DllImport("user32", EntryPoint = "CallWindowProc")]
-        static extern int CallWindowProc(int lpPrevWndFunc, int hWnd, uint Msg, UIntPtr wParam, IntPtr lParam);
+        static extern int CallWindowProc(IntPtr lpPrevWndFunc, IntPtr hWnd, uint Msg, UIntPtr wParam, IntPtr lParam);
 
         /// <summary>
         /// Returns true only when the library loads, exports the requested entry point, and that
@@ -33,15 +33,15 @@ namespace UpdatesWithXml
         /// </summary>
         public static bool RegisterServer(ref string DllServerPath, ref bool bRegister)
         {
-            int hDll = default;
+            IntPtr hDll = default;
             bool hrRet;
             try
             {
                 hDll = LoadLibrary(DllServerPath);
-                if (hDll == 0)
+                if (hDll == IntPtr.Zero)
                     return false;
 
-                int hProc;
+                IntPtr hProc;
                 if (bRegister)
                 {
                     hProc = GetProcAddress(hDll, "DllRegisterServer");
@@ -51,12 +51,12 @@ namespace UpdatesWithXml
                     hProc = GetProcAddress(hDll, "DllUnregisterServer");
                 }
 
-                if (hProc == 0)
+                if (hProc == IntPtr.Zero)
                     return false;
 
                 // The exported entry point is invoked through its address; a zero result, the COM
                 // success code, counts as success and any other value as failure.
-                if (CallWindowProc(hProc, 0, Convert.ToUInt32(0), UIntPtr.Zero, IntPtr.Zero) == 0)
+                if (CallWindowProc(hProc, IntPtr.Zero, Convert.ToUInt32(0), UIntPtr.Zero, IntPtr.Zero) == 0)
                     hrRet = true;
                 else
                     hrRet = false;
@@ -82,11 +82,11 @@ namespace UpdatesWithXml
         /// </summary>
         public static bool IsDllRegistered(string DllName)
         {
-            int r = LoadLibrary(DllName);
-            // Positive handles are released at once; the load is a probe only.
-            if (r > 0)
+            IntPtr r = LoadLibrary(DllName);
+            // Non-zero handles are released at once; the load is a probe only.
+            if (r != IntPtr.Zero)
                 FreeLibrary(r);
-            return (r > 0);
+            return (r != IntPtr.Zero);
         }
     }
 }
