@@ -9,10 +9,10 @@ namespace UpdatesWithXml
     {
         #region Api
         /// <summary>
-        /// The ANSI entry point is used, so the path comes back in the system code page.
+        /// The Unicode entry point is used, so the path comes back without code page conversion.
         /// </summary>
-        [DllImport("SHELL32.DLL", EntryPoint = "SHGetSpecialFolderPathA", 
-            ExactSpelling = true, CharSet = CharSet.Ansi, 
+        [DllImport("SHELL32.DLL", EntryPoint = "SHGetSpecialFolderPathW", 
+            ExactSpelling = true, CharSet = CharSet.Unicode, 
             SetLastError = true)]
         private static extern Int32 SHGetSpecialFolderPath(
             IntPtr hWndOwner,
@@ -98,17 +98,18 @@ namespace UpdatesWithXml
         #region metodi
 
         /// <summary>
-        /// The call's return value is ignored and fCreate is false, so a missing folder is not
-        /// created. A failed lookup returns whatever the buffer still holds.
+        /// fCreate is false, so a missing folder is not
+        /// created. A failed lookup returns an empty string.
         /// </summary>
         public string GetSpecialFolderLocation(CSIDL cID)
         {
             // Capacity 500 exceeds the MAX_PATH buffer the API writes into.
             StringBuilder sPath = new StringBuilder(" ", 500);
-            SHGetSpecialFolderPath(
+            if (SHGetSpecialFolderPath(
                 IntPtr.Zero,
                 sPath,
-                (int)cID, false);
+                (int)cID, false) == 0)
+                return string.Empty;
             return sPath.ToString();
         }
 
