@@ -22,9 +22,9 @@ namespace Giurisprudenza
             request.Method = "POST";
             request.ProtocolVersion = HttpVersion.Version10;
             request.AllowAutoRedirect = true;
-            // The server must authenticate too, and the client certificate attached above is
-            // offered for mutual TLS.
-            request.AuthenticationLevel = System.Net.Security.AuthenticationLevel.MutualAuthRequired;
+            // Mutual HTTP authentication is requested, not required; the client certificate
+            // attached above is offered for mutual TLS.
+            request.AuthenticationLevel = System.Net.Security.AuthenticationLevel.MutualAuthRequested;
             request.ContentType = "text/xml";
             // Overrides the Host header with the service host name, whatever host the URL passed
             // in names.

@@ -89,9 +89,9 @@ namespace PolisWeb
             // connection.
             rqst.ProtocolVersion = HttpVersion.Version10;
 			rqst.AllowAutoRedirect = true;
-            // The server must authenticate too; with the certificate list the handshake is mutual
-            // TLS, and a failure surfaces as SecureChannelFailure or TrustFailure below.
-            rqst.AuthenticationLevel = System.Net.Security.AuthenticationLevel.MutualAuthRequired;
+            // Mutual HTTP authentication is only requested; with the certificate list the handshake
+            // is mutual TLS, and a failure surfaces as SecureChannelFailure or TrustFailure below.
+            rqst.AuthenticationLevel = System.Net.Security.AuthenticationLevel.MutualAuthRequested;
             rqst.ContentType = "text/xml";
 			// Host header is pinned to the registry name whatever address the URL points at, so
 			// the request reaches that virtual host.
