@@ -304,15 +304,15 @@ namespace Giurisprudenza
             // Up to five favourites are stored as preferiti1 to preferiti5. The list is Sorted, so
             // it shows them alphabetically whatever their slot order.
             opt.Select(opt.Valore.Field, _codiceUtente, "preferiti1");
-            if (opt.RowCount > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
+            if (opt.RowCount > 0 && opt.Valore.Value.Trim().Length > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
             opt.Select(opt.Valore.Field, _codiceUtente, "preferiti2");
-            if (opt.RowCount > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
+            if (opt.RowCount > 0 && opt.Valore.Value.Trim().Length > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
             opt.Select(opt.Valore.Field, _codiceUtente, "preferiti3");
-            if (opt.RowCount > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
+            if (opt.RowCount > 0 && opt.Valore.Value.Trim().Length > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
             opt.Select(opt.Valore.Field, _codiceUtente, "preferiti4");
-            if (opt.RowCount > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
+            if (opt.RowCount > 0 && opt.Valore.Value.Trim().Length > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
             opt.Select(opt.Valore.Field, _codiceUtente, "preferiti5");
-            if (opt.RowCount > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
+            if (opt.RowCount > 0 && opt.Valore.Value.Trim().Length > 0) listUfficiPreferiti.Items.Add(opt.Valore.Value);
             _database.Close();
         }
         /// <summary>
@@ -795,6 +795,7 @@ namespace Giurisprudenza
             frm.TestoTag = txtParolaChiave.Testo;
             frm.Selezione = selezione;
             frm.ShowDialog();
+            _codicePraticaSelezionata = 0;
 
             if (collegaPratica)
             {
@@ -819,6 +820,7 @@ namespace Giurisprudenza
                 }
             
 
+            _codicePraticaSelezionata = 0;
             frm.Dispose();
         }
         private void SetGridArchivio()
@@ -1317,6 +1319,7 @@ namespace Giurisprudenza
                     ImpostaPosizioneControlliUffici();
                     break;
                 case TipoRicercaEnum.Multiplo:
+                    tabUfficioMultiplo.Attivo = true;
                     tabUfficioSingolo.Attivo = false;
                     tabUfficioPreferiti.Attivo = false;
                     pnlUfficiMultipli.Visible = true;
@@ -1328,6 +1331,7 @@ namespace Giurisprudenza
                     ImpostaPosizioneControlliUffici();
                     break;
                 case TipoRicercaEnum.Preferiti:
+                    tabUfficioPreferiti.Attivo = true;
                     tabUfficioMultiplo.Attivo = false;
                     tabUfficioSingolo.Attivo = false;
                     pnlUfficiMultipli.Visible = true;
