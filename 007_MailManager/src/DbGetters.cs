@@ -62,7 +62,7 @@ namespace MailManager
             string SelectString = "SELECT EmailInviate.*, (AnagraficaUtente.Cognome + ' ' + AnagraficaUtente.Nome) As Proprietario, Pct.Descrizione as DescrizionePCT, NotificazioniPEC.Descrizione as DescrizioneNotificazione, Pratica.RifInterno as RifInternoPratica, @BasePath + EmailInviate.FolderName AS FullFolderName, " +
             "IIF(NOT ISNull(EmailInviate.IdEmailBozza), (SELECT TOP 1 Stato FROM EmailInviateStati WHERE IdEmailInviata = EmailInviate.ID ORDER BY Stato DESC, DataStato DESC, Id DESC), null) As StatoBozza, " +
             "IIF(NOT ISNull(EmailInviate.IdPct),(SELECT PCT.Stato FROM PCT WHERE PCT.IdPCT = EmailInviate.IdPct),null) As StatoPCT, " +
-            "IIF(NOT ISNull(EmailInviate.IdNotificazione),(SELECT TOP 1 Stato FROM NotificazioniStati WHERE EmailInviate.IdNotificazione = NotificazioniPEC.ID ORDER BY Stato DESC, DataStato DESC, Id DESC),null) As StatoNotificazione, " +
+            "IIF(NOT ISNull(EmailInviate.IdNotificazione),(SELECT TOP 1 Stato FROM NotificazioniStati WHERE NotificazioniStati.IdNotificazione = EmailInviate.IdNotificazione ORDER BY Stato DESC, DataStato DESC, Id DESC),null) As StatoNotificazione, " +
             "IIF(NOT ISNull(EmailInviate.IdNotificazione),(SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari WHERE IdNotificazione = NotificazioniPEC.ID),0) as NumDestinatariNotif, " +
             "IIF(NOT ISNull(EmailInviate.IdNotificazione), (SELECT COUNT(NotificazioniDestinatari.ID)  FROM  NotificazioniDestinatari " +
             "WHERE IdNotificazione = NotificazioniPEC.ID AND StatoMailConsegna = " + Convert.ToInt16(DestinatarioNotificazione.StatoMailConsegna.ConsegnaAvvenuta).ToString() + " ), 0 ) as NumConsegneNotif " +
