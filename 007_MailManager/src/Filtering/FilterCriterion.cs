@@ -286,10 +286,10 @@ namespace MailManager.Filtering
         internal override ICriterion getExpression()
         {
             // Builds a left-nested OR chain: ((a OR b) OR c).
-            ICriterion exp = Limilabs.Client.IMAP.Expression.Header("from", ": " + this.senders.First());
+            ICriterion exp = Limilabs.Client.IMAP.Expression.Header("from", this.senders.First());
             foreach(string email in this.senders.Skip(1))
             {
-                exp = Limilabs.Client.IMAP.Expression.Or(exp, Limilabs.Client.IMAP.Expression.Header("from", ": " + email));
+                exp = Limilabs.Client.IMAP.Expression.Or(exp, Limilabs.Client.IMAP.Expression.Header("from", email));
             }
             return exp;
         }
