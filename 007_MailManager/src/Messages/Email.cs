@@ -153,7 +153,7 @@ namespace MailManager.Messages
                 string newFilePath = Path.Combine(newPath, newFileName ?? file.Name);
                 if (!(newFilePath.Equals(this.file.FullName)))
                 {
-                    if (File.Exists(newFilePath)) File.Delete(newFilePath);
+                    if (File.Exists(newFilePath) && !newFilePath.Equals(this.file.FullName, StringComparison.OrdinalIgnoreCase)) File.Delete(newFilePath);
                     this.file.MoveTo(newFilePath);
                     // Drop the parsed message so later reads parse the file at its new location.
                     this.iMail = null;
@@ -256,7 +256,7 @@ namespace MailManager.Messages
         {
             if (MailDaRispondere == null) return null;
             // Reading Mittente and the body needs a parsed message, loaded here if not cached.
-            if (MailDaRispondere.iMail == null)
+            if (MailDaRispondere.iMail == null && MailDaRispondere.file != null)
                 MailDaRispondere.iMail = MailClient.GetIMailFromEml(MailDaRispondere.file.FullName);
 
             string mailHtml = MailDaRispondere.CreaIntestazioneHtmlPerInoltroOrRisposta() + MailDaRispondere.HtmlOTesto;
@@ -290,13 +290,14 @@ namespace MailManager.Messages
             if (MailDaInoltrare.Count == 1)
             {
                 Email mail = MailDaInoltrare[0];
-                if (mail.iMail == null)
+                if (mail.iMail == null && mail.file != null)
                     mail.iMail = MailClient.GetIMailFromEml(mail.file.FullName);
                 bodyMsg = mail.CreaIntestazioneHtmlPerInoltroOrRisposta() + mail.HtmlOTesto;
                 Oggetto = "I: " + mail.Oggetto;
                 allegaFilesEml = true;
-                foreach (Allegato alle in mail.Allegati)
-                    AllegatiMailDaEml.Add(alle.SalvaSuDisco());
+                foreach (Allegato alle in mail.Allegati ?? new Allegato[0])
+                    AllegatiMailDaEml.Add(alle.SalvaSuDisco(AllegatiMailDaEml.Any(x => string.Equals(x.Name, alle.NomeFile, StringComparison.OrdinalIgnoreCase))
+                        ? Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) : ""));
             }
             else
             {
