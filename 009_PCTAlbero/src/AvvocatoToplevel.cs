@@ -402,11 +402,13 @@ namespace PCTAlbero
                     elmCap.sValore = sCap;
                     elmLocalita.sValore = sLocalita;
                     // The province is stored in upper case, for example "rm" gives "RM". An empty
-                    // province leaves the previous value.
+                    // province clears the value, like the other address fields.
                     if (!String.IsNullOrEmpty(sProvincia))
                     {
                         elmProvincia.sValore = sProvincia.ToUpper();
                     }
+                    else
+                        elmProvincia.sValore = sProvincia;
 
                     elmNazione.sValore = sNazione;
                 }

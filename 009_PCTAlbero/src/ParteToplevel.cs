@@ -946,11 +946,15 @@ namespace PCTAlbero
             {
                 elIndLoca.sValore = sLocalita;
             }
-            // The province is written only when not blank, and upper-cased, so "mi" is stored as
-            // "MI". A blank province leaves the previous value in place.
+            // The province is upper-cased, so "mi" is stored as "MI". A blank province clears the
+            // value, like the other address fields.
             if (elIndProv != null && !String.IsNullOrWhiteSpace(sProvincia))
             {
                 elIndProv.sValore = sProvincia.ToUpper();
+            }
+            else if (elIndProv != null)
+            {
+                elIndProv.sValore = null;
             }
             if (elIndNaz != null)
             {
