@@ -119,6 +119,7 @@ namespace PCTAlbero
         {
             //metto come oggetto valido della lista quello che ha denominazione o cognome
             Elemento parent = _elemento.padre;
+            if (parent == null) return "";
             foreach (Elemento el in parent.lista)
             {
                 if (el.sNome == "denominazione" || el.sNome == "cognome")
@@ -133,6 +134,7 @@ namespace PCTAlbero
         private string getNome()
         {
             Elemento parent = _elemento.padre;
+            if (parent == null) return "";
             foreach (Elemento el in parent.lista)
             {
                 if (el.sNome == "nome")
