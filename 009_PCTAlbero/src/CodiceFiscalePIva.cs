@@ -225,6 +225,7 @@ namespace PCTAlbero
         private string getCognome()
         {
             //metto come oggetto valido della lista quello che ha denominazione o cognome o Cognome
+            if (_elemento.padre != null)
             foreach (Elemento el in _elemento.padre.lista)
             {
                 if (el.sNome == "denominazione" || el.sNome == "cognome" || el.sNome == "Cognome")
@@ -239,6 +240,7 @@ namespace PCTAlbero
         //SOLO PERSONE FISICHE
         private string getNome()
         {
+            if (_elemento.padre != null)
             foreach (Elemento el in _elemento.padre.lista)
             {
                 if (el.sNome == "nome" || el.sNome == "Nome")
