@@ -2560,7 +2560,7 @@ namespace PCTAlbero
 						guida.documento.categoria.sNome == "Introduttivi-siecic-esecuzioni")
 					{
 						Int32 indexThis = _parent._elementi.Controls.GetChildIndex(this);
-						Controllo sequenceSpot = (Controllo)_parent._elementi.Controls[indexThis + 1];
+						Controllo sequenceSpot = indexThis + 1 < _parent._elementi.Controls.Count ? (Controllo)_parent._elementi.Controls[indexThis + 1] : null;
 
 						// Each deletion shifts the next control into indexThis + 1. The loop
 						// therefore keeps removing consecutive "bene immobile" or "bene mobile"
@@ -2570,7 +2570,7 @@ namespace PCTAlbero
 								sequenceSpot._lbNome.Text.Trim().ToLower() == "bene mobile"))
 						{
 							sequenceSpot.elimina(true);
-							sequenceSpot = (Controllo)_parent._elementi.Controls[indexThis + 1];
+							sequenceSpot = indexThis + 1 < _parent._elementi.Controls.Count ? (Controllo)_parent._elementi.Controls[indexThis + 1] : null;
 						}
 					}
 
