@@ -605,10 +605,11 @@ namespace PCTAlbero
 
                     //Se l'utente è stato aggiunto alla rubrica posso procedere con il creare il collegamento nella tabella LinkParti
                     OleDbCommand cmdIdentity = new OleDbCommand("SELECT @@IDENTITY", Connessione);
-                    // @@IDENTITY is read on the same connection right after the write. A non-zero
+                    // After an insert, @@IDENTITY is read on the same connection right after the
+                    // write. After an update, the id of the edited contact is used. A non-zero
                     // value is used both as the id to link to the case and as the value written
                     // back through nCodUtente.
-                    int newId = (int)cmdIdentity.ExecuteScalar();
+                    int newId = (Azione == AzioneDb.UPDATE) ? IdEsistente : (int)cmdIdentity.ExecuteScalar();
                     cmdIdentity.Dispose();
 
                     if (newId != 0)
