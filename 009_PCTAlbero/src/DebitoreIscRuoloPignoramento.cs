@@ -185,7 +185,10 @@ namespace PCTAlbero
                         itm.StateImageIndex = 0; // Deselezionato
                 }
                 //in _elemento.attributi[0] trovo l'attributo dove salvare il codice fiscale/p.iva della parte selezionata
-                PCTLib.Elemento elem = (PCTLib.Elemento)_elemento.attributi[0];
+                //se l'elemento non ha attributi (es. ref) il valore va nell'elemento stesso
+                PCTLib.Elemento elem = (_elemento.attributi != null && _elemento.attributi.Count > 0)
+                    ? (PCTLib.Elemento)_elemento.attributi[0]
+                    : _elemento;
                 if (elem != null)
                 {
                     elem.sValore = _CodiceFiscalePIvaSelezionato;
