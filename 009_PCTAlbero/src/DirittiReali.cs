@@ -133,7 +133,7 @@ namespace PCTAlbero {
 	  // The parent is notified only when the validity, combined with having a selection, differs
 	  // from the current state.
 	  if ( (bContenutoValido & selected) != _bContenutoValido ) {
-		_bContenutoValido = bContenutoValido;
+		_bContenutoValido = bContenutoValido & selected;
 		aggiornaValidita();
 		NotificaAlPadreValiditaFiglioCambiata();
 	  }
