@@ -666,7 +666,7 @@ namespace PCTAlbero
                         text = pulizia(text);
                     else
                     {
-                        bValido = Regex.IsMatch(text, pattern);
+                        bValido = Regex.IsMatch(text, "^(?:" + pattern + ")$");
                         // For "fisso", "0" counts as valid even if no pattern accepts it.
                         if (_elemento.sNome == "fisso" && _edit.Text == "0")
                             bValido = true;
@@ -814,13 +814,14 @@ namespace PCTAlbero
             // Filtering comes first, so the stored value and the validity check never see rejected
             // characters.
             RemoveInvalidChars();
+            var valore = this._edit.Text;
             if (_pattern != null && _pattern.Count > 0 && (string)_pattern[0] == "collapse")
             {
-                this._edit.Text = pulizia(this._edit.Text);
+                valore = pulizia(valore);
             }
 
             // Must precede controllaValidita, which reads sValore for the entry constraint.
-            this._elemento.sValore = this._edit.Text; // aggiorna dati
+            this._elemento.sValore = valore; // aggiorna dati
             controllaValidita();
 
             #region etichetta del controllo
