@@ -299,7 +299,8 @@ namespace PCTAlbero
                     {
                         subject = subject.Substring(posSerial + 13);
                         int posVirgola = subject.IndexOf(',');
-                        subject = subject.Substring(0, posVirgola);
+                        if (posVirgola != -1)
+                            subject = subject.Substring(0, posVirgola);
                         int posPTI = subject.IndexOf(':');
                         if (posPTI != -1)
                             subject = subject.Substring(posPTI + 1);
