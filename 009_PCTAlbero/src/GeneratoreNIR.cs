@@ -629,12 +629,12 @@ namespace PCTAlbero
                     Elemento DataNotificaPrecetto = pressoterzo.getElementoRec("dataNotificaPrecetto", false, false);
                     // The dates are searched over the whole PressoTerzo subtree, so every terzo
                     // shows the same ones. Convert.ToDateTime parses with the current culture.
-                    if (DataNotificaPrecetto != null && DataNotificaPrecetto.sValore != null)
+                    if (DataNotificaPrecetto != null && !string.IsNullOrWhiteSpace(DataNotificaPrecetto.sValore))
                     {
                         AccodaTesto(this._RTCAnagrafica, Environment.NewLine + "Data notifica precetto: " + Convert.ToDateTime(DataNotificaPrecetto.sValore).ToString(FormatoData), FontStyle.Regular);
                     }
                     Elemento DataNotificaPignoramento = pressoterzo.getElementoRec("dataNotificaPignoramento", false, false);
-                    if (DataNotificaPignoramento != null && DataNotificaPignoramento.sValore != null)
+                    if (DataNotificaPignoramento != null && !string.IsNullOrWhiteSpace(DataNotificaPignoramento.sValore))
                     {
                         AccodaTesto(this._RTCAnagrafica, Environment.NewLine + "Data notifica pignoramento: " + Convert.ToDateTime(DataNotificaPignoramento.sValore).ToString(FormatoData), FontStyle.Regular);
                     }
@@ -1856,7 +1856,8 @@ namespace PCTAlbero
                     {
                         if (esecutato != null)
                         {
-                            if (esecutato.getAttributo("codiceFiscale", false).sValore == CF)
+                            Elemento esecutatoCF = esecutato.getAttributo("codiceFiscale", false);
+                            if (esecutatoCF != null && esecutatoCF.sValore == CF)
                             {
                                 foreach (Elemento datoEsecutato in esecutato._lista)
                                 {
@@ -1972,13 +1973,13 @@ namespace PCTAlbero
                     case "Ruolo":
                         this._rtcNIR.rtbDoc.Select(index, end - index + 2);
                         this._rtcNIR.rtbDoc.SelectedText = Comuni.beautify(ruolo);
-                        index = index + this.guida.Dati.Ufficio.Nome.Length;
+                        index = index + Comuni.beautify(ruolo).Length;
                         index = this._rtcNIR.rtbDoc.Text.IndexOf("[?", index);
                         break;
                     case "RuoloDiIscrizione":
                         this._rtcNIR.rtbDoc.Select(index, end - index + 2);
                         this._rtcNIR.rtbDoc.SelectedText = ruoloIscrizione;
-                        index = index + this.guida.Dati.Ufficio.Nome.Length;
+                        index = index + ruoloIscrizione.Length;
                         index = this._rtcNIR.rtbDoc.Text.IndexOf("[?", index);
                         break;
                     case "ImportoContributoUnificato":
