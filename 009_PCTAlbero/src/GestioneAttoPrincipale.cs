@@ -100,7 +100,8 @@ namespace PCTAlbero
             this.DtpDataNotifica.TabIndex = 8;
             this.DtpDataNotifica.Value = new System.DateTime(2011, 4, 29, 0, 0, 0, 0);
             this.DtpDataNotifica.ValueChanged += new System.EventHandler(this.dataAtto_ValueChanged);
-            this.DtpDataNotifica.Leave += new System.EventHandler(this.dataAtto_ValueChanged);
+            this.DtpDataNotifica.Leave += new System.EventHandler(this.DtpDataNotifica_Leave);
+            this.DtpDataNotifica.CloseUp += new System.EventHandler(this.dataAtto_ValueChanged);
             // 
             // lblDataNotifica
             // 
@@ -802,6 +803,14 @@ namespace PCTAlbero
                 }
 
             }
+        }
+        private void DtpDataNotifica_Leave(object sender, EventArgs e)
+        {
+            // An empty picker still holds today as its Value, so leaving it stores nothing. Today
+            // picked in the calendar raises no ValueChanged, so CloseUp stores it.
+            if (DtpDataNotifica.Format == DateTimePickerFormat.Custom && DtpDataNotifica.CustomFormat == " ")
+                return;
+            dataAtto_ValueChanged(sender, e);
         }
         private void dataAtto_ValueChanged(object sender, EventArgs e)
         {
