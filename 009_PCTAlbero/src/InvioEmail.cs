@@ -207,12 +207,8 @@ namespace PCTAlbero
             Msg.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpusessl", "true");            
                         
             //Aggiungo gli allegati
-            MailAttachment Allegato1 = new MailAttachment(_tbAllegato1.Text);
-            Msg.Attachments.Add(Allegato1);
+            MailAttachment Allegato2 = null;
             
-            MailAttachment Allegato2 = new MailAttachment(_tbAllegato2.Text);
-            Msg.Attachments.Add(Allegato2);
-
             //Mittente
             Msg.From = _tbMittente.Text;
 
@@ -234,13 +230,26 @@ namespace PCTAlbero
 
             try
             {
+                MailAttachment Allegato1 = new MailAttachment(_tbAllegato1.Text);
+                Msg.Attachments.Add(Allegato1);
+                Allegato2 = new MailAttachment(_tbAllegato2.Text);
+                Msg.Attachments.Add(Allegato2);
+
                 SmtpMail.Send(Msg);  //<-- SINTASSI DI INVIO DELLA MAIL
 
                 _lblEsitoInvio.ForeColor = Color.Green;
                 _lblEsitoInvio.Text = "E-mail inviata con successo";
 
                 //REGISTRO L'AVVENUTO INVIO DELL'EMAIL
-                InvioMail.RegistraEmailInviata(codUtenteMittente, codPratica, idPCT, null, null, null, _tbOggetto.Text, _tbMittente.Text, _tbEmailDestinatario.Text, DateTime.Now, "", "");
+                try
+                {
+                    InvioMail.RegistraEmailInviata(codUtenteMittente, codPratica, idPCT, null, null, null, _tbOggetto.Text, _tbMittente.Text, _tbEmailDestinatario.Text, DateTime.Now, "", "");
+                }
+                catch (System.Exception ex)
+                {
+                    Utilities.GestioneErrori.WriteLogError(VarUtilities.LogType.PCT_Database, ex, false);
+                    MessageBox.Show("Errore durante la registrazione dell'invio. Si precisa che la busta è stata inviata correttamente. Dettaglio errore:\n" + ex.Message, "Contattare l'assistenza", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
                 
                 // Deposito in chiaro
                 try
