@@ -242,7 +242,7 @@ namespace PCTAlbero
 
             foreach (string[] sC in _elemento.lista)
             {
-                if (sC[0].ToLower().Contains(sFilter.ToLower()) || sC[1].ToLower().Contains(sFilter.ToLower()))
+                if (sC[0].ToLower().Contains(sFilter.ToLower()) || (sC[1] != null && sC[1].ToLower().Contains(sFilter.ToLower())))
                 {
                     Int32 nScelto = _elemento.sValore == sC[0] ? 1 : 0;
                     if (nScelto == 1) _nScelto = _listview.Items.Count;
@@ -292,8 +292,8 @@ namespace PCTAlbero
             _nScelto = -1;
 
             Boolean existsDescrizione = false;
-            // Substring(0, sFilter.Length) needs sValore to be at least as long as the filter.
-            if ((!string.IsNullOrEmpty(_elemento.sValore) && _elemento.sValore.Substring(0, sFilter.Length) != sFilter) ||
+            // A current value is dropped when it does not begin with the filter.
+            if ((!string.IsNullOrEmpty(_elemento.sValore) && !_elemento.sValore.StartsWith(sFilter, StringComparison.Ordinal)) ||
                 (_elemento.sValore == null && !_elemento.eliminabile()))
             {
                 _elemento.sValore = null;
@@ -360,7 +360,7 @@ namespace PCTAlbero
                 {
                     // When the filter has entries, being listed is enough and the prefix filter is
                     // ignored. When it is empty, only the prefix decides.
-                    if (((ListaOggetti.Count <= 0 || filtroDaOggetti) && sC[0].Substring(0, sFilter.Length) == sFilter) ||
+                    if (((ListaOggetti.Count <= 0 || filtroDaOggetti) && sC[0].StartsWith(sFilter, StringComparison.Ordinal)) ||
                             (ListaOggetti.Count > 0 & filtroDaOggetti))
                     {
                         // Rewrites the shared list entry in place, so line breaks are turned into
@@ -756,7 +756,7 @@ namespace PCTAlbero
             else if (_elemento.sNome == "classe") 
             {
                 PCTLib.Elemento classato = _elemento.getAttributo("classato", false);
-                if (classato != null) 
+                if (classato != null && _nScelto >= 0) 
                 {
                     // The element is marked as classified when the chosen code contains any digit.
                     bool isClassato = _listview.Items[_nScelto].SubItems[1].Text.Any(c => Char.IsDigit(c));
