@@ -634,6 +634,9 @@ namespace PCTAlbero
              SequenceToplevel parent = ( SequenceToplevel )_parent ;
              ImportoContributoUnificato Importo = ( ImportoContributoUnificato )parent.getControllo( "Importo" ) ;
              if ( Importo != null && !Importo.isEstremiPagamento ) {
+                 if( this.Parent != null ) {
+                    this.Parent.ResumeLayout() ;
+                 }
                  return;
              }
 
