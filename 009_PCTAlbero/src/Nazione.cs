@@ -57,7 +57,7 @@ namespace PCTAlbero
                 string sUltimaNazioneSel = ((Comune)_comboNazione.SelectedItem).nome;
                 // Writes back the list's own spelling when only the case differed, then refilters
                 // the provinces.
-                if (this._elemento.sValore != sUltimaNazioneSel)
+                if (this._elemento.sValore != sUltimaNazioneSel && sUltimaNazioneSel.Equals(this._elemento.sValore, System.StringComparison.InvariantCultureIgnoreCase))
                 {
                     this._elemento.sValore = sUltimaNazioneSel;
                     this.FiltraProvince(((Comune)this._comboNazione.SelectedItem).nome);
