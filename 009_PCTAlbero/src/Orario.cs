@@ -18,9 +18,7 @@ namespace PCTAlbero
             : base(elemento, nodi, true, parent, guida)
         {
             InitializeComponent();
-            this.setValido(true);
-            this.AggiornaSvalore();
-            aggiornaValidita();
+            this.aggiornaContenuto();
         }
 
         protected internal override void aggiornaContenuto()
