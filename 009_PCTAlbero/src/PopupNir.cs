@@ -26,6 +26,16 @@ namespace PCTAlbero
         }
 
         public TipoNIR TipoAtto;
+
+        private bool sceltaConfermata;
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (!sceltaConfermata)
+                TipoAtto = TipoNIR.NESSUNA;
+            sceltaConfermata = false;
+            base.OnFormClosing(e);
+        }
      
         private void BtnAnnulla_Click(object sender, EventArgs e)
         {
@@ -49,6 +59,7 @@ namespace PCTAlbero
                 return;                
             }
 
+            sceltaConfermata = true;
             this.Close();
 
         }
