@@ -374,6 +374,7 @@ namespace PCTAlbero
                 // The list shows 7 columns: surname, name, tax code, VAT number, position,
                 // procedural position and sex. The icon index comes from TipoIcona.
                 var row = new ListViewItem(new[] { dati[(PosCognome)], dati[(PosNome)], dati[(PosCodFisc)], dati[(PosPiva)], dati[15], dati[16], dati[19] }, (int)tipoIcona);
+                row.Tag = dati;
                 if (!IsInCollection(row))
                 {
                     _listview.Items.Add(row);
@@ -391,7 +392,7 @@ namespace PCTAlbero
             try
             {
                 // Sorting is turned off so rows stay in database order. GetValoreSelezionato reads
-                // datiSoggetti by the row's list index, so it depends on that order.
+                // the data stored on the selected row, so it does not depend on that order.
                 _listview.Sorting = SortOrder.None;
 
                 DatabaseConnector connessione;
@@ -685,10 +686,10 @@ namespace PCTAlbero
 
                 try
                 {
-                    // Matches by surname and name only, and the first stored match wins. Two
-                    // people with the same names both load the first one. With no match, dati is
-                    // null and the indexing below throws into the catch.
-                    var dati = datiSoggetti.Find(x => x[0].Equals(item.SubItems[0].Text) && x[1].Equals(item.SubItems[1].Text));
+                    // Uses the data stored on the row. Rows without it are matched by surname and
+                    // name only, and the first stored match wins. With no match, dati is null and
+                    // the indexing below throws into the catch.
+                    var dati = item.Tag as string[] ?? datiSoggetti.Find(x => x[0].Equals(item.SubItems[0].Text) && x[1].Equals(item.SubItems[1].Text));
                     int CodUtente = 0;
                     int.TryParse(dati[13], out CodUtente);
                     // The sex is published before the top-level load so the form can use it for
@@ -846,7 +847,8 @@ namespace PCTAlbero
                 {
                     //prendo il suo riferimento in item.
                     item = _listview.Items[_listview.SelectedIndices[0]];                    
-                    if (datiSoggetti != null)
+                    dati = item.Tag as string[];
+                    if (dati == null && datiSoggetti != null)
                     {
                         //estraggo i dati dell'utente sulla base dei riferimenti dell'item estratto dalla listview.
                         dati = datiSoggetti.Find(x => x[0].Equals(item.SubItems[0].Text) && x[1].Equals(item.SubItems[1].Text));                        
@@ -1052,9 +1054,8 @@ namespace PCTAlbero
             {
                 if (_listview.SelectedItems.Count == 1)
                 {
-                    // The list index is used directly into datiSoggetti, so this relies on row i
-                    // of the list being entry i of the stored data.
-                    int Indice = _listview.SelectedIndices[0];
+                    // Each row built from the database carries its own stored data.
+                    var datiRiga = (string[])_listview.SelectedItems[0].Tag;
                     int Posizione = -1;
                     if (DatoDaOttenere == DatoAnagrafico.Cognome)
                         Posizione = PosCognome;
@@ -1067,9 +1068,9 @@ namespace PCTAlbero
                     else if (DatoDaOttenere == DatoAnagrafico.ProvNascita)
                         Posizione = PosProvNascita;
 
-                    // The data comes from datiSoggetti, which only popolaListview fills. After
-                    // CaricaListeEstensioneAnagrafica the indexes refer to the last database load.
-                    return datiSoggetti[Indice][Posizione];
+                    // The data comes from the row, which only popolaListview fills. Rows from
+                    // CaricaListeEstensioneAnagrafica carry none, so an empty string is returned.
+                    return datiRiga[Posizione];
                 }
             }
             catch { }
