@@ -134,7 +134,11 @@ namespace PCTAlbero
             {
                 bool v;
                 foreach (RadioButton radio in this._pnRadio.Controls)
-                    _bContenutoValido = v = radio.Checked = bTrovato = radio.Text.StartsWith(Comuni.beautify(_elemento.sValoreDefault));
+                {
+                    radio.Checked = radio.Text.StartsWith(Comuni.beautify(_elemento.sValoreDefault));
+                    if (radio.Checked)
+                        _bContenutoValido = v = bTrovato = true;
+                }
             }
 
             aggiornaValidita();
@@ -200,9 +204,9 @@ namespace PCTAlbero
         {
             if (guida.Dati.ModalitàSolaLettura)
             {
-                // Only the first button is disabled; buttons added in the constructor stay
-                // enabled.
-                _radio1.Enabled = false;
+                // Every button is disabled, including those added in the constructor.
+                foreach (Control radio in this._pnRadio.Controls)
+                    radio.Enabled = false;
                 _toolbar.Enabled = false;
             }
         }
