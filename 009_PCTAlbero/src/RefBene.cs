@@ -186,9 +186,8 @@ namespace PCTAlbero
                             {
                                 item.StateImageIndex = 0;
                                 item.Selected = false;
-                                // Validity follows the last item added, so a matched item listed
-                                // before other items is overwritten as invalid.
-                                _bContenutoValido = false;
+                                // Validity stays true once the stored choice has been matched.
+                                _bContenutoValido = _isItemSelected;
                             }
 
                             // Aggiungiamo o se esiste sostituiamo la descrizione associata all'id
