@@ -512,8 +512,10 @@ namespace PCTAlbero
                     throw new Exception("ATTENZIONE: Il nuovo Ruolo giudiziario '" + ruoloSelezionato + "' non è correttamente gestito." + Environment.NewLine + "Si consiglia di contattare l'assistenza.");
             }
 
-            foreach (string item in teStringhe)
+            List<string> materiaFiltrata = new List<string>();
+            for (int i = 0; i < teStringhe.Length; i++)
             {
+                string item = teStringhe[i];
                 if (materieDaFiltro.Count > 0)
                 {
                     // A label is kept only if it appears in the configured list after lowercasing
@@ -522,11 +524,13 @@ namespace PCTAlbero
                     if (materieDaFiltro.Contains(item.ToLower().Replace(" ", "")))
                     {
                         _cmbMateria.Items.Add(item);
+                        materiaFiltrata.Add(materia[i]);
                     }
                 }
                 else
                 {
                     _cmbMateria.Items.Add(item);
+                    materiaFiltrata.Add(materia[i]);
                 }
             }
             // If the filter removes every label, including "Tutti", the combo still gets the first
@@ -534,7 +538,9 @@ namespace PCTAlbero
             if (_cmbMateria.Items.Count == 0)
             {
                 _cmbMateria.Items.Add(teStringhe[0]);
+                materiaFiltrata.Add(materia[0]);
             }
+            materia = materiaFiltrata.ToArray();
             // Setting the index raises _cmbMateria_SelectedIndexChanged, which refreshes the
             // case-object filter with the first entry of materia.
             _cmbMateria.SelectedIndex = 0;
@@ -556,10 +562,9 @@ namespace PCTAlbero
             Oggetto oggettoElemento = (Oggetto)_parent.getRoot().getControllo("Oggetto", false);
             if (oggettoElemento != null && materia != null)
             {
-                // materia and the items of _cmbMateria are used as parallel arrays by index. When
-                // the config filter drops labels, the combo index no longer lines up with
-                // teStringhe. For example, with only "Tutti" and "Famiglia" kept under
-                // Contenzioso, index 1 reads "0" instead of "11".
+                // materia and the items of _cmbMateria are used as parallel arrays by index.
+                // AggiornaMateria keeps only the codes of the labels that pass the config filter,
+                // so the combo index always lines up with materia.
                 oggettoElemento.cambiaFiltro(materia[_cmbMateria.SelectedIndex]);
                 oggettoElemento.applicaFiltro();
             }
