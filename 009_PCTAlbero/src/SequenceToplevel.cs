@@ -110,7 +110,7 @@ namespace PCTAlbero
 					
 					//ANCORA 299: inserito un'eccezione per lo schema cassazione in modo da mettere la materia nel posto giusto.
 					// Soluzione Tampone in quanto la gestione del pct è eccessivamente rigida.
-					if (guida.documento.categoria.IsCassazione() && c._elemento.sNome == "Materia" &&
+					if ((guida ?? parent.guida).documento.categoria.IsCassazione() && c._elemento.sNome == "Materia" &&
 						c._elemento.sDerivaDa == "MaterieRicorso")
 					{
 						Controllo oggetto = this.getControllo("Oggetto", false);
