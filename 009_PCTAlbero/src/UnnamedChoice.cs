@@ -86,6 +86,8 @@ namespace PCTAlbero
 
 		private GuidaAdAlbero _albero;
 
+		private Controllo _ctrlFiglio;
+
 		public System.Windows.Forms.ComboBox _comboChoice;
 		private System.Windows.Forms.ToolTip _tooltipChoice;
 		private System.ComponentModel.IContainer components;
@@ -161,7 +163,16 @@ namespace PCTAlbero
 				if (((Elemento)_parent._elemento.lista[i]).nTipo == Elemento.Tipo.CHOICE)
 					nPos++;
 			}
+			if (_ctrlFiglio != null)
+			{
+				_pnDisabilitabile.Controls.Remove(_ctrlFiglio);
+				if (_ctrlFiglio is SequencePlaceholder && ((SequencePlaceholder)_ctrlFiglio)._nodo != null)
+					((SequencePlaceholder)_ctrlFiglio)._nodo.Remove();
+				_ctrlFiglio.Dispose();
+				_ctrlFiglio = null;
+			}
 			Controllo ctrl = crea(eChoice, _parent._nodo.Nodes, nPos, _parent, _albero, false);
+			_ctrlFiglio = ctrl;
 			ctrl._lbNome.Visible = false;
 			_pnDisabilitabile.Height = ctrl.Height;
 			this.Height = ctrl.Height;
