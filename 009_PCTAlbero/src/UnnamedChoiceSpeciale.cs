@@ -292,12 +292,12 @@ namespace PCTAlbero
 
 			// se un elemento viene selezionato, ad ogni elemento padre va assegnato il valore del figlio
 			if (_comboChoice.SelectedIndex >= 0 && _comboChoice.SelectedIndex < _elemento.lista.Count)
-				_elemento.sValore = _comboChoice.SelectedIndex.ToString();
+				_elemento.sValore = _elemento.lista.IndexOf(elementoDaIndiceCombo(_comboChoice.SelectedIndex)).ToString();
 			else
 				_elemento.sValore = null;
 
 			// aggiungo il nuovo elemento relativo alla selezione fatta dalla combo
-			PCTLib.Elemento figlioChoice = ((PCTLib.Elemento)_elemento.lista[_comboChoice.SelectedIndex]);
+			PCTLib.Elemento figlioChoice = elementoDaIndiceCombo(_comboChoice.SelectedIndex);
 			// A superficie child does not receive the selected index as its value.
 			if (!figlioChoice.sNome.Equals("superficie", StringComparison.InvariantCultureIgnoreCase))
 			{
@@ -390,6 +390,25 @@ namespace PCTAlbero
 		void comboChoiceSelectedIndexChanged(object sender, EventArgs e)
 		{
 			EventoComboChange();
+		}
+
+		private PCTLib.Elemento elementoDaIndiceCombo(int indice)
+		{
+			string oldNome = "";
+			int pos = -1;
+			foreach (PCTLib.Elemento elem in _elemento.lista)
+			{
+				if (elem.sNome == "RelazioneQuotate")
+					continue;
+				if (oldNome != elem.sNome)
+				{
+					++pos;
+					oldNome = elem.sNome;
+					if (pos == indice)
+						return elem;
+				}
+			}
+			return null;
 		}
 
 
