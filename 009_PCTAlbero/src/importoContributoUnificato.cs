@@ -563,7 +563,7 @@ namespace PCTAlbero
         /// </summary>
         public void RimuoviNodoLottomatica()
         {
-            foreach (TreeNode node in _parent._nodo.Nodes)
+            foreach (TreeNode node in new System.Collections.ArrayList(_parent._nodo.Nodes))
             {
                 if (node.Text == "Lottomatica")
                 {
