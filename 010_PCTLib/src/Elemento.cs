@@ -457,6 +457,7 @@ namespace PCTLib
             {
                 Elemento eDaTogliere = Radice.getElementoRec(NomeElemento, true);
                 if (eDaTogliere == null || eDaTogliere.padre == null) break;
+                i++;
                 // The element is found again among its parent's children by name, ignoring case,
                 // and the first match is removed.
                 for (k = 0; k < eDaTogliere.padre.lista.Count; k++)
@@ -591,10 +592,11 @@ namespace PCTLib
                                 try
                                 {
                                     // For a choice, _sValore normally holds the index of the
-                                    // selected option. If it is not a valid index, the catch
-                                    // leaves the choice with no content, but its tags are still
-                                    // written.
-                                    string indexElement = ((Elemento)_lista[int.Parse(_sValore)])._sNome;
+                                    // selected option, or in one case the option's local name.
+                                    // If the index is out of range, the catch leaves the choice
+                                    // with no content, but its tags are still written.
+                                    int indiceScelta;
+                                    string indexElement = int.TryParse(_sValore, out indiceScelta) ? ((Elemento)_lista[indiceScelta])._sNome : _sValore;
                                     foreach (Elemento child in _lista)
                                         if (indexElement == child._sNome)
                                             Tmp2 += child.generaXml(hashXml, xsiSchemaLocation, categoria, nomeAtto);
@@ -795,20 +797,27 @@ namespace PCTLib
                         }
                         else//Se non è speciale per ogni figlio devo importare dedicata
                         {
-                            for (i = 0; i < _lista.Count; i++)
+                            // The copies a child adds while reading have read their own node
+                            // already, so only the children present before are read.
+                            object[] figli = _lista.ToArray();
+                            for (i = 0; i < figli.Length; i++)
                             {
-                                Elemento ElementoFiglio = (Elemento)_lista[i];
+                                Elemento ElementoFiglio = (Elemento)figli[i];
                                 ElementoFiglio.leggiXml(xpnav);
                             }
                         }
                     }
                 }
                 //Leggi Xml diverso da SPECIALE
+                Elemento eUltimo = this;
                 while (xpni.MoveNext())
                 {
-                    Elemento eClone = aggiungi();
+                    Elemento eClone = eUltimo.aggiungi();
                     if (eClone != null)
+                    {
                         eClone.leggiXml(xpnav);
+                        eUltimo = eClone;
+                    }
                 }
             }
             catch
@@ -1116,7 +1125,7 @@ namespace PCTLib
                 foreach (XmlSchemaObject anno in gbase.Items)
                 {
                     XmlSchemaAnnotated annon = ((XmlSchemaAnnotated)anno);
-                    nuovoFiglio._lista.Add(new Elemento(this, annon, CategoriaAtto, DocumentName, true));
+                    nuovoFiglio._lista.Add(new Elemento(nuovoFiglio, annon, CategoriaAtto, DocumentName, true));
                 }
 
                 // This is the number of items in one group. leggiXml divides the XML child count
@@ -1180,6 +1189,8 @@ namespace PCTLib
                         if (facet is XmlSchemaWhiteSpaceFacet ||
                             facet is XmlSchemaPatternFacet ||
                             facet is XmlSchemaLengthFacet ||
+                            facet is XmlSchemaMinExclusiveFacet ||
+                            facet is XmlSchemaMaxExclusiveFacet ||
                             facet is XmlSchemaMinInclusiveFacet ||
                             facet is XmlSchemaMaxInclusiveFacet)
                             _nTipo = Tipo.EDIT;
@@ -1208,6 +1219,14 @@ namespace PCTLib
                             this.VincoloImmissione = GetVincoloImmissione(facet, sValore);
                             if (this.VincoloImmissione != null)
                                 dontAdd = true;
+                        }
+                        else if (facet is XmlSchemaMinLengthFacet || facet is XmlSchemaMaxLengthFacet || facet is XmlSchemaTotalDigitsFacet || facet is XmlSchemaFractionDigitsFacet)
+                        {
+                            // A length or digit limit is no value to pick or match: it is not
+                            // stored, and it makes a free edit field unless the type lists values.
+                            dontAdd = true;
+                            if (!restriction.Facets.OfType<XmlSchemaEnumerationFacet>().Any())
+                                _nTipo = Tipo.EDIT;
                         }
                         if (!dontAdd) _lista.Add(new string[] { sValore, sAnnotation });
                     }
