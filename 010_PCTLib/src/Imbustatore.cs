@@ -787,6 +787,26 @@ namespace PCTLib
             {
                 foreach (AllegatoBusta att in allegati)
                 {
+                    // The new envelope is created here, inside the foreach, so it is allocated
+                    // before any attachment in the same pass is tested against the reset
+                    // size counter.
+                    if (IsAltriDocumenti)
+                    {
+                        string sAmbiente;
+                        // "23" for the SIECIC environment and "22" for every other environment are
+                        // passed on as stored; they are not interpreted here.
+                        if (VariabiliGlobali.sAmbiente == "SIECIC")
+                        {
+                            sAmbiente = "23";
+                        }
+                        else
+                        {
+                            sAmbiente = "22";
+                        }
+
+                        NumBusta = DBUtils.InsertDepositoComplementareInPCT(CodicePratica, sAmbiente, IdPct);
+                        IsAltriDocumenti = false;
+                    }
                     // The check is substring containment on the hyphen-joined ID list, so an ID
                     // that is a substring of an already placed ID would be treated as placed.
                     if (!idAllegati.Contains(att.contentID))
@@ -795,7 +815,7 @@ namespace PCTLib
                         // overhead; 31457280 is 30 × 1024 × 1024. Example: 22 MB of attachments
                         // become about 30.03 MB, so the next file goes into a new envelope.
                         double Size = (Sizedeocumenti + att.file.Length) * 1.365; // 30MB = 31.457.280
-                        if (Size < 31457280d)
+                        if (Size < 31457280d || Sizedeocumenti == 0)
                         {   //Imposto TipoBusta a "C" per tutti gli allegati secondari delle buste dalla seconda in poi
                             if (NumBusta != IdPct)
                             {
@@ -820,26 +840,6 @@ namespace PCTLib
                             ++i;
                             Sizedeocumenti += att.file.Length;
                         }
-                    }
-                    // The new envelope is created here, inside the foreach, so it is allocated
-                    // before any later attachment in the same pass is tested against the reset
-                    // size counter.
-                    if (IsAltriDocumenti)
-                    {
-                        string sAmbiente;
-                        // "23" for the SIECIC environment and "22" for every other environment are
-                        // passed on as stored; they are not interpreted here.
-                        if (VariabiliGlobali.sAmbiente == "SIECIC")
-                        {
-                            sAmbiente = "23";
-                        }
-                        else
-                        {
-                            sAmbiente = "22";
-                        }
-
-                        NumBusta = DBUtils.InsertDepositoComplementareInPCT(CodicePratica, sAmbiente, IdPct);
-                        IsAltriDocumenti = false;
                     }
                     // Each envelope number gets its own folder and an Allegati subfolder beside
                     // the main one.
