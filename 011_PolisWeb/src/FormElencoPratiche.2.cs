@@ -303,7 +303,7 @@ namespace PolisWeb
             formPolisWeb.DBManager.Command.CommandText = "SELECT LinkParti.CodUtente, LinkParti.CodTipoUtente, LinkParti.CodPratica, Nome, Cognome, CodiceFiscale, Piva, FlagEnte, FlagSocieta, NaturaGiuridica, DataNascita, RuoloSocietario, Insinuato, Indirizzo, Citta, Provincia, Cap, LuogoNascita, Indirizzo_Ufficio, Citta_Ufficio, Provincia_Ufficio, Cap_Ufficio " +
                                                          "FROM LinkParti " +
                                                          "LEFT JOIN AnagraficaUtente ON (LinkParti.CodUtente = AnagraficaUtente.CodUtente) " +
-                                                         "WHERE LinkParti.CodPratica = " + CodPratica.ToString() + " AND LinkParti.CodUtente NOT IN (" + IdParti + ")";
+                                                         "WHERE LinkParti.CodPratica = " + CodPratica.ToString() + (IdParti.Length > 0 ? " AND LinkParti.CodUtente NOT IN (" + IdParti + ")" : "");
             DataTable dt = formPolisWeb.DBManager.RiempiDataTable(true);
             List<Utilities.StoricoPw.PartePratica.ModificheParte> PartiSganciate = new List<Utilities.StoricoPw.PartePratica.ModificheParte>(); 
             foreach(DataRow r in dt.Rows)
