@@ -659,7 +659,7 @@ namespace PolisWeb
             if (string.IsNullOrEmpty(parte.nome))
             {
                 // An exact match on the user-set display name wins over the LIKE search.
-                retVal = GetParteByNominativoPw(parte.cognome, CodPratica);
+                retVal = GetParteByNominativoPw(parte.cognome, CodPratica, true);
 
                 if (retVal != null)
                     return retVal;
@@ -671,7 +671,7 @@ namespace PolisWeb
             else if (string.IsNullOrEmpty(parte.cognome))
             {
                 // Without a surname, the name is searched in the Cognome column.
-                retVal = GetParteByNominativoPw(parte.nome, CodPratica);
+                retVal = GetParteByNominativoPw(parte.nome, CodPratica, true);
 
                 if (retVal != null)
                     return retVal;
@@ -727,7 +727,7 @@ namespace PolisWeb
         /// <param name="NominativoPw"></param>
         /// <param name="CodPratica"></param>
         /// <returns></returns>
-        private static ModificheParte GetParteByNominativoPw(string NominativoPw, long CodPratica)
+        private static ModificheParte GetParteByNominativoPw(string NominativoPw, long CodPratica, bool SoloUnivoco = false)
         {
             // A blank display name would match records with an empty name, so it returns null at
             // once.
@@ -738,7 +738,7 @@ namespace PolisWeb
 
             try
             {
-                formPolisWeb.DBManager.Command.CommandText = "SELECT TOP 1 CodUtente, Nome, Cognome, CodiceFiscale, " +
+                formPolisWeb.DBManager.Command.CommandText = "SELECT TOP 2 CodUtente, Nome, Cognome, CodiceFiscale, " +
                                                              "Piva, FlagEnte, FlagSocieta, CodTipoUtente, NaturaGiuridica, DataNascita, RuoloSocietario, Insinuato, " +
                                                              "Indirizzo, Citta, Provincia, Cap, LuogoNascita, " +
                                                              "Indirizzo_Ufficio, Citta_Ufficio, Provincia_Ufficio, Cap_Ufficio " +
@@ -748,8 +748,10 @@ namespace PolisWeb
 
                 DataTable DTRecord = formPolisWeb.DBManager.RiempiDataTable(true);
 
-                // TOP 1 returns any one match, not only a unique one.
-                if (DTRecord.Rows.Count > 0)
+                // TOP 2 is enough to tell a unique match from several. With SoloUnivoco only a
+                // unique one is returned; a lawyer's lookup takes the first, as a null there adds
+                // a new contact on every run.
+                if (DTRecord.Rows.Count == 1 || (!SoloUnivoco && DTRecord.Rows.Count > 0))
                     return StoricoPolisweb.CreaStoricoParte(DTRecord.Rows[0],
                         CodPratica, false, OperazioneParti.Nessuna);
             }
