@@ -181,12 +181,17 @@ namespace PolisWeb
         }
 
         /// <summary>
-        /// This expects a lawyer to be selected in C_Avvocati. The overwrite rules are read for
-        /// that lawyer's code.
+        /// The overwrite rules are read for the code of the lawyer selected in C_Avvocati. When no
+        /// lawyer is selected, nothing is loaded.
         /// </summary>
         private void caricaEShowImpostazioniAggiornamentoPratiche()
         {
-            long codUtente = (C_Avvocati.SelectedItem as VarUtilities.UtenteAgenda).CodUtente;
+            VarUtilities.UtenteAgenda avvocato = C_Avvocati.SelectedItem as VarUtilities.UtenteAgenda;
+            if (avvocato == null)
+            {
+                return;
+            }
+            long codUtente = avvocato.CodUtente;
 
             ConfigPolisweb.ConfigPratica configPw = ConfigPolisweb.GetConfigPoliswebGeneriche(VarPolisWeb.PathDatabaseServer, codUtente);
 
