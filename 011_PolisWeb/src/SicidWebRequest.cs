@@ -33,8 +33,8 @@ namespace PolisWeb
             // yields a malformed envelope.
             requestBody += @"<idUtenteCorrente xsi:type=""xsd:string"">" + searchParams.idUtenteCorrente + @"</idUtenteCorrente>" + "\n";
             requestBody += @"<idCat xsi:type=""xsd:string"">" + searchParams.idCat + @"</idCat>" + "\n";
-            // A bool is written by ToString as "True" or "False".
-            requestBody += @"<original xsi:type=""xsd:boolean"">" + searchParams.original + @"</original>" + "\n";
+            // A bool is written in lower case, as "true" or "false".
+            requestBody += @"<original xsi:type=""xsd:boolean"">" + searchParams.original.ToString().ToLowerInvariant() + @"</original>" + "\n";
             requestBody += @"</urn:downloadDocumento>" + "\n";
             requestBody += @"</env:Body>" + "\n";
             requestBody += "</env:Envelope>";
