@@ -26,8 +26,8 @@ namespace PolisWeb
             requestBody += "<env:Body>\n";
             requestBody += @"<urn:downloadDocumento env:encodingStyle=""http://schemas.xmlsoap.org/soap/encoding/"">" + "\n";
             requestBody += @"<idDoc xsi:type=""xsd:string"">" + searchParams.idDoc + @"</idDoc>" + "\n";
-            // A bool is written by ToString as "True" or "False".
-            requestBody += @"<original xsi:type=""xsd:boolean"">" + searchParams.original + @"</original>" + "\n";
+            // A bool is written by ToString as "True" or "False", so it is lowered to the schema form.
+            requestBody += @"<original xsi:type=""xsd:boolean"">" + searchParams.original.ToString().ToLowerInvariant() + @"</original>" + "\n";
             requestBody += @"</urn:downloadDocumento>" + "\n";
             requestBody += @"</env:Body>" + "\n";
             requestBody += "</env:Envelope>";
