@@ -120,7 +120,7 @@ namespace PolisWeb
             HttpWebRequest rqst = CreateRequest(url, _SerialeCertificato, _codiceFiscale, false);
 
             // Without a usable certificate the TLS handshake would fail anyway, so stop before
-            // sending. errorePresente stays false on this path.
+            // sending. errorePresente is set to true on this path.
             if (rqst.ClientCertificates.Count == 0)
             {
                 // Each branch follows one rule: when the error collector is active the message is
@@ -129,6 +129,7 @@ namespace PolisWeb
                     formPolisWeb.ErrorManager.AggiungiMexErrore("Non sono stati rilevati certificati validi per l'autenticazione. Verificare il dispositivo di autenticazione", null);
                 else
                     GestisciErrore("Non sono stati rilevati certificati validi per l'autenticazione.\nVerificare che il dispositivo di autenticazione sia inserito", "Errore certificato smart card");
+                formPolisWeb.SendRequestError.errorePresente = true;
                 return "";
             }
 
@@ -374,7 +375,7 @@ namespace PolisWeb
                 {
                     object value = fi.GetValue(searchParams);
                     // Null or whitespace-only values are sent as empty elements, not left out.
-                    string d = value != null && string.IsNullOrWhiteSpace(value.ToString()) == false ? value.ToString() : "";
+                    string d = value != null && string.IsNullOrWhiteSpace(value.ToString()) == false ? System.Security.SecurityElement.Escape(value.ToString()) : "";
 
                     result += "name=\"" + fi.Name + "\" type=\"" + valueType + "\">" + d;
 
