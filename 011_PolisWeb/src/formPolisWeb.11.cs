@@ -620,6 +620,8 @@ namespace PolisWeb
             // update below, which work on the local matters.
             _database.Open(Utilities.VariabiliGlobali.strPathDatabaseAgenda);
 
+            try
+            {
             AgendaDatabase.Pratica pra = new AgendaDatabase.Pratica(this._database);
 
             // The wait cursor and the wait form are turned on here and off after the search, so
@@ -627,6 +629,8 @@ namespace PolisWeb
             Application.UseWaitCursor = true;
             formWait = Utilities.UI.SimpleWait.startWaitingForm(this, "Consultazione del Polisweb in corso." + "\n" + "L'operazione potrebbe richiedere alcuni minuti. Attendere prego...",
                                                     false);
+            try
+            {
             
 
             //CASSAZIONE
@@ -663,8 +667,12 @@ namespace PolisWeb
                 isValid = false;
             }
 
-            Utilities.UI.SimpleWait.closeWaitingForm(this, formWait);
-            Application.UseWaitCursor = false;
+            }
+            finally
+            {
+                Utilities.UI.SimpleWait.closeWaitingForm(this, formWait);
+                Application.UseWaitCursor = false;
+            }
 
             // The grid is handled only after a valid Cassazione search that returned at least one
             // row. An empty result leaves the parameters tab selected.
@@ -690,9 +698,13 @@ namespace PolisWeb
                         }
                     }
                 }
-            // The database is closed on every path that got past field validation, including the
-            // wrong-sector warning.
-            _database.Close();
+            }
+            finally
+            {
+                // The database is closed on every path that got past field validation, including the
+                // wrong-sector warning.
+                _database.Close();
+            }
 
         }
 
@@ -889,7 +901,7 @@ namespace PolisWeb
                     }
                     catch
                     {
-                        DBManager.Command.Parameters.AddWithValue(@"@ImportoSentenza", null);
+                        DBManager.Command.Parameters.AddWithValue(@"@ImportoSentenza", DBNull.Value);
                     }
                     // The register number is passed through GetNumeroRuolo8Cifre before matching
                     // numeroRuoloImportPW, so the stored value and the service value must share
