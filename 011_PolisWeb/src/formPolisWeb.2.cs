@@ -489,7 +489,7 @@ namespace PolisWeb
                 
                 // Unlike the civil insert, other grid rows carrying the same case code are left as
                 // they are.
-                drw.Cells["codpratica"].Value = _tablePratica.CodPratica.Value;
+                drw.Cells["codpratica"].Value = EP.CodicePratica;
                 drw.DefaultCellStyle.BackColor = Color.LightGreen;
                 dgvCassazioneRisultati.ClearSelection();
 
@@ -586,17 +586,26 @@ namespace PolisWeb
                 _tableForoPratica.Update(_tableForoPratica.IdForo.Value);
             }
 
-            // These steps run outside any try block. An exception from them leaves this method
-            // before the database is closed and before the wait form is closed.
-            CassazioneAggiornaAnagraficaPratica(codicePratica, 2);
-            CassazioneCreaEventoDeposito(Utilities.Utilita.GetDate(drw.Cells["dataDeposito"].Value.ToString()));
-            CassazionePenaleLeggiUdienze(_tableForoPratica.IdForo.Value);
-            CassazionePenaleLeggiProvedimentiImpugnati(numero, anno);
-            Application.UseWaitCursor = false;
-            CassazionePenaleAggiornaParti();
-            Application.UseWaitCursor = true;
-            CassazioneAggiornaDirittiPratica();
-            AggiornaStatoPolisweb(codicePratica);
+            // An exception from these steps is reported here, and the database and the wait form
+            // are still closed below.
+            try
+            {
+                CassazioneAggiornaAnagraficaPratica(codicePratica, 2);
+                CassazioneCreaEventoDeposito(Utilities.Utilita.GetDate(drw.Cells["dataDeposito"].Value.ToString()));
+                CassazionePenaleLeggiUdienze(_tableForoPratica.IdForo.Value);
+                CassazionePenaleLeggiProvedimentiImpugnati(numero, anno);
+                Application.UseWaitCursor = false;
+                CassazionePenaleAggiornaParti();
+                Application.UseWaitCursor = true;
+                CassazioneAggiornaDirittiPratica();
+                AggiornaStatoPolisweb(codicePratica);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(this, "Si è verificato un errore durante l'inserimento della pratica." + Environment.NewLine +
+                                      _cassazione.GetMessaggioErrore(), "Agenda",
+                                MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
 
             
             dgvCassazioneRisultati.ClearSelection();
