@@ -564,6 +564,9 @@ namespace PolisWeb
                             }
                         }
                     }
+                    bool attesaChiusa = false;
+                    try
+                    {
                     formWait = SimpleWait.startWaitingForm(this,
                                                            "Consultazione del Polisweb in corso.\nL'operazione potrebbe richiedere alcuni minuti. Attendere prego...");
                     if (DBManager.ConnectToDatabase())
@@ -609,9 +612,19 @@ namespace PolisWeb
                         DBManager.DisconnectFromDatabase();
                         string messaggio = CreaMessaggioDownloadDoc(ContatoreDoc);
                         SimpleWait.closeWaitingForm(this, formWait);
+                        attesaChiusa = true;
                         ColoraRigheGriglia(dgvDocumentiFascicolo);
                         MessageBox.Show(messaggio, "OPERAZIONE COMPLETATA", MessageBoxButtons.OK,
                                         MessageBoxIcon.Asterisk);
+                    }
+                    }
+                    finally
+                    {
+                        if (!attesaChiusa)
+                        {
+                            DBManager.DisconnectFromDatabase();
+                            SimpleWait.closeWaitingForm(this, formWait);
+                        }
                     }
                 }
             }
