@@ -115,6 +115,26 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void GetEmailInviate_OgniMailHaLoStatoDellaSuaNotificazione()
+        {
+            using (new AmbienteAgenda())
+            {
+                string db = VariabiliGlobali.strPathDatabaseAgenda;
+                var inviata = new NotificazionePEC(7, "Inviata") { CodUtenteMittente = 1 };
+                var accettata = new NotificazionePEC(7, "Accettata") { CodUtenteMittente = 1 };
+                NotificazionePEC.CreaNotificazioneDbSeNonEsiste(db, inviata, 1);
+                NotificazionePEC.CreaNotificazioneDbSeNonEsiste(db, accettata, 1);
+                NotificazionePEC.AggiungiStato(db, inviata.ID, NotificazionePEC.StatoNotifica.Inviata, DateTime.Now, 1);
+                NotificazionePEC.AggiungiStato(db, accettata.ID, NotificazionePEC.StatoNotifica.AccettazioneRicevuta, DateTime.Now, 1);
+                DbUtils.EseguiQuery(db, "INSERT INTO EmailInviate (CodUtente, IdNotificazione, Oggetto) VALUES (1, " + inviata.ID + ", 'a')");
+                DbUtils.EseguiQuery(db, "INSERT INTO EmailInviate (CodUtente, IdNotificazione, Oggetto) VALUES (1, " + accettata.ID + ", 'b')");
+
+                Assert.Equal(new object[] { NotificazionePEC.StatoNotifica.Inviata, NotificazionePEC.StatoNotifica.AccettazioneRicevuta },
+                    DbGetters.GetEmailInviate("1").OrderBy(m => m.Oggetto).Select(m => m.StatoInvio));
+            }
+        }
+
+        [Fact]
         public void ScaricaPosta_RicevutaColContrassegnoDiUnAltraInstallazioneODiUnaNotificazioneAssente_RegistrataComeLeAltre()
         {
             using (var amb = new AmbienteAgenda())
