@@ -136,6 +136,11 @@ namespace Agenda.Tests
                 utente.Messaggi.Clear();
                 Chiama(senzaLicenza, "_btnInvia_Click", null, EventArgs.Empty);
                 Assert.Contains("LICENZA SCADUTA", string.Join("\n", utente.Messaggi));
+                // An attachment no longer on disk: the sending fails and says so.
+                var senzaAllegato = new PCTAlbero.InvioEmail(ref g, new List<FileInfo> { daSpedire[0], new FileInfo(Path.Combine(cartella, "manca.xml")) }, VariabiliGlobali.CodUtenteLoggato, (int)pratica, g.Dati.IdPct, true);
+                Chiama(senzaAllegato, "_btnInvia_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.No, senzaAllegato.DialogResult);
+                Assert.Contains("Impossibile inviare l'e-mail", string.Join("\n", utente.Messaggi));
 
                 ((Button)Utente.Controllo(g._esito, "_btnInviaEmail")).PerformClick();
                 Assert.Contains("E-mail inviata correttamente", string.Join("\n", utente.Messaggi));
