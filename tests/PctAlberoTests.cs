@@ -115,13 +115,15 @@ namespace Agenda.Tests
             int pratica = AvviatoConPecEPratica("pctrub");
             // A client in the address book.
             Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU75C03H501Z', 'PFI')");
+            // A namesake of theirs, listed first.
+            Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU70A01H501O', 'PFI')");
 
             var guida = GuidaSulPrimoDocumento(pratica);
             // The user opens the party's step, picks the contact in its address-book list and imports it.
             ApriPasso(guida, "Parte");
             var parte = guida.Controls.Find("_queryAnagrafica", true).Select(c => c.Parent.Parent).OfType<PCTAlbero.ParteToplevel>().First();
             var ricerca = parte._queryAnagrafica;
-            ricerca._listview.Items.Cast<ListViewItem>().Single(r => r.Text == "Bianchi").Selected = true;
+            ricerca._listview.Items.Cast<ListViewItem>().Single(r => r.SubItems[2].Text == "BNCLCU75C03H501Z").Selected = true;
             var importa = (ToolBarButton)typeof(PCTAlbero.QueryAnagrafica).GetField("_btScegli", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ricerca);
             typeof(PCTAlbero.QueryAnagrafica).GetMethod("toolbarRicercaButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ricerca, new object[] { null, new ToolBarButtonClickEventArgs(importa) });
 
