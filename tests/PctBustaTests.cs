@@ -291,6 +291,11 @@ namespace Agenda.Tests
                 Assert.Contains("Rossi Mario - C.F. RSSMRA80A01H501U", nir);
                 Assert.StartsWith("%PDF", File.ReadAllText(((TextBox)Campo(imb, "_txtNir")).Text));
                 guida.Close();
+                // Other deeds ask for the NIR's type: closing that question from its title bar chooses none.
+                var tipo = new PCTAlbero.PopupNir(PCTAlbero.TipoNIR.CITAZIONE);
+                tipo.Show();
+                tipo.Close();
+                Assert.Equal(PCTAlbero.TipoNIR.NESSUNA, tipo.TipoAtto);
             }
             finally
             {
