@@ -629,6 +629,7 @@ public class RegistryTests : IDisposable
                     risultati.Rows[0].Selected = true;
                     Clicca("tsbCassazioneCreaNuovaPratica_Click");
                 }
+                Assert.Equal("2", risultati.Rows[0].Cells["codpratica"].Value.ToString()); // the criminal appeal's row links its new case
                 Func<string, string> Valori = sql => string.Join(";", Utilities.DbUtils.RiempiDataTable(Utilities.VariabiliGlobali.strPathDatabaseAgenda, sql, null, true).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
                 Assert.Equal(@"P_2024\00005678\KC|00005678|2024|00005678/2024|Corte di Cassazione civile;P_2025\00009012\KP|00009012|2025|00009012/2025|Corte di Cassazione penale",
                     Valori("SELECT RifInterno, numeroRuoloImportPW, annoRuoloImportPW, NumeroRuolo, Descrizione FROM " +
