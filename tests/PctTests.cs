@@ -80,6 +80,18 @@ namespace Agenda.Tests
             doc.radice.getElementoRec("codiceFiscale").sValore = "RSSMRA80A01H501U";
             doc.radice.getElementoRec("nome").sValore = "Mario";
             doc.radice.getElementoRec("ValoreCausa").sValore = "1000";
+            // Two more parties, the second with two lawyers and the third with one.
+            Action<Elemento, string> Compila = (e, cognome) => { e.getElemento("cognome").sValore = cognome; e.getElemento("nome").sValore = "Anna"; e.getElemento("codiceFiscale").sValore = "VRDNNA80A41H501X"; };
+            Elemento primaParte = doc.radice.getElementoRec("Parte");
+            foreach (string cognome in new[] { "Verdi", "Bianchi" })
+            {
+                Elemento parte = primaParte.aggiungi(), avvocato = parte.getElemento("Avvocato");
+                avvocato.nStato = Elemento.Stato.USATO;
+                Compila(parte, cognome);
+                Compila(avvocato, "Avv" + cognome);
+                if (cognome == "Bianchi")
+                    Compila(avvocato.aggiungi(), "Avv2" + cognome);
+            }
             string datiAtto = Path.Combine(dir, Comuni.DatiAttoXml);
             File.WriteAllText(datiAtto, doc.GeneraDatiAttoXml());
 
@@ -89,6 +101,8 @@ namespace Agenda.Tests
             Documento riletto = cartella.leggiXml(datiAtto);
             Assert.Equal("RSSMRA80A01H501U", riletto.radice.getElementoRec("codiceFiscale", false, true).sValore);
             Assert.Equal("1000", riletto.radice.getElementoRec("ValoreCausa", false, true).sValore);
+            Assert.Equal("Rossi: | Bianchi:AvvBianchi,Avv2Bianchi | Verdi:AvvVerdi", string.Join(" | ", riletto.radice.getElementoRec("Partecipanti").getElementi("Parte")
+                .Select(p => p.getElemento("cognome").sValore + ":" + string.Join(",", p.getElementi("Avvocato").Select(a => a.getElemento("cognome").sValore)))));
         }
     }
 }
