@@ -494,6 +494,10 @@ public class RegistryTests : IDisposable
                 long bianchi = Utilities.DbUtils.EseguiQueryReturnId(Utilities.VariabiliGlobali.strPathDatabaseAgenda,
                     "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale) VALUES ('BIANCHI', 'ANNA', 3, 'BNCNNA75C41H501K')", null, true);
                 form.AggiornaElencoAvvocati();
+                // Saved settings whose lawyer is no longer in the list: the window opens with no lawyer chosen.
+                PolisWeb.formPolisWeb.SettingsUtente.CodUtenteImpersonato = (int)bianchi + 1;
+                using (var imp = Impostazioni(form))
+                    Assert.Null(Campo<System.Windows.Forms.ComboBox>(imp, "C_Avvocati").SelectedItem);
                 using (var imp = Impostazioni(form))
                 {
                     imp.Show();
