@@ -114,7 +114,7 @@ namespace Agenda.Tests
         {
             int pratica = AvviatoConPecEPratica("pctrub");
             // A client in the address book.
-            Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU75C03H501Z', 'PFI')");
+            long bianchi = Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU75C03H501Z', 'PFI')");
             // A namesake of theirs, listed first.
             Inserisci("INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, CodiceFiscale, NaturaGiuridica) VALUES ('Bianchi', 'Luca', 1, 'BNCLCU70A01H501O', 'PFI')");
 
@@ -130,6 +130,11 @@ namespace Agenda.Tests
             Assert.Equal("Bianchi", Utente.Controllo(parte.getControllo("cognome"), "_edit").Text);
             Assert.Equal("Luca", Utente.Controllo(parte.getControllo("nome"), "_edit").Text);
             Assert.Equal("BNCLCU75C03H501Z", ((PCTAlbero.CodiceFiscalePIva)parte.getControllo("codiceFiscale")).getCF());
+            // The user saves it back to the address book, which updates that contact: it is the case's party.
+            var salva = (ToolBarButton)typeof(PCTAlbero.QueryAnagrafica).GetField("_btSalvaInDB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ricerca);
+            using (new Utente(f => false))
+                typeof(PCTAlbero.QueryAnagrafica).GetMethod("toolbarRicercaButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ricerca, new object[] { null, new ToolBarButtonClickEventArgs(salva) });
+            Assert.Single(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM LinkParti WHERE CodPratica = " + pratica + " AND CodUtente = " + bianchi).Rows);
             // The participants' step sums the party up by its name.
             ApriPasso(guida, "Partecipanti");
             Assert.StartsWith("Bianchi, Luca", Utente.Controllo(guida, "_edDati").Text);
