@@ -84,6 +84,11 @@ namespace Agenda.Tests
                 FirmaDigitale.RisultatoProceduraFirma seconda = FirmaDigitale.firmaFile(p7m, luigi, FirmaDigitale.SezioneAgenda.Altro);
                 Assert.Equal("atto.pdf.p7m", seconda.NomeFileFirmato);
                 Assert.Equal(File.ReadAllBytes(atto.FullName), VerificaP7m(seconda.BytesFileFirmato, 2));
+
+                // An envelope that does not carry its signer's certificate keeps that signature when countersigned.
+                IX509Store vuoto = X509StoreFactory.Create("Certificate/Collection", new X509CollectionStoreParameters(new ArrayList()));
+                File.WriteAllBytes(p7m.FullName, CmsSignedData.ReplaceCertificatesAndCrls(new CmsSignedData(File.ReadAllBytes(p7m.FullName)), vuoto, vuoto, null).GetEncoded());
+                Assert.Equal(File.ReadAllBytes(atto.FullName), VerificaP7m(FirmaDigitale.firmaFile(p7m, luigi, FirmaDigitale.SezioneAgenda.Altro).BytesFileFirmato, 2));
             }
         }
 
