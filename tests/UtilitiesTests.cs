@@ -175,6 +175,15 @@ namespace Agenda.Tests
                 Assert.True(Utilita.MergePDFs(unito, ordine));
                 var pagine = PdfReader.Open(unito, PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>().Select(p => (int)p.Width.Point);
                 Assert.Equal(new[] { 300, 500, 400 }, pagine);
+
+                // Once a row is removed, the rows left still swap places.
+                olv.SelectedIndex = 1;
+                Application.DoEvents();
+                Controllo<Button>(form, "BtnRimuoviFile").PerformClick();
+                olv.SelectedIndex = 1;
+                Application.DoEvents();
+                Controllo<Button>(form, "BtnSpostaSu").PerformClick();
+                Assert.Equal(new[] { "400.pdf", "300.pdf" }, olv.Objects.Cast<FormMergePDF.PdfDaUnire>().OrderBy(p => p.OrdinePdf).Select(p => p.FilePdf.Name));
             }
             Assert.False(Utilita.MergePDFs(Path.Combine(_cartella, "no.pdf"), new List<FileInfo> { new FileInfo(File_("finto.pdf", "non un pdf")) }));
         }
