@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
@@ -42,6 +43,20 @@ namespace Agenda.Tests
                     Assert.True(mail.EmailInviata);
                     Assert.Contains(utente.Messaggi, m => m.StartsWith("Invio completato"));
                 }
+            }
+        }
+
+        [Fact]
+        public void DueErroriNelloStessoSecondo_EntrambiNelLogColMetodoChiamante()
+        {
+            using (var amb = new AmbienteAgenda())
+            {
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Generico, new InvalidOperationException("Primo errore"));
+                GestioneErrori.WriteLogError(VarUtilities.LogType.Generico, new InvalidOperationException("Secondo errore"));
+                string log = string.Concat(Directory.GetFiles(VariabiliGlobali.strPathErrorLogs).Select(File.ReadAllText));
+                Assert.Contains("Primo errore", log);
+                Assert.Contains("Secondo errore", log);
+                Assert.Contains("Metodo chiamante: 'ErroriTests.DueErroriNelloStessoSecondo_EntrambiNelLogColMetodoChiamante", log);
             }
         }
 
