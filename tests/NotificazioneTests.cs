@@ -19,7 +19,7 @@ namespace Agenda.Tests
                 // The sender: a lawyer with his default PEC account on the local server.
                 DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "UPDATE AnagraficaUtente SET Cognome = 'Rossi', Nome = 'Mario', CodiceFiscale = 'RSSMRA80A01H501U', CodTipoUtente = " + (int)VariabiliGlobali.TipoUtente.AvvocatoStudio + " WHERE CodUtente = 1");
                 DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO AccountEmailUtenti (CodUtente, TipologiaAccount, IndirizzoEmail, Username, [Password], SmtpServer, SmtpPort, ImapServer, ImapPort, IsPecPredefinita, Modalita) VALUES (1, 1, 'agenda@localhost', 'agenda', 'agenda', '127.0.0.1', 25, '127.0.0.1', 993, 1, 1)");
-                var notifica = new NotificazionePEC(7, "Notifica citazione") { EscludiProcura = true, OggettoCustom = Guid.NewGuid().ToString("N") };
+                var notifica = new NotificazionePEC(7, "Notifica citazione") { EscludiProcura = true, AggiungiHash = true, OggettoCustom = Guid.NewGuid().ToString("N") };
                 var frm = new FormNotificazionePEC(notifica);
                 Assert.DoesNotContain(utente.Messaggi, m => m.StartsWith("ERRORE"));
                 frm.Show();
@@ -38,6 +38,11 @@ namespace Agenda.Tests
                 using (new Utente(f => { if (f != relata) return false; Utente.Clicca(f, "_btnImporta"); return true; }))
                     Assert.Equal(DialogResult.OK, relata.ShowDialog());
                 Assert.StartsWith("%PDF", File.ReadAllText(relata.PathRelata));
+                // The files' fingerprints stand whole, and the placeholders after them are filled.
+                string testo = ((RichTextEditor.RichTextControl)typeof(Relazione).GetField("rtbRelazione", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(relata)).rtbDoc.Text;
+                Assert.Equal(2, testo.Split(new[] { "Impronta SHA256: " }, StringSplitOptions.None).Length - 1);
+                Assert.Contains("Avv. Mario Rossi", testo);
+                Assert.DoesNotContain("[?", testo);
                 typeof(FormNotificazionePEC).GetMethod("SalvaRelazione", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { relata.PathRelata, true });
                 Assert.True(notifica.Relazione.SetDaFirmareFlag(false));
                 notifica.Relazione.DaFirmare = false;
@@ -60,6 +65,7 @@ namespace Agenda.Tests
             {
                 // The start's loader of the user types the window offers for a new contact.
                 TipoUtente.InizializzaListaTipologieUtente();
+                DbUtils.EseguiQuery(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO AnagraficaUtente (CodUtente, Cognome, Nome, CodTipoUtente) VALUES (5, 'Verdi', 'Anna', " + (int)VariabiliGlobali.TipoUtente.Codifensore + ")");
                 var notifica = new NotificazionePEC(7, "Notifica citazione");
                 var frm = new FormNotificazionePEC(notifica);
                 frm.Show();
@@ -71,6 +77,11 @@ namespace Agenda.Tests
                     if (passi++ == 0)
                     {
                         ((RadioButton)Utente.Controllo(f, "RbDestinatarioNew")).Checked = true;
+                        // Domiciled with a lawyer of the address book.
+                        ((CheckBox)Utente.Controllo(f, "Chk_Domiciliazione")).Checked = true;
+                        var avvocati = (BrightIdeasSoftware.ObjectListView)Utente.Controllo(f, "OlvDomiciliazione");
+                        avvocati.SelectedObject = avvocati.Objects.Cast<VarUtilities.PersonaRubrica>().Single(p => p.CodUtente == 5);
+                        Application.DoEvents();
                         Utente.Controllo(f, "TxtCognome").Text = "Bianchi";
                         Utente.Controllo(f, "TxtNome").Text = "Luca";
                         Utente.Controllo(f, "TxtEmailPEC").Text = "luca.bianchi@pec.esempio.it";
@@ -96,6 +107,8 @@ namespace Agenda.Tests
                 DestinatarioNotificazione destinatario = DestinatarioNotificazione.GetDestinatari(VariabiliGlobali.strPathDatabaseAgenda, notifica.ID).Single();
                 Assert.Equal("Bianchi", destinatario.Cognome);
                 Assert.Equal(DateTime.Today, destinatario.DataVerificaPEC.Value.Date);
+                // The lawyer is linked to the case as what he is, not with the recipient's type.
+                Assert.Equal((int)VariabiliGlobali.TipoUtente.Codifensore, Convert.ToInt32(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT CodTipoUtente FROM LinkParti WHERE CodUtente = 5").Rows[0][0]));
             }
         }
     }
