@@ -61,6 +61,19 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void AnagraficaUtente_InsertStoresTheInvoicePec()
+        {
+            var u = new AnagraficaUtente(_db);
+            u.Cognome.Value = "Rossi";
+            u.FattElEmailPecFattura.Value = "fatture@pec.it";
+            u.Insert();
+
+            var letto = new AnagraficaUtente(_db);
+            letto.Select("", u.CodUtente.Value);
+            Assert.Equal("fatture@pec.it", letto.FattElEmailPecFattura.Value);
+        }
+
+        [Fact]
         public void Scadenza_DateLiteralFindsTheDeadline()
         {
             var s = new Scadenza(_db);
