@@ -114,6 +114,25 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void VociInseribiliInFattura_ComprendonoQuelleDelDocumentoInModifica()
+        {
+            long idSettings = SettingsTariffazione.GetSettingsFatturazione_Utente(1).ID;
+            short anno = (short)DateTime.Today.Year;
+            long idCompenso = VoceCompenso.InsertIntoDatabase(7, "Studio", 1, 250, 1, 1, DateTime.Today, 0, 0, 0, null, anno, false, false, false, false, null, false, null, false, 0);
+            long idFattura = Fattura.InsertIntoDatabase(7, Fattura.Tipologia.Fattura, "1", DateTime.Today, null, 5, idSettings, false).Value;
+            Fattura.SalvaVoci(new List<VoceFattura> { new VoceFattura(-1, idFattura, idCompenso, 1, 7, "Studio", 1, 250, 0, DateTime.Today, false, false, anno, null, false) }, idFattura);
+            long idCompensoCliente = VoceCompensoCliente.InsertIntoDatabase(5, "Parere", 1, 100, 1, 1, DateTime.Today, 0, 0, null, anno, false, false, false, false, false, null, false, null, false, 0);
+            long idFatturaCliente = Fattura.InsertIntoDatabase(0, Fattura.Tipologia.Fattura, "2", DateTime.Today, null, 5, idSettings, false).Value;
+            Fattura.SalvaVociCliente(new List<VoceFatturaCliente> { new VoceFatturaCliente(-1, idFatturaCliente, idCompensoCliente, 1, 5, "Parere", 1, 100, 0, DateTime.Today, false, false, anno, null, false) }, idFatturaCliente);
+
+            using (new Utente(f => false))
+            {
+                Assert.Equal(idCompenso, VoceCompenso.GetVociTariffarioInseribiliInFattura(7, idFattura).Single().IDCompensoPratica);
+                Assert.Equal(idCompensoCliente, VoceCompensoCliente.GetVociTariffarioInseribiliInFattura(5, idFatturaCliente).Single().IDCompensoCliente);
+            }
+        }
+
+        [Fact]
         public void ReportPagamenti_PerCassaEPerCompetenza()
         {
             long idSettings = SettingsTariffazione.GetSettingsFatturazione_Utente(1).ID;
