@@ -72,6 +72,14 @@ namespace Agenda.Tests
             Assert.True(File.Exists(dati + "/f9.txt"));
             Assert.False(File.Exists(dati + "/f0.txt"));
             Assert.False(File.Exists(_base + Backup.NomeFileRobaDaEliminareNelRestore));
+            // An archive that can't be read is reported, and the restore says it failed
+            File.WriteAllText(_base + "rotto.zip", "non un archivio");
+            VariabiliGlobali.strPathErrorLogs = _base + "ErrorLogs";
+            using (var utente = new Utente(f => false))
+            {
+                Assert.False(Restore.EstraiZip(_base + "rotto.zip", _base));
+                Assert.Single(utente.Messaggi);
+            }
 
             // Under 70 % of the complete archive's entries still there: a complete backup instead
             for (int i = 1; i < 6; i++)
