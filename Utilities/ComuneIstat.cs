@@ -50,7 +50,7 @@ namespace Utilities
                 VarUtilities.ComuniIstat.Add(comune);
 
                 if (comune.CodiceIstat.Length < LunghezzaMinimaCodiceIstat)
-                    LunghezzaMinimaCodiceIstat = (int)comune.CodiceIstat.Length;
+                    LunghezzaMinimaCodiceIstat = comune.CodiceIstat.Length;
 
                 if (comune.CodiceIstat.Length > LunghezzaMaxCodiceIstat)
                     LunghezzaMaxCodiceIstat = comune.CodiceIstat.Length;

@@ -82,11 +82,11 @@ namespace Utilities
 
       private void InizializzaListViewLayout(){
          IdColRubrica = new Dictionary<ColumnHeader, short>() {
-            { (ColumnHeader)ColCognomeDestinatario,			0 },
-            { (ColumnHeader)ColNomeDestinatario,			1 },
-            { (ColumnHeader)ColEmailPecDestinatario,			2 },
-            { (ColumnHeader)ColTipologiaDestinatario,			3 },
-            { (ColumnHeader)ColEmailNonPecDestinatario,		4 },
+            { ColCognomeDestinatario,			0 },
+            { ColNomeDestinatario,			1 },
+            { ColEmailPecDestinatario,			2 },
+            { ColTipologiaDestinatario,			3 },
+            { ColEmailNonPecDestinatario,		4 },
          };
       }
 

@@ -399,7 +399,7 @@ namespace Utilities
                 {
                     if (VariabiliGlobali.CodUtenteLoggato == (CodUtente = GetAccountEmailInCombo(i).CodUtente))
                     {
-                        CmbMittente.SelectedIndex = (int)i;
+                        CmbMittente.SelectedIndex = i;
                         break;
                     }
                 }
@@ -413,7 +413,7 @@ namespace Utilities
                     {
                         if ((CmbFirmatario.SelectedItem as Avvocato).CodUtente == (CodUtente = GetAccountEmailInCombo(i).CodUtente))
                         {
-                            CmbMittente.SelectedIndex = (int)i;
+                            CmbMittente.SelectedIndex = i;
                             break;
                         }
                     }

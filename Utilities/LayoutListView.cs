@@ -420,7 +420,7 @@ namespace Utilities
                 // save stop.
                 try
                 {
-                    short IdColonnaSortKey = IdColonneLv[(ColumnHeader)elenco.PrimarySortColumn];
+                    short IdColonnaSortKey = IdColonneLv[elenco.PrimarySortColumn];
                     if (layout.IdColonnaSorter != IdColonnaSortKey)
                     {
                         layout.IdColonnaSorter = IdColonnaSortKey;

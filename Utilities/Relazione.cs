@@ -132,7 +132,7 @@ namespace Utilities
                         for (int i = 0; i < Notificazione.Allegati.Count; i++)
                         {
 
-                            AllegatoNotificazione materiale = (AllegatoNotificazione)Notificazione.Allegati[i];
+                            AllegatoNotificazione materiale = Notificazione.Allegati[i];
                             riga += (i + 1) + ") " + AllegatoNotificazione.GetNomeTipoAllegato(materiale.TipoFile) + " - " + materiale.NomeFile + (string.IsNullOrWhiteSpace(materiale.Descrizione) ? "" : ("   - Descrizione: " + materiale.Descrizione)) + Environment.NewLine;
                         }
 
@@ -144,7 +144,7 @@ namespace Utilities
                         string righeAnagDestinatari = "";
                         for (int i = 0; i < Notificazione.Destinatari.Count; i++)
                         {
-                            DestinatarioNotificazione destinatario = (DestinatarioNotificazione)Notificazione.Destinatari[i];
+                            DestinatarioNotificazione destinatario = Notificazione.Destinatari[i];
 
                             string codFiscPIVA;
                             string infoDomicilio = ""; //Info di eventuale domiciliazione (nominativo del domiciliatario)

@@ -383,7 +383,7 @@ namespace Utilities.StoricoPw
 				ParamQuery.Add(new OleDbParameter("CodTipoUtente", this.TipologiaUtente.CodTipoUtente));
 				// The cast to object makes the compiler pick the (name, value) constructor
 				// overload.
-				ParamQuery.Add(new OleDbParameter("NaturaGiuridica", (object)this.NaturaGiur.Codice));
+				ParamQuery.Add(new OleDbParameter("NaturaGiuridica", this.NaturaGiur.Codice));
 				// A null birth date is written as DBNull rather than as a default date.
 				ParamQuery.Add(new OleDbParameter("DataNascita", DbUtils.GetDateOrDbNull(this.DataNascita)));
 				ParamQuery.Add(new OleDbParameter("RuoloSocietario", this.RuoloSocietario));
