@@ -1120,8 +1120,7 @@ namespace Utilities
 
             string sql = "SELECT * FROM Privacy WHERE CodUtente = @CodUtente AND DataProssimaRevisione < @DataPosticipata";
 
-            DataTable dt = RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sql, Parametri);
-            return dt;
+            return RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sql, Parametri);
         }
     }
 }

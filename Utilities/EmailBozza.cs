@@ -103,8 +103,7 @@ namespace Utilities
 
                 foreach (DataRow rigaDb in RigheDbAllegati)
                 {
-                    AllegatoEmailBozza xx = new AllegatoEmailBozza(rigaDb, this);
-                    Allegati.Add(xx);
+                    Allegati.Add(new AllegatoEmailBozza(rigaDb, this));
                 }
 
                 return true;

@@ -30,8 +30,7 @@ namespace Utilities
 			InitializeComponent();
 			// Fills the @VersioneAgenda and @VersioneDB placeholders of the resource text with the
 			// current versions.
-			var testoTooltip = LblAvviso.Text.ReplaceIgnoreCase("@VersioneAgenda", VariabiliGlobali.VersioneAgenda).ReplaceIgnoreCase("@VersioneDB", VariabiliGlobali.VersioneDB);
-			LblAvviso.Text = testoTooltip;
+			LblAvviso.Text = LblAvviso.Text.ReplaceIgnoreCase("@VersioneAgenda", VariabiliGlobali.VersioneAgenda).ReplaceIgnoreCase("@VersioneDB", VariabiliGlobali.VersioneDB);
 			// The designer URL is always overwritten; the click handler opens the label text, so
 			// tooltip and target match.
 			LblLink.Text = LinkWeb.LinkAutoUpdateAgendaExe;
@@ -49,8 +48,7 @@ namespace Utilities
 		/// </summary>
 		void BtnChiudiAgenda_Click(object sender, EventArgs e)
 		{
-			var dr = MessageBox.Show("Si desidera chiudere l'agenda legale elettronica senza attendere il download dell'aggiornamento?", "Confermare chiusura", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-			if (dr == DialogResult.Yes)
+			if (MessageBox.Show("Si desidera chiudere l'agenda legale elettronica senza attendere il download dell'aggiornamento?", "Confermare chiusura", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				Application.Exit();
 		}
 		/// <summary>

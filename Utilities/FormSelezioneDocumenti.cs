@@ -215,8 +215,7 @@ namespace Utilities
 
             // The dialog closes whatever the outcome; if the user cancels the file dialog,
             // FileSelezionati keeps its previous value (empty unless set earlier).
-            DialogResult DlgResult = Ofd.ShowDialog();
-            if (DlgResult == DialogResult.OK)
+            if (Ofd.ShowDialog() == DialogResult.OK)
             {
                 Utilita.UpdatePercorsoSfoglia(Ofd, AreaAgenda);
                 FileSelezionati = Ofd.FileNames;

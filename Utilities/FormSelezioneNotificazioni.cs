@@ -268,8 +268,7 @@ namespace Utilities
             // generic files when the caller allows it.
             Ofd.Multiselect = (SelezioneMultiplaConsentita && TipoSelezione == TipologiaSelezione.FileGenerico);
 
-            DialogResult Segnale = Ofd.ShowDialog();
-            if (Segnale == DialogResult.OK)
+            if (Ofd.ShowDialog() == DialogResult.OK)
             {
                 Utilita.UpdatePercorsoSfoglia(Ofd, AreaAgenda);
                 SceltaEffettuata = new SelezioneEffettuata(Utilita.GetFileInfos(Ofd), TipoSelezione);

@@ -87,8 +87,7 @@ namespace Utilities
                 if (risultato.FirmaApposta == FirmaDigitale.TipoFirmaEffettuata.FirmaCADESstandard)
                 {
                     // The signed output is written to the same folder as the unsigned XML.
-                    FileInfo FileFirmato = risultato.ScriviSuDisco(XmlFatturaElettronica.DirectoryName);
-                    return FileFirmato;
+                    return risultato.ScriviSuDisco(XmlFatturaElettronica.DirectoryName);
                 }
 
             }
