@@ -113,7 +113,7 @@ namespace Utilities
          System.Data.DataTable DTAccountEmailUtenti	= DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, SQL);
          foreach(System.Data.DataRow Riga in DTAccountEmailUtenti.Rows) {
             long CodUtente			= Convert.ToInt32(Riga["CodUtente"]);
-            IndirizzoEmail AccountMail	= new IndirizzoEmail(Riga["IndirizzoEmail"].ToString(), Convert.ToInt16(Riga["TipologiaAccount"]) == 1);
+            IndirizzoEmail AccountMail	= new IndirizzoEmail(Riga["IndirizzoEmail"].ToString(), Convert.ToInt16(Riga["TipologiaAccount"]) == (short)TipologiaAccount.Pec);
             ContattoRubrica A		= ListaContatti.FirstOrDefault(cont => cont.CodUtente == CodUtente);
             if(A != null) {
                if(!A.IndirizziEmail.Any(item => item.Indirizzo.EqualsIgnoreCase(AccountMail.Indirizzo))){
