@@ -383,18 +383,18 @@ namespace PolisWeb
                                                              " WHERE CodUtente = @CodUtente AND CodTipoUtente <> @TipoUtenteAvvStudio ";
 
                 formPolisWeb.DBManager.Command.Parameters.Clear();
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("DataImportPW", (DateTime)DataImportPW.Date);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("OraImportPW", (TimeSpan)DataImportPW.TimeOfDay);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("CodiceFiscale", (string)Dopo.CodiceFiscale);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Piva", (string)Dopo.PartitaIva);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Indirizzo", (string)Dopo.Indirizzo);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Citta", (string)Dopo.Citta);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Cap", (string)Dopo.Cap);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Provincia", (string)Dopo.Provincia);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("IndirizzoUfficio", (string)Dopo.IndirizzoUfficio);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("CittaUfficio", (string)Dopo.CittaUfficio);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("CapUfficio", (string)Dopo.CapUfficio);
-                formPolisWeb.DBManager.Command.Parameters.AddWithValue("ProvinciaUfficio", (string)Dopo.ProvinciaUfficio);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("DataImportPW", DataImportPW.Date);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("OraImportPW", DataImportPW.TimeOfDay);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("CodiceFiscale", Dopo.CodiceFiscale);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Piva", Dopo.PartitaIva);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Indirizzo", Dopo.Indirizzo);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Citta", Dopo.Citta);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Cap", Dopo.Cap);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("Provincia", Dopo.Provincia);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("IndirizzoUfficio", Dopo.IndirizzoUfficio);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("CittaUfficio", Dopo.CittaUfficio);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("CapUfficio", Dopo.CapUfficio);
+                formPolisWeb.DBManager.Command.Parameters.AddWithValue("ProvinciaUfficio", Dopo.ProvinciaUfficio);
                 formPolisWeb.DBManager.Command.Parameters.AddWithValue("CodUtente", AnagraficaAttuale.CodUtente);
                 
                 formPolisWeb.DBManager.Command.Parameters.AddWithValue("TipoUtenteAvvStudio", (short)VarPolisWeb.TipoUtente.AvvStudio);

@@ -308,7 +308,7 @@ namespace PolisWeb
             List<Utilities.StoricoPw.PartePratica.ModificheParte> PartiSganciate = new List<Utilities.StoricoPw.PartePratica.ModificheParte>(); 
             foreach(DataRow r in dt.Rows)
             {
-                var p = StoricoPolisweb.CreaStoricoParte(r, (long)CodPratica, false, Commons.OperazioneParti.Delete);
+                var p = StoricoPolisweb.CreaStoricoParte(r, CodPratica, false, Commons.OperazioneParti.Delete);
                 PartiSganciate.Add(p);
                 PartiDaSganciare.Add(p.CodUtente);
             }

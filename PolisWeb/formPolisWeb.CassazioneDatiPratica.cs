@@ -646,7 +646,7 @@ namespace PolisWeb
                 while (!_tableAnagraficaUtente.EOF())
                 {
                     _tablePraticaDiritti.ClearFields();
-                    _tablePraticaDiritti.CodPratica.Value = (long)_tablePratica.CodPratica.Value;
+                    _tablePraticaDiritti.CodPratica.Value = _tablePratica.CodPratica.Value;
                     _tablePraticaDiritti.CodUtente.Value = _tableAnagraficaUtente.CodUtente.Value;
                     _tablePraticaDiritti.Visualizzazione.Value = true;
                     _tablePraticaDiritti.Insert();
