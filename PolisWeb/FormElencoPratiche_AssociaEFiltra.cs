@@ -316,8 +316,7 @@ namespace PolisWeb
             try
             {
                 formPolisWeb.DBManager.Command.CommandText = query;
-                DataTable dtAutorita = formPolisWeb.DBManager.RiempiDataTable(true);
-                return dtAutorita.Rows.Count > 0;
+                return formPolisWeb.DBManager.RiempiDataTable(true).Rows.Count > 0;
             }
             catch (Exception ex)
             {

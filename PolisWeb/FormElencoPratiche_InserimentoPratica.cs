@@ -217,8 +217,7 @@ namespace PolisWeb
                 return null;
             try
             {
-                double? ValoreCausa = Convert.ToDouble(txtValoreCausa.Text);
-                return ValoreCausa;
+                return Convert.ToDouble(txtValoreCausa.Text);
             }
             catch (Exception ex)
             {
@@ -237,8 +236,7 @@ namespace PolisWeb
                 return null;
             try
             {
-                double? ContributoUnificato = Convert.ToDouble(txtContributoUnificato.Text);
-                return ContributoUnificato;
+                return Convert.ToDouble(txtContributoUnificato.Text);
             }
             catch (Exception ex)
             {

@@ -793,8 +793,7 @@ namespace PolisWeb
                 formPolisWeb.DBManager.Command.Parameters.AddWithValue("@CodTipoUtente", (int)TipologiaUtente);
                 formPolisWeb.DBManager.Command.Parameters.AddWithValue("@IntestatarioPratica", 1);
 
-                DataTable DTRecord = formPolisWeb.DBManager.RiempiDataTable(true);
-                return DTRecord.Rows.Count > 0;
+                return formPolisWeb.DBManager.RiempiDataTable(true).Rows.Count > 0;
             }
             catch (Exception ex)
             {

@@ -74,8 +74,7 @@ namespace PolisWeb
             List<Parametri> data = ParseServiceData(_swr.GetServiceData(parametri), new DocumentoUtente(), polisquery);
             foreach (Parametri p in data)
             {
-                DocumentoUtente m = p as DocumentoUtente;
-                eaf.Add(m);
+                eaf.Add(p as DocumentoUtente);
             }
             return eaf;
         }

@@ -376,8 +376,7 @@ namespace PolisWeb {
                 paramProfiloParte = GetParamRequestProfiloPartePC(p.idDfa, p.idUfficio, p.registro, IdParte);
             }
 
-            List<Parametri> apo = ParseServiceData(_swr.GetServiceData(paramProfiloParte), new ProfiloParte(),polisquery);
-            return apo.Cast<ProfiloParte>().ToList();
+            return ParseServiceData(_swr.GetServiceData(paramProfiloParte), new ProfiloParte(),polisquery).Cast<ProfiloParte>().ToList();
         }
 
         private ProfiloParteEC_params GetParamRequestProfiloParteEC(string idDfa, string idUfficio, string registro, string idParte) {

@@ -90,8 +90,7 @@ namespace PolisWeb
 
             if (File.Exists(data))
             {
-                XmlTextReader xtr = CreaXmlReader(data);
-                listParam = ResponseParser.parseXML(xtr, responseParams, polisquery);
+                listParam = ResponseParser.parseXML(CreaXmlReader(data), responseParams, polisquery);
 
                 SalvaSoap(data);
             }

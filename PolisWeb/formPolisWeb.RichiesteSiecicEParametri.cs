@@ -316,16 +316,13 @@ namespace PolisWeb {
     /// The lookup-table requests below carry no parameters.
     /// </summary>
     QC_Sezioni_params GetParamRequestQC_Sezioni() {
-      QC_Sezioni_params request = new QC_Sezioni_params();
-      return request;
+      return new QC_Sezioni_params();
     }
     QC_Localita_params GetParamRequestQC_Localita() {
-      QC_Localita_params request = new QC_Localita_params();
-      return request;
+      return new QC_Localita_params();
     }
     QC_Autorita_params GetParamRequestQC_Autorita() {
-      QC_Autorita_params request = new QC_Autorita_params();
-      return request;
+      return new QC_Autorita_params();
     }
     #endregion
     #region Parametri Procura Cassazione
@@ -360,12 +357,10 @@ namespace PolisWeb {
       return request;
     }
     QP_Sezioni_params GetParamRequestQP_Sezioni() {
-      QP_Sezioni_params request = new QP_Sezioni_params();
-      return request;
+      return new QP_Sezioni_params();
     }
     QP_Autorita_params GetParamRequestQP_Autorita() {
-      QP_Autorita_params request = new QP_Autorita_params();
-      return request;
+      return new QP_Autorita_params();
     }
     QP_EsitoRicorso_params GetParamRequestQP_EsitoRicorso() {
       QP_EsitoRicorso_params request = new QP_EsitoRicorso_params();
@@ -380,8 +375,7 @@ namespace PolisWeb {
       return request;
     }
     QP_Localita_params GetParamRequestQP_Localita() {
-      QP_Localita_params request = new QP_Localita_params();
-      return request;
+      return new QP_Localita_params();
     }
     QP_ElencoRestituzioni_params GetParamRequestQP_ElencoRestituzioni() {
       QP_ElencoRestituzioni_params request = new QP_ElencoRestituzioni_params();
