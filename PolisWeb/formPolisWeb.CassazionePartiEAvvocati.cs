@@ -57,7 +57,7 @@ namespace PolisWeb
         private void CassazioneCivileAggiornaParti()
         {
             long codiceClienteCliente = 0;
-            long tipoUtenteDifensoreTerzo = 4;
+            long tipoUtenteDifensoreTerzo = (long)VariabiliGlobali.TipoUtente.AvvocatoControparte;
             long codUtenteTemp = 0;
             long codiceDifensioreCliente = (long)VariabiliGlobali.TipoUtente.Controparte;
             string nominativoCliente = "";
@@ -240,7 +240,7 @@ namespace PolisWeb
                         else
                         {
                             _tableLinkParti.CodTipoUtente.Value = tipoUtenteDifensoreTerzo;
-                            tipoUtenteDifensoreTerzo = 4; //riporto il valore di difensore di controparte alla variabile di difensore terzo
+                            tipoUtenteDifensoreTerzo = (long)VariabiliGlobali.TipoUtente.AvvocatoControparte; //riporto il valore di difensore di controparte alla variabile di difensore terzo
                         }
 
                         _tableLinkParti.Note.Value = "";
@@ -290,7 +290,7 @@ namespace PolisWeb
             long codiceClienteCliente = 0;
             long codUtenteTemp = 0;
             long codiceDifensioreCliente = 0;
-            long tipoUtenteDifensoreTerzo = 4;
+            long tipoUtenteDifensoreTerzo = (long)VariabiliGlobali.TipoUtente.AvvocatoControparte;
             string nominativoRicorrente = "";
             string nominativoCliente = "";
             string codiceFiscaleAvvocatoStudio = "";
@@ -457,7 +457,7 @@ namespace PolisWeb
                         else
                         {
                             _tableLinkParti.CodTipoUtente.Value = tipoUtenteDifensoreTerzo;
-                            tipoUtenteDifensoreTerzo = 4; //riporto il valore di difensore di controparte alla variabile di difensore terzo
+                            tipoUtenteDifensoreTerzo = (long)VariabiliGlobali.TipoUtente.AvvocatoControparte; //riporto il valore di difensore di controparte alla variabile di difensore terzo
                         }
 
                         _tableLinkParti.Note.Value="";
