@@ -87,7 +87,7 @@ namespace PCTAlbero
         {
             if (_parent != null && _parent != null)
             {
-                SequenceToplevel parent = (SequenceToplevel)this._parent;
+                SequenceToplevel parent = this._parent;
                 if (parent._elementi != null && parent._elementi.Controls != null)
                 {
                     foreach (Controllo ctr in parent._elementi.Controls)
@@ -109,7 +109,7 @@ namespace PCTAlbero
         protected internal void eliminaEstremiDiPagamento() {
 
             if (_parent != null && _parent != null) {
-                SequenceToplevel parent = (SequenceToplevel)this._parent;
+                SequenceToplevel parent = this._parent;
                 if (parent._elementi != null && parent._elementi.Controls != null) {
                     foreach (Controllo ctr in parent._elementi.Controls) {
                         if (ctr._elemento.sNome == "EstremiPagamento" && ctr._elemento.nStato == Elemento.Stato.USATO)

@@ -1068,7 +1068,7 @@ namespace PCTAlbero
 					{
 						DatiDebitore = ((SequencePlaceholder)espr_estanag)._sequence.getControllo("DatiDebitore", true);
 						
-						if(DatiDebitore != null && ((Controllo)DatiDebitore) is SequencePlaceholder && ((SequencePlaceholder)DatiDebitore)._sequence != null)
+						if(DatiDebitore != null && DatiDebitore is SequencePlaceholder && ((SequencePlaceholder)DatiDebitore)._sequence != null)
 							ConBenePignoratoObligatorio = ((SequencePlaceholder)DatiDebitore)._sequence.getControllo("BenePignorato", true);
 					}
 
@@ -1077,7 +1077,7 @@ namespace PCTAlbero
 					{
 						DatiDebitore = ((SequenceLeaf)espr_estanag).getControllo("DatiProcedente", true);
 
-						if (DatiDebitore != null && ((Controllo)DatiDebitore) is SequencePlaceholder && ((SequencePlaceholder)DatiDebitore)._sequence != null)
+						if (DatiDebitore != null && DatiDebitore is SequencePlaceholder && ((SequencePlaceholder)DatiDebitore)._sequence != null)
 							ConBenePignoratoObligatorio = ((SequencePlaceholder)DatiDebitore)._sequence.getControllo("BenePignorato", true);
 					}
 

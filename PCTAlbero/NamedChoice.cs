@@ -237,7 +237,7 @@ namespace PCTAlbero
           
           
           if ( _elemento.sNome == "EstremiPagamento" ) {
-              SequenceToplevel controllo = ( SequenceToplevel )_parent;
+              SequenceToplevel controllo = _parent;
 
               ImportoContributoUnificato _contributo = ( ImportoContributoUnificato )controllo.getControllo("Importo") ;
               if ( _contributo != null ) {
@@ -260,7 +260,7 @@ namespace PCTAlbero
       private void eliminaDebito() {
           //se l'elemento parent è contributo unificato elimino il debito
           if ( _parent != null && _parent != null && _parent._elementi != null && _parent._elementi.Controls != null ) {
-              SequenceToplevel contributo = ( SequenceToplevel )_parent ;
+              SequenceToplevel contributo = _parent ;
               ImportoContributoUnificato _contributo = ( ImportoContributoUnificato )contributo.getControllo("Importo") ;
               if ( _contributo != null && _contributo._attributi != null && _contributo._attributi.Controls != null ) {
                   foreach( Controllo _controllo in _contributo._attributi.Controls ) {
@@ -282,7 +282,7 @@ namespace PCTAlbero
       private bool eliminaRicevutaTelematica() {
           //se l'elemento parent è contributo unificato elimino la ricevuta telematica
           if ( _parent != null && _parent != null && _parent._elementi != null && _parent._elementi.Controls != null ) {
-              SequenceToplevel contributo = ( SequenceToplevel )_parent ;
+              SequenceToplevel contributo = _parent ;
               ImportoContributoUnificato _contributo = ( ImportoContributoUnificato )contributo.getControllo( "Importo" ) ;
               if ( _contributo != null ) {
                   return _contributo.disabilitaEliminaRicTel() ;
@@ -464,7 +464,7 @@ namespace PCTAlbero
           // "Lottomatica" drops the saved Lottomatica node.
           if ( _elemento._sNome == "EstremiPagamento" ) {
               clearEditChildren( this.GetType() , this ) ;
-              SequenceToplevel parent = ( SequenceToplevel )_parent ;
+              SequenceToplevel parent = _parent ;
               ImportoContributoUnificato Importo = ( ImportoContributoUnificato )parent.getControllo( "Importo" ) ;
               if ( _elemento.sValore != null && Importo != null ) {
                   Importo.isEstremiPagamento = true ;
@@ -518,7 +518,7 @@ namespace PCTAlbero
                }
 
                if( _parent != null && _parent != null ) {
-                  SequenceToplevel dati_sequen = ( SequenceToplevel )_parent ;
+                  SequenceToplevel dati_sequen = _parent ;
                   SequencePlaceholder Estensione = ( SequencePlaceholder )dati_sequen.getControllo( "EstensioneAnagrafica", false ) ;
                   if( Estensione != null ) {
                      SequenceToplevel eAnag = ( SequenceToplevel )Estensione._nodo._controllo ;
@@ -631,7 +631,7 @@ namespace PCTAlbero
          }
          else {
              // Builds nothing while Importo exists and has not been flagged for EstremiPagamento.
-             SequenceToplevel parent = ( SequenceToplevel )_parent ;
+             SequenceToplevel parent = _parent ;
              ImportoContributoUnificato Importo = ( ImportoContributoUnificato )parent.getControllo( "Importo" ) ;
              if ( Importo != null && !Importo.isEstremiPagamento ) {
                  if( this.Parent != null ) {
