@@ -435,8 +435,7 @@ namespace PCTAlbero
 		
 			ControlliCreati = 0;
 
-			Controllo radice = Controllo.crea(documento.radice, _albero.Nodes, POS_DOC, null, this, false);
-			_controlloRadice = radice;
+			_controlloRadice = Controllo.crea(documento.radice, _albero.Nodes, POS_DOC, null, this, false);
 
 			_albero.Nodes[POS_DOC].ExpandAll();
 			_albero.SelectedNode = _albero.Nodes[POS_DOC];

@@ -186,8 +186,7 @@ namespace PCTAlbero
 					Controllo c_dati = getControllo("DatiDebitore", false);
 					if(c_dati != null)
 					{
-						string valore = "";
-                        return valore;
+						return "";
 					}
 				}
 				else if(_elemento.sNome == "DatiDebitore" && _elemento.padre.sNome == "EstensioneAnagrafica")

@@ -544,8 +544,7 @@ namespace PCTAlbero
             {
                 return;
             }
-            SequenceToplevel stl = _parent;
-            foreach (Controllo control in stl._elementi.Controls)
+            foreach (Controllo control in _parent._elementi.Controls)
             {
                 if (control._elemento.sNome == "EstremiPagamento")
                 {
