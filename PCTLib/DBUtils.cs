@@ -444,8 +444,7 @@ namespace PCTLib
             List<OleDbParameter> parameters = new List<OleDbParameter>();
             parameters.Add(new OleDbParameter("@RefId", Convert.ToString((object)VariabiliGlobali.RefId_Complemetare)));
 
-            DataTable dtBuste = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sqlQuery, parameters);
-            return dtBuste;
+            return DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sqlQuery, parameters);
         }
 
         /// <summary>
@@ -473,8 +472,7 @@ namespace PCTLib
             List<OleDbParameter> parameters = new List<OleDbParameter>();
             parameters.Add(new OleDbParameter("@RefId", Convert.ToString((object)VariabiliGlobali.RefId_Complemetare)));
 
-            DataTable dtBuste = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sqlQuery, parameters);
-            return dtBuste;
+            return DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, sqlQuery, parameters);
         }
        
         

@@ -147,8 +147,7 @@ namespace PCTLib
             // Passing true embeds the file content, which gives an attached (enveloping) CMS
             // signature.
             var signedData = gen.Generate(source, true);
-            var encodedSignature = signedData.GetEncoded();
-            return encodedSignature;
+            return signedData.GetEncoded();
         }
 
         /// <summary>
