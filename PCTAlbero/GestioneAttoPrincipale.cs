@@ -370,7 +370,7 @@ namespace PCTAlbero
 
             // An enum value of 0 selects "sign". Any value other than 0 or No leaves both buttons
             // unchecked, and the signing choice then counts as missing.
-            if ((int)_guida.Dati.FirmaAttoPrincipale == 0) //è quello degli index assegnati di default
+            if (_guida.Dati.FirmaAttoPrincipale == GuidaAdAlbero.TriStateBool.Sì) //è quello degli index assegnati di default
                 RbFirmaSi.Checked = true;
             if (_guida.Dati.FirmaAttoPrincipale == GuidaAdAlbero.TriStateBool.No)
                 RbFirmaNo.Checked = true;
