@@ -158,7 +158,7 @@ namespace PCTLib
                 DataTable TabellaStatiPct = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT Stato FROM PctStati WHERE IdPct = " + IdPct + " ORDER By Stato ASC");
                 if (TabellaStatiPct.Rows.Count > 0)
                 {
-                    bool SonoPresenti0 = TabellaStatiPct.Rows.Cast<DataRow>().Any(Record => Convert.ToInt32(Record["Stato"]) == 0);
+                    bool SonoPresenti0 = TabellaStatiPct.Rows.Cast<DataRow>().Any(Record => Convert.ToInt32(Record["Stato"]) == (int)StatoPCT.Creato);
                     bool SonoPresenti1 = TabellaStatiPct.Rows.Cast<DataRow>().Any(Record => Convert.ToInt32(Record["Stato"]) > 0);
 
                     if (SonoPresenti1)
