@@ -469,7 +469,7 @@ namespace Agenda
             DefaultValuesAumentiRiduzioni ValoriDefault = new DefaultValuesAumentiRiduzioni();
             // Overhead defaults to 15 percent. Every other increase and reduction starts at zero,
             // and the trainee flags start off.
-            ValoriDefault.SpeseGenerali = 15;
+            ValoriDefault.SpeseGenerali = VarUtilities.PARCELLA_SPESE_GENERALI;
             ValoriDefault.Civile_AumentoMaggiorazioneConciliazione = 0;
             ValoriDefault.Civile_AumentoPiuParti = 0;
             ValoriDefault.Penale_AumentoPiuParti = 0;

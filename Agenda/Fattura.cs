@@ -1189,7 +1189,7 @@ namespace Agenda
             dvf.CodDestinatario = (!CercaDestinatarioDefault) ? null : GetDestinatarioFatturaDefault(CodPratica);
             dvf.Archiviata = false;
             // The default state is 1, which keeps the document editable.
-            dvf.Stato = 1;
+            dvf.Stato = (long)FattureParcelle.StatiFattura.Modificabile;
 
 			return dvf;
         }
