@@ -313,8 +313,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati problemi durante il backup del database AGENDA. Eccezione:" + "\r\n" + "\r\n" + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Si sono verificati problemi durante il backup del database AGENDA. Eccezione:" + "\r\n" + "\r\n" + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ProjectData.ClearProjectError();
             }
 
@@ -486,8 +485,7 @@ namespace UpdatesWithXml
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    MessageBox.Show("Attenzione: Non é stato possibile creare la cartella " + destinationPath + "\r\n" + "Funzione: DirectoryCopy" + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("Attenzione: Non é stato possibile creare la cartella " + destinationPath + "\r\n" + "Funzione: DirectoryCopy" + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     ProjectData.ClearProjectError();
                     return false;
                 }
@@ -505,8 +503,7 @@ namespace UpdatesWithXml
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
-                        MessageBox.Show("Attenzione: Non é stato possibile creare il file " + destinationPath + @"\" + file.Name + "\r\n" + "Funzione: DirectoryCopy" + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show("Attenzione: Non é stato possibile creare il file " + destinationPath + @"\" + file.Name + "\r\n" + "Funzione: DirectoryCopy" + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         ProjectData.ClearProjectError();
                         return false;
                     }
@@ -599,8 +596,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si è verificato un problema durante il controllo di integrità. Directory corrente: " + "\r\n" + vCurrentDir.FullName + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Si è verificato un problema durante il controllo di integrità. Directory corrente: " + "\r\n" + vCurrentDir.FullName + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
                 ProjectData.ClearProjectError();
             }
@@ -656,8 +652,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati problemi durante il flagging to obsolete" + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Si sono verificati problemi durante il flagging to obsolete" + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ProjectData.ClearProjectError();
             }
         }
@@ -696,8 +691,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati problemi durante l'apertura del database" + "\r\n" + "Percorso Database: " + percorsoDBInput + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Si sono verificati problemi durante l'apertura del database" + "\r\n" + "Percorso Database: " + percorsoDBInput + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
                 ProjectData.ClearProjectError();
                 return;
@@ -776,8 +770,7 @@ namespace UpdatesWithXml
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
-                        MessageBox.Show("Si sono verificati problemi durante la registrazione di una dll" + "\r\n" + "Dll corrente: " + vListaDLL[i].Attributes["path"].Value + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show("Si sono verificati problemi durante la registrazione di una dll" + "\r\n" + "Dll corrente: " + vListaDLL[i].Attributes["path"].Value + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         ProjectData.ClearProjectError();
                         return false;
                     }
@@ -913,8 +906,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati problemi durante la copia di un file: " + destination + "\r\n\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Si sono verificati problemi durante la copia di un file: " + destination + "\r\n\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 ProjectData.ClearProjectError();
                 return false;
             }
@@ -949,8 +941,7 @@ namespace UpdatesWithXml
                 catch (Exception ex2)
                 {
                     ProjectData.SetProjectError(ex2);
-                    Exception ex3 = ex2;
-                    MessageBox.Show("Si sono verificati dei problemi nell'aggiornamento della versione software." + "\r\n" + "Funzione: UpdateStoreProcedure" + "\r\n" + "Eccezione: " + ex3.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Si sono verificati dei problemi nell'aggiornamento della versione software." + "\r\n" + "Funzione: UpdateStoreProcedure" + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     ProjectData.ClearProjectError();
                     return false;
                 }
@@ -990,8 +981,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati dei problemi nella modifica della versione software nel registro di sistema." + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Si sono verificati dei problemi nella modifica della versione software nel registro di sistema." + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 if (NuovaVersione)
                 {
                     TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
@@ -1160,8 +1150,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati dei problemi nell'aggiornamento del file di configurazione. Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Si sono verificati dei problemi nell'aggiornamento del file di configurazione. Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 TerminaAggiornamento(MD_Main.TipoTerminazione.ErroreGenerico);
                 ProjectData.ClearProjectError();
             }
@@ -1230,8 +1219,7 @@ namespace UpdatesWithXml
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Si sono verificati dei problemi durante l'aggiornamento di una tabella nel database" + "\r\n" + "Funzione: PulisciTabellaPCT" + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Si sono verificati dei problemi durante l'aggiornamento di una tabella nel database" + "\r\n" + "Funzione: PulisciTabellaPCT" + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 ProjectData.ClearProjectError();
             }
             finally
@@ -1266,8 +1254,7 @@ namespace UpdatesWithXml
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    MessageBox.Show("Si sono verificati dei problemi durante l'eliminazione di un file." + "\r\n" + "File: " + sourcePath + "\r\n" + "Funzione: DeleteFileOrDirectory" + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Si sono verificati dei problemi durante l'eliminazione di un file." + "\r\n" + "File: " + sourcePath + "\r\n" + "Funzione: DeleteFileOrDirectory" + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     vFunctionResult = false;
                     ProjectData.ClearProjectError();
                 }
@@ -1284,15 +1271,13 @@ namespace UpdatesWithXml
             bool vOperationResult;
             try
             {
-                var vProcess = Process.Start(nomeFile);
-                vProcess.WaitForExit();
+                Process.Start(nomeFile).WaitForExit();
                 vOperationResult = true;
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                MessageBox.Show("Errore durante l'installazione del seguente file: " + "\r\n" + nomeFile + "\r\n" + "Eccezione: " + ex2.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Errore durante l'installazione del seguente file: " + "\r\n" + nomeFile + "\r\n" + "Eccezione: " + ex.Message, "Aggiornamento Agenda Legale Elettronica", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 vOperationResult = false;
                 ProjectData.ClearProjectError();
             }
