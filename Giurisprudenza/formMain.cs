@@ -949,15 +949,13 @@ namespace Giurisprudenza
                 // other type. 0 marks a document shared with everyone.
                 if ((int)riga.Cells["codiceUtente"].Value == 0)
                 {
-                    Image img = _lib.ImageFromFile("user-account-16");
-                    riga.Cells["pubblico"].Value = img;
+                    riga.Cells["pubblico"].Value = _lib.ImageFromFile("user-account-16");
                     riga.Cells["pubblico"].ToolTipText = "Documento condiviso.";
 
                 }
                 else
                 {
-                    Image img = _lib.ImageFromFile("x");
-                    riga.Cells["pubblico"].Value = img;
+                    riga.Cells["pubblico"].Value = _lib.ImageFromFile("x");
                     riga.Cells["pubblico"].ToolTipText = "Documento privato.";
                 }
                 // Matched case-insensitively against the S/O/V codes of the type combos. Any other
@@ -997,14 +995,12 @@ namespace Giurisprudenza
             if (isScaricata)
             {
                 riga.DefaultCellStyle.ForeColor = Color.FromArgb(15, 157, 88);
-                Image imgDown = _lib.ImageFromFile("below-24-g");
-                riga.Cells["download"].Value = imgDown;
+                riga.Cells["download"].Value = _lib.ImageFromFile("below-24-g");
                 riga.Cells["download"].ToolTipText = "Documento salvato in archivio.";
             }
             else
             {
-                Image img = _lib.ImageFromFile("x");
-                riga.Cells["download"].Value = img;
+                riga.Cells["download"].Value = _lib.ImageFromFile("x");
             }
         }
         /// <summary>
