@@ -173,8 +173,7 @@ namespace MailManager.Mail
             string invlidChars = @":?*/\<>|""";
             for (int i = 0; i < invlidChars.Length; i++)
             {
-                char invalidChar = invlidChars[i];
-                result = result.Replace(invalidChar.ToString(), "");
+                result = result.Replace(invlidChars[i].ToString(), "");
             }
             return result.ToString();
         }
@@ -285,8 +284,7 @@ namespace MailManager.Mail
                                 {
                                     uid = trovate.First();
                                     emlFile = imap.PeekMessageByUID(uid);
-                                    IMail mail1 = new MailBuilder().CreateFromEml(emlFile);
-                                    messageId = mail1.MessageID;
+                                    messageId = new MailBuilder().CreateFromEml(emlFile).MessageID;
                                 }
                         }
                         if (emlFile == null || emlFile.Length == 0)

@@ -145,8 +145,7 @@ namespace MailManager.Messages
         /// </summary>
         public void Move(string newPath, string newFileName = null)
         {
-            DirectoryInfo dir = new DirectoryInfo(newPath);
-            dir.Create();
+            new DirectoryInfo(newPath).Create();
 
             if (this.file != null && File.Exists(file.FullName))
             {
