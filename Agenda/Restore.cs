@@ -14,8 +14,7 @@ namespace Agenda
     {
         public static bool EstraiZip(string zipFullPath, string outputDirectory)
         {
-            FormWaitRestore x = new FormWaitRestore(zipFullPath, outputDirectory);
-            return x.DialogResult != DialogResult.Abort;
+            return new FormWaitRestore(zipFullPath, outputDirectory).DialogResult != DialogResult.Abort;
         }
 
         /// <summary>
