@@ -16,6 +16,8 @@ namespace PCTAlbero
 		public Panel _elementi;
 		private string oldSelection = null;
 		private bool isSpecialChoice = false;
+		// The child each combo entry stands for, by combo index.
+		private List<PCTLib.Elemento> _elementiCombo = new List<PCTLib.Elemento>();
 		private System.Windows.Forms.Label _lbDescrizione;
 		private System.Windows.Forms.ToolTip _tooltipChoice;
 		private System.ComponentModel.IContainer components;
@@ -71,6 +73,7 @@ namespace PCTAlbero
 				{
 					string nomeElementoLungoDaComboBox = PCTLib.Comuni.beautify(elemSpeciale.sNome);
 					_comboChoice.Items.Add(nomeElementoLungoDaComboBox);
+					_elementiCombo.Add(elemSpeciale);
 					oldComboValue = elemSpeciale.sNome;
 				}
 				else
@@ -292,12 +295,12 @@ namespace PCTAlbero
 
 			// se un elemento viene selezionato, ad ogni elemento padre va assegnato il valore del figlio
 			if (_comboChoice.SelectedIndex >= 0 && _comboChoice.SelectedIndex < _elemento.lista.Count)
-				_elemento.sValore = _elemento.lista.IndexOf(elementoDaIndiceCombo(_comboChoice.SelectedIndex)).ToString();
+				_elemento.sValore = _elemento.lista.IndexOf(_elementiCombo[_comboChoice.SelectedIndex]).ToString();
 			else
 				_elemento.sValore = null;
 
 			// aggiungo il nuovo elemento relativo alla selezione fatta dalla combo
-			PCTLib.Elemento figlioChoice = elementoDaIndiceCombo(_comboChoice.SelectedIndex);
+			PCTLib.Elemento figlioChoice = _elementiCombo[_comboChoice.SelectedIndex];
 			// A superficie child does not receive the selected index as its value.
 			if (!figlioChoice.sNome.Equals("superficie", StringComparison.InvariantCultureIgnoreCase))
 			{
@@ -390,25 +393,6 @@ namespace PCTAlbero
 		void comboChoiceSelectedIndexChanged(object sender, EventArgs e)
 		{
 			EventoComboChange();
-		}
-
-		private PCTLib.Elemento elementoDaIndiceCombo(int indice)
-		{
-			string oldNome = "";
-			int pos = -1;
-			foreach (PCTLib.Elemento elem in _elemento.lista)
-			{
-				if (elem.sNome == "RelazioneQuotate")
-					continue;
-				if (oldNome != elem.sNome)
-				{
-					++pos;
-					oldNome = elem.sNome;
-					if (pos == indice)
-						return elem;
-				}
-			}
-			return null;
 		}
 
 
