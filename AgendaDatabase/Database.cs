@@ -35,17 +35,10 @@ namespace AgendaDatabase
         {
             if (_connection.State == ConnectionState.Closed)
             {
-                try
-                {
-                    string stringatrattodat= "Provider=Microsoft.Jet.OLEDB.4.0;Jet OLEDB:Database Password=<DATABASE_PASSWORD>;Data Source=" + pathDatabase;
-                    if (stringatrattodat.Trim().Length > 0)
-                        _connection.ConnectionString = stringatrattodat;
-                    _connection.Open();
-                }
-                catch
-                {
-                    throw;
-                }
+                string stringatrattodat= "Provider=Microsoft.Jet.OLEDB.4.0;Jet OLEDB:Database Password=<DATABASE_PASSWORD>;Data Source=" + pathDatabase;
+                if (stringatrattodat.Trim().Length > 0)
+                    _connection.ConnectionString = stringatrattodat;
+                _connection.Open();
             }
         }
         #endregion

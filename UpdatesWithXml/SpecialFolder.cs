@@ -98,8 +98,8 @@ namespace UpdatesWithXml
         #region metodi
 
         /// <summary>
-        /// fCreate is false, so a missing folder is not
-        /// created. A failed lookup returns an empty string.
+        /// fCreate is false, so a missing folder is not created. A failed lookup returns an empty
+        /// string.
         /// </summary>
         public string GetSpecialFolderLocation(CSIDL cID)
         {

@@ -92,38 +92,34 @@ namespace Utilities
                 /* Nel caso di il documento sia una busta P7M, devo estrare il documento originale,
                  * aggiungere le firme precedentemente apposte (se ve ne sono) e firmarlo.
                  */
-                try
+                SignerInformationStore oldSignerInfo = sdToSign.GetSignerInfos();
+                IX509Store oldcerts = sdToSign.GetCertificates("Collection/BC");
+                IX509Store oldcertAttrs = sdToSign.GetAttributeCertificates("Collection/BC");
+
+                foreach (SignerInformation signer in oldSignerInfo.GetSigners())
                 {
-                    SignerInformationStore oldSignerInfo = sdToSign.GetSignerInfos();
-                    IX509Store oldcerts = sdToSign.GetCertificates("Collection/BC");
-                    IX509Store oldcertAttrs = sdToSign.GetAttributeCertificates("Collection/BC");
+                    // The envelope may not carry the signer's certificate. With no match,
+                    // the duplicate check is skipped for that signer and its signature is
+                    // still carried over into the new envelope.
+                    ICollection certsCollection = sdToSign.GetCertificates("Collection/BC").GetMatches(signer.SignerID);
+                    IEnumerator sigAndCertEnum = certsCollection.GetEnumerator();
+                    if (!sigAndCertEnum.MoveNext()) continue;
+                    Org.BouncyCastle.X509.X509Certificate oldCert = (Org.BouncyCastle.X509.X509Certificate)sigAndCertEnum.Current;
 
-                    foreach (SignerInformation signer in oldSignerInfo.GetSigners())
+                    // Comparing only the serial number means two certificates from different
+                    // issuers with the same serial are treated as the same signer.
+                    if (oldCert.SerialNumber.Equals(cert.SerialNumber))
                     {
-                        // The envelope may not carry the signer's certificate. With no match,
-                        // the duplicate check is skipped for that signer and its signature is
-                        // still carried over into the new envelope.
-                        ICollection certsCollection = sdToSign.GetCertificates("Collection/BC").GetMatches(signer.SignerID);
-                        IEnumerator sigAndCertEnum = certsCollection.GetEnumerator();
-                        if (!sigAndCertEnum.MoveNext()) continue;
-                        Org.BouncyCastle.X509.X509Certificate oldCert = (Org.BouncyCastle.X509.X509Certificate)sigAndCertEnum.Current;
-
-                        // Comparing only the serial number means two certificates from different
-                        // issuers with the same serial are treated as the same signer.
-                        if (oldCert.SerialNumber.Equals(cert.SerialNumber))
-                        {
-                            // firma già apposta
-                            return new RisultatoProceduraFirma(TipoFirmaEffettuata.Nessuna_GiàFirmato, null);
-                        }
+                        // firma già apposta
+                        return new RisultatoProceduraFirma(TipoFirmaEffettuata.Nessuna_GiàFirmato, null);
                     }
-
-                    // The old certificates and signers are added only after the duplicate check
-                    // has passed, so a repeat signature returns without building anything.
-                    novello.AddCertificates(oldcerts);
-                    novello.AddAttributeCertificates(oldcertAttrs);
-                    novello.AddSigners(oldSignerInfo);
                 }
-                catch { throw; }
+
+                // The old certificates and signers are added only after the duplicate check
+                // has passed, so a repeat signature returns without building anything.
+                novello.AddCertificates(oldcerts);
+                novello.AddAttributeCertificates(oldcertAttrs);
+                novello.AddSigners(oldSignerInfo);
 
                 // This re-signs the original content rather than the envelope, so signatures sit
                 // side by side and are not nested. SignedContent is null for a detached p7m.
