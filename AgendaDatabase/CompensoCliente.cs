@@ -232,7 +232,7 @@ namespace AgendaDatabase
             strSql = strSql + " FROM " + _tabellaDB;
             strSql = strSql + " WHERE ";
             strSql = strSql + " ( ";
-            strSql = strSql + this.IDCompensoCliente.Field + " = " + recordId;
+            strSql = strSql + this.IDCompensoCliente.Field + " IN (SELECT IDCompensoCliente FROM FattureParcelle_CompensiCliente WHERE IdFatturaParcella = " + recordId + ")";
             strSql = strSql + " ) ";
             //riempie dataset
             this.FillDataTable(strSql);

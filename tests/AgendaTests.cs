@@ -138,6 +138,13 @@ namespace Agenda.Tests
                 Assert.Equal(idCompenso, VoceCompenso.GetVociTariffarioInseribiliInFattura(7, idFattura).Single().IDCompensoPratica);
                 Assert.Equal(idCompensoCliente, VoceCompensoCliente.GetVociTariffarioInseribiliInFattura(5, idFatturaCliente).Single().IDCompensoCliente);
             }
+            // The fee records billed by an invoice, looked up by its id
+            var db = new AgendaDatabase.Database();
+            db.Open(VariabiliGlobali.strPathDatabaseAgenda);
+            var compensiCliente = new CompensoCliente(db);
+            compensiCliente.SelectByIdFatturaParcella("", idFatturaCliente);
+            Assert.Equal(idCompensoCliente, compensiCliente.IDCompensoCliente.Value);
+            db.Close();
         }
 
         [Fact]
