@@ -213,7 +213,7 @@ namespace AgendaDatabase
             strSql = strSql + " FROM " + _tabellaDB;
             strSql = strSql + " WHERE ";
             strSql = strSql + " ( ";
-            strSql = strSql + this.IDCompensoPratica.Field + " = " + recordId;
+            strSql = strSql + this.IDCompensoPratica.Field + " IN (SELECT IDCompensoPratica FROM FattureParcelle_Compensi WHERE IdFatturaParcella = " + recordId + ")";
             strSql = strSql + " ) ";
             //riempie dataset
             this.FillDataTable(strSql);

@@ -144,6 +144,12 @@ namespace Agenda.Tests
             var compensiCliente = new CompensoCliente(db);
             compensiCliente.SelectByIdFatturaParcella("", idFatturaCliente);
             Assert.Equal(idCompensoCliente, compensiCliente.IDCompensoCliente.Value);
+            VoceCompenso.InsertIntoDatabase(7, "Udienza", 1, 100, 1, 1, DateTime.Today, 0, 0, 0, null, anno, false, false, false, false, null, false, null, false, 0);
+            var compensi = new CompensoPratica(db);
+            compensi.SelectByIdFatturaParcella("", idFattura);
+            Assert.Equal(new[] { 1L, idCompenso }, new[] { compensi.RowCount, compensi.IDCompensoPratica.Value });
+            compensi.SelectByIdFatturaParcella("", idFatturaCliente);
+            Assert.Equal(0, compensi.RowCount);
             db.Close();
         }
 
