@@ -329,7 +329,7 @@ namespace Agenda
 			// user code is concatenated into the SQL; it is a long, so only digits and a sign can
 			// appear.
 			return "DELETE FROM SettingsFatturazione WHERE CodUtente " + (TipoImpostazioni == TipologiaImpostazioni.Personali ? " = " + CodUtente.Value.ToString() : " IS NULL ") +
-				(SoloSeDisattivati ? "AND Attivo = FALSE " : "") + " AND ID NOT IN (SELECT DISTINCT IdSettingsFatturazione FROM FattureParcelle)";
+				(SoloSeDisattivati ? " AND Attivo = FALSE " : "") + " AND ID NOT IN (SELECT DISTINCT IdSettingsFatturazione FROM FattureParcelle)";
 		}
 
 		/// <summary>
