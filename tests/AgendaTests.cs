@@ -122,6 +122,26 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void ImpostazioniPersonali_SalvateEDisattivate()
+        {
+            SettingsTariffazione g = SettingsTariffazione.GetSettingsFatturazione_Generici();
+            Func<double, string, string, string, bool> salva = (iva, regime, articolo, cassa) => SettingsTariffazione.AggiornaSettingsAttuali_Utente(1, g.CassaAvvocati, g.RitenutaAcconto, iva,
+                g.RegimeAgevolato, g.TipoRegimeAgevolato, g.BolloRegimeAgevolato, g.SogliaApplicazioneBollo, g.AutorizzazioneMarcaDaBollo, regime, articolo, cassa, g.TipoCassa, g.ProgressivoInvio,
+                g.ModalitaProgressivoInvio, g.FatturaElettronica, g.IndirizzoPecSdi);
+            using (var utente = new Utente(f => false))
+            {
+                Assert.True(salva(10, "", "", ""));
+                Assert.Equal(10, SettingsTariffazione.GetSettingsFatturazione_Utente(1).IVA);
+                // Only the fiscal regime, then the regulation article, then the fund type changes; then nothing
+                Assert.Equal(new[] { true, true, true, false }, new[] { salva(10, "RF19", "", ""), salva(10, "RF19", "Art. 1", ""), salva(10, "RF19", "Art. 1", "TC22"), salva(10, "RF19", "Art. 1", "TC22") });
+                Assert.Equal("RF19", SettingsTariffazione.GetSettingsFatturazione_Utente(1).CodiceRegimeFiscale);
+                Assert.True(SettingsTariffazione.DisattivaSettingsAttuali_Utente(1));
+                Assert.Equal(g.IVA, SettingsTariffazione.GetSettingsFatturazione_Utente(1).IVA);
+                Assert.Empty(utente.Messaggi);
+            }
+        }
+
+        [Fact]
         public void VociInseribiliInFattura_ComprendonoQuelleDelDocumentoInModifica()
         {
             long idSettings = SettingsTariffazione.GetSettingsFatturazione_Utente(1).ID;
