@@ -149,20 +149,30 @@ namespace AgendaSharp {
                     VariabiliGlobali.procedereConBackupIncrementale = false;
                 } else {
                     VariabiliGlobali.procedereConBackupIncrementale = true;
-                    // creo il file testo con tutti i file e le cartelle da rimuovere e lo aggiungo allo zip incrementale.
-                    // la prima riga del file txt è il nome dello zip completo, mi serve per i ripristini
-                    pathRedundantCartelleAndFile = CreaFileRobaDaEliminare(this.sCartelleAndFilesNonPiùEsistenti,
-                        this.sFileBackup);
-                    // An empty directory name puts the list at the zip root. The file must stay on
-                    // disk until Save reads it, and it is deleted only afterwards.
-                    zipIncrementale.AddFile(pathRedundantCartelleAndFile, "");
-                    this.pbarBackup.PerformStep();
-                    this.AggiungiLog("Inizio creazione del file archivio. Attenzione, l'operazione potrebbe richiedere alcuni minuti.");
-                    ChiudiFileZip(zipIncrementale, this.sLivelloCompressione);
-                    this.AggiungiLog("Fine creazione del file archivio.");
-                    this.pbarBackup.PerformStep();
+                    try {
+                        // creo il file testo con tutti i file e le cartelle da rimuovere e lo aggiungo allo zip incrementale.
+                        // la prima riga del file txt è il nome dello zip completo, mi serve per i ripristini
+                        pathRedundantCartelleAndFile = CreaFileRobaDaEliminare(this.sCartelleAndFilesNonPiùEsistenti,
+                            this.sFileBackup);
+                        // An empty directory name puts the list at the zip root. The file must stay on
+                        // disk until Save reads it, and it is deleted only afterwards. An empty path
+                        // (the old list could not be deleted) throws here and is reported below.
+                        zipIncrementale.AddFile(pathRedundantCartelleAndFile, "");
+                        this.pbarBackup.PerformStep();
+                        this.AggiungiLog("Inizio creazione del file archivio. Attenzione, l'operazione potrebbe richiedere alcuni minuti.");
+                        ChiudiFileZip(zipIncrementale, this.sLivelloCompressione);
+                        this.AggiungiLog("Fine creazione del file archivio.");
+                        this.pbarBackup.PerformStep();
+                    } catch (Exception ex) {
+                        if (ex.InnerException != null) {
+                            this.AggiungiLog(ex.InnerException.ToString());
+                        } else {
+                            this.AggiungiLog("Si è verificato un errore in Agenda. Consultare Log di errore.");
+                        }
+                        this.AccendiErrore();
+                    }
                 }
-                // This runs on both branches, after the zip has been saved or dropped.
+                // This runs on both branches, after the zip has been saved, dropped or has failed.
                 Utilita.DeleteFile(pathRedundantCartelleAndFile, false, true, VarUtilities.LogType.BackupRestore);
             }
 

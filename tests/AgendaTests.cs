@@ -93,6 +93,10 @@ namespace Agenda.Tests
             File.WriteAllText(dati + "/grande.txt", new string('b', 20000));
             Assert.Equal(Backup.TipoBackup.Completo, FaiBackup(Backup.TipoBackup.Incrementale, dati));
             Assert.Single(Backup.GetListaBackup(), b => b.Tipologia == Backup.TipoBackup.Incrementale);
+            // The list of removed items can't be written (a folder has its name): the window reports it and can be closed
+            Directory.CreateDirectory(Path.Combine(VariabiliGlobali.strPathTempLocale, "Cartelle_File_DaEliminare.txt"));
+            FaiBackup(Backup.TipoBackup.Incrementale, dati);
+            Assert.Single(Backup.GetListaBackup(), b => b.Tipologia == Backup.TipoBackup.Incrementale);
         }
 
         [Fact]
