@@ -676,7 +676,8 @@ namespace Utilities
 
                 if (aggiornaDestinatario)
                 {
-                    CodUtente = (long)Destinatario.CodUtente;
+                    // A recipient without a contact code gives 0, which stops the save below.
+                    CodUtente = Destinatario.CodUtente ?? 0L;
                 }
 
                 // The confirmation comes before any database write, so cancelling leaves the

@@ -111,5 +111,25 @@ namespace Agenda.Tests
                 Assert.Equal((int)VariabiliGlobali.TipoUtente.Codifensore, Convert.ToInt32(DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT CodTipoUtente FROM LinkParti WHERE CodUtente = 5").Rows[0][0]));
             }
         }
+
+        [Fact]
+        public void DestinatarioSenzaContatto_Modificato_SalvaSenzaEccezione()
+        {
+            using (new AmbienteAgenda())
+            using (var utente = new Utente(f => false))
+            {
+                // A recipient held only in its own row, with no contact of the address book.
+                string db = VariabiliGlobali.strPathDatabaseAgenda;
+                Assert.True(DestinatarioNotificazione.SalvaNelDb(db, 3, "rossi@pec.it", "Mario", "Rossi", "", "", 1, DateTime.Today, 1, null, "", ""));
+                DbUtils.EseguiQuery(db, "UPDATE NotificazioniDestinatari SET CodUtente = NULL");
+                var notifica = new NotificazionePEC(7, "Notifica citazione") { ID = 3, Destinatari = DestinatarioNotificazione.GetDestinatari(db, 3) };
+                var frm = new FormDestinatarioNotificazione(db, notifica, notifica.Destinatari.Single());
+                frm.Show();
+                Utente.Controllo(frm, "TxtCognome").Text = "Rossi Bianchi";
+                ((Button)Utente.Controllo(frm, "BtnSalva")).PerformClick();
+                frm.Close();
+                Assert.DoesNotContain(utente.Messaggi, m => m.StartsWith("ERRORE"));
+            }
+        }
     }
 }
