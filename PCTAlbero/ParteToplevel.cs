@@ -547,11 +547,12 @@ namespace PCTAlbero
         }
         /// <summary>
         /// Walks anagraficaprocedimento, soggetti, avvocato, parterappresentata, ref, and empties
-        /// the whole parterappresentata element when ref equals valoreID. Exceptions for each entry
-        /// are ignored.
+        /// every whole parterappresentata element whose ref equals valoreID, returning true if any
+        /// was. Exceptions for each entry are ignored.
         /// </summary>
         internal bool svuotaParteRappElementoAvvocato(Controllo corrente, string valoreID)
         {
+            bool svuotata = false;
             if (corrente._parent != null && corrente._parent._parent != null)
             {
                 SequenceToplevel genitore = corrente._parent._parent;
@@ -581,12 +582,9 @@ namespace PCTAlbero
                                                             if (elemDatidebitore.sValore != null && elemDatidebitore.sValore == valoreID)
                                                             {
                                                                 elemPRapp.svuota();
-                                                                return true;
+                                                                svuotata = true;
                                                             }
-                                                            else
-                                                            {
-                                                                return false;
-                                                            }
+                                                            break;
                                                         }
                                                     }
                                                 }
@@ -603,7 +601,7 @@ namespace PCTAlbero
                     }
                 }
             }
-            return false;
+            return svuotata;
         }
         /// <summary>
         /// Revalidates the first ParteRappresentata found under the first avvocato, so it shows the
