@@ -721,13 +721,17 @@ namespace PCTAlbero
 
                     if (elCognDenomP != null && !String.IsNullOrEmpty(elCognDenomP.sValore))
                     {
+                        // A sibling without a name element counts as having no name, and its tax
+                        // code may be an attribute, as for this party below.
                         PCTLib.Elemento elNomeP = elem.getElemento("nome", true);
-                        PCTLib.Elemento elCodiceFiscaleP = elem.getElemento("codiceFiscale", true);
+                        PCTLib.Elemento elCodiceFiscaleP = elem.getElemento("codiceFiscale", true) ?? elem.getAttributo("codiceFiscale", true);
+                        string sNomeP = elNomeP != null ? elNomeP.sValore : null;
+                        string sCodiceFiscaleP = elCodiceFiscaleP != null ? elCodiceFiscaleP.sValore : null;
                         if (elCognDenomP.sValore == sCognome)
                         {
-                            if (elNomeP.sValore != null && elNomeP.sValore == sNome || elNomeP.sValore == null && sNome == "")
+                            if (sNomeP != null && sNomeP == sNome || sNomeP == null && sNome == "")
                             {
-                                if (elCodiceFiscaleP.sValore != null && elCodiceFiscaleP.sValore == sCodiceFiscale || elCodiceFiscaleP.sValore == null && sCodiceFiscale == "")
+                                if (sCodiceFiscaleP != null && sCodiceFiscaleP == sCodiceFiscale || sCodiceFiscaleP == null && sCodiceFiscale == "")
                                 {
                                     //verificando i pareri di diversi utenti si è deciso di aggiungere l'opzione del si e il no per far uscire la window
                                     if (MessageBox.Show("Il soggetto selezionato sembra essere già stato inserito, continuare?", "CONFERMA RICHIESTA", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
