@@ -912,7 +912,13 @@ namespace PCTAlbero
                 }
                 else if (elIndirizzo.nStato == Elemento.Stato.USATO && elIndirizzo.eliminabile())
                 {
+                    // Eliminating empties the address already added, which is then added again on
+                    // the same terms as above to take the loaded values.
                     contrIndirizzo.elimina(false, false,true);
+                    if (sVia != null || sCap != null || sLocalita != null || sProvincia != null || sNazione != null)
+                    {
+                        contrIndirizzo.aggiungi();
+                    }
                 }
             }
 
