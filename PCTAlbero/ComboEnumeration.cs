@@ -304,8 +304,7 @@ namespace PCTAlbero
 			if (_elemento.sNome == "naturaGiuridica")
 			{
                 // Party fields are cleared only when a form was already chosen, or on a first pick
-                // whose text contains the PFI code. Any other first pick only records the
-                // baseline, in the else branch.
+                // whose text contains the PFI code. Every pick then records the baseline, below.
                 if ((_previousSelectedIndex != -1) || ((_previousSelectedIndex == -1) && _comboEnumeration.Text.ToUpper().Contains(NaturaGiuridica.NatGiur_PFI.Codice)))
                 {
                     bool Attiva = true;
@@ -354,11 +353,8 @@ namespace PCTAlbero
                         }
                     }
                 }
-                else
-                {
-                    _previousSelectedIndex = _comboEnumeration.SelectedIndex;
-                    _previousSelectedName = _comboEnumeration.Text;
-                }
+                _previousSelectedIndex = _comboEnumeration.SelectedIndex;
+                _previousSelectedName = _comboEnumeration.Text;
 			}
         }
 
@@ -390,13 +386,10 @@ namespace PCTAlbero
 			// aggiornamento del controllo padre
 			if (_parent != null)
 			{
-				// The parent is refreshed before the previous values are overwritten. The
-				// committed handler, which reads them, runs after this event.
+				// The previous values are left to the committed handler, which runs after this
+				// event, compares them with the new selection and then records it.
 				_parent.aggiornaContenuto();
 			}
-
-			this._previousSelectedIndex = this._comboEnumeration.SelectedIndex;
-			this._previousSelectedName = this._comboEnumeration.Text;
 
 			// INTEGRAZIONE PERSONE GIURIDICHE
 
