@@ -1345,7 +1345,7 @@ namespace PCTAlbero
             bool EscludiCheckProcura = DatabaseConnector.getFlagEscludiProcuraLiti(_albero.Dati.IdPct.ToString());
             if (_albero.Dati.ModalitàSolaLettura && !EscludiCheckProcura)
             {
-                EscludiCheckProcura = getProcuraLiti().Exists ? false : true;
+                EscludiCheckProcura = _txtProcuraLiti.Text == "" || !getProcuraLiti().Exists;
             }
             _chkEscludiProcuraLiti.Checked = EscludiCheckProcura;
             // The radio buttons are loaded with their handlers detached, so loading does not write

@@ -281,6 +281,13 @@ namespace Agenda.Tests
                 g.documento.radice.getElementoRec("codiceFiscale").sValore = "RSSMRA80A01H501U";
                 g.AggiornaDatiAttoXml();
                 guida.Close();
+                // Opened read-only with no procura: it shows as excluded.
+                guida = new PCTAlbero.FormDepositoTelematico((int)pratica, g.Dati.IdPct, false);
+                guida.Guida.Dati.ModalitàSolaLettura = true;
+                var sola = (PCTAlbero.Imbustamento)Campo(guida.Guida, "_imbustamento");
+                Chiama(sola, "Imbustamento_Load", null, EventArgs.Empty);
+                Assert.True(((CheckBox)Campo(sola, "_chkEscludiProcuraLiti")).Checked);
+                guida.Close();
                 // Reopened (the office saved with it), at the envelope step's "Genera NIR" button.
                 guida = new PCTAlbero.FormDepositoTelematico((int)pratica, g.Dati.IdPct, false);
                 guida.Show();
