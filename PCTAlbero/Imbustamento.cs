@@ -2669,12 +2669,13 @@ namespace PCTAlbero
             if (!string.IsNullOrWhiteSpace(PercorsoNuovoFile) && System.IO.Path.GetDirectoryName(PercorsoNuovoFile) != percorsoDestinazione)
             {
                 eliminaProcuraAlleLiti();
-                _txtProcuraLiti.Text = salvaAllegato(PercorsoNuovoFile, percorsoDestinazione);
+                _txtProcuraLiti.Text = PercorsoNuovoFile = salvaAllegato(PercorsoNuovoFile, percorsoDestinazione);
             }
 
-            SalvaAllegatoSuDb(new System.IO.FileInfo(PercorsoNuovoFile), TipologiaAllegato.ProcuraLiti, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
+            // The row is the copy's, or none when the copy failed.
+            if (!string.IsNullOrEmpty(PercorsoNuovoFile)) SalvaAllegatoSuDb(new System.IO.FileInfo(PercorsoNuovoFile), TipologiaAllegato.ProcuraLiti, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
             // The text fields are refreshed from the in-memory list, which now holds the new
-            // procura row.
+            // procura row, if the copy succeeded.
             CaricaNirAndProcuraLiti();
             CheckValido();
         }

@@ -251,7 +251,8 @@ namespace Agenda.Tests
         [Fact]
         public void Nir_DalPulsanteDellImbustamento_RiportaNomeECodiceFiscaleDellaParte()
         {
-            AgendaSharp.Program.Inizializza(Path.Combine(Path.GetTempPath(), "pctnir" + Guid.NewGuid().ToString("N")));
+            string cartella = Path.Combine(Path.GetTempPath(), "pctnir" + Guid.NewGuid().ToString("N"));
+            AgendaSharp.Program.Inizializza(cartella);
             long pratica;
             using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + VariabiliGlobali.strPathDatabaseAgenda))
             {
@@ -297,6 +298,11 @@ namespace Agenda.Tests
                 Chiama(imb, "_toolbarNIR_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)Campo(imb, "_btnGeneraNir")));
                 Assert.Contains("Rossi Mario - C.F. RSSMRA80A01H501U", nir);
                 Assert.StartsWith("%PDF", File.ReadAllText(((TextBox)Campo(imb, "_txtNir")).Text));
+                // A procura picked from the case's documents, its name with spaces: the row is its copy's.
+                string procura = Path.Combine(cartella, "procura alle liti.pdf");
+                File.WriteAllText(procura, "%PDF-1.4 procura");
+                Chiama(imb, "SalvaProcuraLiti", new FileInfo(procura));
+                Assert.Equal(Path.Combine(g._pathCartellaAllegatiPCT, "procura_alle_liti.pdf"), ((TextBox)Campo(imb, "_txtProcuraLiti")).Text);
                 guida.Close();
                 // Other deeds ask for the NIR's type: closing that question from its title bar chooses none.
                 var tipo = new PCTAlbero.PopupNir(PCTAlbero.TipoNIR.CITAZIONE);
