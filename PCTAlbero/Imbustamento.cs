@@ -1186,8 +1186,8 @@ namespace PCTAlbero
                     _txtNir.Text = PercorsoNuovoFile;
                 }
 
-                // The NIR is always stored as to be signed.
-                SalvaAllegatoSuDb(new FileInfo(_txtNir.Text), TipologiaAllegato.NotaIscrizioneRuolo, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
+                // The NIR is always stored as to be signed. A failed copy leaves no NIR to store.
+                if (!string.IsNullOrEmpty(_txtNir.Text)) SalvaAllegatoSuDb(new FileInfo(_txtNir.Text), TipologiaAllegato.NotaIscrizioneRuolo, TipoFileAllegato.NonSpecificato, true, DateTime.Now, new List<SoggettoNotificato>(), "", "", true);
                 CheckValido();
             }
         }

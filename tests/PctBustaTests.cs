@@ -303,6 +303,9 @@ namespace Agenda.Tests
                 File.WriteAllText(procura, "%PDF-1.4 procura");
                 Chiama(imb, "SalvaProcuraLiti", new FileInfo(procura));
                 Assert.Equal(Path.Combine(g._pathCartellaAllegatiPCT, "procura_alle_liti.pdf"), ((TextBox)Campo(imb, "_txtProcuraLiti")).Text);
+                // A chosen NIR gone from disk before it is copied: no NIR, no crash.
+                imb.salvaNIR(Path.Combine(cartella, "nir tolta.pdf"));
+                Assert.Equal("", ((TextBox)Campo(imb, "_txtNir")).Text);
                 guida.Close();
                 // Other deeds ask for the NIR's type: closing that question from its title bar chooses none.
                 var tipo = new PCTAlbero.PopupNir(PCTAlbero.TipoNIR.CITAZIONE);
