@@ -299,14 +299,14 @@ namespace PolisWeb
                 if (formPolisWeb.AggiornaTuttoRunning)
                 {
                     // EseguiQueryReturnId throws on failure by default, so the catch below reports
-                    // it. Note that this branch always ends in return false, even after a
-                    // successful insert.
+                    // it.
                     long ID = formPolisWeb.DBManager.EseguiQueryReturnId();
                     if (ID > 0)
                     {
                         ModificheFascicolo StoricoFascicolo = formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.FascicoliInteressati.Last();
                         StoricoFascicolo.EventiInseriti.Add(new EventoPratica(formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione.ID, Operazione.Insert, Convert.ToInt64(Evento.CodPratica), ID, Tipo, Descrizione, Evento.Data, Evento.DataRegistrazione, IDDocumento, AttorePrincipale, ConvenutoPrincipale));
                     }
+                    return ID > 0;
                 }
                 else
                     return formPolisWeb.DBManager.Command.ExecuteNonQuery() == 1;

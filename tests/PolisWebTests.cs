@@ -168,6 +168,24 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void EventoInseritoDuranteLAggiornaTutto()
+        {
+            long pratica = DbUtils.EseguiQueryReturnId(VariabiliGlobali.strPathDatabaseAgenda, "INSERT INTO Pratica (RifInterno) VALUES ('2024/123')", null, true);
+            var storico = (Utilities.StoricoPw.Interrogazione)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Utilities.StoricoPw.Interrogazione));
+            storico.FascicoliInteressati = new List<Utilities.StoricoPw.ModificheFascicolo> { new Utilities.StoricoPw.ModificheFascicolo(0, pratica, "123", 2024, "") };
+            formPolisWeb.InterrogazioneCorrente = Query(SettorePolisweb.JpwSICID, "CC");
+            formPolisWeb.InterrogazioneCorrente.StoricoInterrogazione = storico;
+            formPolisWeb.AggiornaTuttoRunning = true;
+            try
+            {
+                Assert.True(formPolisWeb.DBManager.ConnectToDatabase());
+                Assert.True(formPolisWeb.DBManager.InsertEvento(new VarPolisWeb.EventoDB { CodPratica = pratica.ToString(), Descrizione = "Deposito atto", Data = DateTime.Today, DataRegistrazione = DateTime.Today, DataOraInsertDbPW = DateTime.Now }));
+                Assert.Single(storico.FascicoliInteressati[0].EventiInseriti);
+            }
+            finally { formPolisWeb.AggiornaTuttoRunning = false; formPolisWeb.InterrogazioneCorrente = null; }
+        }
+
+        [Fact]
         public void ImportDellaPraticaEDellePartiSenzaDoppioni()
         {
             string agenda = VariabiliGlobali.strPathDatabaseAgenda;
