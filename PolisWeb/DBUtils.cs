@@ -807,13 +807,14 @@ namespace PolisWeb
                     }
                 }
 
-                // LIKE matches substrings, so code 12 also matches lists that contain 112 or 120.
-                formPolisWeb.DBManager.Command.CommandText = "SELECT CodUtente FROM AnagraficaUtente WHERE DelegaCongiuntaCon LIKE '%" + CodUtente.ToString() + "%'";
+                // LIKE matches substrings, so code 12 also matches lists that contain 112 or 120:
+                // only the rows whose list holds the code itself are kept.
+                formPolisWeb.DBManager.Command.CommandText = "SELECT CodUtente, DelegaCongiuntaCon FROM AnagraficaUtente WHERE DelegaCongiuntaCon LIKE '%" + CodUtente.ToString() + "%'";
                 DataTable risultatoTitolare = formPolisWeb.DBManager.RiempiDataTable();//lo cerco nel caso sia un titolare
                 foreach (DataRow row in risultatoTitolare.Rows)
                 {
                     string CodUtenteTmp = row["CodUtente"].ToString();
-                    if (!ListaCodUtenteCongiunti.Contains(CodUtenteTmp))
+                    if (row["DelegaCongiuntaCon"].ToString().Split(',').Any(c => c.Trim() == CodUtente.ToString()) && !ListaCodUtenteCongiunti.Contains(CodUtenteTmp))
                         ListaCodUtenteCongiunti.Add(CodUtenteTmp);
                 }
 

@@ -186,6 +186,18 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void AvvocatiCongiuntiDallaListaDelleDeleghe()
+        {
+            string agenda = VariabiliGlobali.strPathDatabaseAgenda;
+            long avvocato = DbUtils.EseguiQueryReturnId(agenda, "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente) VALUES ('Neri', 'Anna', 3)", null, true);
+            long congiunto = DbUtils.EseguiQueryReturnId(agenda, "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, DelegaCongiuntaCon) VALUES ('Rossi', 'Ugo', 3, '" + avvocato + "')", null, true);
+            DbUtils.EseguiQuery(agenda, "INSERT INTO AnagraficaUtente (Cognome, Nome, CodTipoUtente, DelegaCongiuntaCon) VALUES ('Bruni', 'Eva', 3, '" + avvocato + "0, 7')", null, null, true);
+            formPolisWeb.SettingsUtente.CodUtenteImpersonato = (int)avvocato;
+            Assert.True(formPolisWeb.DBManager.ConnectToDatabase());
+            Assert.Equal(new[] { (int)congiunto }, DBUtils.GetAvvocatiDomiciliatariAndCongiunti().Select(a => a.CodUtente));
+        }
+
+        [Fact]
         public void ImportDellaPraticaEDellePartiSenzaDoppioni()
         {
             string agenda = VariabiliGlobali.strPathDatabaseAgenda;
