@@ -179,8 +179,8 @@ namespace PolisWeb
             // on. If they differ, the old rows are never deleted and the asset list grows on every
             // import.
             Command.Parameters.AddWithValue("@CodTipoBene", 1); // 1- bene mobile, 2- bene immobile
-            Command.Parameters.AddWithValue("@Debitori", Bene.debitori);
             Command.Parameters.AddWithValue("@Descrizione", Bene.descrizione);
+            Command.Parameters.AddWithValue("@Debitori", Bene.debitori);
             Command.Parameters.AddWithValue("@StatoDiritto", Bene.statoDiritto);
             Command.Parameters.AddWithValue("@Classe", Bene.classe);
             Command.Parameters.AddWithValue("@Quantita", Bene.quantita);

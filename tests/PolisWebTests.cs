@@ -198,6 +198,17 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void BeniMobiliNelleLoroColonne()
+        {
+            var siecic = new SiecicDbManager(DateTime.Now, Query(SettorePolisweb.JpwSIECIC, "EI"));
+            siecic.SaveServBeniMobili(new List<SiecicTypes.BeniMobili> { new SiecicTypes.BeniMobili { debitori = "VERDI LUCA", descrizione = "Autovettura", stima = "1.500,00" } }, 7);
+            siecic.DisconnectFromDatabase();
+            DataRow bene = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT * FROM BeniPratica", null, true).Rows[0];
+            Assert.Equal("Autovettura", bene["Descrizione"]);
+            Assert.Equal("VERDI LUCA", bene["Debitori"]);
+        }
+
+        [Fact]
         public void ImportDellaPraticaEDellePartiSenzaDoppioni()
         {
             string agenda = VariabiliGlobali.strPathDatabaseAgenda;
