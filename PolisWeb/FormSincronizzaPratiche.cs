@@ -1724,7 +1724,7 @@ namespace PolisWeb
             formPolisWeb.DBManager.ConnectToDatabase();
             // The date is stored as dd/MM/yyyy text. The in-memory setting changes only if the
             // save succeeds.
-            if (WebServicesUtils.salvaConfig(formPolisWeb.SettingsUtente.CodUtenteImpersonato, "PeriodoAgendaDal", datePickerDalAgenda.Value.ToString("dd/MM/yyyy"),
+            if (WebServicesUtils.salvaConfig(formPolisWeb.SettingsUtente.CodUtenteImpersonato, "PeriodoAgendaDal", datePickerDalAgenda.Value.ToString(ImpostazioniUtente.DateFormat, System.Globalization.CultureInfo.InvariantCulture),
                                              "Data da cui deve partire il range col quale sarà effettuata la ricerca Agenda"))
             {
                 formPolisWeb.SettingsUtente.PeriodoAgendaDal = datePickerDalAgenda.Value;
@@ -1735,7 +1735,7 @@ namespace PolisWeb
         private void datePickerAlAgenda_ValueChanged(object sender, EventArgs e)
         {
             formPolisWeb.DBManager.ConnectToDatabase();
-            if (WebServicesUtils.salvaConfig(formPolisWeb.SettingsUtente.CodUtenteImpersonato, "PeriodoAgendaAl", datePickerAlAgenda.Value.ToString("dd/MM/yyyy"),
+            if (WebServicesUtils.salvaConfig(formPolisWeb.SettingsUtente.CodUtenteImpersonato, "PeriodoAgendaAl", datePickerAlAgenda.Value.ToString(ImpostazioniUtente.DateFormat, System.Globalization.CultureInfo.InvariantCulture),
                                              "Limite superiore del range col quale sarà effettuata la ricerca Agenda"))
             {
                 formPolisWeb.SettingsUtente.PeriodoAgendaAl = datePickerAlAgenda.Value;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using static PolisWeb.formPolisWeb;
 using System.Windows.Forms;
 using static Utilities.VarUtilities;
@@ -11,8 +12,7 @@ namespace PolisWeb
     {
 
         /// <summary>
-        /// Format used when saving the agenda dates. Loading parses with the current culture
-        /// instead.
+        /// Format used, with the invariant culture, when saving and loading the agenda dates.
         /// </summary>
         public const string DateFormat = "dd/MM/yyyy";
 
@@ -264,15 +264,14 @@ namespace PolisWeb
         }
 
         /// <summary>
-        /// Dates are written with DateFormat (dd/MM/yyyy), but DateTime.Parse reads them using the
-        /// current culture's day/month order. For example, "05/03/2024" becomes 5 March only under
-        /// a culture that puts the day first.
+        /// Dates are written and read with DateFormat (dd/MM/yyyy), so "05/03/2024" is 5 March
+        /// whatever the culture.
         /// </summary>
         private static void CaricaDatetimeFromConfig(int codUtente, ref DateTime ValoreDaRiempire, string NomeParametroDB)
         {
             string strDateVal = WebServicesUtils.getConfig(codUtente, NomeParametroDB);
             if (!String.IsNullOrEmpty(strDateVal)) {
-                ValoreDaRiempire = DateTime.Parse(strDateVal);
+                ValoreDaRiempire = DateTime.ParseExact(strDateVal, DateFormat, CultureInfo.InvariantCulture);
             }
         }
         
@@ -394,11 +393,11 @@ namespace PolisWeb
                 }
                 // Saved with DateFormat so the stored text always has the dd/MM/yyyy shape
                 // regardless of the machine's culture.
-                if (!WebServicesUtils.salvaConfig(_CodUtenteImpersonato, "PeriodoAgendaDal", _PeriodoAgendaDal.ToString(DateFormat), "Data da cui deve partire il range col quale sarà effettuata la ricerca Agenda"))
+                if (!WebServicesUtils.salvaConfig(_CodUtenteImpersonato, "PeriodoAgendaDal", _PeriodoAgendaDal.ToString(DateFormat, CultureInfo.InvariantCulture), "Data da cui deve partire il range col quale sarà effettuata la ricerca Agenda"))
                 {
                     Successo = false;
                 }
-                if (!WebServicesUtils.salvaConfig(_CodUtenteImpersonato, "PeriodoAgendaAl", _PeriodoAgendaAl.ToString(DateFormat), "Limite superiore del range col quale sarà effettuata la ricerca Agenda"))
+                if (!WebServicesUtils.salvaConfig(_CodUtenteImpersonato, "PeriodoAgendaAl", _PeriodoAgendaAl.ToString(DateFormat, CultureInfo.InvariantCulture), "Limite superiore del range col quale sarà effettuata la ricerca Agenda"))
                 {
                     Successo = false;
                 }

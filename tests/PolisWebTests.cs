@@ -209,6 +209,17 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void PeriodoAgendaRilettoConAltraLingua()
+        {
+            var salvate = new ImpostazioniUtente { CodUtenteImpersonato = 5, PeriodoAgendaDal = new DateTime(2024, 3, 5), PeriodoAgendaAl = new DateTime(2024, 4, 20) };
+            Assert.True(salvate.SalvaImpostazioniUtente(false));
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            var lette = ImpostazioniUtente.GetImpostazioniUtente(false, 5, new List<VarUtilities.UtenteAgenda> { new VarUtilities.UtenteAgenda(5, "Anna", "Neri", "", "") });
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            Assert.Equal(new[] { salvate.PeriodoAgendaDal, salvate.PeriodoAgendaAl }, new[] { lette.PeriodoAgendaDal, lette.PeriodoAgendaAl });
+        }
+
+        [Fact]
         public void ImportDellaPraticaEDellePartiSenzaDoppioni()
         {
             string agenda = VariabiliGlobali.strPathDatabaseAgenda;
