@@ -314,14 +314,14 @@ namespace PolisWeb
 
         /// <summary>
         /// Writes every setting, and a failed write does not stop the ones after it. The result is
-        /// false if at least one salvaConfig call failed. The impersonated code goes under
-        /// utenteLoggato, while all other keys go under _CodUtenteImpersonato, matching how the two
-        /// loading paths read them back.
+        /// false if the connection could not be opened or at least one salvaConfig call failed.
+        /// The impersonated code goes under utenteLoggato, while all other keys go under
+        /// _CodUtenteImpersonato, matching how the two loading paths read them back.
         /// </summary>
         public bool SalvaImpostazioniUtente(bool ConnessioneGiaAperta)
         {
-            bool Successo = true;
-            if (ConnessioneGiaAperta || DBManager.ConnectToDatabase())
+            bool Successo = ConnessioneGiaAperta || DBManager.ConnectToDatabase();
+            if (Successo)
             {
                 if (!WebServicesUtils.salvaConfig(utenteLoggato, "UtenteImpersonato", _CodUtenteImpersonato.ToString(), "Utente impersonato"))
                 {

@@ -220,6 +220,17 @@ namespace Agenda.Tests
         }
 
         [Fact]
+        public void ImpostazioniNonSalvateSenzaDatabase()
+        {
+            VarPolisWeb.PathDatabaseServer = Path.Combine(_cartella, "assente");
+            using (var utente = new Utente(f => false))
+            {
+                Assert.False(new ImpostazioniUtente { CodUtenteImpersonato = 5 }.SalvaImpostazioniUtente(false));
+                Assert.Single(utente.Messaggi);
+            }
+        }
+
+        [Fact]
         public void ImportDellaPraticaEDellePartiSenzaDoppioni()
         {
             string agenda = VariabiliGlobali.strPathDatabaseAgenda;
