@@ -892,6 +892,7 @@ namespace PolisWeb
             // the found row is updated.
             if (id == 0) // dati non ancora inseriti
             {
+                _tablePraticaDati.CodPratica.Value = codicePratica;
                 _tablePraticaDati.Insert();
             }
             else

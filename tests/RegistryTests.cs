@@ -647,10 +647,11 @@ public class RegistryTests : IDisposable
                 Assert.Equal("1|2026-321.pdf|Documento", Valori("SELECT CodPratica, File, FlagPolisweb FROM IndiceDocumenti"));
                 Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Dati), "sentenza45.txt")), File.ReadAllBytes(Utilities.VariabiliGlobali.strPathDocuments + "/1/2026-321.pdf"));
 
-                // Searched again, the civil appeal is the diary's case; "Aggiorna pratica" adds nothing new.
+                // Searched again, the civil appeal is the diary's case; "Aggiorna pratica" adds nothing new, and gives the case back a data row it lost.
                 Func<string> Conteggi = () => string.Join(",", new[] { "Pratica", "ForoPratica", "Eventi", "Scadenza", "Udienza", "LinkParti", "AnagraficaUtente", "IndiceDocumenti", "FasePratica" }
                     .Select(t => Valori("SELECT COUNT(*) FROM " + t)));
                 string conteggi = Conteggi();
+                Utilities.DbUtils.EseguiQuery(Utilities.VariabiliGlobali.strPathDatabaseAgenda, "DELETE FROM PraticaDati WHERE CodPratica = 1");
                 elenco.CheckedObject = elenco.Objects.Cast<PolisWeb.Interrogazioni.Polisquery>().Single(q => q.registro.CodiceImport == "KC");
                 form.AggiornaQueryCorrente();
                 Clicca("btnCassazioneNuovaRicerca_Click");
@@ -660,6 +661,7 @@ public class RegistryTests : IDisposable
                 Clicca("tsbCassazioneAggiornaPratica_Click");
                 Assert.Equal(PolisWeb.Cassazione.StatoCassazione.Corretto, Campo<PolisWeb.Cassazione>(form, "_cassazione").Stato);
                 Assert.Equal(conteggi, Conteggi());
+                Assert.Equal("1|8;2|16", Valori("SELECT CodPratica, CodAutorita FROM PraticaDati ORDER BY CodPratica"));
             }, "KC", "KP");
         }
     }
