@@ -60,6 +60,8 @@ namespace Agenda
                    RecordDb["fattelProgressivoInvio"].ToString(), RecordDb["fattelModalitaProgressivoInvio"] == DBNull.Value ? 0 : Convert.ToInt64(RecordDb["fattelModalitaProgressivoInvio"]),
                    RecordDb["fattelCodRegimeFiscale"].ToString(), LetturaDb.Bool(RecordDb["FlagFatturaElettronica"]), RecordDb["fattelIndirizzoPecSdi"].ToString())
         {
+            this.ArticoloRegFisc = RecordDb["fattelArticoloRegFisc"].ToString();
+            this.CodTipoCassa = RecordDb["fattelCodTipoCassa"].ToString();
         }
     }
 

@@ -31,6 +31,8 @@ namespace Agenda
 		public string ProgressivoInvio;
 		public long ModalitaProgressivoInvio;
 		public string CodiceRegimeFiscale;
+		public string ArticoloRegFisc;
+		public string CodTipoCassa;
 		public bool FatturaElettronica;
 		public string IndirizzoPecSdi;
 
@@ -274,12 +276,11 @@ namespace Agenda
 			// For a user with no personal settings, this comparison runs against the general set.
 			// Saving values equal to the general ones therefore creates no personal row.
 			SettingsTariffazione SettingsAttuali = GetSettingsFatturazione(TipoImpostazioni, CodUtente, false);
-			DataRow RigaAttuale = DbUtils.RiempiDataTable(VariabiliGlobali.strPathDatabaseAgenda, "SELECT fattelArticoloRegFisc, fattelCodTipoCassa FROM SettingsFatturazione WHERE ID = " + SettingsAttuali.ID.ToString()).Rows[0];
 			// Only the invoice values are compared, not ID, owner, active flag or dates. Identical
 			// values return false and write nothing, so history records only real changes.
 			if (SettingsAttuali.ValoriUguali(CassaAvvocati, RitenutaAcconto, IVA, RegimeAgevolato, TipoRegimeAgevolato, BolloRegimeAgevolato, SogliaApplicazioneBollo,
 											AutorizzazioneMarcaDaBollo, Ente, ProgressivoInvio, ModProgressivoInvio, FatturaElettronica, IndirizzoPecSdi) && CodRegimeFiscale == SettingsAttuali.CodiceRegimeFiscale
-				&& ArticoloRegFisc == RigaAttuale["fattelArticoloRegFisc"].ToString() && CodTipoCassa == RigaAttuale["fattelCodTipoCassa"].ToString()) return false;
+				&& ArticoloRegFisc == SettingsAttuali.ArticoloRegFisc && CodTipoCassa == SettingsAttuali.CodTipoCassa) return false;
 			return InsertIntoDatabase(false, TipoImpostazioni, CodUtente, CassaAvvocati, RitenutaAcconto, IVA, RegimeAgevolato, TipoRegimeAgevolato, BolloRegimeAgevolato, SogliaApplicazioneBollo,
 										AutorizzazioneMarcaDaBollo, CodRegimeFiscale, ArticoloRegFisc, CodTipoCassa, Ente, ProgressivoInvio, ModProgressivoInvio, FatturaElettronica, IndirizzoPecSdi);
 		}
