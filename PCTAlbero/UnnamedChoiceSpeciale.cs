@@ -127,12 +127,13 @@ namespace PCTAlbero
 
 
 			// Setting SelectedIndex fires SelectedIndexChanged, which builds the fields of the
-			// chosen sub-section. If no item matches the stored value, nothing is selected and no
-			// fields are built.
+			// chosen sub-section. The stored value is the item text or, as saved data and the
+			// combo handler leave it, the chosen child's index in the element's list. If no item
+			// matches it, nothing is selected and no fields are built.
 			if (_elemento.sValore != null)
 			{
 				for (int pos = 0; pos < _comboChoice.Items.Count; pos++)
-					if (elemento.sValore == _comboChoice.Items[pos].ToString())
+					if (elemento.sValore == _comboChoice.Items[pos].ToString() || elemento.sValore == elemento.lista.IndexOf(_elementiCombo[pos]).ToString())
 					{
 						_comboChoice.SelectedIndex = pos;
 						break;
