@@ -1203,9 +1203,10 @@ namespace UpdatesWithXml
                         }
                     }
                 }
+                vDataReader.Close();
 
-                // Deletes run only after the reader loop ends, so rows are not removed while the
-                // reader is still walking them.
+                // Deletes run only after the reader loop ends and the reader is closed, so rows are
+                // not removed while the reader is still walking them.
                 foreach (object vIDPCT in vListaIDPCTDaCANCELLARE)
                 {
                     // IDPCT is passed as a parameter, so the stored ID value is never pasted into
